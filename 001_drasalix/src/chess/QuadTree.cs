@@ -1,0 +1,722 @@
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using drasalix.chess.geom;
+using com.ms.vjsharp.util;
+using java.lang;
+using java.util;
+
+namespace drasalix.chess
+{
+	public partial class QuadTree
+	{
+		public const sbyte BIGGER = 0;
+
+		public const sbyte NE = 1;
+
+		public const sbyte NW = 2;
+
+		public const sbyte SW = 3;
+
+		public const sbyte SE = 4;
+
+		public const sbyte EQUALS = 5;
+
+		public const sbyte NODES = 6;
+
+		private int depth;
+
+		private int items;
+
+		public virtual int size() => items;
+
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		public virtual void remove(object @object, Rectangle2D position)
+		{
+			// The write lock is taken and released around an empty body, so nothing is removed and
+			// the count stays the same.
+			locker.writeLock();
+			locker.writeUnlock();
+		}
+
+		public virtual void insert(object @object, Rectangle2D position)
+		{
+			locker.writeLock();
+			// Depth is carried in a mutable holder so the recursive insert can report how deep the
+			// new leaf went.
+			DepthInt depth = new DepthInt(this);
+			depth.depth = 0;
+			Node root = locker.getRoot();
+			if (root == null)
+				locker.setRoot(new Node(this, @object, (float)position.getX(), (float)position.getY(), (float)position.getWidth(),
+					(float)position.getHeight()));
+			else
+				root.insert(locker, @object, (float)position.getX(), (float)position.getY(), (float)position.getWidth(),
+					(float)position.getHeight(), depth);
+			// Keeps the greatest depth ever reached; removal never lowers it.
+			if (depth.depth > this.depth)
+				this.depth = depth.depth;
+			// Counts every insert, including duplicates of the same object, since insert never
+			// checks for an existing entry.
+			items++;
+			locker.writeUnlock();
+		}
+
+		public virtual Vector getAll()
+		{
+			locker.readLock();
+			Vector vector = new Vector();
+			Node root = locker.getRoot();
+			if (root != null)
+				root.getAll(vector);
+			locker.readUnlock();
+			return vector;
+		}
+
+		public virtual void operateOnAll(QuadTreeOperation operation)
+		{
+			locker.readLock();
+			Node root = locker.getRoot();
+			if (root != null)
+				root.operateOnAll(operation);
+			locker.readUnlock();
+		}
+
+		public virtual Vector findAtPoint(Point2D point)
+		{
+			locker.readLock();
+			Vector vector = new Vector();
+			Node root = locker.getRoot();
+			if (root != null)
+				root.findAtPoint(vector, (float)point.getX(), (float)point.getY());
+			locker.readUnlock();
+			return vector;
+		}
+
+		public virtual Vector findAtPoint(Point2D point, float minimumWidth, float minimumHeight)
+		{
+			locker.readLock();
+			Vector vector = new Vector();
+			Node root = locker.getRoot();
+			if (root != null)
+				root.findAtPoint(vector, (float)point.getX(), (float)point.getY(), minimumWidth, minimumHeight);
+			locker.readUnlock();
+			return vector;
+		}
+
+		public virtual Vector findInBox(Rectangle2D position)
+		{
+			locker.readLock();
+			Vector vector = new Vector();
+			Node root = locker.getRoot();
+			if (root != null)
+				root.findInBox(vector, (float)position.getX(), (float)position.getY(), (float)position.getMaxX(),
+					(float)position.getMaxY());
+			locker.readUnlock();
+			return vector;
+		}
+
+		public virtual Vector findTouchingBox(Rectangle2D position)
+		{
+			locker.readLock();
+			Vector vector = new Vector();
+			Node root = locker.getRoot();
+			if (root != null)
+				root.findTouchingBox(vector, (float)position.getX(), (float)position.getY(), (float)position.getMaxX(),
+					(float)position.getMaxY());
+			locker.readUnlock();
+			return vector;
+		}
+
+		public virtual Vector findTouchingBox(Rectangle2D position, float minimumWidth, float minimumHeight)
+		{
+			locker.readLock();
+			Vector vector = new Vector();
+			Node root = locker.getRoot();
+			if (root != null)
+				root.findTouchingBox(vector, (float)position.getX(), (float)position.getY(), (float)position.getMaxX(),
+					(float)position.getMaxY(), minimumWidth, minimumHeight);
+			locker.readUnlock();
+			return vector;
+		}
+
+		public QuadTree()
+		{
+			depth = 0;
+			items = 0;
+			locker = new Locker(this);
+		}
+
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		[JavaFlags(4227077)]
+		public new virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			return base.MemberwiseClone();
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString() => ObjectImpl.jloToString(this);
+
+		[InnerAttribute]
+		[JavaFlags(34)]
+		private class Node
+		{
+			[JavaFlags(0)]
+			public float x;
+
+			[JavaFlags(0)]
+			public float y;
+
+			[JavaFlags(0)]
+			public float width;
+
+			[JavaFlags(0)]
+			public float height;
+
+			[JavaFlags(0)]
+			public object item;
+
+			[JavaFlags(0)]
+			public Node[] children;
+
+			[JavaFlags(0x8002)]
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private readonly QuadTree outerThis;
+
+			[JavaFlags(0)]
+			public Node(QuadTree quadTree, object @object, float ix, float iy, float iwidth, float iheight)
+			{
+				outerThis = quadTree;
+				if (quadTree == null)
+					ObjectImpl.getClass(quadTree);
+				children = null;
+				item = @object;
+				x = ix;
+				y = iy;
+				width = iwidth;
+				height = iheight;
+			}
+
+			[JavaFlags(0)]
+			public virtual float getSize(float aWidth, float aHeight) => aWidth > aHeight ? aWidth : aHeight;
+
+			[JavaFlags(0)]
+			public virtual float getSize(float p1x, float p1y, float p2x, float p2y) => getSize(p2x - p1x, p2y - p1y);
+
+			[JavaFlags(0)]
+			public virtual float getSize() => width > height ? width : height;
+
+			[JavaFlags(0)]
+			public virtual void insert(Locker locker, object @object, float ix, float iy, float iwidth,
+				float iheight, DepthInt depth)
+			{
+				// Counts one level per node visited, so the final value is the depth of the new
+				// leaf.
+				depth.depth++;
+				// Child slot chosen for the new item: a larger item goes to BIGGER; otherwise the
+				// slot comes from where its corner lies relative to this node's corner.
+				sbyte c;
+				float size = getSize(iwidth, iheight);
+				float size2 = this.getSize();
+				// Size is the longer side, so a 10x2 box is larger than a 6x6 node (10 > 6) and
+				// goes to BIGGER regardless of its position.
+				if (size > size2)
+					c = BIGGER;
+				else if (ix > x)
+				{
+					if (iy > y)
+					{
+						c = SE;
+					}
+
+					else
+					{
+						c = NE;
+					}
+				}
+
+				else if (ix < x)
+				{
+					if (iy > y)
+					{
+						c = SW;
+					}
+
+					else
+					{
+						c = NW;
+					}
+				}
+
+				else if (iy > y)
+				{
+					c = SE;
+				}
+				else if (iy < y || size < size2)
+				{
+					c = NE;
+				}
+				else
+				{
+					// Only an item with the same corner and the same longer side as this node
+					// lands in EQUALS.
+					c = EQUALS;
+				}
+				// The item descends while the chosen slot is already taken; a free slot gets a new
+				// leaf, so each node holds exactly one item.
+				if (children != null && children[c] != null)
+				{
+					children[c].insert(locker, @object, ix, iy, iwidth, iheight, depth);
+					return;
+				}
+
+				// Attaching the child goes through the locker rather than writing children
+				// directly.
+				locker.newNode(this, new Node(outerThis, @object, ix, iy, iwidth, iheight), c);
+			}
+
+			[JavaFlags(0)]
+			public virtual void getAll(Vector foundObjects)
+			{
+				foundObjects.addElement(item);
+				if (children == null)
+					return;
+				if (children[0] != null)
+					children[0].getAll(foundObjects);
+				if (children[1] != null)
+					children[1].getAll(foundObjects);
+				if (children[4] != null)
+					children[4].getAll(foundObjects);
+				if (children[3] != null)
+					children[3].getAll(foundObjects);
+				if (children[2] != null)
+					children[2].getAll(foundObjects);
+				if (children[5] != null)
+					children[5].getAll(foundObjects);
+			}
+
+			[JavaFlags(0)]
+			public virtual void operateOnAll(QuadTreeOperation operation)
+			{
+				operation.operate(item);
+				if (children == null)
+					return;
+				if (children[0] != null)
+					children[0].operateOnAll(operation);
+				if (children[1] != null)
+					children[1].operateOnAll(operation);
+				if (children[4] != null)
+					children[4].operateOnAll(operation);
+				if (children[3] != null)
+					children[3].operateOnAll(operation);
+				if (children[2] != null)
+					children[2].operateOnAll(operation);
+				if (children[5] != null)
+					children[5].operateOnAll(operation);
+			}
+
+			[JavaFlags(0)]
+			public virtual void findAtPoint(Vector foundObjects, float ix, float iy)
+			{
+				// The bounds are inclusive, so a point on an edge or a corner counts as a hit.
+				if (ix <= x + width && ix >= x && iy <= y + height && iy >= y)
+					foundObjects.addElement(item);
+				if (children == null)
+					return;
+				// Each flag starts true and is cleared for every child region the point rules out;
+				// join ANDs the two axes together.
+				Directional directional = new Directional(outerThis);
+				float size = this.getSize();
+				// Children are pruned using this node's longer side as the extent of both axes,
+				// not its actual width and height.
+				if (ix > x + size)
+					directional.east();
+				if (ix < x)
+					directional.west();
+				Directional directional2 = new Directional(outerThis);
+				if (iy > y + size)
+					directional2.south();
+				if (iy < y)
+					directional2.north();
+				directional.join(directional2);
+				// BIGGER is always searched, because a larger item can reach the point from
+				// anywhere.
+				if (children[0] != null)
+					children[0].findAtPoint(foundObjects, ix, iy);
+				if (children[1] != null && directional.northEast)
+					children[1].findAtPoint(foundObjects, ix, iy);
+				if (children[4] != null && directional.southEast)
+					children[4].findAtPoint(foundObjects, ix, iy);
+				if (children[3] != null && directional.southWest)
+					children[3].findAtPoint(foundObjects, ix, iy);
+				if (children[2] != null && directional.northWest)
+					children[2].findAtPoint(foundObjects, ix, iy);
+				if (children[5] != null && directional.equalsBranch)
+					children[5].findAtPoint(foundObjects, ix, iy);
+			}
+
+			[JavaFlags(0)]
+			public virtual void findAtPoint(Vector foundObjects, float ix, float iy, float minimumWidth,
+				float minimumHeight)
+			{
+				// The size test is strict: an item exactly minimumWidth wide is left out.
+				if (width > minimumWidth && height > minimumHeight && ix <= x + width && ix >= x && iy <= y + height &&
+				    iy >= y)
+					foundObjects.addElement(item);
+				if (children == null)
+					return;
+				Directional directional = new Directional(outerThis);
+				float size2 = this.getSize();
+				// When the minimum is larger than this node, only BIGGER children can qualify, so
+				// all quadrant and EQUALS branches are dropped.
+				if (getSize(minimumWidth, minimumHeight) > size2)
+					directional.bigger();
+				else
+				{
+					Directional directional2 = new Directional(outerThis);
+					if (ix > x + size2)
+						directional2.east();
+					if (ix < x)
+						directional2.west();
+					directional.join(directional2);
+					directional2.clear();
+					if (iy > y + size2)
+						directional2.south();
+					if (iy < y)
+						directional2.north();
+					directional.join(directional2);
+				}
+				if (children[0] != null && directional.biggerBranch)
+					children[0].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
+				if (children[1] != null && directional.northEast)
+					children[1].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
+				if (children[4] != null && directional.southEast)
+					children[4].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
+				if (children[3] != null && directional.southWest)
+					children[3].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
+				if (children[2] != null && directional.northWest)
+					children[2].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
+				if (children[5] != null && directional.equalsBranch)
+					children[5].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
+			}
+
+			[JavaFlags(0)]
+			public virtual void findTouchingBox(Vector foundObjects, float p1x, float p1y, float p2x, float p2y)
+			{
+				// Overlap test with closed edges: boxes that only share a border still count as
+				// touching.
+				if (p1x <= x + width && p2x >= x && p1y <= y + height && p2y >= y)
+					foundObjects.addElement(item);
+				if (children == null)
+					return;
+				Directional directional = new Directional(outerThis);
+				float size = this.getSize();
+				// The query box's longer side stands in for its extent, so a 4x1 query is treated
+				// as reaching 4 units on both axes.
+				float size2 = getSize(p1x, p1y, p2x, p2y);
+				Directional directional2 = new Directional(outerThis);
+				if (p1x > x + size)
+					directional2.east();
+				if (p1x + size2 < x)
+					directional2.west();
+				directional.join(directional2);
+				directional2.clear();
+				if (p1y > y + size)
+					directional2.south();
+				if (p1y + size2 < y)
+					directional2.north();
+				directional.join(directional2);
+				if (children[0] != null && directional.biggerBranch)
+					children[0].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[1] != null && directional.northEast)
+					children[1].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[4] != null && directional.southEast)
+					children[4].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[3] != null && directional.southWest)
+					children[3].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[2] != null && directional.northWest)
+					children[2].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[5] != null && directional.equalsBranch)
+					children[5].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
+			}
+
+			[JavaFlags(0)]
+			public virtual void findTouchingBox(Vector foundObjects, float p1x, float p1y, float p2x, float p2y,
+				float minimumWidth, float minimumHeight)
+			{
+				if (width > minimumWidth && height > minimumHeight && p1x <= x + width && p2x >= x && p1y <= y + height &&
+				    p2y >= y)
+					foundObjects.addElement(item);
+				if (children == null)
+					return;
+				Directional directional = new Directional(outerThis);
+				float size = this.getSize();
+				float size2 = getSize(p1x, p1y, p2x, p2y);
+				if (getSize(minimumWidth, minimumHeight) > size)
+					directional.bigger();
+
+				else
+				{
+					Directional directional2 = new Directional(outerThis);
+					if (p1x > x + size)
+						directional2.east();
+					if (p1x + size2 < x)
+						directional2.west();
+					directional.join(directional2);
+					directional2.clear();
+					if (p1y > y + size)
+						directional2.south();
+					if (p1y + size2 < y)
+						directional2.north();
+					directional.join(directional2);
+				}
+				if (children[0] != null && directional.biggerBranch)
+					children[0].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
+				if (children[1] != null && directional.northEast)
+					children[1].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
+				if (children[4] != null && directional.southEast)
+					children[4].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
+				if (children[3] != null && directional.southWest)
+					children[3].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
+				if (children[2] != null && directional.northWest)
+					children[2].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
+				if (children[5] != null && directional.equalsBranch)
+					children[5].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
+			}
+
+			[JavaFlags(0)]
+			public virtual void findInBox(Vector foundObjects, float p1x, float p1y, float p2x, float p2y)
+			{
+				Directional directional = new Directional(outerThis);
+				// A query box smaller than this node cannot hold it or anything in BIGGER or
+				// EQUALS, so those branches are dropped.
+				if (getSize(p1x, p1y, p2x, p2y) < this.getSize())
+					directional.smaller();
+				Directional directional2 = new Directional(outerThis);
+				if (p1x > x)
+					directional2.east();
+				if (p2x < x)
+					directional2.west();
+				directional.join(directional2);
+				directional2.clear();
+				if (p1y > y)
+					directional2.south();
+				if (p2y < y)
+					directional2.north();
+				directional.join(directional2);
+				// The item must have its corner not before the box's near corner on either axis,
+				// and its far edges strictly inside p2x and p2y.
+				if (directional.hasAllDirectionsOrEquals() && x + width < p2x && y + height < p2y)
+					foundObjects.addElement(item);
+				if (children == null)
+					return;
+				if (children[0] != null && directional.biggerBranch)
+					children[0].findInBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[1] != null && directional.northEast)
+					children[1].findInBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[4] != null && directional.southEast)
+					children[4].findInBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[3] != null && directional.southWest)
+					children[3].findInBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[2] != null && directional.northWest)
+					children[2].findInBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[5] != null && directional.equalsBranch)
+					children[5].findInBox(foundObjects, p1x, p1y, p2x, p2y);
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				return base.MemberwiseClone();
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() => ObjectImpl.jloToString(this);
+		}
+
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class DepthInt
+		{
+			[JavaFlags(0)]
+			public int depth;
+
+			[JavaFlags(0x8002)]
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private readonly QuadTree outerThis;
+
+			[JavaFlags(0)]
+			public DepthInt(QuadTree quadTree)
+			{
+				outerThis = quadTree;
+				if (quadTree == null)
+					ObjectImpl.getClass(quadTree);
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				return base.MemberwiseClone();
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() => ObjectImpl.jloToString(this);
+		}
+
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class Directional
+		{
+			[JavaFlags(0)]
+			public bool northEast;
+
+			[JavaFlags(0)]
+			public bool southEast;
+
+			[JavaFlags(0)]
+			public bool northWest;
+
+			[JavaFlags(0)]
+			public bool southWest;
+
+			[JavaFlags(0)]
+			public bool biggerBranch;
+
+			[JavaFlags(0)]
+			public bool equalsBranch;
+
+			[JavaFlags(0x8002)]
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private readonly QuadTree outerThis;
+
+			/// <summary>
+			/// Intersects the allowed branches: a branch stays open only if both directionals still
+			/// allow it.
+			/// </summary>
+			[JavaFlags(0)]
+			public virtual void join(Directional otherDirectional)
+			{
+				northEast &= otherDirectional.northEast;
+				southEast &= otherDirectional.southEast;
+				northWest &= otherDirectional.northWest;
+				southWest &= otherDirectional.southWest;
+				biggerBranch &= otherDirectional.biggerBranch;
+				equalsBranch &= otherDirectional.equalsBranch;
+			}
+
+			[JavaFlags(0)]
+			public virtual bool hasAllDirectionsOrEquals() => (northWest && northEast && southWest && southEast) || equalsBranch;
+
+			/// <summary>
+			/// Reopens every branch so the instance can be used again for the other axis.
+			/// </summary>
+			[JavaFlags(0)]
+			public virtual void clear()
+			{
+				northEast = true;
+				southEast = true;
+				northWest = true;
+				southWest = true;
+				biggerBranch = true;
+				equalsBranch = true;
+			}
+
+			/// <summary>
+			/// A point east of the node rules out the west quadrants and EQUALS, which shares the
+			/// node's corner.
+			/// </summary>
+			[JavaFlags(0)]
+			public virtual void east()
+			{
+				northWest = false;
+				southWest = false;
+				equalsBranch = false;
+			}
+
+			[JavaFlags(0)]
+			public virtual void west()
+			{
+				northEast = false;
+				southEast = false;
+				equalsBranch = false;
+			}
+
+			[JavaFlags(0)]
+			public virtual void south()
+			{
+				northWest = false;
+				northEast = false;
+				equalsBranch = false;
+			}
+
+			[JavaFlags(0)]
+			public virtual void north()
+			{
+				southWest = false;
+				southEast = false;
+				equalsBranch = false;
+			}
+
+			[JavaFlags(0)]
+			public virtual void equals()
+			{
+				southWest = false;
+				southEast = false;
+				northWest = false;
+				northEast = false;
+				biggerBranch = false;
+			}
+
+			[JavaFlags(0)]
+			public virtual void bigger()
+			{
+				southWest = false;
+				southEast = false;
+				northWest = false;
+				northEast = false;
+				equalsBranch = false;
+			}
+
+			[JavaFlags(0)]
+			public virtual void smallerOrEquals() => biggerBranch = false;
+
+			[JavaFlags(0)]
+			public virtual void smaller()
+			{
+				biggerBranch = false;
+				equalsBranch = false;
+			}
+
+			[JavaFlags(0)]
+			public Directional(QuadTree quadTree)
+			{
+				outerThis = quadTree;
+				if (quadTree == null)
+					ObjectImpl.getClass(quadTree);
+				northEast = true;
+				southEast = true;
+				northWest = true;
+				southWest = true;
+				biggerBranch = true;
+				equalsBranch = true;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				return base.MemberwiseClone();
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() => ObjectImpl.jloToString(this);
+		}
+	}
+}

@@ -1,0 +1,363 @@
+using System; using drasalix.chess.@base; using com.ms.vjsharp.lang; using com.ms.vjsharp.cor;
+
+namespace drasalix.chess.@base
+{
+	
+	/// <summary>
+	/// Holds the current interaction mode and keeps cursorManager in step: each mode left is exited
+	/// with the name it was entered under.
+	/// </summary>
+	public class BoardViewMode
+	{
+		private BoardViewBase @base;
+
+		private const int NO_OPERATION_MODE = 0;
+
+		private const int ZOOM_MODE = 1;
+
+		private const int PAN_MODE = 2;
+
+		private const int SELECT_MODE = 3;
+
+		private const int CREATE_MODE = 4;
+
+		/// <summary>
+		/// Nonzero while the cursor is near an editable item; the value picks the edit cursor name
+		/// from getCloseEnoughMode.
+		/// </summary>
+		private int couldDoAnEditType;
+
+		private int mode;
+
+		private int modeBeforeCreate;
+
+		private int modeBeforeZoom;
+
+		private bool oneShotZoom;
+
+		private bool realTimeSelect;
+
+		private  CursorManager cursorManager;
+
+		[JavaFlags(66)]
+		private volatile bool blockedTillPaint;
+
+		public BoardViewMode(CursorManager cursorManager)
+		{
+			@base = null;
+			couldDoAnEditType = 0;
+			modeBeforeCreate = 0;
+			modeBeforeZoom = 0;
+			oneShotZoom = true;
+			realTimeSelect = true;
+			blockedTillPaint = false;
+			this.cursorManager = cursorManager;
+		}
+
+        /// <summary>
+        /// blockTillPaint and releaseBlockTillPaint pair up, so repeated calls block or unblock the
+        /// cursor only once.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual void blockTillPaint()
+		{
+			if (!blockedTillPaint)
+			{
+				blockedTillPaint = true;
+				this.cursorManager.block();
+			}
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual bool doRealTimeSelect()
+		{
+			return realTimeSelect;
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual void endAllModes()
+		{
+			if (couldDoAnEditType > 0)
+			{
+				this.cursorManager.exitMode(BoardViewMode.getCloseEnoughMode(couldDoAnEditType));
+				couldDoAnEditType = 0;
+			}
+			// Modes 0 and 3 have no cursor mode to exit.
+			switch (mode)
+			{
+			case 1:
+				this.cursorManager.exitMode("Zoom");
+				break;
+			case 2:
+				this.cursorManager.exitMode("Hand Pan");
+				break;
+			// The band is switched off only when a base has been set.
+			case 4:
+				if (@base != null)
+				{
+					this.@base.getBand().switchOff();
+					@base.clearBand();
+				}
+				this.cursorManager.exitMode("Create");
+				break;
+			}
+			mode = 0;
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual void endCloseEnoughEditMode()
+		{
+			if (couldDoAnEditType > 0)
+			{
+				this.cursorManager.exitMode(BoardViewMode.getCloseEnoughMode(couldDoAnEditType));
+				couldDoAnEditType = 0;
+			}
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual void endCreateMode()
+		{
+			// Restores the mode that was active before enterCreateMode.
+			if (mode == 4)
+			{
+				endAllModes();
+				// endAllModes has already set mode to 0, so enterMode always runs its switch here.
+				this.enterMode(modeBeforeCreate);
+				modeBeforeCreate = 0;
+			}
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual void endHandZoom()
+		{
+			if (oneShotZoom && mode == 1)
+			{
+				endAllModes();
+				this.enterMode(modeBeforeZoom);
+				modeBeforeZoom = 0;
+			}
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual void endHandZoomIfOneShot()
+		{
+			if (oneShotZoom && mode == 1)
+			{
+				endAllModes();
+				this.enterMode(modeBeforeZoom);
+				modeBeforeZoom = 0;
+			}
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual void enterCreateMode()
+		{
+			// Saved before endAllModes resets mode to 0.
+			modeBeforeCreate = mode;
+			endAllModes();
+			this.enterMode(4);
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual void enterMode(int mode)
+		{
+			// Entering the current mode again does nothing, so the cursor is not pushed twice.
+			if (this.mode != mode)
+			{
+				endAllModes();
+				switch (mode)
+				{
+				case 1:
+					this.cursorManager.enterMode("Zoom");
+					break;
+				case 2:
+					this.cursorManager.enterMode("Hand Pan");
+					break;
+				case 4:
+					this.cursorManager.enterMode("Create");
+					break;
+				}
+				this.mode = mode;
+			}
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual void enterSelectMode()
+		{
+			endAllModes();
+			this.enterMode(3);
+		}
+
+		/// <summary>
+		/// Unknown values give an empty name; a value of 0 never reaches here, as callers check for
+		/// values above 0.
+		/// </summary>
+		[JavaFlags(8)]
+		public static System.String getCloseEnoughMode(int closeEnough)
+		{
+			switch (closeEnough)
+			{
+			default:
+				return "";
+			case 1:
+				return "Edit NW";
+			case 2:
+				return "Edit NE";
+			case 3:
+				return "Edit SE";
+			case 4:
+				return "Edit SW";
+			case 5:
+				return "Edit NORTH";
+			case 6:
+				return "Edit EAST";
+			case 7:
+				return "Edit SOUTH";
+			case 8:
+				return "Edit WEST";
+			case 9:
+				return "Edit";
+			case 10:
+				return "Hand";
+			}
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual void handZoom()
+		{
+			modeBeforeZoom = mode;
+			endAllModes();
+			this.enterMode(1);
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual bool inCreateMode()
+		{
+			return mode == 4;
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        [JavaFlags(32)]
+		public virtual bool inEditableMode()
+		{
+			int num;
+			if (mode != 4 && mode != 3)
+			{
+				num = 0;
+			}
+			else
+			{
+				num = 1;
+			}
+			return num != 0;
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual bool inPanMode()
+		{
+			return mode == 2;
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual bool inRealTimeSelectMode()
+		{
+			int num;
+			if (mode != 3 || !realTimeSelect)
+			{
+				num = 0;
+			}
+			else
+			{
+				num = 1;
+			}
+			return num != 0;
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual bool inSelectMode()
+		{
+			return mode == 3;
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        [JavaFlags(32)]
+		public virtual bool inZoomMode()
+		{
+			return mode == 1;
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual void releaseBlockTillPaint()
+		{
+			if (blockedTillPaint)
+			{
+				blockedTillPaint = false;
+				cursorManager.unblock();
+			}
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual void setBase(BoardViewBase @base)
+		{
+			this.@base = @base;
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        [JavaFlags(32)]
+		public virtual void setCloseEnoughEditMode(int closeEnoughType)
+		{
+			// Zero or below clears the edit cursor; a new type exits the old cursor before
+			// entering the new one.
+			if (closeEnoughType > 0)
+			{
+				if (couldDoAnEditType == 0 || closeEnoughType != couldDoAnEditType)
+				{
+					if (couldDoAnEditType > 0)
+					{
+						this.cursorManager.exitMode(BoardViewMode.getCloseEnoughMode(couldDoAnEditType));
+					}
+					this.cursorManager.enterMode(BoardViewMode.getCloseEnoughMode(closeEnoughType));
+					couldDoAnEditType = closeEnoughType;
+				}
+			}
+			else
+			{
+				endCloseEnoughEditMode();
+			}
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual void setHandPanning(bool onOff)
+		{
+			// Passing false leaves the mode as it is and does not end panning.
+			if (onOff)
+			{
+				this.enterMode(2);
+			}
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual void setOneShotZoom(bool value)
+		{
+			oneShotZoom = value;
+		}
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public virtual void setRealTimeSelect(bool value)
+		{
+			realTimeSelect = value;
+		}
+
+		[JavaFlags(4227077)][JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			return base.MemberwiseClone();
+		}
+		[JavaFlags(4227073)]
+		public override System.String ToString()
+		{
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+		}
+	}
+}

@@ -1,0 +1,337 @@
+using System;
+using drasalix.chess;
+using drasalix.chess.geom;
+using drasalix.chess.mouse;
+using drasalix.helix.net;
+
+namespace drasalix.felix
+{
+	/// <summary>
+	/// A handler for mouse events on a Rim Piece
+	/// </summary>
+	public class RimEditor:PieceEditor
+	{
+		/// <summary>
+		///	Create a Rim Editor
+		/// </summary>
+		/// <param name="rimPiece">The Rim Piece that will be manipulated by the Editor</param>
+		public RimEditor(RimPiece rimPiece)
+		{
+			moveOnly = true;
+			dragged = false;
+			this.rimPiece = rimPiece;
+		}
+		public virtual void  create()
+		{
+		}
+		
+		public virtual void  drawSelected(BoardContext context, Rectangle2D bounds)
+		{
+		}
+		
+		public virtual Rectangle2D getBoundingBox()
+		{
+			return rimPiece.getBoundingBox();
+		}
+		
+		public virtual PieceEditor getEditor()
+		{
+			return this;
+		}
+		
+		public virtual Point2D getEditPoint1()
+		{
+			return null;
+		}
+		
+		public virtual Point2D getEditPoint2()
+		{
+			return null;
+		}
+		
+		public virtual int getEditType()
+		{
+			return 6;
+		}
+		
+		public virtual bool getMoveOnly()
+		{
+			return moveOnly;
+		}
+		
+		public virtual Shape getMoveShape()
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Returns the side of the component that the mouse is pressed on, takes into account the scalefactor
+		/// </summary>
+		/// <returns>The side of the component that the mouse is pressed on</returns>
+		private int getSide(BoardTransform transform, MouseEvent event_Renamed)
+		{
+			Point2D point = new Point2D.Double((double) event_Renamed.getX(), (double) event_Renamed.getY());
+			int x = (int) point.getX();
+			Rectangle2D boundingBox = rimPiece.getBoundingBox();
+			boundingBox = rimPiece.getBoardLayer().getAdditionalTransform().transform(boundingBox);
+			int bBoxX = (int) boundingBox.getX();
+			int bBoxX2 = (int) boundingBox.getMaxX();
+			int toLeft = x - bBoxX;
+			int toRight = bBoxX2 - x;
+			if (toLeft < 5 || toRight < 5)
+				return HComponent.HORIZONTAL;
+			else
+				return HComponent.VERTICAL;
+		}
+
+		/// <summary>
+		/// Returns the ConnectedObject
+		/// </summary>
+		/// <returns>The ConnectedObject associated with the Piece</returns>
+		private drasalix.helix.core.ConnectedObject @object()
+		{
+			return rimPiece.getComponentPiece().getConnectedObject();
+		}
+		
+		public virtual int isCloseEnough(BoardTransform transform, MouseEvent event_Renamed)
+		{
+			// Only the four corners, 0 and REGION_INSIDE leave this method; plain side and
+			// mid-edge hits become REGION_INSIDE, so the matching resize cases are not reached
+			// through mousePressed.
+			int result = doIsCloseEnough(transform, event_Renamed);
+			switch (result)
+			{
+				
+				case 0:
+				case PieceEditor.REGION_TOP_LEFT_SIDE:
+				case PieceEditor.REGION_TOP_RIGHT_SIDE:
+				case PieceEditor.REGION_BOT_RIGHT_SIDE:
+				case PieceEditor.REGION_BOT_LEFT_SIDE:
+					return result;
+				
+				default: 
+					return PieceEditor.REGION_INSIDE;
+				
+			}
+		}
+		
+		public virtual int doIsCloseEnough(BoardTransform transform, MouseEvent event_Renamed)
+		{
+			Point2D point = new Point2D.Double((double) event_Renamed.getX(), (double) event_Renamed.getY());
+			int x = (int) point.getX();
+			int y = (int) point.getY();
+			Rectangle2D rect = rimPiece.getMenuBox();
+			rect = rimPiece.getBoardLayer().getAdditionalTransform().transform(rect);
+			// The menu box has priority over edge handles, so a click there always moves or acts
+			// rather than resizes.
+			if (rect.contains(x, y))
+				return PieceEditor.REGION_INSIDE;
+			
+			Rectangle2D boundingBox = rimPiece.getBoundingBox();
+			boundingBox = rimPiece.getBoardLayer().getAdditionalTransform().transform(boundingBox);
+			int bBoxX = (int) boundingBox.getX();
+			int bBoxX2 = (int) boundingBox.getMaxX();
+			int bBoxY = (int) boundingBox.getY();
+			int bBoxY2 = (int) boundingBox.getMaxY();
+			int xLeft = x - bBoxX;
+			int xRight = bBoxX2 - x;
+			int yTop = y - bBoxY;
+			int yBottom = bBoxY2 - y;
+			// Doubled distance from the centre line, so mid-edge handles trigger only within 2.5
+			// pixels of the midpoint.
+			int yCenter = (int) (System.Math.Abs((y - (bBoxY + bBoxY2) / 2)) * 2);
+			int xCenter = (int) (System.Math.Abs((x - (bBoxX + bBoxX2) / 2)) * 2);
+			if (xLeft < 5)
+			{
+				return (yTop < 5)?PieceEditor.REGION_TOP_LEFT_SIDE:(yBottom < 5)?PieceEditor.REGION_BOT_LEFT_SIDE:(yCenter < 5)?PieceEditor.REGION_LEFT_SIDE:PieceEditor.REGION_INSIDE;
+			}
+			else if (xRight < 5)
+			{
+				return (yTop < 5)?PieceEditor.REGION_TOP_RIGHT_SIDE:(yBottom < 5)?PieceEditor.REGION_BOT_RIGHT_SIDE:(yCenter < 5)?PieceEditor.REGION_RIGHT_SIDE:PieceEditor.REGION_INSIDE;
+			}
+			else if (yTop < 5)
+			{
+				return (xCenter < 5)?PieceEditor.REGION_TOP:PieceEditor.REGION_INSIDE;
+			}
+			else if (yBottom < 5)
+			{
+				return (xCenter < 5)?PieceEditor.REGION_BOTTOM:PieceEditor.REGION_INSIDE;
+			}
+			else
+				return 0;
+		}
+		
+		public virtual bool isCreating()
+		{
+			return false;
+		}
+		
+		public virtual bool isEditable()
+		{
+			return true;
+		}
+		
+		public virtual bool isEditing()
+		{
+			return true;
+		}
+		
+		public virtual bool mouseDragged(BoardTransform transform, MouseEvent event_Renamed)
+		{
+			dragged = true;
+			if (handle == PieceEditor.REGION_INSIDE)
+			{
+				Point2D point = rimPiece.getBoardLayer().getDrawPoint(event_Renamed.getPoint(), transform);
+				rimPiece.drag(new Point((int) point.getX(), (int) point.getY()));
+				return true;
+			}
+			// A resize before any press has recorded a starting size is ignored.
+			if (pressedSize == null)
+				return true;
+			// Deltas are taken from the press point and applied to the size and location saved at
+			// press, so each event sets an absolute box instead of adding up small steps.
+			int dx = event_Renamed.getX() - pressedX;
+			int dy = event_Renamed.getY() - pressedY;
+			
+			java.awt.Dimension d = new java.awt.Dimension(pressedSize);
+			java.awt.Point p = new java.awt.Point(pressedLocation);
+			
+			switch (handle)
+			{
+				
+				// Dragging a left or top edge moves the origin by the delta and shrinks the size
+				// by the same amount, so the opposite edge stays put.
+				case PieceEditor.REGION_TOP_LEFT_SIDE: 
+					d.width -= dx;
+					d.height -= dy;
+					p.x += dx;
+					p.y += dy;
+					break;
+				
+				case PieceEditor.REGION_TOP_RIGHT_SIDE: 
+					d.width += dx;
+					d.height -= dy;
+					p.y += dy;
+					break;
+				
+				case PieceEditor.REGION_BOT_LEFT_SIDE: 
+					d.width -= dx;
+					d.height += dy;
+					p.x += dx;
+					break;
+				
+				case PieceEditor.REGION_BOT_RIGHT_SIDE: 
+					d.width += dx;
+					d.height += dy;
+					break;
+				
+				case PieceEditor.REGION_TOP: 
+					d.height -= dy;
+					p.y += dy;
+					break;
+				
+				case PieceEditor.REGION_RIGHT_SIDE: 
+					d.width += dx;
+					break;
+				
+				case PieceEditor.REGION_BOTTOM: 
+					d.height += dy;
+					break;
+				
+				case PieceEditor.REGION_LEFT_SIDE: 
+					d.width -= dx;
+					p.x += dx;
+					break;
+				
+				// Case 9 is accepted without any change; any other unknown handle throws.
+				case 9: 
+					break;
+				
+				default: 
+					throw new java.lang.RuntimeException("mouse exception");
+				
+			}
+			
+			rimPiece.getComponentPiece().dragBox(p.x, p.y, d.width, d.height);
+			return true;
+		}
+
+		public virtual bool mouseMoved(BoardTransform transform, MouseEvent event_Renamed)
+		{
+			Point2D point = rimPiece.getBoardLayer().getDrawPoint(event_Renamed.getPoint(), transform);
+			if (rimPiece.getMenuBox().contains(new Point((int) point.getX(), (int) point.getY())))
+				rimPiece.menuEnter();
+			else
+				rimPiece.menuExit();
+			return false;
+		}
+		
+		public virtual bool mousePressed(BoardTransform transform, MouseEvent event_Renamed)
+		{
+			pressedX = event_Renamed.getX();
+			pressedY = event_Renamed.getY();
+			
+			pressedSize = rimPiece.getComponentPiece().getSize();
+			pressedLocation = rimPiece.getComponentPiece().getLocation();
+			// Size and location are captured before the handle is resolved so every later drag
+			// works from the state at press time.
+			handle = this.isCloseEnough(transform, event_Renamed);
+			if (handle == PieceEditor.REGION_INSIDE)
+			{
+				Point2D point = rimPiece.getBoardLayer().getDrawPoint(event_Renamed.getPoint(), transform);
+				rimPiece.pressed(new Point((int) point.getX(), (int) point.getY()), getSide(transform, event_Renamed));
+			}
+			return false;
+		}
+		
+		public virtual bool mouseReleased(BoardTransform transform, MouseEvent event_Renamed)
+		{
+			Point2D point = rimPiece.getBoardLayer().getDrawPoint(event_Renamed.getPoint(), transform);
+			// A single click without a drag selects the piece first, and only a click on an
+			// already selected piece reaches its click handler.
+			if (!dragged && event_Renamed.getClickCount() == 1)
+			{
+				if (rimPiece.isSelected())
+				{
+					rimPiece.click(new Point((int) point.getX(), (int) point.getY()), getSide(transform, event_Renamed));
+					return true;
+				}
+				else
+				{
+					rimPiece.select();
+					return true;
+				}
+			}
+			dragged = false;
+			
+			// A double click skips finishDrag.
+			if (handle == PieceEditor.REGION_INSIDE && event_Renamed.getClickCount() != 2)
+			{
+				rimPiece.finishDrag(new Point((int) point.getX(), (int) point.getY()));
+			}
+			return true;
+		}
+		
+		public virtual void  setMoveOnly(bool value)
+		{
+			moveOnly = value;
+		}
+		
+		public virtual void  setPiece(Piece piece)
+		{
+			if (piece is RimPiece)
+			{
+				rimPiece = (RimPiece) piece;
+			}
+		}
+		
+		private RimPiece rimPiece;
+		private bool moveOnly;
+		private int pressedX;
+		private int pressedY;
+		private int handle;
+		private java.awt.Dimension pressedSize;
+		private java.awt.Point pressedLocation;
+		private bool dragged;
+	}
+}

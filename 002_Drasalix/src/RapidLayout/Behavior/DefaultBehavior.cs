@@ -1,0 +1,6 @@
+namespace Drasalix.RapidLayout.Behavior {
+	/// <summary>
+	/// Default implementation of ControlBehavior
+	/// </summary>
+	public class DefaultBehavior : ControlBehavior {}
+}

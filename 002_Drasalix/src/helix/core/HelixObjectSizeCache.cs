@@ -1,0 +1,64 @@
+namespace drasalix.helix.core {
+    using System.Collections;
+    using System.Drawing;
+    /// <summary>
+    /// Keeps a snapshot of each object's preferred size so a layout pass reads a stable value;
+    /// location, minimum and current size are read live.
+    /// </summary>
+    public class HelixObjectSizeCache {
+        /// <summary>
+        /// Any direction other than this value is treated as vertical by every getter below.
+        /// </summary>
+        private const int HORIZONTAL = 6;
+
+        private IDictionary preferredSizes =
+            new Hashtable();
+        public HelixObjectSizeCache() {}
+
+        public virtual void add(HelixObject object_Renamed) {
+            // Re-adding an object overwrites its stored snapshot with the current preferred size.
+            preferredSizes[object_Renamed] = object_Renamed.PreferredSize;
+        }
+
+        public virtual void clear() {
+            preferredSizes.Clear();
+        }
+
+        public virtual int getLocation(HelixObject object_Renamed, int direction) {
+            if (direction == HORIZONTAL) {
+                Point point = object_Renamed.Location;
+                return point.X;
+            } else {
+                return object_Renamed.Location.Y;
+            }
+        }
+
+        public virtual int getMinimumSize(HelixObject object_Renamed, int direction) {
+            if (direction == HORIZONTAL) {
+                Size size = object_Renamed.MinimumSize;
+                return size.Width;
+            } else {
+                return object_Renamed.MinimumSize.Height;
+            }
+        }
+        public virtual int getPreferredSize(HelixObject object_Renamed, int direction) {
+            // The object must have been added since the last clear; the unboxing cast fails for an
+            // object with no entry.
+            Size size = (Size)preferredSizes[object_Renamed];
+            if (direction == HORIZONTAL) {
+                return size.Width;
+            } else {
+                return size.Height;
+            }
+        }
+
+        public virtual int getSize(HelixObject object_Renamed, int direction) {
+            if (direction == HORIZONTAL) {
+                Size size = object_Renamed.Size;
+                return size.Width;
+            } else {
+                return object_Renamed.Size.Height;
+            }
+        }
+    }
+}
