@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using Drasalix.RapidLayout.Converter;
-using Drasalix.RapidLayout.Drawing;
 
 namespace Drasalix.RapidLayout
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using Drasalix.RapidLayout.Converter;
-using Drasalix.RapidLayout.Design;
 
 using drasalix.helix.core;
 
@@ -203,7 +202,7 @@ namespace Drasalix.RapidLayout
 
 		internal Aligner GetAligner()
 		{
-			foreach( Aligner aligner in (thisRawConnection.getDirection() == HelixObject.HORIZONTAL)? thisPanel.HorizontalAligners : thisPanel.VerticalAligners)
+			foreach( Aligner aligner in (thisRawConnection.getDirection() == drasalix.helix.core.InternalConnection.WIDTH)? (AlignerCollection)thisPanel.HorizontalAligners : thisPanel.VerticalAligners)
 			{
 				if( aligner.GetAlignmentGroup() == thisRawConnection.getJustifyGroup())
 				{
@@ -242,38 +241,38 @@ namespace Drasalix.RapidLayout
 			switch( this.constraint)
 			{
 				case Constraint.FixedLength:
-					rawConnection.setLengthType( drasalix.helix.core.Connection.FIXED);
+					rawConnection.setLengthType( drasalix.helix.core.Connection.FIXED_LENGTH);
 					rawConnection.setStretchy( false);
 					break;
 
 				case Constraint.PreferredLength:
-					rawConnection.setLengthType( drasalix.helix.core.Connection.PREFERRED);
+					rawConnection.setLengthType( drasalix.helix.core.Connection.PREFERRED_LENGTH);
 					rawConnection.setStretchy( false);
 					break;
 
 				case Constraint.MinimumLength:
-					rawConnection.setLengthType( drasalix.helix.core.Connection.MIN);
+					rawConnection.setLengthType( drasalix.helix.core.Connection.MINIMUM_LENGTH);
 					rawConnection.setStretchy( false);
 					break;
 
 				case Constraint.Spring:
-					rawConnection.setLengthType( drasalix.helix.core.Connection.FIXED);
+					rawConnection.setLengthType( drasalix.helix.core.Connection.FIXED_LENGTH);
 					rawConnection.setLength( 0);
 					rawConnection.setStretchy( true);
 					break;
 
 				case Constraint.SpringAndFixedLength:
-					rawConnection.setLengthType( drasalix.helix.core.Connection.FIXED);
+					rawConnection.setLengthType( drasalix.helix.core.Connection.FIXED_LENGTH);
 					rawConnection.setStretchy( true);
 					break;
 
 				case Constraint.SpringAndPreferredLength:
-					rawConnection.setLengthType( drasalix.helix.core.Connection.PREFERRED);
+					rawConnection.setLengthType( drasalix.helix.core.Connection.PREFERRED_LENGTH);
 					rawConnection.setStretchy( true);
 					break;
 
 				case Constraint.SpringAndMinimumLength:
-					rawConnection.setLengthType( drasalix.helix.core.Connection.MIN);
+					rawConnection.setLengthType( drasalix.helix.core.Connection.MINIMUM_LENGTH);
 					rawConnection.setStretchy( true);
 					break;
 
@@ -294,7 +293,7 @@ namespace Drasalix.RapidLayout
 			this.length = rawConnection.getLength();
 			switch( rawConnection.LengthType)
 			{
-				case drasalix.helix.core.Connection.FIXED:
+				case drasalix.helix.core.Connection.FIXED_LENGTH:
 					if( rawConnection.isStretchy())
 					{
 						if( length == 0)
@@ -312,7 +311,7 @@ namespace Drasalix.RapidLayout
 					}
 					break;
 
-				case drasalix.helix.core.Connection.PREFERRED:
+				case drasalix.helix.core.Connection.PREFERRED_LENGTH:
 					if( rawConnection.isStretchy())
 					{
 						constraint = Constraint.SpringAndPreferredLength;
@@ -322,7 +321,7 @@ namespace Drasalix.RapidLayout
 						constraint = Constraint.PreferredLength;
 					}
 					break;
-				case drasalix.helix.core.Connection.MIN:
+				case drasalix.helix.core.Connection.MINIMUM_LENGTH:
 					if( rawConnection.isStretchy())
 					{
 						constraint = Constraint.SpringAndMinimumLength;
@@ -336,7 +335,7 @@ namespace Drasalix.RapidLayout
 					throw( new System.Exception( "Helix Exception"));
 			}
 
-			this.dragLock = (rawConnection.isLocked())? DragLock.Locked : DragLock.NotLocked;
+			this.dragLock = (rawConnection.isLocked())? DragLock.Locked : DragLock.Unlocked;
 			this.flexibility = rawConnection.getFlexibility();
 		}
 	}

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using Drasalix.RapidLayout;
 using Drasalix.RapidLayout.Converter;
-using Drasalix.RapidLayout.Drawing;
 
 
 namespace Drasalix.RapidLayout

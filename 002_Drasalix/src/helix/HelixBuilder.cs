@@ -43,11 +43,11 @@ namespace drasalix.helix
 			// stays in place, because nothing is rolled back.
 			cEC = connectedObject.getExternalConnection(drasalix.helix.core.ExternalConnection.TOP);
 			cEC.connectTo(connectedChainToObject, drasalix.helix.core.ExternalConnection.TOP);
-			connectedObject.applyConstraint(drasalix.helix.core.ExternalConnection.TOP, drasalix.helix.core.Constraint.SPRING);
+			connectedObject.applyConstraint(drasalix.helix.core.ExternalConnection.TOP, RapidLayoutConstraint.SPRING_ONLY);
 			
 			cEC = connectedObject.getExternalConnection(drasalix.helix.core.ExternalConnection.BOTTOM);
 			cEC.connectTo(connectedChainToObject, drasalix.helix.core.ExternalConnection.BOTTOM);
-			connectedObject.applyConstraint(drasalix.helix.core.ExternalConnection.BOTTOM, drasalix.helix.core.Constraint.SPRING);
+			connectedObject.applyConstraint(drasalix.helix.core.ExternalConnection.BOTTOM, RapidLayoutConstraint.SPRING_ONLY);
 		}
 		
 		/// <summary>
@@ -75,11 +75,11 @@ namespace drasalix.helix
 			
 			cEC = connectedObject.getExternalConnection(drasalix.helix.core.ExternalConnection.LEFT);
 			cEC.connectTo(connectedChainToObject, drasalix.helix.core.ExternalConnection.LEFT);
-			connectedObject.applyConstraint(drasalix.helix.core.ExternalConnection.LEFT, drasalix.helix.core.Constraint.SPRING);
+			connectedObject.applyConstraint(drasalix.helix.core.ExternalConnection.LEFT, RapidLayoutConstraint.SPRING_ONLY);
 			
 			cEC = connectedObject.getExternalConnection(drasalix.helix.core.ExternalConnection.RIGHT);
 			cEC.connectTo(connectedChainToObject, drasalix.helix.core.ExternalConnection.RIGHT);
-			connectedObject.applyConstraint(drasalix.helix.core.ExternalConnection.RIGHT, drasalix.helix.core.Constraint.SPRING);
+			connectedObject.applyConstraint(drasalix.helix.core.ExternalConnection.RIGHT, RapidLayoutConstraint.SPRING_ONLY);
 		}
 		
 		/// <summary>
@@ -274,7 +274,7 @@ namespace drasalix.helix
 				case drasalix.helix.core.ExternalConnection.BOTTOM: 
 				case drasalix.helix.core.InternalConnection.WIDTH: 
 				case drasalix.helix.core.InternalConnection.HEIGHT: 
-					connectedObject.applyConstraint(connectionType, drasalix.helix.core.Constraint.EXPLICIT, length);
+					connectedObject.applyConstraint(connectionType, RapidLayoutConstraint.FIXED_LENGTH, length);
 					return ;
 				
 				case drasalix.helix.core.ExternalConnection.HORIZONTAL: 
@@ -327,7 +327,7 @@ namespace drasalix.helix
 				
 				case drasalix.helix.core.InternalConnection.WIDTH: 
 				case drasalix.helix.core.InternalConnection.HEIGHT: 
-					connectedObject.applyConstraint(connectionType, drasalix.helix.core.Constraint.MINIMUM);
+					connectedObject.applyConstraint(connectionType, RapidLayoutConstraint.MINIMUM_LENGTH);
 					return ;
 				
 				case drasalix.helix.core.InternalConnection.SIZE: 
@@ -357,7 +357,7 @@ namespace drasalix.helix
 				
 				case drasalix.helix.core.InternalConnection.WIDTH: 
 				case drasalix.helix.core.InternalConnection.HEIGHT: 
-					connectedObject.applyConstraint(connectionType, drasalix.helix.core.Constraint.PREFERRED);
+					connectedObject.applyConstraint(connectionType, RapidLayoutConstraint.PREFERRED_LENGTH);
 					return ;
 				
 				case drasalix.helix.core.InternalConnection.SIZE: 
@@ -369,7 +369,7 @@ namespace drasalix.helix
 				case drasalix.helix.core.ExternalConnection.RIGHT: 
 				case drasalix.helix.core.ExternalConnection.TOP: 
 				case drasalix.helix.core.ExternalConnection.BOTTOM: 
-					connectedObject.applyConstraint(connectionType, drasalix.helix.core.Constraint.PREFERRED);
+					connectedObject.applyConstraint(connectionType, RapidLayoutConstraint.PREFERRED_LENGTH);
 					return ;
 				
 				case drasalix.helix.core.ExternalConnection.HORIZONTAL: 
@@ -469,7 +469,7 @@ namespace drasalix.helix
 				case drasalix.helix.core.ExternalConnection.BOTTOM: 
 				case drasalix.helix.core.InternalConnection.WIDTH: 
 				case drasalix.helix.core.InternalConnection.HEIGHT: 
-					connectedObject.applyConstraint(connectionType, drasalix.helix.core.Constraint.SPRING);
+					connectedObject.applyConstraint(connectionType, RapidLayoutConstraint.SPRING_ONLY);
 					return ;
 				
 				case drasalix.helix.core.ExternalConnection.HORIZONTAL: 
@@ -524,7 +524,7 @@ namespace drasalix.helix
 				case drasalix.helix.core.ExternalConnection.BOTTOM: 
 				case drasalix.helix.core.InternalConnection.WIDTH: 
 				case drasalix.helix.core.InternalConnection.HEIGHT: 
-					connectedObject.applyConstraint(connectionType, drasalix.helix.core.Constraint.SPRING_EXPLICIT, length);
+					connectedObject.applyConstraint(connectionType, RapidLayoutConstraint.SPRING_AND_FIXED_LENGTH, length);
 					return ;
 				
 				case drasalix.helix.core.ExternalConnection.HORIZONTAL: 
@@ -571,7 +571,7 @@ namespace drasalix.helix
 				
 				case drasalix.helix.core.InternalConnection.WIDTH: 
 				case drasalix.helix.core.InternalConnection.HEIGHT: 
-					connectedObject.applyConstraint(connectionType, drasalix.helix.core.Constraint.SPRING_AND_MINIMUM);
+					connectedObject.applyConstraint(connectionType, RapidLayoutConstraint.SPRING_AND_MINIMUM_LENGTH);
 					return ;
 				
 				case drasalix.helix.core.InternalConnection.SIZE: 
@@ -583,7 +583,7 @@ namespace drasalix.helix
 				case drasalix.helix.core.ExternalConnection.RIGHT: 
 				case drasalix.helix.core.ExternalConnection.TOP: 
 				case drasalix.helix.core.ExternalConnection.BOTTOM: 
-					connectedObject.applyConstraint(connectionType, drasalix.helix.core.Constraint.SPRING_AND_MINIMUM);
+					connectedObject.applyConstraint(connectionType, RapidLayoutConstraint.SPRING_AND_MINIMUM_LENGTH);
 					return ;
 				
 				case drasalix.helix.core.ExternalConnection.HORIZONTAL: 
@@ -625,7 +625,7 @@ namespace drasalix.helix
 				
 				case drasalix.helix.core.InternalConnection.WIDTH: 
 				case drasalix.helix.core.InternalConnection.HEIGHT: 
-					connectedObject.applyConstraint(connectionType, drasalix.helix.core.Constraint.SPRING_AND_PREFERRED);
+					connectedObject.applyConstraint(connectionType, RapidLayoutConstraint.SPRING_AND_PREFERRED_LENGTH);
 					return ;
 				
 				case drasalix.helix.core.InternalConnection.SIZE: 
@@ -637,7 +637,7 @@ namespace drasalix.helix
 				case drasalix.helix.core.ExternalConnection.RIGHT: 
 				case drasalix.helix.core.ExternalConnection.TOP: 
 				case drasalix.helix.core.ExternalConnection.BOTTOM: 
-					connectedObject.applyConstraint(connectionType, drasalix.helix.core.Constraint.SPRING_AND_PREFERRED);
+					connectedObject.applyConstraint(connectionType, RapidLayoutConstraint.SPRING_AND_PREFERRED_LENGTH);
 					return ;
 				
 				case drasalix.helix.core.ExternalConnection.HORIZONTAL: 

@@ -4,7 +4,6 @@ using System.Drawing;
 
 using drasalix.helix.core;
 using drasalix.helix.net;
-using Drasalix.RapidLayout;
 
 
 namespace drasalix.helix

@@ -1,4 +1,5 @@
 using System;
+using drasalix.helix.core;
 
 namespace drasalix.helix
 {

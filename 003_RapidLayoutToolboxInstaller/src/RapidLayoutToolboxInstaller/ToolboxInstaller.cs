@@ -52,8 +52,8 @@ namespace RapidLayoutToolboxInstaller
 			// 
 			// HorizontalGuide1
 			// 
-			this.HorizontalGuide1.Bottom = new Drasalix.RapidLayout.ExternalConnection(Drasalix.RapidLayout.Constraint.Preferred, Drasalix.RapidLayout.Side.Bottom);
-			this.HorizontalGuide1.Top = new Drasalix.RapidLayout.ExternalConnection(Drasalix.RapidLayout.Constraint.Proportional, Drasalix.RapidLayout.Side.Top);
+			this.HorizontalGuide1.Bottom = new Drasalix.RapidLayout.ExternalConnection(Drasalix.RapidLayout.Constraint.PreferredLength, Drasalix.RapidLayout.Side.Bottom);
+			this.HorizontalGuide1.Top = new Drasalix.RapidLayout.ExternalConnection(Drasalix.RapidLayout.Constraint.SpringAndPreferredLength, Drasalix.RapidLayout.Side.Top);
 			// 
 			// RapidLayoutPanel1
 			// 
@@ -70,12 +70,12 @@ namespace RapidLayoutToolboxInstaller
 			// toolboxMessage
 			// 
 			this.toolboxMessage.AutoSize = true;
-			connections1.Bottom = new Drasalix.RapidLayout.ExternalConnection(this.HorizontalGuide1, Drasalix.RapidLayout.Constraint.Centre, Drasalix.RapidLayout.Side.Top);
-			connections1.Height = new Drasalix.RapidLayout.InternalConnection(Drasalix.RapidLayout.Constraint.Specified, 13);
-			connections1.Left = new Drasalix.RapidLayout.ExternalConnection(Drasalix.RapidLayout.Constraint.Centre, Drasalix.RapidLayout.Side.Left);
-			connections1.Right = new Drasalix.RapidLayout.ExternalConnection(Drasalix.RapidLayout.Constraint.Centre, Drasalix.RapidLayout.Side.Right);
-			connections1.Top = new Drasalix.RapidLayout.ExternalConnection(Drasalix.RapidLayout.Constraint.Centre, Drasalix.RapidLayout.Side.Top);
-			connections1.Width = new Drasalix.RapidLayout.InternalConnection(Drasalix.RapidLayout.Constraint.Preferred);
+			connections1.Bottom = new Drasalix.RapidLayout.ExternalConnection(this.HorizontalGuide1, Drasalix.RapidLayout.Constraint.Spring, Drasalix.RapidLayout.Side.Top);
+			connections1.Height = new Drasalix.RapidLayout.InternalConnection(Drasalix.RapidLayout.Constraint.FixedLength, 13);
+			connections1.Left = new Drasalix.RapidLayout.ExternalConnection(Drasalix.RapidLayout.Constraint.Spring, Drasalix.RapidLayout.Side.Left);
+			connections1.Right = new Drasalix.RapidLayout.ExternalConnection(Drasalix.RapidLayout.Constraint.Spring, Drasalix.RapidLayout.Side.Right);
+			connections1.Top = new Drasalix.RapidLayout.ExternalConnection(Drasalix.RapidLayout.Constraint.Spring, Drasalix.RapidLayout.Side.Top);
+			connections1.Width = new Drasalix.RapidLayout.InternalConnection(Drasalix.RapidLayout.Constraint.PreferredLength);
 			this.RapidLayoutPanel1.SetConnections(this.toolboxMessage, connections1);
 			this.toolboxMessage.Location = new System.Drawing.Point(66, 30);
 			this.toolboxMessage.Name = "toolboxMessage";
@@ -87,12 +87,12 @@ namespace RapidLayoutToolboxInstaller
 			// 
 			this.button1.AutoSize = true;
 			this.button1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-			connections2.Bottom = new Drasalix.RapidLayout.ExternalConnection(Drasalix.RapidLayout.Constraint.Preferred, Drasalix.RapidLayout.Side.Bottom);
-			connections2.Height = new Drasalix.RapidLayout.InternalConnection(Drasalix.RapidLayout.Constraint.Preferred);
-			connections2.Left = new Drasalix.RapidLayout.ExternalConnection(Drasalix.RapidLayout.Constraint.Proportional, Drasalix.RapidLayout.Side.Left);
-			connections2.Right = new Drasalix.RapidLayout.ExternalConnection(Drasalix.RapidLayout.Constraint.Proportional, Drasalix.RapidLayout.Side.Right);
-			connections2.Top = new Drasalix.RapidLayout.ExternalConnection(this.HorizontalGuide1, Drasalix.RapidLayout.Constraint.Preferred, Drasalix.RapidLayout.Side.Bottom);
-			connections2.Width = new Drasalix.RapidLayout.InternalConnection(Drasalix.RapidLayout.Constraint.Preferred);
+			connections2.Bottom = new Drasalix.RapidLayout.ExternalConnection(Drasalix.RapidLayout.Constraint.PreferredLength, Drasalix.RapidLayout.Side.Bottom);
+			connections2.Height = new Drasalix.RapidLayout.InternalConnection(Drasalix.RapidLayout.Constraint.PreferredLength);
+			connections2.Left = new Drasalix.RapidLayout.ExternalConnection(Drasalix.RapidLayout.Constraint.SpringAndPreferredLength, Drasalix.RapidLayout.Side.Left);
+			connections2.Right = new Drasalix.RapidLayout.ExternalConnection(Drasalix.RapidLayout.Constraint.SpringAndPreferredLength, Drasalix.RapidLayout.Side.Right);
+			connections2.Top = new Drasalix.RapidLayout.ExternalConnection(this.HorizontalGuide1, Drasalix.RapidLayout.Constraint.PreferredLength, Drasalix.RapidLayout.Side.Bottom);
+			connections2.Width = new Drasalix.RapidLayout.InternalConnection(Drasalix.RapidLayout.Constraint.PreferredLength);
 			this.RapidLayoutPanel1.SetConnections(this.button1, connections2);
 			this.button1.Location = new System.Drawing.Point(134, 74);
 			this.button1.Name = "button1";

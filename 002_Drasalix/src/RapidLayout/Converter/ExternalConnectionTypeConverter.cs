@@ -5,7 +5,6 @@ namespace Drasalix.RapidLayout.Converter
 	using System.ComponentModel.Design.Serialization;
 	using System.Reflection;
 	using System.Globalization;
-	using drasalix.helix.core;
 
 	/// <summary>
 	/// Converts an ExternalConnection into an InstanceDescriptor so the form designer can write it
@@ -62,12 +61,12 @@ namespace Drasalix.RapidLayout.Converter
 		private object GetControlConstructor(ExternalConnection connection)
 		{
 			// The four branches cover every combination of locked or not locked with stretchy or
-			// not stretchy, assuming DragLock has only the values Locked and NotLocked. Each
+			// not stretchy, assuming DragLock has only the values Locked and Unlocked. Each
 			// combination picks the shortest constructor that can rebuild the connection, so
 			// default values never show up in generated code.
-			if (connection.Constraint == Constraint.That)
+			if ((connection.Constraint == Constraint.FixedLength || connection.Constraint == Constraint.SpringAndFixedLength))
 			{
-				if (connection.DragLock == DragLock.NotLocked && connection.Flexibility == Flexibility.Stretchy)
+				if (connection.DragLock == DragLock.Unlocked && connection.Flexibility == drasalix.helix.core.Connection.DEFAULT_FLEXIBILITY)
 				{
 					ConstructorInfo ci = typeof(ExternalConnection).GetConstructor
 						(new Type[]{typeof(System.ComponentModel.Component), typeof(Constraint), typeof(Side), typeof(int)});
@@ -77,7 +76,7 @@ namespace Drasalix.RapidLayout.Converter
 						return new InstanceDescriptor(ci, new object[]{connection.Component, connection.Constraint, connection.Side, connection.Length});
 					}
 				}
-				else if (connection.DragLock == DragLock.Locked && connection.Flexibility == Flexibility.Stretchy)
+				else if (connection.DragLock == DragLock.Locked && connection.Flexibility == drasalix.helix.core.Connection.DEFAULT_FLEXIBILITY)
 				{
 					ConstructorInfo ci = typeof(ExternalConnection).GetConstructor
 						(new Type[]{typeof(System.ComponentModel.Component), typeof(Constraint), typeof(Side), typeof(int), typeof(DragLock)});
@@ -87,7 +86,7 @@ namespace Drasalix.RapidLayout.Converter
 						return new InstanceDescriptor(ci, new object[]{connection.Component, connection.Constraint, connection.Side, connection.Length, DragLock.Locked});
 					}
 				}
-				else if (connection.DragLock == DragLock.NotLocked && connection.Flexibility != Flexibility.Stretchy)
+				else if (connection.DragLock == DragLock.Unlocked && connection.Flexibility != drasalix.helix.core.Connection.DEFAULT_FLEXIBILITY)
 				{
 					ConstructorInfo ci = typeof(ExternalConnection).GetConstructor
 						(new Type[]{typeof(System.ComponentModel.Component), typeof(Constraint), typeof(Side), typeof(int), typeof(int)});
@@ -99,7 +98,7 @@ namespace Drasalix.RapidLayout.Converter
 						return new InstanceDescriptor(ci, new object[]{connection.Component, connection.Constraint, connection.Side, connection.Length, connection.Flexibility});
 					}
 				}
-				else if (connection.DragLock == DragLock.Locked && connection.Flexibility != Flexibility.Stretchy)
+				else if (connection.DragLock == DragLock.Locked && connection.Flexibility != drasalix.helix.core.Connection.DEFAULT_FLEXIBILITY)
 				{
 					ConstructorInfo ci = typeof(ExternalConnection).GetConstructor
 						(new Type[]{typeof(System.ComponentModel.Component), typeof(Constraint), typeof(Side), typeof(int), typeof(int), typeof(DragLock)});
@@ -113,7 +112,7 @@ namespace Drasalix.RapidLayout.Converter
 			}
 			else
 			{
-				if (connection.Flexibility == Flexibility.Stretchy)
+				if (connection.Flexibility == drasalix.helix.core.Connection.DEFAULT_FLEXIBILITY)
 				{
 					ConstructorInfo ci = typeof(ExternalConnection).GetConstructor
 						(new Type[]{typeof(System.ComponentModel.Component), typeof(Constraint), typeof(Side)});
@@ -130,7 +129,7 @@ namespace Drasalix.RapidLayout.Converter
 
 					if (ci != null)
 					{
-						// When the constraint is not That, the length is written as 0 instead of
+						// When the constraint carries no length, the length is written as 0 instead of
 						// the connection's Length, and only a non-stretchy flexibility is passed.
 						return new InstanceDescriptor(ci, new object[]{connection.Component, connection.Constraint, connection.Side, 0, connection.Flexibility});
 					}
@@ -147,9 +146,9 @@ namespace Drasalix.RapidLayout.Converter
 		/// </summary>
 		private object GetNoControlConstructor(ExternalConnection connection)
 		{
-			if (connection.Constraint == Constraint.That)
+			if ((connection.Constraint == Constraint.FixedLength || connection.Constraint == Constraint.SpringAndFixedLength))
 			{
-				if (connection.DragLock == DragLock.NotLocked && connection.Flexibility == Flexibility.Stretchy)
+				if (connection.DragLock == DragLock.Unlocked && connection.Flexibility == drasalix.helix.core.Connection.DEFAULT_FLEXIBILITY)
 				{
 					ConstructorInfo ci = typeof(ExternalConnection).GetConstructor
 						(new Type[]{typeof(Constraint), typeof(Side), typeof(int)});
@@ -159,7 +158,7 @@ namespace Drasalix.RapidLayout.Converter
 						return new InstanceDescriptor(ci, new object[]{connection.Constraint, connection.Side, connection.Length});
 					}
 				}
-				else if (connection.DragLock == DragLock.Locked && connection.Flexibility == Flexibility.Stretchy)
+				else if (connection.DragLock == DragLock.Locked && connection.Flexibility == drasalix.helix.core.Connection.DEFAULT_FLEXIBILITY)
 				{
 					ConstructorInfo ci = typeof(ExternalConnection).GetConstructor
 						(new Type[]{typeof(Constraint), typeof(Side), typeof(int), typeof(DragLock)});
@@ -169,7 +168,7 @@ namespace Drasalix.RapidLayout.Converter
 						return new InstanceDescriptor(ci, new object[]{connection.Constraint, connection.Side, connection.Length, DragLock.Locked});
 					}
 				}
-				else if (connection.DragLock == DragLock.NotLocked && connection.Flexibility != Flexibility.Stretchy)
+				else if (connection.DragLock == DragLock.Unlocked && connection.Flexibility != drasalix.helix.core.Connection.DEFAULT_FLEXIBILITY)
 				{
 					ConstructorInfo ci = typeof(ExternalConnection).GetConstructor
 						(new Type[]{typeof(Constraint), typeof(Side), typeof(int), typeof(int)});
@@ -179,7 +178,7 @@ namespace Drasalix.RapidLayout.Converter
 						return new InstanceDescriptor(ci, new object[]{connection.Constraint, connection.Side, connection.Length, connection.Flexibility});
 					}
 				}
-				else if (connection.DragLock == DragLock.Locked && connection.Flexibility != Flexibility.Stretchy)
+				else if (connection.DragLock == DragLock.Locked && connection.Flexibility != drasalix.helix.core.Connection.DEFAULT_FLEXIBILITY)
 				{
 					ConstructorInfo ci = typeof(ExternalConnection).GetConstructor
 						(new Type[]{typeof(Constraint), typeof(Side), typeof(int), typeof(int), typeof(DragLock)});
@@ -193,7 +192,7 @@ namespace Drasalix.RapidLayout.Converter
 			}
 			else
 			{
-				if (connection.Flexibility == Flexibility.Stretchy)
+				if (connection.Flexibility == drasalix.helix.core.Connection.DEFAULT_FLEXIBILITY)
 				{
 					ConstructorInfo ci = typeof(ExternalConnection).GetConstructor
 						(new Type[]{typeof(Constraint), typeof(Side)});

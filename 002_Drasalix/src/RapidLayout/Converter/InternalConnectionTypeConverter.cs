@@ -35,7 +35,7 @@ namespace Drasalix.RapidLayout.Converter
         /// </summary>
         private Object GetConstructor(InternalConnection connection)
         {
-            if (connection.Constraint == Constraint.Locked)
+            if ((connection.Constraint == Constraint.FixedLength || connection.Constraint == Constraint.SpringAndFixedLength))
             {
                 // With flexibility 1 and no drag lock this is a preferred connection; the
                 // constraint and length are enough.

@@ -11,6 +11,12 @@ namespace drasalix.helix.core
     [Serializable]
     public class ConnectedObject
     {
+        public const int LEFT = Helix.LEFT;
+        public const int RIGHT = Helix.RIGHT;
+        public const int TOP = Helix.TOP;
+        public const int BOTTOM = Helix.BOTTOM;
+        public const int WIDTH = Helix.WIDTH;
+        public const int HEIGHT = Helix.HEIGHT;
         private HelixObject object_Renamed;
         private ExternalConnection leftConnection;
         private ExternalConnection rightConnection;

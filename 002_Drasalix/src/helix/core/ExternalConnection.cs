@@ -11,6 +11,13 @@ namespace drasalix.helix.core
 	[Serializable]
 	public class ExternalConnection : Connection
 	{
+		public const int LEFT = Helix.LEFT;
+		public const int RIGHT = Helix.RIGHT;
+		public const int TOP = Helix.TOP;
+		public const int BOTTOM = Helix.BOTTOM;
+		public const int HORIZONTAL = Helix.LEFT_AND_RIGHT;
+		public const int VERTICAL = Helix.TOP_AND_BOTTOM;
+		public const int FRINGE = Helix.FRINGE;
 		private void  InitBlock()
 		{
 			connectionSide = ConnectedObject.LEFT;

@@ -5,6 +5,9 @@ namespace drasalix.helix.core
 	[Serializable]
 	public class InternalConnection : Connection
 	{
+		public const int WIDTH = Helix.WIDTH;
+		public const int HEIGHT = Helix.HEIGHT;
+		public const int SIZE = Helix.INTERNAL;
 		private void InitBlock() 
 		{
 			direction = 6;

@@ -122,7 +122,7 @@ namespace drasalix.helix.core
 					else if (answer == JUST_THE_RIGHT_SIZE)
 						break;
 					else
-						throw new drasalix.helix.core.HelixRuntimeException("Error in preferred length result");
+						throw new drasalix.helix.HelixRuntimeException("Error in preferred length result");
 					// Example: with low 0 and high 5000, a NEED_SMALLER answer at 2500 makes the
 					// next trial 1250.
 					length = (low + high) / 2;
@@ -150,15 +150,15 @@ namespace drasalix.helix.core
 		{
 			this.sizeCache = sizeCache;
 			this.orientation = orientation;
-			if (orientation == drasalix.helix.core.HelixObject.HORIZONTAL)
+			if (orientation == drasalix.helix.Helix.WIDTH)
 			{
-				backwards = drasalix.helix.core.HelixObject.LEFT;
-				forwards = drasalix.helix.core.HelixObject.RIGHT;
+				backwards = drasalix.helix.Helix.LEFT;
+				forwards = drasalix.helix.Helix.RIGHT;
 			}
-			else if (orientation == drasalix.helix.core.HelixObject.VERTICAL)
+			else if (orientation == drasalix.helix.Helix.HEIGHT)
 			{
-				backwards = drasalix.helix.core.HelixObject.TOP;
-				forwards = drasalix.helix.core.HelixObject.BOTTOM;
+				backwards = drasalix.helix.Helix.TOP;
+				forwards = drasalix.helix.Helix.BOTTOM;
 			}
 			else
 				throw new System.SystemException("Invalid orientation");
@@ -374,7 +374,7 @@ namespace drasalix.helix.core
 			{
 				currentObject = (ConnectedObject) iterator.Current;
 				
-				drasalix.helix.core.HelixObject comp = currentObject.Object;
+				drasalix.helix.HelixObject comp = currentObject.Object;
 				
 				// ok now we've got the size for the component.. work out the best fit
 				externalConnection = currentObject.getExternalConnection(backwards);
@@ -389,7 +389,7 @@ namespace drasalix.helix.core
 					else if (externalConnection.isPreferredLength())
 						currentPosition += drasalix.helix.core.Preferred.getPreferredLength(externalConnection.ConnectToObject, currentObject, forwards);
 					else
-						throw new drasalix.helix.core.HelixRuntimeException("Unknown connection type");
+						throw new drasalix.helix.HelixRuntimeException("Unknown connection type");
 				}
 				
 				if (externalConnection.isStretchy())
@@ -455,7 +455,7 @@ namespace drasalix.helix.core
 							else if (internalConnection.isMinimumLength())
 								objectLength = sizeCache.getMinimumSize(comp, orientation);
 							else
-								throw new drasalix.helix.core.HelixRuntimeException("Unknow connection type");
+								throw new drasalix.helix.HelixRuntimeException("Unknow connection type");
 						}
 						if (internalConnection.isStretchy())
 						{
@@ -508,7 +508,7 @@ namespace drasalix.helix.core
 		/// </summary>
 		private int getJustifiedLocation(ConnectedObject connectedObject, int orientation)
 		{
-			drasalix.helix.core.HelixObject guide = connectedObject.Object;
+			drasalix.helix.HelixObject guide = connectedObject.Object;
 			InternalConnection guideInternalConnection = connectedObject.getInternalConnection(orientation);
 			
 			// If the object is one side of a JustifyGroup then work out where it really is
@@ -534,7 +534,7 @@ namespace drasalix.helix.core
 						return guideLocation -= groupSize - guideSize;
 					
 					default: 
-						throw new drasalix.helix.core.HelixRuntimeException("Invalid Justify orientation");
+						throw new drasalix.helix.HelixRuntimeException("Invalid Justify orientation");
 					
 				}
 			}
@@ -543,7 +543,7 @@ namespace drasalix.helix.core
 		
 		private int getJustifiedSize(ConnectedObject connectedObject, int orientation)
 		{
-			drasalix.helix.core.HelixObject guide = connectedObject.Object;
+			drasalix.helix.HelixObject guide = connectedObject.Object;
 			InternalConnection guideInternalConnection = connectedObject.getInternalConnection(orientation);
 			
 			// If the object is one side of a JustifyGroup then work out where it really is
@@ -560,7 +560,7 @@ namespace drasalix.helix.core
 		/// </summary>
 		public virtual void optimise(Sizer sizer, int backEdgePosition, int frontEdgePosition, ExternalConnection backwardsConnection, ExternalConnection forwardsConnection, ConnectedObject connectedObject)
 		{
-			drasalix.helix.core.HelixObject comp = connectedObject.Object;
+			drasalix.helix.HelixObject comp = connectedObject.Object;
 			int preferredLocation = sizeCache.getLocation(comp, orientation);
 			
 			if (backwardsConnection.isFixedLengthOnly() && forwardsConnection.isFixedLengthOnly())
@@ -589,7 +589,7 @@ namespace drasalix.helix.core
 			int dynamicLength = fixedConnection.Length;
 			
 			System.Drawing.Size maxSize = new System.Drawing.Size(5000, 5000);
-			int upperAndLowerBoundAbs = (orientation == drasalix.helix.core.HelixObject.HORIZONTAL)?maxSize.Width:maxSize.Height;
+			int upperAndLowerBoundAbs = (orientation == drasalix.helix.Helix.WIDTH)?maxSize.Width:maxSize.Height;
 			int lowerBound = - upperAndLowerBoundAbs;
 			
 			int trialLength = dynamicLength;
@@ -802,7 +802,7 @@ namespace drasalix.helix.core
 					}
 					else
 						// have we missed another possibility??
-						throw new drasalix.helix.core.HelixRuntimeException("Unknown connection type");
+						throw new drasalix.helix.HelixRuntimeException("Unknown connection type");
 				}
 				if (externalConnection.isStretchy())
 				{
@@ -814,7 +814,7 @@ namespace drasalix.helix.core
 			public virtual void  accumulateInternal(ConnectedObject connectedObject)
 			{
 				InternalConnection internalConnection = connectedObject.getInternalConnection(Enclosing_Instance.orientation);
-				drasalix.helix.core.HelixObject comp = connectedObject.Object;
+				drasalix.helix.HelixObject comp = connectedObject.Object;
 				if (!connectedObject.Collapsed)
 				{
 					if (internalConnection.isFixedLength())
@@ -825,7 +825,7 @@ namespace drasalix.helix.core
 						addToMinimumLength(Enclosing_Instance.sizeCache.getMinimumSize(comp, Enclosing_Instance.orientation), internalConnection.isStretchy());
 					else
 						// have we missed another possibility??
-						throw new drasalix.helix.core.HelixRuntimeException("Unknown connection type");
+						throw new drasalix.helix.HelixRuntimeException("Unknown connection type");
 				}
 				
 				if (!connectedObject.Collapsed && internalConnection.isStretchy())
@@ -860,7 +860,7 @@ namespace drasalix.helix.core
 			public virtual void  accumulatePreferredInternal(ConnectedObject connectedObject)
 			{
 				InternalConnection internalConnection = connectedObject.getInternalConnection(Enclosing_Instance.orientation);
-				drasalix.helix.core.HelixObject comp = connectedObject.Object;
+				drasalix.helix.HelixObject comp = connectedObject.Object;
 				
 				if (!connectedObject.Collapsed && internalConnection.isStretchy())
 				{
@@ -912,7 +912,7 @@ namespace drasalix.helix.core
 			public virtual void  accumulateLengthsInternal(ConnectedObject connectedObject)
 			{
 				InternalConnection internalConnection = connectedObject.getInternalConnection(Enclosing_Instance.orientation);
-				drasalix.helix.core.HelixObject comp = connectedObject.Object;
+				drasalix.helix.HelixObject comp = connectedObject.Object;
 				
 				if (!connectedObject.Collapsed && internalConnection.isStretchy())
 				{
