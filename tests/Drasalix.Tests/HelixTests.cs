@@ -1,0 +1,90 @@
+using System.Drawing;
+using System.Windows.Forms;
+using drasalix.helix;
+using drasalix.helix.core;
+using drasalix.helix.net;
+using Xunit;
+
+namespace Drasalix.Tests
+{
+	/// <summary>The helix engine through its two layout managers.</summary>
+	public class HelixTests
+	{
+		static Panel Container(params Control[] controls)
+		{
+			Panel container = new Panel();
+			container.Size = new Size(300, 100);
+			container.Controls.AddRange(controls);
+			return container;
+		}
+
+		[Fact]
+		public void NetLayoutVerbsArrangeControls()
+		{
+			Box a = new Box(), b = new Box();
+			b.MinimumSize = new Size(12, 8);
+			Panel container = Container(a, b);
+			HelixNetLayout layout = new HelixNetLayout();
+			layout.add(a);
+			layout.add(b);
+			layout.connect(a, Helix.RIGHT, b, Helix.LEFT);
+			layout.fix(a, Helix.RIGHT, 5);
+			layout.minimum(b, Helix.WIDTH);
+			layout.spring(b, Helix.RIGHT);
+			layout.layoutContainer(container);
+			// new objects start 10 from the left and top at their preferred size
+			Assert.Equal(new Rectangle(10, 10, 30, 15), a.Bounds);
+			// the fixed gap was mirrored onto b's left side, which links back to a
+			Assert.Equal(new Rectangle(45, 10, 12, 15), b.Bounds);
+			Assert.Equal(5, layout.getExternalConnection(b, Helix.LEFT).Length);
+			// the bottom spring keeps its preferred gap: margin 3 + border padding 3
+			Assert.Equal(new Size(57, 31), layout.getMinimumSize());
+
+			layout.removeLayoutComponent(b);
+			Assert.Null(layout.getConnectedObject(b));
+			Assert.Null(layout.getExternalConnection(a, Helix.RIGHT).ConnectToObject);
+			// a now has fixed gaps to both borders and nothing to stretch
+			layout.layoutContainer(container);
+			Assert.True(layout.getHelix().getHorizontalErrors().Contains(layout.getConnectedObject(a)));
+			Assert.False(layout.getHelix().getVerticalErrors().Contains(layout.getConnectedObject(a)));
+		}
+
+		[Fact]
+		public void LayoutWithConstraintsAndGuides()
+		{
+			Box box = new Box();
+			HContainer container = new HContainer(Container());
+			HComponent component = new HComponent(box);
+			container.add(component);
+			HelixLayout layout = new HelixLayout();
+			// the constraints reach all four sides through a one-object HelixGroup
+			layout.addLayoutComponent(component, RapidLayoutConstraints.EXTERNAL_SPRINGS);
+			layout.layoutContainer(container);
+			Assert.Equal(new Rectangle(135, 42, 30, 15), box.Bounds);
+
+			HelixBar guide = layout.addVerticalGuide();
+			layout.connect(component, Helix.LEFT, guide);
+			layout.fix(component, Helix.LEFT, 4);
+			layout.layoutContainer(container);
+			Assert.Equal(guide.Distance + 4, box.Left);
+			// an empty gap before a guide prefers 28; the right spring prefers 6
+			Assert.Equal(28 + 4 + 30 + 6, layout.preferredLayoutSize(container).Width);
+		}
+
+		[Fact]
+		public void LayoutWithHoldKeepsTheDraggedControlWhereItWasDropped()
+		{
+			Box box = new Box();
+			Panel container = Container(box);
+			HelixNetLayout layout = new HelixNetLayout();
+			layout.add(box);
+			layout.layoutContainer(container);
+			Assert.Equal(10, box.Left);
+			box.Location = new Point(50, 30);
+			layout.getHelix().layoutWithHold(container.Size, box);
+			Assert.Equal(new Point(50, 30), box.Location);
+			Assert.Equal(50, layout.getExternalConnection(box, Helix.LEFT).Length);
+			Assert.False(layout.isLayingOut());
+		}
+	}
+}
