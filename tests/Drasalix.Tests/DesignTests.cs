@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Drasalix.RapidLayout;
 using Drasalix.RapidLayout.Behavior;
 using Xunit;
+using HorizontalAlignment = Drasalix.RapidLayout.HorizontalAlignment;
 
 namespace Drasalix.Tests
 {
@@ -48,9 +49,12 @@ namespace Drasalix.Tests
 			Assert.Equal(13, width.Length);
 			Assert.Single(Describe(new InternalConnection(Constraint.Spring)).Arguments);
 
-			// connections and guides are rebuilt empty, then get their properties written
+			// connections, guides and aligners are rebuilt empty, then get their properties written
 			Assert.False(Describe(new Connections()).IsComplete);
 			Assert.False(Describe(new HorizontalGuide()).IsComplete);
+			Assert.False(Describe(new HorizontalAligner(HorizontalAlignment.Justify)).IsComplete);
+			Assert.False(Describe(new VerticalAligner()).IsComplete);
+			Assert.False(Describe(new AlignerControl()).IsComplete);
 		}
 
 		[Fact]

@@ -72,6 +72,33 @@ namespace Drasalix.Tests
 		}
 
 		[Fact]
+		public void PreferredGapOnEachSideUsesThatSidesMargins()
+		{
+			Box first = new Box(), second = new Box();
+			first.Margin = new Padding(1, 4, 9, 6);
+			second.Margin = new Padding(2, 5, 20, 7);
+			Panel container = Container(first, second);
+			HelixNetLayout layout = new HelixNetLayout();
+			layout.add(first);
+			layout.add(second);
+			layout.connect(first, Helix.RIGHT, second, Helix.LEFT);
+			layout.connect(first, Helix.BOTTOM, second, Helix.TOP);
+			ConnectedObject co = layout.getConnectedObject(first);
+			Assert.Equal(9 + 2, co.getPreferredLength(Helix.RIGHT));
+			Assert.Equal(6 + 5, co.getPreferredLength(Helix.BOTTOM));
+		}
+
+		[Fact]
+		public void HorizontalGuideStretchesAboveAndKeepsItsGapBelow()
+		{
+			HelixLayout layout = new HelixLayout();
+			HelixBar guide = layout.addHorizontalGuide();
+			// an empty gap next to a guide prefers 28; the spring above takes the rest
+			layout.layoutContainer(new HContainer(Container()));
+			Assert.Equal(100 - 28, guide.Distance);
+		}
+
+		[Fact]
 		public void LayoutWithHoldKeepsTheDraggedControlWhereItWasDropped()
 		{
 			Box box = new Box();

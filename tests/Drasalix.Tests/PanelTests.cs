@@ -139,6 +139,36 @@ namespace Drasalix.Tests
 		}
 
 		[Fact]
+		public void VerticalAlignerStretchesAndSkipsAnEntryWithoutControl()
+		{
+			Box low = new Box(), tall = new Box();
+			tall.Preferred = new Size(30, 40);
+			RapidLayoutPanel panel = Panel(low, tall);
+			panel.SetConnections(low, Conn(Ext(Constraint.FixedLength, Side.Left, 10), Ext(Constraint.FixedLength, Side.Top, 10), null, null, null, null));
+			panel.SetConnections(tall, Conn(Ext(Constraint.FixedLength, Side.Left, 50), Ext(Constraint.FixedLength, Side.Top, 10), null, null, null, null));
+			VerticalAligner aligner = new VerticalAligner(VerticalAlignment.Justify);
+			// an entry as a collection editor makes it, with no control yet
+			aligner.Controls.Add(new AlignerControl());
+			aligner.Controls.Add(low);
+			aligner.Controls.Add(tall);
+			panel.VerticalAligners.Add(aligner);
+			Layout(panel);
+			Assert.Equal(new Rectangle(10, 10, 30, 40), low.Bounds);
+		}
+
+		[Fact]
+		public void RemovingAControlWithoutConnectionsLeavesBorderLinksAlone()
+		{
+			Box box = new Box(), stranger = new Box();
+			RapidLayoutPanel panel = Panel(box, stranger);
+			// the left side hangs from the right border
+			panel.SetConnections(box, Conn(Ext(Constraint.FixedLength, Side.Right, 100), Ext(Constraint.FixedLength, Side.Top, 10),
+				Ext(Constraint.Spring, Side.Right, 0), null, null, null));
+			panel.Controls.Remove(stranger);
+			Assert.Equal(Side.Right, panel.GetConnections(box).Left.Side);
+		}
+
+		[Fact]
 		public void PackSizesTheFormToThePreferredLayout()
 		{
 			Box box = new Box();

@@ -79,6 +79,7 @@ namespace Drasalix.RapidLayout
             //In case we have already completed our add, lets make sure Helix is added
             foreach (AlignerControl control in controls)
             {
+                if (control.Control == null) continue;
                 // A control that is not yet known to the layout is added first so that it has a
                 // connected object to put into the group.
                 ConnectedObject connectedObject = panel.GetHelixLayout().getConnectedObject(control.Control);

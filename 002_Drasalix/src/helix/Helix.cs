@@ -1244,10 +1244,12 @@ namespace drasalix.helix
 		/// <summary>
 		/// Removes every copy of the object from every justify group and drops groups that become
 		/// empty. Links from other objects to it are cut before it leaves the list, so no object
-		/// keeps a link to a removed one.
+		/// keeps a link to a removed one. A null object, one the layout never held, changes nothing.
 		/// </summary>
 		public virtual void  remove(ConnectedObject connectedObject)
 		{
+			if (connectedObject == null)
+				return;
 			dirty = true;
 			System.Collections.ArrayList jgToRemove = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(EXTERNAL));
 			System.Collections.IEnumerator jgI = justifyGroups.GetEnumerator();

@@ -34,7 +34,7 @@ namespace Drasalix.RapidLayout.Converter {
                 // base converter is used instead.
                 if (c != null) {
                     return new System.ComponentModel.Design.Serialization.InstanceDescriptor(c,
-                        new object[] { verticalAligner.Alignment }
+                        new object[] { verticalAligner.Alignment }, false
                     );
                 }
             }
@@ -53,7 +53,7 @@ namespace Drasalix.RapidLayout.Converter {
 
                 if (c != null) {
                     return new System.ComponentModel.Design.Serialization.InstanceDescriptor(c,
-                        new object[] { horizontalAligner.Alignment }
+                        new object[] { horizontalAligner.Alignment }, false
                     );
                 }
             }
@@ -65,7 +65,7 @@ namespace Drasalix.RapidLayout.Converter {
                 System.Reflection.ConstructorInfo c = typeof(AlignerControl).GetConstructor(new System.Type[] { });
 
                 if (c != null) {
-                    return new System.ComponentModel.Design.Serialization.InstanceDescriptor(c, new object[] { });
+                    return new System.ComponentModel.Design.Serialization.InstanceDescriptor(c, new object[] { }, false);
                 }
             }
 

@@ -101,8 +101,8 @@ namespace drasalix.helix.core
         }
 
         /// <summary>
-        /// Bars get zero width and height and stretchy sides, except the side facing the bar's own
-        /// axis, which keeps a fixed preferred length. Other objects start 10 from the left and top
+        /// Bars get zero width and height and stretchy sides, except the bottom of a horizontal bar
+        /// and the right of a vertical one, which keep a fixed preferred length. Other objects start 10 from the left and top
         /// and take their preferred size.
         /// </summary>
         public ConnectedObject(HelixObject object_Renamed)
@@ -115,9 +115,9 @@ namespace drasalix.helix.core
                 if (((HelixBar)object_Renamed).Orientation == HelixBar.HORIZONTAL)
                 {
                     applyConstraint(ExternalConnection.RIGHT, RapidLayoutConstraint.SPRING_AND_PREFERRED_LENGTH);
-                    applyConstraint(ExternalConnection.BOTTOM, RapidLayoutConstraint.SPRING_AND_PREFERRED_LENGTH);
+                    applyConstraint(ExternalConnection.BOTTOM, RapidLayoutConstraint.PREFERRED_LENGTH);
                     applyConstraint(ExternalConnection.LEFT, RapidLayoutConstraint.SPRING_AND_PREFERRED_LENGTH);
-                    applyConstraint(ExternalConnection.TOP, RapidLayoutConstraint.PREFERRED_LENGTH);
+                    applyConstraint(ExternalConnection.TOP, RapidLayoutConstraint.SPRING_AND_PREFERRED_LENGTH);
                 }
                 else
                 {
@@ -326,8 +326,7 @@ namespace drasalix.helix.core
                 case ExternalConnection.LEFT:
                     return Preferred.getPreferredLength(this, getExternalConnection(connectionType).ConnectToObject, ExternalConnection.LEFT);
                 case ExternalConnection.RIGHT:
-                    // RIGHT asks for the LEFT preferred gap, while BOTTOM asks for BOTTOM.
-                    return Preferred.getPreferredLength(this, getExternalConnection(connectionType).ConnectToObject, ExternalConnection.LEFT);
+                    return Preferred.getPreferredLength(this, getExternalConnection(connectionType).ConnectToObject, ExternalConnection.RIGHT);
                 case ExternalConnection.TOP:
                     return Preferred.getPreferredLength(this, getExternalConnection(connectionType).ConnectToObject, ExternalConnection.TOP);
                 case ExternalConnection.BOTTOM:
