@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Reflection;
 using System.ComponentModel;
 using System.Globalization;
+using System.Linq;
 using EnvDTE;
 
 namespace jallaTia.Developer {
@@ -188,7 +189,14 @@ namespace jallaTia.Developer {
             if (dte == null) {
                 // if it fails and makes it here it is time to create a new obj
                 // obtain a Type object that represents a DTE.Application object
-                Type t = Type.GetTypeFromProgID(value);
+                Type t;
+                try {
+                    t = Type.GetTypeFromProgID(value);
+                } catch (NotImplementedException) {
+                    // no COM activation here (Mono): the class carrying the ProgID among those loaded
+                    t = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).FirstOrDefault(c =>
+                        c.GetCustomAttributes(typeof(ProgIdAttribute), false).Any(p => ((ProgIdAttribute)p).Value == value));
+                }
                 if (t != null) {
                     // create an instance of that Type, A DTE.Application Object
                     dte = (DTE)Activator.CreateInstance(t);
