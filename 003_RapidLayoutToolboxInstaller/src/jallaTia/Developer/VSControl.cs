@@ -34,12 +34,8 @@ namespace jallaTia.Developer {
         VS2005CSEX = 8,
         [Description("VVBExpress.DTE.8.0")]
         VS2005VBEX = 16,
-        /// <summary>
-        /// Shares the value 2 with VS2003, so VS2003 matches first in RegisterControls whenever
-        /// this value is passed.
-        /// </summary>
         [Description("VJSExpress.DTE.8.0")]
-        VS2005JSEX = 2,
+        VS2005JSEX = 32,
     }
 
     /// <summary>
@@ -96,7 +92,7 @@ namespace jallaTia.Developer {
                     return false;
                 }
             } else if ((dteVersion & DTEVersion.VS2005JSEX) > 0) {
-                dte = GetDesignTimeEnvironment(DTEVersion.VS2005CSEX, ref alreadyCreatedDTE);
+                dte = GetDesignTimeEnvironment(DTEVersion.VS2005JSEX, ref alreadyCreatedDTE);
                 if (dte != null) {
                     return RegisterControls(dte, alreadyCreatedDTE, controls);
                 } else {
