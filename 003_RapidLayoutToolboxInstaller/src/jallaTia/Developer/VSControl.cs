@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Reflection;
 using System.ComponentModel;
 using System.Globalization;
+using System.Linq;
 using EnvDTE;
 
 namespace jallaTia.Developer {
@@ -33,12 +34,8 @@ namespace jallaTia.Developer {
         VS2005CSEX = 8,
         [Description("VVBExpress.DTE.8.0")]
         VS2005VBEX = 16,
-        /// <summary>
-        /// Shares the value 2 with VS2003, so VS2003 matches first in RegisterControls whenever
-        /// this value is passed.
-        /// </summary>
         [Description("VJSExpress.DTE.8.0")]
-        VS2005JSEX = 2,
+        VS2005JSEX = 32,
     }
 
     /// <summary>
@@ -95,7 +92,7 @@ namespace jallaTia.Developer {
                     return false;
                 }
             } else if ((dteVersion & DTEVersion.VS2005JSEX) > 0) {
-                dte = GetDesignTimeEnvironment(DTEVersion.VS2005CSEX, ref alreadyCreatedDTE);
+                dte = GetDesignTimeEnvironment(DTEVersion.VS2005JSEX, ref alreadyCreatedDTE);
                 if (dte != null) {
                     return RegisterControls(dte, alreadyCreatedDTE, controls);
                 } else {
@@ -188,7 +185,14 @@ namespace jallaTia.Developer {
             if (dte == null) {
                 // if it fails and makes it here it is time to create a new obj
                 // obtain a Type object that represents a DTE.Application object
-                Type t = Type.GetTypeFromProgID(value);
+                Type t;
+                try {
+                    t = Type.GetTypeFromProgID(value);
+                } catch (NotImplementedException) {
+                    // no COM activation here (Mono): the class carrying the ProgID among those loaded
+                    t = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).FirstOrDefault(c =>
+                        c.GetCustomAttributes(typeof(ProgIdAttribute), false).Any(p => ((ProgIdAttribute)p).Value == value));
+                }
                 if (t != null) {
                     // create an instance of that Type, A DTE.Application Object
                     dte = (DTE)Activator.CreateInstance(t);
