@@ -72,6 +72,31 @@ namespace Drasalix.Tests
 		}
 
 		[Fact]
+		public void GroupVerbsBuildAColumn()
+		{
+			Box a = new Box(), b = new Box(), c = new Box();
+			b.Preferred = new Size(50, 15);
+			Panel container = Container(a, b, c);
+			container.Height = 101;
+			HelixNetLayout layout = new HelixNetLayout();
+			layout.add(a);
+			layout.add(b);
+			layout.add(c);
+			HelixGroup column = new HelixGroup(layout, a, b, c);
+			column.setColumns(1);
+			column.connect();
+			column.spring(Helix.TOP);
+			column.spring(Helix.BOTTOM);
+			column.fix(Helix.BETWEEN, 4);
+			column.makeWidthsEqual();
+			layout.layoutContainer(container);
+			// 101 - 3 x 15 - 2 x 4 leaves 48 for the springs above and below
+			Assert.Equal(new Rectangle(10, 24, 50, 15), a.Bounds);
+			Assert.Equal(43, b.Top);
+			Assert.Equal(new Rectangle(10, 62, 50, 15), c.Bounds);
+		}
+
+		[Fact]
 		public void PreferredGapOnEachSideUsesThatSidesMargins()
 		{
 			Box first = new Box(), second = new Box();

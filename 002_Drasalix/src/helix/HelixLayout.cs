@@ -14,6 +14,12 @@ namespace drasalix.helix
 	/// </summary>
 	public class HelixLayout : HelixImplementation
 	{
+		public const int LEFT = Helix.LEFT;
+		public const int RIGHT = Helix.RIGHT;
+		public const int TOP = Helix.TOP;
+		public const int BOTTOM = Helix.BOTTOM;
+		public const int WIDTH = Helix.WIDTH;
+		public const int HEIGHT = Helix.HEIGHT;
 		protected internal HelixBuilder builder;
 		protected internal HComponent replacing;
 

@@ -88,5 +88,28 @@ namespace drasalix.helix.core
 		{
 			return new JustifyGroupIterator(group);
 		}
+
+		public int size()
+		{
+			return group.Count;
+		}
+
+		public ConnectedObject firstItem()
+		{
+			return (ConnectedObject) group[0];
+		}
+
+		public void remove(ConnectedObject connectedObject)
+		{
+			group.Remove(connectedObject);
+		}
+
+		/// <summary>
+		/// A copy with its own member list, so it keeps the members when the group changes.
+		/// </summary>
+		public JustifyGroup Clone()
+		{
+			return new JustifyGroup(new ArrayList(group), type, direction);
+		}
 	}
 }

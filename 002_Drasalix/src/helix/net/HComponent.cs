@@ -8,6 +8,12 @@ namespace drasalix.helix.net {
 	/// Wrapper for Controls
 	/// </summary>
 	public class HComponent {
+		/// <summary>
+		/// Named for the line a justify group's members are lined up along: HORIZONTAL groups share
+		/// a height, VERTICAL groups a width.
+		/// </summary>
+		public const int HORIZONTAL = Helix.HEIGHT;
+		public const int VERTICAL = Helix.WIDTH;
 		const int DEFAULT_PARENT_PADDING = 3;
 		const int ZERO_PARENT_PADDING = 3;
 		ControlBehavior behavior;
