@@ -148,6 +148,14 @@ namespace drasalix.chess
             return this.contains(point.getX(),point.getY());
         }
         
+        /// <summary>
+        /// The editor that creates and edits this shape; a plain shape has none.
+        /// </summary>
+        public virtual PieceEditor createEditor()
+        {
+            return null;
+        }
+        
         public virtual void create()
         {
             if (editor == null)

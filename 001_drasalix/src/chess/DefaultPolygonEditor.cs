@@ -43,11 +43,11 @@ public class DefaultPolygonEditor : PieceEditor
 				double[] coord = new double[2];
 				switch (pathIterator.currentSegment(coord))
 				{
-				case drasalix.chess.geom.PathIterator.SEG_MOVETO:
-				case drasalix.chess.geom.PathIterator.SEG_LINETO:
+				case drasalix.chess.geom.PathIteratorConstants.SEG_MOVETO:
+				case drasalix.chess.geom.PathIteratorConstants.SEG_LINETO:
 					points.addElement(new drasalix.chess.geom.Point2D.Double(coord[0], coord[1]));
 					break;
-				case drasalix.chess.geom.PathIterator.SEG_CLOSE:
+				case drasalix.chess.geom.PathIteratorConstants.SEG_CLOSE:
 					closed = true;
 					break;
 				}
@@ -153,23 +153,23 @@ public class DefaultPolygonEditor : PieceEditor
 	public virtual int getEditType()
 	{	if (creating)
 			if (points.size() == 0)
-				return PieceEditor.NONE;
+				return PieceEditorConstants.CLICK;
 			else if (mouseDown)
-				return PieceEditor.POINT_CREATE_STRETCH;
+				return PieceEditorConstants.LINE;
 			else
-				return PieceEditor.POINT_CREATE;
+				return PieceEditorConstants.CLICK_LINE;
 		else if (editIndex >= 0)
 		{
-			// Dragging an end of a line returns the raw value 2 instead of MOVE_CONSTRAIN.
+			// Dragging an end of a line returns the raw value 2 (LINE) instead of DOUBLE_LINE.
 			if (polyline)
 				if (editIndex == 0 || editIndex == points.size() - 1)
 					return 2;
-			return PieceEditor.MOVE_CONSTRAIN;
+			return PieceEditorConstants.DOUBLE_LINE;
 		}
 		else if (moving)
 			return 5;
 		else
-			return PieceEditor.NONE;
+			return PieceEditorConstants.CLICK;
 	}
 
 	public virtual bool getMoveOnly()
@@ -226,25 +226,25 @@ public class DefaultPolygonEditor : PieceEditor
 				if (point.getX() < bounds.getX() + x3)
 				{
 					if (point.getY() < bounds.getY() + y3)
-						return transform.getScaleY() > 0 ? PieceEditor.RESIZE_TOP_LEFT : PieceEditor.RESIZE_BOTTOM_LEFT;
+						return transform.getScaleY() > 0 ? PieceEditorConstants.NORTHWEST_CLOSE : PieceEditorConstants.SOUTHWEST_CLOSE;
 					else if (point.getY() > bounds.getY() + y3 * 2)
-						return transform.getScaleY() < 0 ? PieceEditor.RESIZE_TOP_LEFT : PieceEditor.RESIZE_BOTTOM_LEFT;
+						return transform.getScaleY() < 0 ? PieceEditorConstants.NORTHWEST_CLOSE : PieceEditorConstants.SOUTHWEST_CLOSE;
 					else
-						return PieceEditor.RESIZE_LEFT;
+						return PieceEditorConstants.WEST_CLOSE;
 				}
 				else if (point.getX() > bounds.getX() + x3 + x3)
 				{
 					if (point.getY() < bounds.getY() + y3)
-						return transform.getScaleY() > 0 ? PieceEditor.RESIZE_TOP_RIGHT : PieceEditor.RESIZE_BOTTOM_RIGHT;
+						return transform.getScaleY() > 0 ? PieceEditorConstants.NORTHEAST_CLOSE : PieceEditorConstants.SOUTHEAST_CLOSE;
 					else if (point.getY() > bounds.getY() + y3 * 2)
-						return transform.getScaleY() < 0 ? PieceEditor.RESIZE_TOP_RIGHT : PieceEditor.RESIZE_BOTTOM_RIGHT;
+						return transform.getScaleY() < 0 ? PieceEditorConstants.NORTHEAST_CLOSE : PieceEditorConstants.SOUTHEAST_CLOSE;
 					else
-						return PieceEditor.RESIZE_RIGHT;
+						return PieceEditorConstants.EAST_CLOSE;
 				}
 				else if ((transform.getScaleY() < 1) ^ (point.getY() < bounds.getCenterY()))
-					return PieceEditor.RESIZE_TOP;
+					return PieceEditorConstants.NORTH_CLOSE;
 				else
-					return PieceEditor.RESIZE_BOTTOM;
+					return PieceEditorConstants.SOUTH_CLOSE;
 			}
 		}
 
@@ -256,12 +256,12 @@ public class DefaultPolygonEditor : PieceEditor
 			{
 				double result = boardShape.howCloseIsPoint(mousePoint, transform);
 				if (result >= 0)
-					return PieceEditor.MOVE;
+					return PieceEditorConstants.MOVE_CLOSE;
 			}
 			else if (boardShape.contains(mousePoint))
-				return PieceEditor.MOVE;
+				return PieceEditorConstants.MOVE_CLOSE;
 
-		return PieceEditor.NONE;
+		return PieceEditorConstants.NOT_CLOSE;
 	}
 
 	public virtual bool isCreating()

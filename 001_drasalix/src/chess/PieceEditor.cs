@@ -7,6 +7,29 @@ namespace drasalix.chess
 	[JavaInterface]
 	public interface PieceEditor
 	{
+		void			create				();
+		Rectangle2D		getBoundingBox		();
+		Point2D			getEditPoint1		();
+		Point2D			getEditPoint2		();
+		int				getEditType			();
+		bool			getMoveOnly			();
+		Shape			getMoveShape		();
+		int				isCloseEnough		(BoardTransform transform, MouseEvent @event);
+		bool			isCreating			();
+		bool			isEditing			();
+		bool			mouseDragged		(BoardTransform transform, MouseEvent @event);
+		bool			mouseMoved			(BoardTransform transform, MouseEvent @event);
+		bool			mousePressed		(BoardTransform transform, MouseEvent @event);
+		bool			mouseReleased		(BoardTransform transform, MouseEvent @event);
+		void			setMoveOnly			(bool value);
+		void			setPiece			(Piece @object);
+	} // interface PieceEditor
+	/// <summary>
+	/// The constants of PieceEditor, kept in a class because .NET Framework takes none in an
+	/// interface.
+	/// </summary>
+	public static class PieceEditorConstants
+	{
 		/// <summary>
 		/// Edit types returned by getEditType, numbered 0 to 6.
 		/// </summary>
@@ -32,21 +55,5 @@ namespace drasalix.chess
 		public const int	WEST_CLOSE		= 8;
 		public const int	MOVE_CLOSE		= 9;
 		public const int	HAND_CLOSE		= 10;
-		void			create				();
-		Rectangle2D		getBoundingBox		();
-		Point2D			getEditPoint1		();
-		Point2D			getEditPoint2		();
-		int				getEditType			();
-		bool			getMoveOnly			();
-		Shape			getMoveShape		();
-		int				isCloseEnough		(BoardTransform transform, MouseEvent @event);
-		bool			isCreating			();
-		bool			isEditing			();
-		bool			mouseDragged		(BoardTransform transform, MouseEvent @event);
-		bool			mouseMoved			(BoardTransform transform, MouseEvent @event);
-		bool			mousePressed		(BoardTransform transform, MouseEvent @event);
-		bool			mouseReleased		(BoardTransform transform, MouseEvent @event);
-		void			setMoveOnly			(bool value);
-		void			setPiece			(Piece @object);
-	} // interface PieceEditor
+	}
 } // namespace drasalix.chess

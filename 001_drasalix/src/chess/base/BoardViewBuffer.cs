@@ -18,7 +18,7 @@ namespace drasalix.chess.@base
 	{
 		private BoardViewBase @base;
         private drasalix.chess.@base.BoardViewPanner panner;
-        private drasalix.chess.@base.BoardView view;
+        private drasalix.chess.BoardView view;
         public const int INVALID_EXTRA = 5;
 
         /// <summary>

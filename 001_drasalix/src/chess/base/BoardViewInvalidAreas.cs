@@ -13,6 +13,13 @@ namespace drasalix.chess.@base
 		private const sbyte AREAS = 4;
 		private const int INVALID_EXTRA = 5;
 		/// <summary>
+		/// The minor areas: the strips a pan uncovers at each edge of the draw area.
+		/// </summary>
+		public const int LOST_LEFT = 0;
+		public const int LOST_RIGHT = 1;
+		public const int LOST_TOP = 2;
+		public const int LOST_BOTTOM = 3;
+		/// <summary>
 		/// Always length AREAS; area numbers outside 0..3 throw on access.
 		/// </summary>
 		private Rectangle[] invalidAreas;

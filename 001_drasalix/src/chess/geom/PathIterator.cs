@@ -6,6 +6,18 @@ namespace drasalix.chess.geom
 	[JavaInterface]
 	public interface PathIterator
 	{
+		int		getWindingRule	();
+		bool	isDone			();
+		void	next			();
+		int		currentSegment	(float[] coords);
+		int		currentSegment	(double[] coords);
+	} // interface PathIterator
+	/// <summary>
+	/// The constants of PathIterator, kept in a class because .NET Framework takes none in an
+	/// interface.
+	/// </summary>
+	public static class PathIteratorConstants
+	{
 		/// <summary>
 		/// Winding and segment codes overlap in value, both starting at 0. Compare each only within
 		/// its own group.
@@ -17,10 +29,5 @@ namespace drasalix.chess.geom
 		public const int	SEG_QUADTO		= 2;
 		public const int	SEG_CUBICTO		= 3;
 		public const int	SEG_CLOSE		= 4;
-		int		getWindingRule	();
-		bool	isDone			();
-		void	next			();
-		int		currentSegment	(float[] coords);
-		int		currentSegment	(double[] coords);
-	} // interface PathIterator
+	}
 } // namespace drasalix.chess.geom

@@ -103,7 +103,7 @@ namespace drasalix.chess.graphics
 				switch (pathIt.currentSegment(cs))
 				{
 					
-					case drasalix.chess.geom.PathIterator.SEG_MOVETO: 
+					case drasalix.chess.geom.PathIteratorConstants.SEG_MOVETO: 
 						cx = x1 = cs[0];
 						cy = y1 = cs[1];
 						path.StartFigure();
@@ -111,12 +111,12 @@ namespace drasalix.chess.graphics
 						continue;
 					
 					// Straight segments fall out of the switch to the shared AddLine below.
-					case drasalix.chess.geom.PathIterator.SEG_LINETO: 
+					case drasalix.chess.geom.PathIteratorConstants.SEG_LINETO: 
 						x2 = cs[0];
 						y2 = cs[1];
 						break;
 					
-					case drasalix.chess.geom.PathIterator.SEG_CLOSE: 
+					case drasalix.chess.geom.PathIteratorConstants.SEG_CLOSE: 
 						x2 = cx;
 						y2 = cy;
 						path.CloseFigure();
@@ -125,7 +125,7 @@ namespace drasalix.chess.graphics
 					
 					// The points built here are never added to the path, so a quadratic segment
 					// only moves the current point to its end point.
-					case drasalix.chess.geom.PathIterator.SEG_QUADTO: 
+					case drasalix.chess.geom.PathIteratorConstants.SEG_QUADTO: 
 						x2 = cs[0];
 						y2 = cs[1];
 						System.Drawing.PointF[] _pnts = new System.Drawing.PointF[3];
@@ -140,7 +140,7 @@ namespace drasalix.chess.graphics
 						y1 = cs[3];
 						continue;
 					
-					case drasalix.chess.geom.PathIterator.SEG_CUBICTO: 
+					case drasalix.chess.geom.PathIteratorConstants.SEG_CUBICTO: 
 						x2 = cs[0];
 						y2 = cs[1];
 						// Bezier control points come in cs[0..3] and the end point in cs[4..5],
