@@ -21,7 +21,7 @@ namespace drasalix.chess
         
         private java.util.List pieces;
         
-        private QuadTree quadTree;
+        private @base.QuadTree quadTree;
         
         /// <summary>
         /// Set by randomise and reconfigure; the rebuild is deferred until the next lookup.
@@ -33,7 +33,7 @@ namespace drasalix.chess
                 base()
         {
             this.pieces = new java.util.LinkedList();
-            this.quadTree = new QuadTree();
+            this.quadTree = new @base.QuadTree();
             this.randomiseRequired = false;
         }
         
@@ -66,7 +66,7 @@ namespace drasalix.chess
             // appends to the list, each rebuild adds the pieces to it again.
             java.util.Vector all = this.quadTree.getAll();
             this.randomiseRequired = false;
-            this.quadTree = new QuadTree();
+            this.quadTree = new @base.QuadTree();
             while (all.size() > 0)
             {
                 // Gives a random index in 0..size-1, since Math.random is below 1.
@@ -133,7 +133,7 @@ namespace drasalix.chess
             // Rebuilds the tree without every entry equal by reference to removePiece. This also
             // shuffles the order and appends the survivors to the list again.
             java.util.Vector all = this.quadTree.getAll();
-            this.quadTree = new QuadTree();
+            this.quadTree = new @base.QuadTree();
             while (all.size() > 0)
             {
                 int num = Utilities.doubleToInt(all.size() * java.lang.Math.random());
@@ -176,7 +176,7 @@ namespace drasalix.chess
         }
         
         [InnerAttribute, JavaFlags(34)]
-        private class QuadOperation : QuadTreeOperation
+        private class QuadOperation : @base.QuadTreeOperation
         {
             
             private PieceStoreOperation operation;

@@ -12,7 +12,7 @@ namespace drasalix.chess
 	[JavaInterfaces("1;drasalix/chess/PieceStore;")]
 	public class QuadTreePieceStore : PieceStore
 	{
-		private QuadTree quadTree;
+		private @base.QuadTree quadTree;
 
 		/// <summary>
 		/// Marks that the tree should be rebuilt in random order before the next query.
@@ -22,7 +22,7 @@ namespace drasalix.chess
 		[JavaFlags(0)]
 		public QuadTreePieceStore()
 		{
-			quadTree = new QuadTree();
+			quadTree = new @base.QuadTree();
 			randomiseRequired = false;
 		}
 
@@ -36,7 +36,7 @@ namespace drasalix.chess
 			// trigger another rebuild.
 			Vector vector = quadTree.getAll();
 			randomiseRequired = false;
-			quadTree = new QuadTree();
+			quadTree = new @base.QuadTree();
 			// Picks a random remaining element each time, so the tree is rebuilt in a random
 			// insertion order; a sorted order would otherwise make one long chain.
 			while (vector.size() > 0)
@@ -88,7 +88,7 @@ namespace drasalix.chess
 			// Rebuilds the tree without the piece, matched by reference, and drops every copy of
 			// it if it was added more than once.
 			Vector vector = quadTree.getAll();
-			quadTree = new QuadTree();
+			quadTree = new @base.QuadTree();
 			while (vector.size() > 0)
 			{
 				int index = Utilities.doubleToInt(vector.size() * java.lang.Math.random());
@@ -122,7 +122,7 @@ namespace drasalix.chess
 
 		[InnerAttribute]
 		[JavaFlags(34)]
-		private class QuadOperation : QuadTreeOperation
+		private class QuadOperation : @base.QuadTreeOperation
 		{
 			private PieceStoreOperation operation;
 
