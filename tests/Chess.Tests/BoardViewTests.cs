@@ -1,0 +1,171 @@
+using System.Drawing;
+using System.Windows.Forms;
+using drasalix.chess;
+using drasalix.chess.graphics;
+using Xunit;
+using Rectangle2D = drasalix.chess.geom.Rectangle2D;
+using Point2D = drasalix.chess.geom.Point2D;
+
+namespace Chess.Tests
+{
+	/// <summary>
+	/// A 200 by 200 CBoardView that gets its paint and mouse input through the control's own
+	/// handlers, as Windows Forms would send them.
+	/// </summary>
+	internal class TestView : CBoardView
+	{
+		public TestView(Board board)
+		{
+			Size = new Size(200, 200);
+			setBoard(board);
+			setTransform(new drasalix.chess.geom.AffineTransform());
+			enterSelectMode();
+			PaintNow();
+		}
+
+		public void PaintNow()
+		{
+			using (Bitmap bitmap = new Bitmap(200, 200))
+			using (Graphics graphics = Graphics.FromImage(bitmap))
+				OnPaint(new PaintEventArgs(graphics, new System.Drawing.Rectangle(0, 0, 200, 200)));
+		}
+
+		private static MouseEventArgs At(int x, int y) => new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+
+		public void Click(int x, int y)
+		{
+			OnMouseDown(At(x, y));
+			OnMouseUp(At(x, y));
+		}
+
+		public void Drag(int x1, int y1, int x2, int y2)
+		{
+			OnMouseDown(At(x1, y1));
+			OnMouseMove(At((x1 + x2) / 2, (y1 + y2) / 2));
+			OnMouseMove(At(x2, y2));
+			OnMouseUp(At(x2, y2));
+		}
+
+		public BoardTransform Transform => boardView.getTransform();
+
+		public Point2D ToDevice(double x, double y) =>
+			Transform.transform(new Point2D.Double(x, y), null);
+	}
+
+	public class BoardViewTests
+	{
+		internal static BoardRectangle Box(BoardLayer layer, double x, double y, double w, double h)
+		{
+			BoardRectangle box = new BoardRectangle();
+			box.setBoundingBox(new Rectangle2D.Double(x, y, w, h));
+			layer.addPiece(box);
+			return box;
+		}
+
+		private static Piece TopAt(Board board, TestView view, double x, double y) =>
+			board.getBase().getTopPieceAtPoint(new Point2D.Double(x, y), view.Transform);
+
+		[Fact]
+		public void LayersDrawInGroupOrderAndSwapChangesTheTopPiece()
+		{
+			Board board = new Board();
+			BoardLayer low = new BoardLayer(), high = new BoardLayer(), lowAgain = new BoardLayer();
+			board.addLayer(low, "low");
+			board.addLayer(high, "high");
+			board.addLayer(lowAgain, "low");
+			BoardRectangle inLow = Box(low, 10, 10, 50, 50);
+			BoardRectangle inHigh = Box(high, 20, 20, 50, 50);
+			BoardRectangle inLowAgain = Box(lowAgain, 30, 30, 50, 50);
+			TestView view = new TestView(board);
+
+			// The "high" group was made after "low", so its layer draws over both "low" layers.
+			Assert.Same(inHigh, TopAt(board, view, 40, 40));
+			Assert.Same(inLowAgain, TopAt(board, view, 75, 75));
+			Assert.Same(inLow, TopAt(board, view, 15, 15));
+			board.swapLayers(high, lowAgain);
+			Assert.Same(inLowAgain, TopAt(board, view, 40, 40));
+		}
+
+		[Fact]
+		public void ClickSelectsThePieceUnderThePointerAndABandSelectsThePiecesItHolds()
+		{
+			Board board = new Board();
+			BoardLayer layer = new BoardLayer();
+			board.addLayer(layer);
+			BoardRectangle a = Box(layer, 10, 10, 20, 20), b = Box(layer, 40, 10, 20, 20), c = Box(layer, 100, 100, 20, 20);
+			TestView view = new TestView(board);
+
+			view.Click(45, 15);
+			Assert.True(b.isSelected());
+			Assert.Equal(1, board.getSelection().size());
+
+			view.Drag(5, 5, 70, 40);
+			Assert.True(a.isSelected() && b.isSelected());
+			Assert.False(c.isSelected());
+			Assert.Equal(2, board.getSelection().size());
+
+			view.Click(150, 150);
+			Assert.Equal(0, board.getSelection().size());
+		}
+
+		[Fact]
+		public void ZoomPanAndCentreMoveTheViewTransform()
+		{
+			Board board = new Board();
+			board.addLayer(new BoardLayer());
+			TestView view = new TestView(board);
+
+			// A zoom keeps the board point at the middle of the view in place.
+			Point2D middle = view.Transform.inverseTransform(new Point2D.Double(100, 100), null);
+			view.boardView.scale(2);
+			Assert.Equal(2, view.Transform.getScaleX());
+			Point2D stillMiddle = view.ToDevice(middle.getX(), middle.getY());
+			Assert.Equal(100, stillMiddle.getX(), 6);
+			Assert.Equal(100, stillMiddle.getY(), 6);
+
+			view.boardView.translate(new Point2D.Double(5, -3));
+			Point2D moved = view.ToDevice(middle.getX(), middle.getY());
+			Assert.Equal(110, moved.getX(), 6);
+			Assert.Equal(94, moved.getY(), 6);
+
+			view.boardView.centreOn(new Point2D.Double(30, 40));
+			Point2D centred = view.ToDevice(30, 40);
+			Assert.Equal(100, centred.getX(), 6);
+			Assert.Equal(100, centred.getY(), 6);
+			Assert.Equal(2, view.Transform.getScaleY());
+		}
+
+		[Fact]
+		public void PolygonEditorMovesTheVertexThatIsDragged()
+		{
+			Board board = new Board();
+			BoardLayer layer = new BoardLayer();
+			board.addLayer(layer);
+			drasalix.chess.geom.GeneralPath square = new drasalix.chess.geom.GeneralPath();
+			square.moveTo(10, 10);
+			square.lineTo(50, 10);
+			square.lineTo(50, 50);
+			square.lineTo(10, 50);
+			square.closePath();
+			EditablePolygon polygon = new EditablePolygon();
+			polygon.setShape(square);
+			layer.addPiece(polygon);
+			TestView view = new TestView(board);
+			PieceEditor editor = polygon.createEditor();
+
+			Assert.Equal(PieceEditorConstants.NORTHEAST_CLOSE, editor.isCloseEnough(view.Transform, new drasalix.chess.mouse.MouseEvent(0, 0, 51, 11, 1, false)));
+			editor.mousePressed(view.Transform, new drasalix.chess.mouse.MouseEvent(0, 0, 51, 11, 1, false));
+			Assert.Equal(PieceEditorConstants.DOUBLE_LINE, editor.getEditType());
+			Assert.Equal(10, editor.getEditPoint1().getX());
+			Assert.Equal(50, editor.getEditPoint2().getY());
+			Assert.True(editor.mouseReleased(view.Transform, new drasalix.chess.mouse.MouseEvent(0, 0, 80, 20, 1, false)));
+			Assert.False(editor.isEditing());
+
+			// The vertex now answers at its new place, between the same neighbours.
+			editor.mousePressed(view.Transform, new drasalix.chess.mouse.MouseEvent(0, 0, 79, 21, 1, false));
+			Assert.Equal(PieceEditorConstants.DOUBLE_LINE, editor.getEditType());
+			Assert.Equal(10, editor.getEditPoint1().getX());
+			Assert.Equal(50, editor.getEditPoint2().getX());
+		}
+	}
+}
