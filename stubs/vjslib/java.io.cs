@@ -14,6 +14,52 @@ namespace java.io
 		internal readonly string path;
 
 		public File(string pathname) { path = pathname; }
+
+		/// <summary>The folder holding this file, or null for a bare name.</summary>
+		public File getParentFile()
+		{
+			string parent = System.IO.Path.GetDirectoryName(path);
+			return string.IsNullOrEmpty(parent) ? null : new File(parent);
+		}
+
+		/// <summary>Creates this folder and any missing parents; false if it could not.</summary>
+		public bool mkdirs()
+		{
+			try
+			{
+				System.IO.Directory.CreateDirectory(path);
+				return true;
+			}
+			catch (System.Exception e) when (e is System.IO.IOException || e is System.UnauthorizedAccessException)
+			{
+				return false;
+			}
+		}
+	}
+
+	/// <summary>A byte source over a .NET stream; .NET I/O failures surface as IOException.</summary>
+	public abstract class InputStream
+	{
+		internal System.IO.Stream stream;
+
+		/// <summary>The rest of the stream.</summary>
+		internal byte[] readAll()
+		{
+			System.IO.MemoryStream bytes = new System.IO.MemoryStream();
+			OutputStream.io(() => stream.CopyTo(bytes));
+			return bytes.ToArray();
+		}
+
+		public virtual void close() => OutputStream.io(() => stream.Close());
+	}
+
+	public class FileInputStream : InputStream
+	{
+		/// <summary>A missing file throws IOException (Java's FileNotFoundException is one).</summary>
+		public FileInputStream(File file)
+		{
+			OutputStream.io(() => stream = new System.IO.FileStream(file.path, System.IO.FileMode.Open, System.IO.FileAccess.Read));
+		}
 	}
 
 	/// <summary>A byte sink over a .NET stream; .NET I/O failures surface as IOException.</summary>
@@ -21,7 +67,7 @@ namespace java.io
 	{
 		internal System.IO.Stream stream;
 
-		internal void io(System.Action action)
+		internal static void io(System.Action action)
 		{
 			try
 			{

@@ -246,6 +246,65 @@ namespace java.util
 			output.flush();
 		}
 
+		/// <summary>
+		/// Reads ISO-8859-1 lines as store writes them: # and ! start comments, a key ends at an
+		/// unescaped =, : or blank, a line ending in an odd number of backslashes goes on in the
+		/// next, and backslash escapes (\t, \n, \uXXXX, ...) are undone.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		public void load(java.io.InputStream input)
+		{
+			string text = System.Text.Encoding.GetEncoding("ISO-8859-1").GetString(input.readAll());
+			string[] lines = text.Replace("\r\n", "\n").Replace('\r', '\n').Split('\n');
+			for (int n = 0; n < lines.Length; n++)
+			{
+				string line = lines[n].TrimStart(' ', '\t', '\f');
+				if (line.Length == 0 || line[0] == '#' || line[0] == '!')
+					continue;
+				while (trailingBackslashes(line) % 2 == 1 && n + 1 < lines.Length)
+					line = line.Substring(0, line.Length - 1) + lines[++n].TrimStart(' ', '\t', '\f');
+				int end = 0;
+				while (end < line.Length && "=: \t\f".IndexOf(line[end]) < 0)
+					end += line[end] == '\\' ? 2 : 1;
+				end = System.Math.Min(end, line.Length);
+				int start = end;
+				while (start < line.Length && " \t\f".IndexOf(line[start]) >= 0)
+					start++;
+				if (start < line.Length && (line[start] == '=' || line[start] == ':'))
+					start++;
+				while (start < line.Length && " \t\f".IndexOf(line[start]) >= 0)
+					start++;
+				put(unescape(line.Substring(0, end)), unescape(line.Substring(start)));
+			}
+		}
+
+		private static int trailingBackslashes(string s)
+		{
+			int count = 0;
+			while (count < s.Length && s[s.Length - 1 - count] == '\\')
+				count++;
+			return count;
+		}
+
+		private static string unescape(string s)
+		{
+			System.Text.StringBuilder plain = new System.Text.StringBuilder();
+			for (int i = 0; i < s.Length; i++)
+			{
+				char c = s[i];
+				if (c != '\\' || i + 1 == s.Length)
+					plain.Append(c);
+				else if ((c = s[++i]) == 'u' && i + 4 < s.Length)
+				{
+					plain.Append((char)System.Convert.ToInt32(s.Substring(i + 1, 4), 16));
+					i += 4;
+				}
+				else
+					plain.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c == 'f' ? '\f' : c);
+			}
+			return plain.ToString();
+		}
+
 		/// <summary>Backslash escapes for keys and values, \uXXXX beyond printable ASCII; a comment escapes only beyond Latin-1.</summary>
 		private static string escape(string s, bool isKey, bool isComment)
 		{
