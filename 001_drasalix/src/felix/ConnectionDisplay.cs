@@ -5,7 +5,6 @@ using System.Drawing;
 using com.ms.vjsharp.awt.events;
 
 using drasalix.chess;
-using drasalix.chess.@event;
 using drasalix.chess.geom;
 using drasalix.chess.graphics;
 using drasalix.helix.core;

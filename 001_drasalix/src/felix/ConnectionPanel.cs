@@ -533,6 +533,18 @@ public partial class ConnectionPanel
 			}
 		}
 	}
+	/// <summary>
+	/// Writes the Value and Flexibility boxes into the selected connection. A box that does not hold
+	/// a whole number yet (empty, or a lone minus sign while typing) leaves its part unchanged.
+	/// </summary>
+	public virtual void updateFromTextFields() {
+		Connection con = editingObject.getConnection(connectionDisplay.getConnectionType());
+		int number;
+		if (int.TryParse(value.Text, out number))
+			con.setLength(number);
+		if (int.TryParse(flexibility.Text, out number))
+			con.setFlexibility(number);
+	}
 	public virtual void setEditor(Editor editor) {
 		this.editor = editor;
 	}
@@ -628,7 +640,7 @@ public partial class ConnectionPanel
 
 		int connectionType = connectionDisplay.getConnectionType();
 		Connection con = editingObject.getConnection(connectionType);
-		con.setLengthType(HelixRequirement_Types.FIXED_LENGTH);
+		con.setLengthType(Connection.FIXED_LENGTH);
 		connectionDisplay.setConnection(con,connectionType);
 		connectionDisplay.boardCatchupNow();
 		editor.updateHelix();
@@ -644,7 +656,7 @@ public partial class ConnectionPanel
 		Connection con = editingObject.getConnection(connectionType);
 		// The cast relies on newCurrent showing this button only for an InternalConnection.
 		InternalConnection ic = (InternalConnection)con;
-		ic.setLengthType(HelixRequirement_Types.MINIMUM_LENGTH);
+		ic.setLengthType(Connection.MINIMUM_LENGTH);
 		connectionDisplay.setConnection(con,connectionType);
 		connectionDisplay.boardCatchupNow();
 		editor.updateHelix();		
@@ -658,7 +670,7 @@ public partial class ConnectionPanel
   
 		int connectionType = connectionDisplay.getConnectionType();
 		Connection con = editingObject.getConnection(connectionType);
-		con.setLengthType(HelixRequirement_Types.PREFERRED_LENGTH);
+		con.setLengthType(Connection.PREFERRED_LENGTH);
 		connectionDisplay.setConnection(con,connectionType);
 		connectionDisplay.boardCatchupNow();
 		editor.updateHelix();

@@ -68,7 +68,7 @@ namespace drasalix.felix
 		
 		public virtual int isCloseEnough(BoardTransform transform, MouseEvent event_Renamed)
 		{
-			return PieceEditor.REGION_INSIDE;
+			return PieceEditorConstants.MOVE_CLOSE;
 		}
 		
 		public virtual bool isCreating()
@@ -105,7 +105,7 @@ namespace drasalix.felix
 		
 		public virtual bool mousePressed(BoardTransform transform, MouseEvent event_Renamed)
 		{
-			// Always REGION_INSIDE, since isCloseEnough never reports an edge for this editor.
+			// Always MOVE_CLOSE, since isCloseEnough never reports an edge for this editor.
 			handle = isCloseEnough(transform, event_Renamed);
 			Point2D point = justifyPiece.getBoardLayer().getDrawPoint(event_Renamed.getPoint(), transform);
 			justifyPiece.pressed(new Point((int) point.getX(), (int) point.getY()));
@@ -127,9 +127,9 @@ namespace drasalix.felix
 			{
 				// Click count picks the action: one click reports the group to the editor, two
 				// cycle the alignment type.
-				if (handle == PieceEditor.REGION_INSIDE && event_Renamed.getClickCount() == 1)
+				if (handle == PieceEditorConstants.MOVE_CLOSE && event_Renamed.getClickCount() == 1)
 					justifyPiece.click(new Point((int) point.getX(), (int) point.getY()));
-				if (handle == PieceEditor.REGION_INSIDE && event_Renamed.getClickCount() == 2)
+				if (handle == PieceEditorConstants.MOVE_CLOSE && event_Renamed.getClickCount() == 2)
 					justifyPiece.doubleClick();
 				return true;
 			}

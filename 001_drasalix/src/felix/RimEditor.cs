@@ -95,22 +95,22 @@ namespace drasalix.felix
 		
 		public virtual int isCloseEnough(BoardTransform transform, MouseEvent event_Renamed)
 		{
-			// Only the four corners, 0 and REGION_INSIDE leave this method; plain side and
-			// mid-edge hits become REGION_INSIDE, so the matching resize cases are not reached
+			// Only the four corners, 0 and MOVE_CLOSE leave this method; plain side and
+			// mid-edge hits become MOVE_CLOSE, so the matching resize cases are not reached
 			// through mousePressed.
 			int result = doIsCloseEnough(transform, event_Renamed);
 			switch (result)
 			{
 				
 				case 0:
-				case PieceEditor.REGION_TOP_LEFT_SIDE:
-				case PieceEditor.REGION_TOP_RIGHT_SIDE:
-				case PieceEditor.REGION_BOT_RIGHT_SIDE:
-				case PieceEditor.REGION_BOT_LEFT_SIDE:
+				case PieceEditorConstants.NORTHWEST_CLOSE:
+				case PieceEditorConstants.NORTHEAST_CLOSE:
+				case PieceEditorConstants.SOUTHEAST_CLOSE:
+				case PieceEditorConstants.SOUTHWEST_CLOSE:
 					return result;
 				
 				default: 
-					return PieceEditor.REGION_INSIDE;
+					return PieceEditorConstants.MOVE_CLOSE;
 				
 			}
 		}
@@ -125,7 +125,7 @@ namespace drasalix.felix
 			// The menu box has priority over edge handles, so a click there always moves or acts
 			// rather than resizes.
 			if (rect.contains(x, y))
-				return PieceEditor.REGION_INSIDE;
+				return PieceEditorConstants.MOVE_CLOSE;
 			
 			Rectangle2D boundingBox = rimPiece.getBoundingBox();
 			boundingBox = rimPiece.getBoardLayer().getAdditionalTransform().transform(boundingBox);
@@ -143,19 +143,19 @@ namespace drasalix.felix
 			int xCenter = (int) (System.Math.Abs((x - (bBoxX + bBoxX2) / 2)) * 2);
 			if (xLeft < 5)
 			{
-				return (yTop < 5)?PieceEditor.REGION_TOP_LEFT_SIDE:(yBottom < 5)?PieceEditor.REGION_BOT_LEFT_SIDE:(yCenter < 5)?PieceEditor.REGION_LEFT_SIDE:PieceEditor.REGION_INSIDE;
+				return (yTop < 5)?PieceEditorConstants.NORTHWEST_CLOSE:(yBottom < 5)?PieceEditorConstants.SOUTHWEST_CLOSE:(yCenter < 5)?PieceEditorConstants.WEST_CLOSE:PieceEditorConstants.MOVE_CLOSE;
 			}
 			else if (xRight < 5)
 			{
-				return (yTop < 5)?PieceEditor.REGION_TOP_RIGHT_SIDE:(yBottom < 5)?PieceEditor.REGION_BOT_RIGHT_SIDE:(yCenter < 5)?PieceEditor.REGION_RIGHT_SIDE:PieceEditor.REGION_INSIDE;
+				return (yTop < 5)?PieceEditorConstants.NORTHEAST_CLOSE:(yBottom < 5)?PieceEditorConstants.SOUTHEAST_CLOSE:(yCenter < 5)?PieceEditorConstants.EAST_CLOSE:PieceEditorConstants.MOVE_CLOSE;
 			}
 			else if (yTop < 5)
 			{
-				return (xCenter < 5)?PieceEditor.REGION_TOP:PieceEditor.REGION_INSIDE;
+				return (xCenter < 5)?PieceEditorConstants.NORTH_CLOSE:PieceEditorConstants.MOVE_CLOSE;
 			}
 			else if (yBottom < 5)
 			{
-				return (xCenter < 5)?PieceEditor.REGION_BOTTOM:PieceEditor.REGION_INSIDE;
+				return (xCenter < 5)?PieceEditorConstants.SOUTH_CLOSE:PieceEditorConstants.MOVE_CLOSE;
 			}
 			else
 				return 0;
@@ -179,7 +179,7 @@ namespace drasalix.felix
 		public virtual bool mouseDragged(BoardTransform transform, MouseEvent event_Renamed)
 		{
 			dragged = true;
-			if (handle == PieceEditor.REGION_INSIDE)
+			if (handle == PieceEditorConstants.MOVE_CLOSE)
 			{
 				Point2D point = rimPiece.getBoardLayer().getDrawPoint(event_Renamed.getPoint(), transform);
 				rimPiece.drag(new Point((int) point.getX(), (int) point.getY()));
@@ -201,44 +201,44 @@ namespace drasalix.felix
 				
 				// Dragging a left or top edge moves the origin by the delta and shrinks the size
 				// by the same amount, so the opposite edge stays put.
-				case PieceEditor.REGION_TOP_LEFT_SIDE: 
+				case PieceEditorConstants.NORTHWEST_CLOSE: 
 					d.width -= dx;
 					d.height -= dy;
 					p.x += dx;
 					p.y += dy;
 					break;
 				
-				case PieceEditor.REGION_TOP_RIGHT_SIDE: 
+				case PieceEditorConstants.NORTHEAST_CLOSE: 
 					d.width += dx;
 					d.height -= dy;
 					p.y += dy;
 					break;
 				
-				case PieceEditor.REGION_BOT_LEFT_SIDE: 
+				case PieceEditorConstants.SOUTHWEST_CLOSE: 
 					d.width -= dx;
 					d.height += dy;
 					p.x += dx;
 					break;
 				
-				case PieceEditor.REGION_BOT_RIGHT_SIDE: 
+				case PieceEditorConstants.SOUTHEAST_CLOSE: 
 					d.width += dx;
 					d.height += dy;
 					break;
 				
-				case PieceEditor.REGION_TOP: 
+				case PieceEditorConstants.NORTH_CLOSE: 
 					d.height -= dy;
 					p.y += dy;
 					break;
 				
-				case PieceEditor.REGION_RIGHT_SIDE: 
+				case PieceEditorConstants.EAST_CLOSE: 
 					d.width += dx;
 					break;
 				
-				case PieceEditor.REGION_BOTTOM: 
+				case PieceEditorConstants.SOUTH_CLOSE: 
 					d.height += dy;
 					break;
 				
-				case PieceEditor.REGION_LEFT_SIDE: 
+				case PieceEditorConstants.WEST_CLOSE: 
 					d.width -= dx;
 					p.x += dx;
 					break;
@@ -276,7 +276,7 @@ namespace drasalix.felix
 			// Size and location are captured before the handle is resolved so every later drag
 			// works from the state at press time.
 			handle = this.isCloseEnough(transform, event_Renamed);
-			if (handle == PieceEditor.REGION_INSIDE)
+			if (handle == PieceEditorConstants.MOVE_CLOSE)
 			{
 				Point2D point = rimPiece.getBoardLayer().getDrawPoint(event_Renamed.getPoint(), transform);
 				rimPiece.pressed(new Point((int) point.getX(), (int) point.getY()), getSide(transform, event_Renamed));
@@ -305,7 +305,7 @@ namespace drasalix.felix
 			dragged = false;
 			
 			// A double click skips finishDrag.
-			if (handle == PieceEditor.REGION_INSIDE && event_Renamed.getClickCount() != 2)
+			if (handle == PieceEditorConstants.MOVE_CLOSE && event_Renamed.getClickCount() != 2)
 			{
 				rimPiece.finishDrag(new Point((int) point.getX(), (int) point.getY()));
 			}

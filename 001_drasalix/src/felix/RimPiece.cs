@@ -3,7 +3,6 @@ namespace drasalix.felix
 	
 	using BoardContext = drasalix.chess.BoardContext;
 	using AbstractPiece = drasalix.chess.AbstractPiece;
-	using Geometry = drasalix.chess.Geometry;
 	using Point = drasalix.chess.geom.Point;
 	using Point2D = drasalix.chess.geom.Point2D;
 	using Rectangle = drasalix.chess.geom.Rectangle;
