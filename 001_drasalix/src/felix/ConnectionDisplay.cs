@@ -216,6 +216,14 @@ namespace drasalix.felix
 		{
 			return new drasalix.chess.geom.Dimension(size, size);
 		}
+		/// <summary>
+		/// The size layouts ask for, as getPreferredSize gives it.
+		/// </summary>
+		public override System.Drawing.Size GetPreferredSize(System.Drawing.Size proposedSize)
+		{
+			drasalix.chess.geom.Dimension preferred = getPreferredSize();
+			return new System.Drawing.Size(preferred.width, preferred.height);
+		}
 		public virtual bool isCurrentInternal()
 		{
 			return current == width || current == height;

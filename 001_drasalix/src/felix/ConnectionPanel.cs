@@ -48,6 +48,8 @@ public partial class ConnectionPanel
 	private System.Windows.Forms.Panel radioPanel;
 	private void  DoLayout(System.Object sender, System.Windows.Forms.LayoutEventArgs e)
 	{
+		if (layout != null)
+			layout.layoutContainer(this);
 	}
 	/** 
 	 * Required method for Designer support - do not modify
@@ -284,16 +286,17 @@ public partial class ConnectionPanel
 	
 
 	/// <summary>
-	/// Builds the designer controls, puts the connection diagram inside connectionHolder, then lays
-	/// out every control with a HelixNetLayout. It ends in the empty state, with nothing selected.
+	/// Builds the designer controls, puts the connection diagram in connectionHolder's place, then
+	/// lays out every control with a HelixNetLayout. It ends in the empty state, with nothing selected.
 	/// </summary>
 	public ConnectionPanel() {
 		InitializeComponent();
   
 		connectionDisplay = new ConnectionDisplay(this);
-		connectionHolder.Controls.Add(connectionDisplay);
+		// The layout below places the diagram itself, so it takes the designer holder's place.
+		Controls.Remove(connectionHolder);
+		Controls.Add(connectionDisplay);
 		connectionDisplay.Cursor = System.Windows.Forms.Cursors.Arrow;
-		connectionDisplay.Dock = System.Windows.Forms.DockStyle.Fill;
 		connectionDisplay.Name = "connectionDisplay";
 
 		// Set up the layout.
@@ -581,7 +584,7 @@ public partial class ConnectionPanel
 		else if (co.isBar())
 			label.Text = "Bar";
 		else {
-			label.Text = co.getObject().getObject().GetType().FullName;
+			label.Text = ((HComponent)co.getObject().getObject()).get().GetType().FullName;
 		}
 	}
 	/// <summary>
