@@ -261,8 +261,8 @@ namespace drasalix.felix
 			else
 			{
 				HComponent hcomponent = (HComponent) connectedObject.getObject().getObject();
-				int x = hcomponent.get().Location.X;
-				int y = hcomponent.get().Location.Y;
+				int x = hcomponent.getLocation().X;
+				int y = hcomponent.getLocation().Y;
 				int width = hcomponent.getSize().Width;
 				int height = hcomponent.getSize().Height;
 				InternalConnection hConnection = connectedObject.getInternalConnection(CONNECTION_WIDTH);
@@ -398,7 +398,7 @@ namespace drasalix.felix
 		{
 			component.setLocationFromDesigner(x, y);
 			java.awt.Dimension size = getSize();
-			setBoundingBox(new Rectangle2D.Double(component.get().Location.X, component.get().Location.Y, size.width, size.height));
+			setBoundingBox(new Rectangle2D.Double(component.getLocation().X, component.getLocation().Y, size.width, size.height));
 		}
 		public virtual void  updateBox()
 		{

@@ -176,6 +176,15 @@ namespace drasalix.felix {
 	protected override void OnPaintBackground(PaintEventArgs e) { }
 
     /// <summary>
+    /// The design area inside the border. Hosted controls are placed relative to it, by the same
+    /// offset that updateBorder translates the component and connection layers by.
+    /// </summary>
+    public override System.Drawing.Rectangle DisplayRectangle
+	{
+	    get { return new System.Drawing.Rectangle(insetX+BORDER_WIDTH,insetY+BORDER_WIDTH,width,height); }
+	}
+
+    /// <summary>
     /// The control offset matches the layer translation in updateBorder, so the control and its
     /// piece line up.
     /// </summary>
@@ -203,13 +212,13 @@ namespace drasalix.felix {
 	    addCreatedComponentPiece(piece);
 	    // New components are pinned left and top at a position that moves by INSET with each add.
 	    // It wraps back to INSET when it passes either the viewable width or the viewable height.
-	    getBuilder().fix(component,SIDE_LEFT,componentPlacement);
-	    getBuilder().fix(component,SIDE_TOP,componentPlacement);
+	    getBuilder().fix(component.get(),SIDE_LEFT,componentPlacement);
+	    getBuilder().fix(component.get(),SIDE_TOP,componentPlacement);
 	    Dimension minSize=component.getPreferredSize();
 	    // A control whose preferred size is under 2 pixels would be nearly invisible, so it is
 	    // given a fixed inner size of 50.
-	    if(minSize.width<2) getBuilder().fix(component,INTERNAL_WIDTH,50);
-	    if(minSize.height<2) getBuilder().fix(component,INTERNAL_HEIGHT,50);
+	    if(minSize.width<2) getBuilder().fix(component.get(),INTERNAL_WIDTH,50);
+	    if(minSize.height<2) getBuilder().fix(component.get(),INTERNAL_HEIGHT,50);
 	    updateHelix();
 	    componentPlacement+=INSET;
 	    if((componentPlacement>getViewableHeight())||(componentPlacement>getViewableWidth())) componentPlacement=INSET;
@@ -351,7 +360,6 @@ namespace drasalix.felix {
 	    barPieces=new Vector();
 	    helix=new Helix();
 	    builder=new HelixBuilder(helix);
-	    justifyPieces=new Vector();
 	}
 
     private void  addCreatedBarPiece(BarPiece piece)
@@ -401,7 +409,9 @@ namespace drasalix.felix {
     public virtual void  deleteSelected()
 	{
 	Editor felix=this;
-	    PieceSet selection=getBoard().getSelection();
+	    // A copy is walked, because removing a piece deselects it, which takes it out of the
+	    // board's selection.
+	    PieceSet selection=new PieceSet(getBoard().getSelection());
 	    PieceSetIterator psi=selection.iterator();
 	    while(psi.hasNext()) {
 		object piece=psi.next();
@@ -691,7 +701,7 @@ namespace drasalix.felix {
 		}
 	    }
 	    if(count==1) {
-		object target=last.getConnectedObject().getObject().getObject();
+		object target=last.getComponent().get();
 		felix.setTarget(target);
 		
 	    } else felix.setTarget(null);

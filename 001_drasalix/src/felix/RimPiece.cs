@@ -43,10 +43,9 @@ namespace drasalix.felix
 		{
 			this.felixEditor = felixEditor;
 			this.component = component;
-			// The piece starts hidden, and update() sizes its bounding box before it is first
-			// shown.
+			// The piece starts hidden. Its bounding box is sized by update(), which the component
+			// piece calls once its own box is set.
 			hide();
-			update();
 	
 		}
 		//methods

@@ -168,13 +168,14 @@ namespace drasalix.helix.net {
 		}
 
 		/// <summary>
-		/// Inside a Panel, coordinates are made relative to DisplayRectangle, which moves with
-		/// scrolling; setLocation adds the same offset back, so the two must stay paired.
+		/// Inside a Panel or other scrollable parent, coordinates are made relative to
+		/// DisplayRectangle, which moves with scrolling; setLocation adds the same offset back, so the
+		/// two must stay paired.
 		/// </summary>
 		public virtual Point getLocation() {
 			Point location = control.Location;
 			Control parent = control.Parent;
-			if (parent != null && parent is Panel) {
+			if (parent != null && parent is ScrollableControl) {
 				return new Point(location.X - parent.DisplayRectangle.Left, location.Y - parent.DisplayRectangle.Top);
 			} else {
 				return new Point(location.X, location.Y);
@@ -206,7 +207,7 @@ namespace drasalix.helix.net {
 
 		private void setLocation(int x, int y) {
 			Control parent = control.Parent;
-			if (parent != null && parent is Panel) {
+			if (parent != null && parent is ScrollableControl) {
 				x = x + parent.DisplayRectangle.Left;
 				y = y + parent.DisplayRectangle.Top;
 			}	
