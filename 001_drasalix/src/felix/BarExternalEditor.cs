@@ -101,9 +101,6 @@ namespace drasalix.felix
 			if (@event.getClickCount() == 1)
 				externalPiece.click(new Point(Utilities.doubleToInt(point.getX()), Utilities.doubleToInt(point.getY())));
 
-			// Both checks are identical, so a count of 2 calls doubleClick twice.
-			if (@event.getClickCount() == 2)
-				externalPiece.doubleClick();
 			if (@event.getClickCount() == 2)
 				externalPiece.doubleClick();
 			return true;

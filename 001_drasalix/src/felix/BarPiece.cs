@@ -272,7 +272,7 @@ namespace drasalix.felix {
 				if (isHorizontal())
 					setBox(0, scrollDistance() - 2, (felixEditor.getOuterBorderRight() + HANDLE_LENGTH + index*10 + 2), BAR_WIDTH);
 				else
-					setBox(scrollDistance() - 2, 0, BAR_WIDTH, (felixEditor.getOuterBorderBottom() + HANDLE_LENGTH + (index*8 + 2) + 2));
+					setBox(scrollDistance() - 2, 0, BAR_WIDTH, (felixEditor.getOuterBorderBottom() + HANDLE_LENGTH + (index*10 + 2) + 2));
 			}// if inside
 			left.update();
 			right.update();
