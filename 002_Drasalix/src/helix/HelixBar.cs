@@ -4,6 +4,7 @@ using HComponent = drasalix.helix.net.HComponent;
 namespace drasalix.helix
 {
 	/// <summary> A guide bar that other objects can be connected to</summary>
+	[Serializable]
 	public class HelixBar:HelixObject
 	{
 		virtual public System.Drawing.Rectangle Bounds

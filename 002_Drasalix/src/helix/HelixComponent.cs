@@ -12,6 +12,9 @@ namespace drasalix.helix
 	public class HelixComponent : HelixObject
 	{
 		private string id = "";
+		// The hosted control is a window, which is not serializable; a written layout keeps only
+		// the component's size, location and connections.
+		[NonSerialized]
 		drasalix.helix.net.HComponent component;
 
 		bool sizeSet;
