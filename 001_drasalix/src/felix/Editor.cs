@@ -963,8 +963,8 @@ setBackground(Colors.background());
 	}
 
     /// <summary>
-    /// Writes the helix with Java object serialization. Only the layout model is written, not the
-    /// pieces on the board.
+    /// Writes the helix with object serialization. Only the layout model is written, not the
+    /// pieces on the board, nor the hosted controls.
     /// </summary>
     public virtual void write(System.String filename)
 	{
