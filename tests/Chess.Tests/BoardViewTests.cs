@@ -23,14 +23,27 @@ namespace Chess.Tests
 			PaintNow();
 		}
 
-		public void PaintNow()
+		public void PaintNow() => Paint().Dispose();
+
+		/// <summary>
+		/// What a paint puts on the screen.
+		/// </summary>
+		public Bitmap Paint()
 		{
-			using (Bitmap bitmap = new Bitmap(200, 200))
+			Bitmap bitmap = new Bitmap(200, 200);
 			using (Graphics graphics = Graphics.FromImage(bitmap))
 				OnPaint(new PaintEventArgs(graphics, new System.Drawing.Rectangle(0, 0, 200, 200)));
+			return bitmap;
 		}
 
-		private static MouseEventArgs At(int x, int y) => new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+		public static MouseEventArgs At(int x, int y, MouseButtons button = MouseButtons.Left, int clicks = 1) =>
+			new MouseEventArgs(button, clicks, x, y, 0);
+
+		public void Press(MouseEventArgs e) => OnMouseDown(e);
+
+		public void Release(MouseEventArgs e) => OnMouseUp(e);
+
+		public void Move(int x, int y, MouseButtons button = MouseButtons.None) => OnMouseMove(At(x, y, button, 0));
 
 		public void Click(int x, int y)
 		{

@@ -173,9 +173,9 @@ namespace drasalix.chess
             return howCloseIsPoint(point, transform);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-        public virtual bool isBackgroundHidden() => boardLayer.isTextHidden();
+        public virtual bool isBackgroundHidden() => boardLayer.isBackgroundHidden();
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-        public virtual bool isBackgroundShown() => boardLayer.isTextShown();
+        public virtual bool isBackgroundShown() => boardLayer.isBackgroundShown();
         public virtual bool getHit() => getBoardLayer().getBoard().getHit();
         public virtual bool isEditable() => getEditor() != null;
         /// <summary>

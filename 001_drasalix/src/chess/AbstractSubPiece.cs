@@ -10,7 +10,6 @@ namespace drasalix.chess
         public abstract void deselect();
         public abstract void select();
         public abstract void toggleSelect();
-        public abstract drasalix.chess.geom.Rectangle2D getDrawBoundsWithAdditional(BoardTransform transform);
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public AbstractSubPiece()
         {
@@ -31,7 +30,7 @@ namespace drasalix.chess
 
         public virtual object getData() => piece.getData();
 
-        public virtual drasalix.chess.geom.Rectangle2D getDrawWithBoundsAdditional(BoardTransform transform) => piece.getDrawBoundsWithAdditional(transform);
+        public virtual drasalix.chess.geom.Rectangle2D getDrawBoundsWithAdditional(BoardTransform transform) => piece.getDrawBoundsWithAdditional(transform);
 
         /// <summary>
         /// Sub-pieces never have an editor of their own, which keeps isEditable false.

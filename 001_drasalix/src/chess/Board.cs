@@ -75,7 +75,7 @@ namespace drasalix.chess
 
         public virtual Rectangle2D calculateBoundingBox()
         {
-            return calculateBoundingBox();
+            return boardBase.calculateBoundingBox();
         }
 
         /// <summary>
@@ -146,7 +146,7 @@ namespace drasalix.chess
 
         public virtual Vector getLayersOfType(int layerType)
         {
-            return getLayersOfType(layerType);
+            return boardBase.getLayersOfType(layerType);
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]

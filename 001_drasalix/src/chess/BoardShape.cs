@@ -395,9 +395,9 @@ namespace drasalix.chess
                 bool pathOpen = false;
                 while (!(it.isDone()))
                 {
-                    // Room for only one point: only MOVETO, LINETO and CLOSE segments are read.
-                    // Edges are measured only after a MOVETO has opened a subpath.
-                    double[] coords = new double[2];
+                    // Room for a cubic segment's three points, but only MOVETO, LINETO and CLOSE
+                    // segments are read. Edges are measured only after a MOVETO has opened a subpath.
+                    double[] coords = new double[6];
                     int shapeType = it.currentSegment(coords);
                     double x = coords[0];
                     double y = coords[1];

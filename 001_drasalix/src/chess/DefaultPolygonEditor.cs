@@ -38,9 +38,9 @@ public class DefaultPolygonEditor : PieceEditor
 			drasalix.chess.geom.PathIterator pathIterator = boardShape.getShape().getPathIterator(null);
 			while (pathIterator.isDone() == false)
 			{
-				// A fresh array per segment, since each point is built from its values; quad and
+				// A fresh array per segment, with room for a cubic segment's three points; quad and
 				// cubic segments are ignored, so only their end of the list is kept.
-				double[] coord = new double[2];
+				double[] coord = new double[6];
 				switch (pathIterator.currentSegment(coord))
 				{
 				case drasalix.chess.geom.PathIteratorConstants.SEG_MOVETO:
@@ -74,7 +74,7 @@ public class DefaultPolygonEditor : PieceEditor
 			double size = 5 / scale;
 			double offset = 2 / scale;
 			BoardContext context2 = context.create();
-			context.setPaint(drasalix.chess.graphics.CColor.black);
+			context2.setPaint(drasalix.chess.graphics.CColor.black);
 
 			java.util.Iterator iter = points.iterator();
 			while (iter.hasNext())
@@ -82,7 +82,7 @@ public class DefaultPolygonEditor : PieceEditor
 				drasalix.chess.geom.Point2D point = (drasalix.chess.geom.Point2D)iter.next();
 				drasalix.chess.geom.Rectangle2D rect = new drasalix.chess.geom.Rectangle2D.Double(
 					(float)point.getX() - offset, (float)point.getY() - offset, size, size);
-				context.fill(rect);
+				context2.fill(rect);
 			}
 			context2.dispose();
 		}
@@ -241,7 +241,7 @@ public class DefaultPolygonEditor : PieceEditor
 					else
 						return PieceEditorConstants.EAST_CLOSE;
 				}
-				else if ((transform.getScaleY() < 1) ^ (point.getY() < bounds.getCenterY()))
+				else if ((transform.getScaleY() < 0) ^ (point.getY() < bounds.getCenterY()))
 					return PieceEditorConstants.NORTH_CLOSE;
 				else
 					return PieceEditorConstants.SOUTH_CLOSE;
@@ -442,8 +442,23 @@ public class DefaultPolygonEditor : PieceEditor
 		polylinePoints = points;
 	}
 
+	/// <summary>
+	/// Rebuilds the piece's path from the points, closed once the polygon has been closed.
+	/// </summary>
 	private void updateShape()
 	{
+		drasalix.chess.geom.GeneralPath path = new drasalix.chess.geom.GeneralPath();
+		for (int i = 0; i < points.size(); i++)
+		{
+			drasalix.chess.geom.Point2D point = (drasalix.chess.geom.Point2D)points.elementAt(i);
+			if (i == 0)
+				path.moveTo(point.getX(), point.getY());
+			else
+				path.lineTo(point.getX(), point.getY());
+		}
+		if (closed)
+			path.closePath();
+		boardShape.setShape(path);
 	}
 
 	/// <summary>

@@ -164,9 +164,32 @@ namespace drasalix.chess
 			return p;
 		}
 
+		/// <summary>
+		/// Each move-to starts a new polygon of the straight segments that follow; curve segments
+		/// are ignored.
+		/// </summary>
 		public static Vector extractPolygons(drasalix.chess.geom.Shape s)
 		{
 			Vector polygons = new Vector();
+			GeneralPath polygon = null;
+			float[] pts = new float[6];
+			for (drasalix.chess.geom.PathIterator it = s.getPathIterator(null); !it.isDone(); it.next())
+			{
+				switch (it.currentSegment(pts))
+				{
+				case SEG_MOVETO :
+					polygon = new GeneralPath();
+					polygon.moveTo(pts[0], pts[1]);
+					polygons.addElement(polygon);
+					break;
+				case SEG_LINETO :
+					polygon.lineTo(pts[0], pts[1]);
+					break;
+				case SEG_CLOSE :
+					polygon.closePath();
+					break;
+				}
+			}
 			return polygons;
 		}
 
