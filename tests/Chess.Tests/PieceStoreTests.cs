@@ -50,5 +50,40 @@ namespace Chess.Tests
 			Assert.Equal(Names(list.getBase().getPiecesAtRectangle(band, identity), listBoxes), inBand);
 			Assert.NotEqual("", inBand);
 		}
+
+		[Fact]
+		public void TheOrderedStoreAnswersInTheOrderPiecesWereAdded()
+		{
+			Board board = new Board();
+			BoardLayer layer = new BoardLayer(java.lang.Class.FromType(typeof(OrderedQuadTreePieceStore)));
+			board.addLayer(layer);
+			BoardViewTests.Box(layer, 10, 10, 30, 30);
+			BoardRectangle second = BoardViewTests.Box(layer, 20, 20, 30, 30);
+			BoardRectangle third = BoardViewTests.Box(layer, 15, 15, 30, 30);
+			Point2D point = new Point2D.Double(25, 25);
+			BoardTransform identity = new BoardTransform();
+
+			// Moving a piece rebuilds the tree; the last one added stays on top.
+			second.setBoundingBox(new Rectangle2D.Double(20, 20, 31, 31));
+			Assert.Same(third, board.getBase().getTopPieceAtPoint(point, identity));
+			layer.removePiece(third);
+			Assert.Same(second, board.getBase().getTopPieceAtPoint(point, identity));
+			Assert.Equal(2, board.getBase().getPiecesAtPoint(point, identity).size());
+		}
+
+		[Fact]
+		public void ABatchInsertKeepsEveryItem()
+		{
+			drasalix.chess.@base.QuadTree tree = new drasalix.chess.@base.QuadTree();
+			java.util.Vector items = new java.util.Vector(), boxes = new java.util.Vector();
+			for (int i = 0; i < 4; i++)
+			{
+				items.addElement("item " + i);
+				boxes.addElement(new Rectangle2D.Double(i * 20, i * 10, 5, 5));
+			}
+			tree.insert(items, boxes);
+			Assert.Equal(4, tree.getAll().size());
+			Assert.Equal(1, tree.findAtPoint(new Point2D.Double(61, 31)).size());
+		}
 	}
 }

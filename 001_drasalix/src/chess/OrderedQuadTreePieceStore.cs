@@ -12,8 +12,8 @@ namespace drasalix.chess
     
     
     /// <summary>
-    /// Piece store backed by a QuadTree for point and area lookups. The linked list records
-    /// insertion order under its own lock.
+    /// Piece store backed by a QuadTree for point and area lookups, whose entries answer in the
+    /// order the pieces were added. The linked list records the pieces under its own lock.
     /// </summary>
     [JavaInterfaces("1;drasalix/chess/PieceStore;")]
     public class OrderedQuadTreePieceStore : PieceStore
@@ -27,6 +27,12 @@ namespace drasalix.chess
         /// Set by randomise and reconfigure; the rebuild is deferred until the next lookup.
         /// </summary>
         private bool randomiseRequired;
+        
+        /// <summary>
+        /// Counts every add, so each entry's index is unique, also after removals, and later entries
+        /// sort after earlier ones.
+        /// </summary>
+        private int added;
         
         [JavaFlags(0)]
         public OrderedQuadTreePieceStore() : 
@@ -45,9 +51,8 @@ namespace drasalix.chess
             Monitor.Enter(piecesLock);
             try
             {
-                // Index taken under the list lock, so it equals the list position at insertion
-                // time.
-                entry.index = this.pieces.size();
+                // Index taken under the list lock.
+                entry.index = this.added++;
                 this.pieces.add((object)piece);
             }
             finally
@@ -58,12 +63,26 @@ namespace drasalix.chess
             this.quadTree.insert(entry, piece.getBoundingBox());
         }
         
+        /// <summary>
+        /// The pieces of the entries found, in the order they were added.
+        /// </summary>
+        private java.util.Iterator ordered(java.util.Vector entries)
+        {
+            Entry[] found = new Entry[entries.size()];
+            entries.copyInto(found);
+            global::System.Array.Sort(found, (a, b) => a.index.CompareTo(b.index));
+            java.util.Vector result = new java.util.Vector();
+            foreach (Entry entry in found)
+                result.addElement(entry.piece);
+            return result.iterator();
+        }
+        
         private void doRandomiseIfRequired()
         {
             if (!(this.randomiseRequired))
                 return;
-            // Rebuilds the tree with the same pieces in random insertion order. Because add
-            // appends to the list, each rebuild adds the pieces to it again.
+            // Rebuilds the tree with the same entries, at their pieces' current boxes, in random
+            // insertion order; each entry keeps its index.
             java.util.Vector all = this.quadTree.getAll();
             this.randomiseRequired = false;
             this.quadTree = new @base.QuadTree();
@@ -71,7 +90,8 @@ namespace drasalix.chess
             {
                 // Gives a random index in 0..size-1, since Math.random is below 1.
                 int index = Utilities.doubleToInt(all.size() * java.lang.Math.random());
-                this.add((drasalix.chess.Piece)all.elementAt(index));
+                Entry entry = (Entry)all.elementAt(index);
+                this.quadTree.insert(entry, entry.piece.getBoundingBox());
                 all.removeElementAt(index);
             }
         }
@@ -79,25 +99,25 @@ namespace drasalix.chess
         public virtual java.util.Iterator iterator(Point2D point)
         {
             this.doRandomiseIfRequired();
-            return this.quadTree.findAtPoint(point).iterator();
+            return this.ordered(this.quadTree.findAtPoint(point));
         }
         
         public virtual java.util.Iterator iterator(Point2D point, float minimumWidth, float minimumHeight)
         {
             this.doRandomiseIfRequired();
-            return this.quadTree.findAtPoint(point, minimumWidth, minimumHeight).iterator();
+            return this.ordered(this.quadTree.findAtPoint(point, minimumWidth, minimumHeight));
         }
         
         public virtual java.util.Iterator iterator(Rectangle2D rectangle)
         {
             this.doRandomiseIfRequired();
-            return this.quadTree.findTouchingBox(rectangle).iterator();
+            return this.ordered(this.quadTree.findTouchingBox(rectangle));
         }
         
         public virtual java.util.Iterator iterator(Rectangle2D rectangle, float minimumWidth, float minimumHeight)
         {
             this.doRandomiseIfRequired();
-            return this.quadTree.findTouchingBox(rectangle, minimumWidth, minimumHeight).iterator();
+            return this.ordered(this.quadTree.findTouchingBox(rectangle, minimumWidth, minimumHeight));
         }
         
         /// <summary>
@@ -130,16 +150,16 @@ namespace drasalix.chess
             {
                 Monitor.Exit(piecesLock);
             }
-            // Rebuilds the tree without every entry equal by reference to removePiece. This also
-            // shuffles the order and appends the survivors to the list again.
+            // Rebuilds the tree without every entry whose piece is removePiece by reference. This
+            // also shuffles the tree; the survivors keep their indices.
             java.util.Vector all = this.quadTree.getAll();
             this.quadTree = new @base.QuadTree();
             while (all.size() > 0)
             {
                 int num = Utilities.doubleToInt(all.size() * java.lang.Math.random());
-                Piece piece = (Piece)all.elementAt(num);
-                if (piece != removePiece)
-                    this.add((drasalix.chess.Piece)all.elementAt(num));
+                Entry entry = (Entry)all.elementAt(num);
+                if (entry.piece != removePiece)
+                    this.quadTree.insert(entry, entry.piece.getBoundingBox());
                 all.removeElementAt(num);
             }
         }
@@ -154,12 +174,12 @@ namespace drasalix.chess
         
         public virtual java.util.Iterator slowIterator()
         {
-            return this.quadTree.getAll().iterator();
+            return this.ordered(this.quadTree.getAll());
         }
         
         public virtual java.util.Iterator slowIteratorUnOrdered()
         {
-            return this.quadTree.getAll().iterator();
+            return this.ordered(this.quadTree.getAll());
         }
         
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
@@ -195,7 +215,7 @@ namespace drasalix.chess
             
             public override void operate(object @object)
             {
-                this.operation.operate((drasalix.chess.Piece)@object);
+                this.operation.operate(((Entry)@object).piece);
             }
         }
         

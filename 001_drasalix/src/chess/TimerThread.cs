@@ -21,10 +21,10 @@ namespace drasalix.chess
         public static TimerThread timerThread;
         
         [JavaFlags(8)]
-        public static SynchronizedBoolean notified;
+        public static SynchronizedBoolean notified = new SynchronizedBoolean();
         
         [JavaFlags(8)]
-        public static SynchronizedTimer timerQueue;
+        public static SynchronizedTimer timerQueue = new SynchronizedTimer();
         
         [JavaFlags(4)]
         public TimerThread() : 

@@ -989,12 +989,12 @@ namespace drasalix.chess.@base
         }
 
         /// <summary>
-        /// Inserts pairs in step under one write lock; positions must have at least as many
-        /// elements as objects, or its iterator runs out.
+        /// Inserts pairs in step, each under its own write lock, since the locker holds one pending
+        /// node at a time; positions must have at least as many elements as objects, or its
+        /// iterator runs out.
         /// </summary>
         public virtual void insert(Collection objects, Collection positions)
         {
-            locker.writeLock();
             Iterator iterator = objects.iterator();
 
             Iterator iterator1 = positions.iterator();
@@ -1003,9 +1003,8 @@ namespace drasalix.chess.@base
             {
                 object o = iterator.next();
 
-                doInsert(o, (Rectangle2D) iterator1.next());
+                insert(o, (Rectangle2D) iterator1.next());
             }
-            locker.writeUnlock();
         }
 
         /// <summary>
