@@ -144,7 +144,17 @@ public class BoardContext {
     public virtual void drawOval(drasalix.chess.geom.Rectangle2D rectangle) {
         if (this.real2D) {
         } else {
+            this.graphics.drawOval(rectangle);
         }
+    }
+    /**
+     * draws an image scaled to a rectangle
+     *
+     * @param image The image to draw.
+     * @param rectangle The rectangle it fills.
+     */
+    public virtual void drawImage(drasalix.chess.graphics.CImage image, drasalix.chess.geom.Rectangle2D rectangle) {
+        this.graphics.drawImage(image, rectangle);
     }
     public virtual void drawPolygonDeviceUnits(int[] xPoints, int[] yPoints, int nPoints) {
         if (nPoints == 0) { return; }
@@ -377,6 +387,7 @@ public class BoardContext {
     public virtual void fillOval(drasalix.chess.geom.Rectangle2D rectangle) {
         if (this.real2D) {
         } else {
+            this.graphics.fillOval(rectangle);
         }
     }
     public virtual void fillPolygonDeviceUnits(int[] xPoints, int[] yPoints, int nPoints) {

@@ -52,23 +52,23 @@ namespace drasalix.chess
         
         public override void drawBackground(BoardContext context, Rectangle2D bounds)
         {
-            // The image is looked up only when the symbol is drawn wider than the layer's render
-            // size hint, and only once; it is cached afterwards.
-            if (this.boardLayer.getImageRenderSizeHint() < bounds.getWidth())
+            // The image is looked up from the layer's context only when the symbol is drawn wider
+            // than the layer's render size hint, and only once; it is cached afterwards.
+            if (this.boardLayer.getImageRenderSizeHint() < bounds.getWidth() && this.boardLayer.getContext() != null)
             {
                 if (image == null)
                 {
                     image = this.boardLayer.getContext().getImage(imageName);
                 }
-                // Passing this makes imageUpdate get called as the width and height become known.
-                // Until then the sizes are not positive.
-                int w = image.getWidth(this);
-                int h = image.getHeight(this);
-                if (w > 0 && h > 0)
+                // CImage knows the size at once and only stores this as the observer; an image with
+                // no size is not drawn.
+                if (image != null && image.getWidth(this) > 0 && image.getHeight(this) > 0)
                 {
+                    context.drawImage(image, bounds);
+                    return;
                 }
             }
-            // The square or circle fill is drawn every time, whether or not an image was fetched.
+            // Without an image the square or circle fill is drawn.
             if (this.symbolType == SQUARE)
             {
                 context.fill(bounds);

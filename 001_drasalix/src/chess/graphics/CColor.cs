@@ -26,16 +26,12 @@ namespace drasalix.chess.graphics
 		}
 		
 		/// <summary>
-		/// Adds 0x10 to each of red, green and blue on the packed value, so 0x404040 becomes
-		/// 0x505050. A channel at 0xF0 or above carries into the next one, and blue 0xF8 spills
-		/// into green.
+		/// As in Java, red, green and blue are each scaled by 0.7, so 0x646464 becomes 0x464646;
+		/// alpha is kept.
 		/// </summary>
 		public virtual CColor darker()
 		{
-			int c = this.color.ToArgb();
-			c += 0x101010;
-			
-			return (new CColor(System.Drawing.Color.FromArgb(c)));
+			return (new CColor(System.Drawing.Color.FromArgb(color.A, (int) (color.R * 0.7), (int) (color.G * 0.7), (int) (color.B * 0.7))));
 		}
 		
 		public virtual System.Drawing.Color get()

@@ -63,7 +63,8 @@ namespace drasalix.chess.graphics
 		
 		public override void  setBackground(CColor value)
 		{
-			control.BackColor = value.get();
+			// As in Java, null gives the control back its inherited colour.
+			control.BackColor = value == null ? System.Drawing.Color.Empty : value.get();
 		}
 		
 		/// <summary>
@@ -133,7 +134,7 @@ namespace drasalix.chess.graphics
 		/// </summary>
 		public override CGraphics getGraphics()
 		{
-			return new CGraphics(control.CreateGraphics());
+			return new CGraphics(control.CreateGraphics(), control);
 		}
 
 		/// <summary>
@@ -181,7 +182,7 @@ namespace drasalix.chess.graphics
 		
 		public override void  setCursor(CCursor cursor)
 		{
-			control.Cursor = cursor.get();
+			control.Cursor = cursor == null ? null : cursor.get();
 		}
 		
 		

@@ -6,30 +6,43 @@ namespace drasalix.chess.graphics
 	public class CFontMetrics
 	{
 		private CFont font;
-		
 		/// <summary>
-		/// The font is not kept; every measurement below is a fixed estimate.
+		/// Measures at 96 dots per inch, as bitmaps and screens are drawn.
 		/// </summary>
+		private static readonly System.Drawing.Graphics measure = System.Drawing.Graphics.FromImage(new System.Drawing.Bitmap(1, 1));
+		
 		public CFontMetrics(CFont font)
 		{
+			this.font = font;
 		}
 		
 		/// <summary>
-		/// Treats every character as 20 pixels wide, so "abc" measures 60 whatever the font.
+		/// The width in pixels of the string as CGraphics.drawString lays it out.
 		/// </summary>
 		public virtual int stringWidth(string @string)
 		{
-			return @string.Length * 20;
+			lock (measure)
+				return (int) System.Math.Ceiling(measure.MeasureString(@string, font.get(), System.Drawing.PointF.Empty, System.Drawing.StringFormat.GenericTypographic).Width);
 		}
 		
+		/// <summary>
+		/// From the top of a line to its baseline, in pixels.
+		/// </summary>
 		public virtual int getAscent()
 		{
-			return 20;
+			System.Drawing.FontFamily family = font.get().FontFamily;
+			System.Drawing.FontStyle style = font.get().Style;
+			lock (measure)
+				return (int) System.Math.Round(font.get().GetHeight(measure) * family.GetCellAscent(style) / family.GetLineSpacing(style));
 		}
 		
+		/// <summary>
+		/// The line spacing in pixels.
+		/// </summary>
 		public virtual int getHeight()
 		{
-			return 20;
+			lock (measure)
+				return (int) System.Math.Ceiling(font.get().GetHeight(measure));
 		}
 	}
 }

@@ -27,6 +27,15 @@ namespace drasalix.chess.graphics
 		/// is set.
 		/// </summary>
 		private CBufferedImage image; // needed to use pixel xor
+		/// <summary>
+		/// Set only for graphics made on a control, whose pixels copyArea reads back from the screen.
+		/// </summary>
+		private System.Windows.Forms.Control control;
+		/// <summary>
+		/// Set only for graphics made by create: the state of the shared Graphics when it was made,
+		/// which dispose puts back.
+		/// </summary>
+		private System.Drawing.Drawing2D.GraphicsState parentState;
 		public CGraphics(System.Drawing.Graphics graphics)
 		{
 			pen = new System.Drawing.Pen(CColor.black.get());
@@ -52,6 +61,11 @@ namespace drasalix.chess.graphics
 			this.image = null;
 			this.graphics = graphics;
 			this.image = image;
+		}
+
+		public CGraphics(System.Drawing.Graphics graphics, System.Windows.Forms.Control control) : this(graphics)
+		{
+			this.control = control;
 		}
 		
 		public virtual System.Drawing.Graphics get()
@@ -169,6 +183,11 @@ namespace drasalix.chess.graphics
 		{
 			CGraphics _this = this;
 			System.Drawing.Drawing2D.GraphicsPath path = _this.getGrahicsPath(shape);
+			if (xorMode)
+			{
+				xorPath(path);
+				return;
+			}
 			try
 			{
 				// An access violation while drawing is caught and the device context is released,
@@ -200,13 +219,19 @@ namespace drasalix.chess.graphics
 		
 		public virtual void  drawLine(int x1, int y1, int x2, int y2)
 		{
-			this.graphics.DrawLine(pen, x1, y1, x2, y2);
+			if (xorMode)
+				drawPolyline(new int[] { x1, x2 }, new int[] { y1, y2 }, 2);
+			else
+				this.graphics.DrawLine(pen, x1, y1, x2, y2);
 		}
 		
-		
+		/// <summary>
+		/// As in Java, y is the baseline. GDI+ takes the top of the text, so the text is raised by
+		/// the ascent, and it is laid out as CFontMetrics measures it.
+		/// </summary>
 		public virtual void  drawString(string @string, int x, int y)
 		{
-			this.graphics.DrawString(@string, font, brush, (float)x, (float)y);
+			this.graphics.DrawString(@string, font, brush, (float)x, (float)(y - getFontMetrics().getAscent()), System.Drawing.StringFormat.GenericTypographic);
 		}
 		
 		public virtual void  drawPolyline(int[] x, int[] y, int pointsIn)
@@ -224,7 +249,38 @@ namespace drasalix.chess.graphics
 				ref System.Drawing.Point _point = ref points[i];
 				_point = new System.Drawing.Point(x[i], y[i]);
 			}
-			this.graphics.DrawLines(this.pen, points);
+			if (xorMode)
+			{
+				System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath();
+				path.AddLines(points);
+				xorPath(path);
+			}
+			else
+				this.graphics.DrawLines(this.pen, points);
+		}
+
+		/// <summary>
+		/// XOR for lines and shapes: the figure is drawn on a mask, and each pixel it covers is
+		/// inverted in the backing bitmap, so drawing it twice restores them. As for rectangles, a
+		/// graphics with no backing bitmap draws nothing.
+		/// </summary>
+		private void xorPath(System.Drawing.Drawing2D.GraphicsPath path)
+		{
+			if (image == null)
+				return;
+			using (System.Drawing.Bitmap mask = new System.Drawing.Bitmap(image.get().Width, image.get().Height))
+			using (System.Drawing.Graphics maskGraphics = System.Drawing.Graphics.FromImage(mask))
+			{
+				maskGraphics.Transform = this.graphics.Transform;
+				maskGraphics.DrawPath(pen, path);
+				System.Drawing.Rectangle bounds = System.Drawing.Rectangle.Ceiling(path.GetBounds(this.graphics.Transform, pen));
+				bounds.Inflate(1, 1);
+				bounds.Intersect(new System.Drawing.Rectangle(0, 0, mask.Width, mask.Height));
+				for (int x = bounds.Left; x < bounds.Right; x++)
+					for (int y = bounds.Top; y < bounds.Bottom; y++)
+						if (mask.GetPixel(x, y).A != 0)
+							image.xorPixel(x, y, 0xffffff);
+			}
 		}
 		
 		public virtual void  drawRect(int x, int y, int width, int height)
@@ -285,6 +341,17 @@ namespace drasalix.chess.graphics
 			this.graphics.DrawRectangle(pen, (float)r.getX(), (float)r.getY(), (float)r.getWidth(), (float)r.getHeight());
 		}
 		
+		public virtual void  drawOval(drasalix.chess.geom.Rectangle2D r)
+		{
+			this.graphics.DrawEllipse(pen, (float)r.getX(), (float)r.getY(), (float)r.getWidth(), (float)r.getHeight());
+		}
+
+		public virtual void  fillOval(drasalix.chess.geom.Rectangle2D r)
+		{
+			System.Drawing.Brush brush = new System.Drawing.SolidBrush(this.pen.Color);
+			this.graphics.FillEllipse(brush, (float)r.getX(), (float)r.getY(), (float)r.getWidth(), (float)r.getHeight());
+		}
+
 		public virtual void  fillRect(int x, int y, int width, int height)
 		{
 			System.Drawing.Brush brush = new System.Drawing.SolidBrush(this.pen.Color);
@@ -322,6 +389,14 @@ namespace drasalix.chess.graphics
 		public virtual void  drawImage(CBufferedImage image, int x, int y, BoardComponent component)
 		{
 			this.graphics.DrawImage(image.get(), x, y);
+		}
+		
+		/// <summary>
+		/// The image is scaled to fill the rectangle.
+		/// </summary>
+		public virtual void  drawImage(CImage image, drasalix.chess.geom.Rectangle2D r)
+		{
+			this.graphics.DrawImage(image.get(), (float)r.getX(), (float)r.getY(), (float)r.getWidth(), (float)r.getHeight());
 		}
 		
 		public virtual void  drawPolygon(int[] xPoints, int[] yPoints, int nPoints)
@@ -362,11 +437,15 @@ namespace drasalix.chess.graphics
 		}
 		
 		/// <summary>
-		/// Always throws; a component that needs copyArea cannot use this graphics.
+		/// Moves the area by dx, dy. Only a graphics made on a control can read its pixels back,
+		/// from the screen; any other throws.
 		/// </summary>
 		public virtual void  copyArea(int x, int y, int w, int h, int dx, int dy)
 		{
-			throw new java.lang.RuntimeException("copy area not available");
+			if (control == null)
+				throw new java.lang.RuntimeException("copy area not available");
+			System.Drawing.Point screen = control.PointToScreen(new System.Drawing.Point(x, y));
+			this.graphics.CopyFromScreen(screen.X, screen.Y, x + dx, y + dy, new System.Drawing.Size(w, h));
 		}
 		
 		public virtual void  flush()
@@ -453,9 +532,14 @@ namespace drasalix.chess.graphics
 			this.brush = new System.Drawing.SolidBrush(color.get());
 		}
 		
+		/// <summary>
+		/// Draws and fills use the pen, so a solid paint gives the pen its colour too.
+		/// </summary>
 		public virtual void  setPaint(CPaint paint)
 		{
 			this.brush = paint.get();
+			if (brush is System.Drawing.SolidBrush)
+				this.pen = new System.Drawing.Pen(((System.Drawing.SolidBrush) brush).Color, pen.Width);
 		}
 
 		public virtual CPaint getPaint()
@@ -463,9 +547,16 @@ namespace drasalix.chess.graphics
 			return (new CPaint(brush));
 		}
 		
+		/// <summary>
+		/// A graphics made by create puts back the transform and clip it began with; any other
+		/// disposes its Graphics.
+		/// </summary>
 		public virtual void  dispose()
 		{
-			this.graphics.Dispose();
+			if (parentState != null)
+				this.graphics.Restore(parentState);
+			else
+				this.graphics.Dispose();
 		}
 		
 		public virtual CFont getFont()
@@ -514,7 +605,8 @@ namespace drasalix.chess.graphics
 		
 		/// <summary>
 		/// The new wrapper shares the same Graphics, so transforms and clips set on it also apply
-		/// to this one. The current transform becomes its base for setTransform.
+		/// to this one until it is disposed. Its base for setTransform is this one's base, or the
+		/// current transform where this one has none.
 		/// </summary>
 		public virtual CGraphics create()
 		{
@@ -524,7 +616,8 @@ namespace drasalix.chess.graphics
 			result.font = this.font;
 			result.paintBrush = paintBrush;
 			result.brush = this.brush;
-			result.baseMatrix = this.graphics.Transform;
+			result.baseMatrix = this.baseMatrix != null ? this.baseMatrix : this.graphics.Transform;
+			result.parentState = this.graphics.Save();
 			result.xorMode = this.xorMode;
 			result.image = this.image;
 			return (result);
