@@ -198,6 +198,8 @@ namespace drasalix.chess {
       ensureSizesUpToDate();
       CPaint oldPaint = context.getPaint();
       BoardTransform oldTransform = context.getBoardTransform();
+      PieceSetIterator psi = getIterator(clipRectangle, null, oldTransform, false);
+      if (psi == null) return;
       if (this.paint != null) context.setPaint(this.paint);
       if (font != null) context.setFont(font);
       /*
@@ -233,8 +235,6 @@ namespace drasalix.chess {
       /*
       * Draw stuff
       */
-      PieceSetIterator psi = getIterator(clipRectangle, null, oldTransform, false);
-      if (psi == null) return;
       Vector selected = new Vector();
       Vector selectedBounds = new Vector();
       Vector iteratedPieces = new Vector();
@@ -580,13 +580,13 @@ namespace drasalix.chess {
           Rectangle2D drawnBounds = getDrawBounds(piece, transform);
           if (drawnBounds.contains(point)) {
             // With static scaling the point and bounds are moved into device units before the
-            // piece tests them. The point is overwritten, so every later piece in this loop sees
-            // the device-unit point.
+            // piece tests them; the board-unit point stays for the next piece.
+            Point2D piecePoint = point;
             if (staticScaling != 0) {
-              point = transform.transform(point, (Point2D) null);
+              piecePoint = transform.transform(point, (Point2D) null);
               drawnBounds = transform.transform(drawnBounds);
             }
-            if (piece.doesPointSelect(point, drawnBounds)) {
+            if (piece.doesPointSelect(piecePoint, drawnBounds)) {
               thePiece = piece;
               lowestDistance = -2;
             }
@@ -595,7 +595,7 @@ namespace drasalix.chess {
             // result so far. This test lets proximity run only while there has been no direct hit.
             // A later direct hit can still replace the chosen piece.
             if ((lowestDistance < 0 && lowestDistance > -1.5) || lowestDistance > 0) {
-              double distance = piece.howCloseIsPoint(point, drawnBounds, transform);
+              double distance = piece.howCloseIsPoint(piecePoint, drawnBounds, transform);
               if (distance >= 0) if ((lowestDistance < 0) || (distance < lowestDistance)) {
                 thePiece = piece;
                 lowestDistance = distance;

@@ -1,0 +1,53 @@
+using System.Drawing;
+using drasalix.chess;
+using drasalix.chess.graphics;
+using Xunit;
+using Point2D = drasalix.chess.geom.Point2D;
+
+namespace Chess.Tests
+{
+	public class LayerTests
+	{
+		[Fact]
+		public void ALayerHiddenByItsMinimumScaleLeavesPaintAndTransformAsTheyWere()
+		{
+			Board board = new Board();
+			BoardLayer small = new BoardLayer();
+			small.setPaint(new CColor(255, 0, 0));
+			BoardTransform shift = new BoardTransform();
+			shift.translate(100, 0);
+			small.setAdditionalTransform(shift);
+			small.setMinimumScale(10);
+			small.setShowBelowMinimumSize(false);
+			board.addLayer(small);
+			BoardViewTests.Box(small, 10, 10, 20, 20);
+			BoardLayer plain = new BoardLayer();
+			board.addLayer(plain);
+			BoardViewTests.Box(plain, 50, 50, 20, 20);
+			TestView view = new TestView(board);
+
+			using (Bitmap screen = view.Paint())
+			{
+				Assert.True(DrawingTests.Dark(screen, 50, 60));
+				Assert.False(DrawingTests.Red(screen, 50, 60));
+				Assert.False(DrawingTests.Dark(screen, 150, 60));
+			}
+		}
+
+		[Fact]
+		public void EveryPieceOfAStaticLayerIsHitTestedWithTheSamePoint()
+		{
+			Board board = new Board();
+			BoardLayer layer = new BoardLayer(java.lang.Class.FromType(typeof(LinkedListPieceStore)));
+			layer.setStaticScaling(1);
+			board.addLayer(layer);
+			BoardViewTests.Box(layer, 0, 0, 50, 50);
+			BoardRectangle top = BoardViewTests.Box(layer, 15, 15, 10, 10);
+			BoardTransform zoom = new BoardTransform();
+			zoom.scale(2, 2);
+
+			// Board point 10,10 is device point 20,20, inside both boxes; the later one is on top.
+			Assert.Same(top, layer.getTopPieceAtPoint(new Point2D.Double(10, 10), zoom, false));
+		}
+	}
+}
