@@ -145,12 +145,26 @@ namespace drasalix.chess.graphics
 		}
 
 		/// <summary>
-		/// Coordinates are in control pixels; the first two arguments are always zero and the last
-		/// is always false here.
+		/// The click count of the last press. Forms reports 1 on the release of a double click,
+		/// where Java reports the press's count.
 		/// </summary>
+		private int clicks = 0;
+
 		private drasalix.chess.mouse.MouseEvent mouseEvent(System.Windows.Forms.MouseEventArgs e)
 		{
-			return new drasalix.chess.mouse.MouseEvent(0, 0, e.X, e.Y, e.Clicks, false);
+			return mouseEvent(e, e.Clicks, false);
+		}
+
+		/// <summary>
+		/// Coordinates are in control pixels and the id is always zero. Shift, Ctrl and the right
+		/// button become the Java modifier bits 1, 2 and 4 (button 3) that the view tests, and a
+		/// right-button release is the popup trigger, as on Windows.
+		/// </summary>
+		private drasalix.chess.mouse.MouseEvent mouseEvent(System.Windows.Forms.MouseEventArgs e, int clicks, System.Boolean release)
+		{
+			bool right = (e.Button & MouseButtons.Right) != 0;
+			int modifiers = ((Control.ModifierKeys & Keys.Shift) != 0 ? 1 : 0) | ((Control.ModifierKeys & Keys.Control) != 0 ? 2 : 0) | (right ? 4 : 0);
+			return new drasalix.chess.mouse.MouseEvent(0, modifiers, e.X, e.Y, clicks, release && right);
 		}
 
 		private drasalix.chess.mouse.MouseEvent mouseEventDouble(System.Windows.Forms.MouseEventArgs e)
@@ -212,7 +226,7 @@ namespace drasalix.chess.graphics
 			// Cleared before the view sees the release, so any move the view triggers is already
 			// treated as a plain move.
 			_this.down = false;
-			_this.boardView.mouseReleased(_this.mouseEvent(e));
+			_this.boardView.mouseReleased(_this.mouseEvent(e, _this.clicks, true));
 		}
 
 		private void CBoardView_MouseDown(System.Object sender, System.Windows.Forms.MouseEventArgs e)
@@ -220,6 +234,7 @@ namespace drasalix.chess.graphics
 			CBoardView _this = this;
 			// Set before the press is forwarded, so moves that follow are sent as drags.
 			_this.down = true;
+			_this.clicks = e.Clicks;
 			_this.boardView.mousePressed(_this.mouseEvent(e));
 		}
 
