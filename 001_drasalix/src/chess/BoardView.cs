@@ -300,7 +300,7 @@ namespace drasalix.chess
 		
 		public virtual void  centreOn(Point2D centre)
 		{
-			@base.doCentreOn(centre);
+			@base.centreOn(centre);
 		}
 		
 		public virtual void  centreOnAreaOfInterest()
@@ -315,6 +315,7 @@ namespace drasalix.chess
 		public virtual void  dispose()
 		{
 			@base.dispose();
+			@base = null;
 			this.setCursor(null);
 			this.setBackground(null);
             this.removeMouseListener(this); 
@@ -551,11 +552,11 @@ namespace drasalix.chess
 
 		public virtual void  setFont(drasalix.chess.graphics.CFont value)
 		{
-			// The font is stored on the component only while no base exists. Once there is a base,
-			// a different font only reconfigures the base.
-			if (@base == null)
-				component.setFont(value);
-			else if (((object) getFont() != (object) value) || !getFont().Equals(value))
+			// The font is stored on the component; once there is a base, a different font also
+			// reconfigures it.
+			bool changed = ((object) getFont() != (object) value) || !getFont().Equals(value);
+			component.setFont(value);
+			if (@base != null && changed)
 				@base.reconfigure();
 		}
 

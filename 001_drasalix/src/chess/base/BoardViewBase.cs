@@ -509,6 +509,9 @@ namespace drasalix.chess.@base {
             graphics.restore(graphicsState);
             band.draw(graphics);
             buffer.endDrawForPaint(graphics, g);
+            // A buffer graphics made for this paint is disposed; the screen one is the caller's.
+            if (graphics != g)
+                graphics.dispose();
             redrawRequired = false;
 
             // The lock is always taken before the translate is recorded in the panner. If it was
@@ -629,7 +632,8 @@ namespace drasalix.chess.@base {
             }
 
             board.draw(context, screenArea, true);
-            decoration.draw(new BoardContext(graphics), v.getScreenArea(), boardTransform.getTransform());
+            if (decoration != null)
+                decoration.draw(new BoardContext(graphics), v.getScreenArea(), boardTransform.getTransform());
         }
 
         /// <summary>
@@ -773,6 +777,11 @@ namespace drasalix.chess.@base {
             BoardViewBase baseView;
 
             baseView = this;
+            // A piece being created keeps the band until its editor stops creating, since its box
+            // does not yet hold the pointer.
+            if (mode.inCreateMode() && band.getPieceEditor() != null && band.getPieceEditor().isCreating()) {
+                return (AbstractPiece)band.getEditablePiece();
+            }
             if (board != null && @event != null) {
                 drasalix.chess.geom.Point2D point;
                 Piece piece;
@@ -1451,8 +1460,9 @@ namespace drasalix.chess.@base {
             }
 
             if (inPaint) {
-                // During a paint the request is deferred. Only the flag is set here; doPaint reads
-                // the delayed X and Y values.
+                // During a paint the request is deferred; doPaint applies the delayed X and Y values.
+                delayedPercentageX.setValue(percentX);
+                delayedPercentageY.setValue(percentY);
                 doSetScrollPercentageAfterPaint = true;
             } else {
                 boardTransform.@lock();

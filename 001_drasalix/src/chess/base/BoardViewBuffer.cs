@@ -123,9 +123,7 @@ namespace drasalix.chess.@base
 				}
 				else
 				{
-					// Without static layers the buffer is drawn at its unpanned position here,
-					// unlike the static-layer branch above.
-					graphics.drawImage(this.buffer, boardViewBuffer.getDrawX(), boardViewBuffer.getDrawY(), this.view.getComponent());
+					graphics.drawImage(this.buffer, boardViewBuffer.getDrawX() + pan.x, boardViewBuffer.getDrawY() + pan.y, this.view.getComponent());
 					this.panner.invalidateAndClearLostArea(graphics);
 				}
 			}
@@ -352,11 +350,11 @@ namespace drasalix.chess.@base
 			lock (boardViewBuffer)
 			{
 				this.panner.calculatePanAndMoveInvalidArea(currentTranslate);
-				CGraphics graphics = this.view.getGraphics();
 				if (this.isInitializing())
 				{
 					return;
 				}
+				CGraphics graphics = this.view.getGraphics();
 				if (this.doubleBuffered == flag)
 				{
 					// Minor invalid areas are discarded before the panned redraw, which
@@ -368,6 +366,7 @@ namespace drasalix.chess.@base
 				{
 					this.panner.panDirectDraw(graphics, this.view.getSize(), currentTranslate);
 				}
+				graphics.dispose();
 			}
 		}
 

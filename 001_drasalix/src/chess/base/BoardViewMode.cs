@@ -130,7 +130,7 @@ namespace drasalix.chess.@base
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void endHandZoom()
 		{
-			if (oneShotZoom && mode == 1)
+			if (mode == 1)
 			{
 				endAllModes();
 				this.enterMode(modeBeforeZoom);
