@@ -95,10 +95,9 @@ namespace drasalix
                     graphics.setXORMode(CColor.white);
                     if (this.renderedType == 2)
                     {
-                        // The line runs from the first edit point to the rectangle origin, which
-                        // setBandToPoint sets to the drag start, or to the end point when the drag
-                        // goes left or up.
-                        graphics.drawLine(this.renderedPoint1.x, this.renderedPoint1.y, this.renderedRectangle.x, this.renderedRectangle.y);
+                        // The line runs from the first edit point to the pointer, the edit end
+                        // point that setBandToPoint and setLineEditPoint set.
+                        graphics.drawLine(this.renderedPoint1.x, this.renderedPoint1.y, this.renderedEditEnd.x, this.renderedEditEnd.y);
                     }
                     else
                     {
@@ -136,19 +135,21 @@ namespace drasalix
                                     BoardContext boardContext = new BoardContext(graphics);
                                     BoardTransform boardTransform = this.editablePiece.getBoardLayer().getAdditionalTransform();
                                     BoardTransform transform = this.boardTransform.getTransform();
-                                    // Adds the piece layer's own transform to the view transform,
-                                    // so the outline lands where the layer draws the piece.
-                                    transform.concatenate(boardTransform);
+                                    // Adds the piece layer's own transform, if it has one, to the
+                                    // view transform, so the outline lands where the layer draws
+                                    // the piece.
+                                    if (boardTransform != null)
+                                        transform.concatenate(boardTransform);
                                     boardContext.setBoardTransform(transform);
                                     boardContext.draw(this.renderedShape);
-                                    boardContext = null;
+                                    boardContext.dispose();
                                     graphics.translate(-dx, -dy);
                                 }
                                 else
                                 {
                                     // Here the shape is already in view coordinates (built from
-                                    // getDrawBounds with the view transform), so no board
-                                    // transform is set.
+                                    // getDrawDeviceUnitsBounds with the view transform), so no
+                                    // board transform is set.
                                     if (this.renderedType == 5)
                                     {
                                         int dx = this.renderedEditEnd.x - this.renderedEditStart.x;
@@ -156,6 +157,7 @@ namespace drasalix
                                         graphics.translate(dx, dy);
                                         BoardContext boardContext2 = new BoardContext(graphics);
                                         boardContext2.draw(this.renderedShape);
+                                        boardContext2.dispose();
                                         graphics.translate(-dx, -dy);
                                     }
                                 }
@@ -207,7 +209,7 @@ namespace drasalix
                             }
                             if (editType == 4)
                             {
-                                this.renderedShape = this.editablePiece.getBoardLayer().getDrawBounds(this.editablePiece.getBoundingBox(), this.boardTransform.getTransform());
+                                this.renderedShape = this.editablePiece.getBoardLayer().getDrawDeviceUnitsBounds(this.editablePiece.getBoundingBox(), this.boardTransform.getTransform());
                                 this.renderedType = 5;
                             }
                         }
