@@ -106,6 +106,12 @@ namespace Chess.Tests
 			return bitmap;
 		}
 
+		private static bool OnScreenDark(Control control, int x, int y)
+		{
+			using (Bitmap screen = Screen(control))
+				return DrawingTests.Dark(screen, x, y);
+		}
+
 		[Theory]
 		[InlineData(true)]
 		[InlineData(false)]
@@ -118,6 +124,12 @@ namespace Chess.Tests
 			view.setDoubleBuffering(doubleBuffered);
 			using (Form form = OnScreen(view))
 			{
+				// the piece is on screen before the pan
+				for (int i = 0; i < 100 && !OnScreenDark(view, 60, 60); i++)
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(20);
+				}
 				view.boardView.enterMode(2);
 				view.Press(TestView.At(50, 50));
 				view.Move(70, 50, MouseButtons.Left);
