@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using drasalix.chess;
@@ -38,6 +39,24 @@ namespace Felix.Tests
 			Button button = new Button();
 			host.editor.addComponent(new FComponent(button), true);
 			return button;
+		}
+
+		[Fact]
+		public void TheExamplesMenuRunsTheEditorsJobs()
+		{
+			using (Form form = new FelixExample.ExampleForm())
+			{
+				form.Show();
+				ToolStripItemCollection menu = ((ToolStripMenuItem)form.MainMenuStrip.Items[0]).DropDownItems;
+				Editor editor = form.Controls.OfType<Editor>().Single();
+				menu[0].PerformClick();
+				Assert.NotNull(Selected<BarPiece>(editor));
+				menu[3].PerformClick();
+				TextBox hosted = editor.Controls.OfType<TextBox>().Single();
+				Assert.NotNull(editor.getHelix().getConnectedObject(hosted));
+				menu[7].PerformClick();
+				Assert.Empty(editor.Controls.OfType<TextBox>());
+			}
 		}
 
 		[Fact]
