@@ -268,17 +268,22 @@ namespace drasalix.chess.graphics
 		{
 			if (image == null)
 				return;
-			using (System.Drawing.Bitmap mask = new System.Drawing.Bitmap(image.get().Width, image.get().Height))
+			System.Drawing.Rectangle bounds = System.Drawing.Rectangle.Ceiling(path.GetBounds(this.graphics.Transform, pen));
+			bounds.Inflate(1, 1);
+			bounds.Intersect(new System.Drawing.Rectangle(0, 0, image.get().Width, image.get().Height));
+			if (bounds.IsEmpty)
+				return;
+			// The mask covers only the figure's bounds, so it is drawn shifted by their corner.
+			using (System.Drawing.Bitmap mask = new System.Drawing.Bitmap(bounds.Width, bounds.Height))
 			using (System.Drawing.Graphics maskGraphics = System.Drawing.Graphics.FromImage(mask))
+			using (System.Drawing.Drawing2D.Matrix transform = this.graphics.Transform)
 			{
-				maskGraphics.Transform = this.graphics.Transform;
+				transform.Translate(-bounds.X, -bounds.Y, System.Drawing.Drawing2D.MatrixOrder.Append);
+				maskGraphics.Transform = transform;
 				maskGraphics.DrawPath(pen, path);
-				System.Drawing.Rectangle bounds = System.Drawing.Rectangle.Ceiling(path.GetBounds(this.graphics.Transform, pen));
-				bounds.Inflate(1, 1);
-				bounds.Intersect(new System.Drawing.Rectangle(0, 0, mask.Width, mask.Height));
 				for (int x = bounds.Left; x < bounds.Right; x++)
 					for (int y = bounds.Top; y < bounds.Bottom; y++)
-						if (mask.GetPixel(x, y).A != 0)
+						if (mask.GetPixel(x - bounds.X, y - bounds.Y).A != 0)
 							image.xorPixel(x, y, 0xffffff);
 			}
 		}
