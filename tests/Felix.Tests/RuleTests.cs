@@ -60,6 +60,19 @@ namespace Felix.Tests
 		}
 
 		[Fact]
+		public void ThePiecesListedAtAPointAreThoseDrawnThereOnTheOffsetLayers()
+		{
+			using (Host host = new Host())
+			{
+				host.editor.addVBar();
+				BarPiece bar = Selected<BarPiece>(host.editor);
+				drasalix.chess.geom.Rectangle handle = bar.getHandleBox();
+				drasalix.chess.geom.Point2D onHandle = new drasalix.chess.geom.Point2D.Double(O + handle.x + 2, O + handle.y + 2);
+				Assert.True(host.editor.getBoard().getBase().getPiecesAtPoint(onHandle, new drasalix.chess.BoardTransform()).contains(bar));
+			}
+		}
+
+		[Fact]
 		public void UserSettingsReadTheirTypesFileUnderTheKeySetWrites()
 		{
 			string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "drasalix", "FelixTests.properties");

@@ -135,10 +135,16 @@ namespace drasalix.chess {
       ensureSizesUpToDate();
       PieceSetIterator psi = getIterator(null, point, transform, smallOnesAsWell);
       if (psi == null) return;
+      // As in getTopPieceAtPoint, the pieces test the point in their own space, before the
+      // additional transform.
+      if (additionalTransform != null) try {
+        point = additionalTransform.inverseTransform(point, (Point2D) null);
+      } catch (NoninvertibleTransformException) {
+      }
       while (psi.hasNext()) {
         AbstractPiece piece = (AbstractPiece) psi.next();
         if (piece.isVisible() && (!selectableOnly || piece.isSelectable())) {
-          Rectangle2D bounds = getDrawBoundsWithAdditional(piece, transform);
+          Rectangle2D bounds = getDrawBounds(piece, transform);
           // The else binds to the inner doesPointSelect test. Proximity is checked only for points
           // inside the bounds that did not select directly. A point outside the bounds is never
           // tested.
