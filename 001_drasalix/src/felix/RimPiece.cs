@@ -180,6 +180,9 @@ namespace drasalix.felix
 		public override void select()
 		{
 			base.select();
+			// A selected rim shows its handles and draws only the side edited in the panel as
+			// selected.
+			hasHandles = true;
 			// Selecting the rim takes the selection away from the root editor.
 			felixEditor.deselectRootEditor();
 		}
