@@ -29,9 +29,8 @@ namespace Chess.Tests
 		/// </summary>
 		private static TestView Creating()
 		{
-			Board board = new Board();
-			BoardLayer layer = new BoardLayer();
-			board.addLayer(layer);
+			BoardLayer layer;
+			Board board = InputTests.OneLayer(out layer);
 			layer.addPiece(new BoardPoint(100, 0, 200));
 			EditablePolygon polygon = new EditablePolygon();
 			polygon.create();
@@ -45,9 +44,8 @@ namespace Chess.Tests
 
 		private static TestView Square(EditablePolygon polygon, double scale)
 		{
-			Board board = new Board();
-			BoardLayer layer = new BoardLayer();
-			board.addLayer(layer);
+			BoardLayer layer;
+			Board board = InputTests.OneLayer(out layer);
 			polygon.setShape(ShapeTests.Path(10, 10, 50, 10, 50, 50, 10, 50));
 			layer.addPiece(polygon);
 			TestView view = new TestView(board);

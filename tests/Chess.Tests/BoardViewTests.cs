@@ -102,9 +102,8 @@ namespace Chess.Tests
 		[Fact]
 		public void ClickSelectsThePieceUnderThePointerAndABandSelectsThePiecesItHolds()
 		{
-			Board board = new Board();
-			BoardLayer layer = new BoardLayer();
-			board.addLayer(layer);
+			BoardLayer layer;
+			Board board = InputTests.OneLayer(out layer);
 			BoardRectangle a = Box(layer, 10, 10, 20, 20), b = Box(layer, 40, 10, 20, 20), c = Box(layer, 100, 100, 20, 20);
 			TestView view = new TestView(board);
 
@@ -151,9 +150,8 @@ namespace Chess.Tests
 		[Fact]
 		public void PolygonEditorMovesTheVertexThatIsDragged()
 		{
-			Board board = new Board();
-			BoardLayer layer = new BoardLayer();
-			board.addLayer(layer);
+			BoardLayer layer;
+			Board board = InputTests.OneLayer(out layer);
 			drasalix.chess.geom.GeneralPath square = new drasalix.chess.geom.GeneralPath();
 			square.moveTo(10, 10);
 			square.lineTo(50, 10);

@@ -41,9 +41,8 @@ namespace Chess.Tests
 		[Fact]
 		public void ADraggedVertexMovesTheShapeItself()
 		{
-			Board board = new Board();
-			BoardLayer layer = new BoardLayer();
-			board.addLayer(layer);
+			BoardLayer layer;
+			Board board = InputTests.OneLayer(out layer);
 			EditablePolygon polygon = new EditablePolygon();
 			polygon.setShape(Path(10, 10, 50, 10, 50, 50, 10, 50));
 			layer.addPiece(polygon);
