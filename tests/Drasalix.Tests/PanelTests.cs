@@ -116,6 +116,33 @@ namespace Drasalix.Tests
 			Assert.Equal(79, below.Top);
 		}
 
+		[Fact]
+		public void GuideRemovedAndAddedAgainGivesTheGuideHungFromItItsLinkBack()
+		{
+			Box below = new Box();
+			RapidLayoutPanel panel = Panel(below);
+			panel.Size = new Size(300, 200);
+			HorizontalGuide upper = new HorizontalGuide(), lower = new HorizontalGuide();
+			panel.HorizontalGuides.Add(upper);
+			panel.HorizontalGuides.Add(lower);
+			upper.Bottom = new ExternalConnection(lower, Constraint.FixedLength, Side.Top, 30);
+			lower.Top = new ExternalConnection(upper, Constraint.FixedLength, Side.Bottom, 30);
+			panel.SetConnections(below, Conn(null, new ExternalConnection(lower, Constraint.FixedLength, Side.Bottom, 5), null, Ext(Constraint.Spring, Side.Bottom, 0), null, null));
+			Layout(panel);
+			int upperDistance = upper.Distance, lowerDistance = lower.Distance;
+			Assert.Equal(30, lowerDistance - upperDistance);
+
+			panel.HorizontalGuides.Remove(upper);
+			Layout(panel);
+			Assert.Null(lower.Top.Component);
+
+			panel.HorizontalGuides.Add(upper);
+			Layout(panel);
+			Assert.Same(upper, lower.Top.Component);
+			Assert.Equal(upperDistance, upper.Distance);
+			Assert.Equal(lowerDistance, lower.Distance);
+		}
+
 		[Theory]
 		[InlineData(HorizontalAlignment.LeftAlign, 10, 30)]
 		[InlineData(HorizontalAlignment.RightAlign, 30, 30)]

@@ -96,9 +96,6 @@ namespace Drasalix.RapidLayout
         public void Remove(Guide Guide)
         {
             panel.FireGuideRemoving(Guide);
-            HelixNetLayout hnl = panel.GetHelixLayout();
-            ConnectedObject cojb = hnl.getHelix().getConnectedObject(Guide.GetGuideProxy());
-            hnl.getHelix().remove(cojb);
             List.Remove(Guide);
         }
 

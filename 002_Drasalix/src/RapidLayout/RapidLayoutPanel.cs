@@ -172,11 +172,14 @@ namespace Drasalix.RapidLayout {
 				}
 			}
 			foreach (HorizontalGuide hg in HorizontalGuides) {
+				// Each getter refreshes both sides from the engine, so both are read before either
+				// is restored.
+				ExternalConnection top = hg.Top, bottom = hg.Bottom;
 				bool foundConnectionToNewGuide = false;
-				if (hg.Top.ReAdded(newGuide)) {
+				if (top.ReAdded(newGuide)) {
 					foundConnectionToNewGuide = true;
 				}
-				if (hg.Bottom.ReAdded(newGuide)) {
+				if (bottom.ReAdded(newGuide)) {
 					foundConnectionToNewGuide = true;
 				}
 				if (foundConnectionToNewGuide) {
@@ -184,11 +187,12 @@ namespace Drasalix.RapidLayout {
 				}
 			}
 			foreach (VerticalGuide vg in VerticalGuides) {
+				ExternalConnection left = vg.Left, right = vg.Right;
 				bool foundConnectionToNewGuide = false;
-				if (vg.Left.ReAdded(newGuide)) {
+				if (left.ReAdded(newGuide)) {
 					foundConnectionToNewGuide = true;
 				}
-				if (vg.Right.ReAdded(newGuide)) {
+				if (right.ReAdded(newGuide)) {
 					foundConnectionToNewGuide = true;
 				}
 				if (foundConnectionToNewGuide) {
