@@ -184,6 +184,30 @@ namespace Drasalix.Tests
 		}
 
 		[Fact]
+		public void AlignerEmptiedAndFilledAgainEqualisesItsNewMembers()
+		{
+			Box first = new Box(), second = new Box(), third = new Box(), fourth = new Box();
+			first.Preferred = new Size(50, 15);
+			second.Preferred = new Size(70, 15);
+			third.Preferred = new Size(60, 15);
+			fourth.Preferred = new Size(90, 15);
+			RapidLayoutPanel panel = Panel(first, second, third, fourth);
+			panel.SetConnections(third, Conn(Ext(Constraint.FixedLength, Side.Left, 10), Ext(Constraint.FixedLength, Side.Top, 10), null, null, null, null));
+			panel.SetConnections(fourth, Conn(Ext(Constraint.FixedLength, Side.Left, 10), Ext(Constraint.FixedLength, Side.Top, 40), null, null, null, null));
+			HorizontalAligner aligner = new HorizontalAligner(HorizontalAlignment.Justify);
+			aligner.Controls.Add(first);
+			aligner.Controls.Add(second);
+			panel.HorizontalAligners.Add(aligner);
+			aligner.Controls.Remove(first);
+			aligner.Controls.Remove(second);
+			aligner.Controls.Add(third);
+			aligner.Controls.Add(fourth);
+			Layout(panel);
+			Assert.Equal(90, third.Width);
+			Assert.Equal(90, fourth.Width);
+		}
+
+		[Fact]
 		public void RemovingAControlWithoutConnectionsLeavesBorderLinksAlone()
 		{
 			Box box = new Box(), stranger = new Box();

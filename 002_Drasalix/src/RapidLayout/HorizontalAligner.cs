@@ -44,6 +44,8 @@ namespace Drasalix.RapidLayout
             {
                 return;
             }
+            // The engine drops a group once its last member leaves.
+            EnsureGroupIsInHelix();
             // Update the Java HorizontalAligner to reflect data in this aligner.
             switch (alignment)
             {

@@ -46,6 +46,8 @@ namespace Drasalix.RapidLayout
         internal override void SetJavaAlignerFromNetAligner()
         {
             if (panel == null) return;
+            // The engine drops a group once its last member leaves.
+            EnsureGroupIsInHelix();
             switch (alignment)
             {
                 case VerticalAlignment.TopAlign:
