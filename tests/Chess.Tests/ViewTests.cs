@@ -20,6 +20,15 @@ namespace Chess.Tests
 		public void boardViewStart() => view.setScrollPercentage(0.5, 0.5);
 	}
 
+	/// <summary>
+	/// Fills a bar at device 10,150, wherever the board is.
+	/// </summary>
+	internal class Bar : BoardDecoration
+	{
+		public void draw(BoardContext context, Rectangle2D bounds, BoardTransform transform) =>
+			context.fill(new Rectangle2D.Double(10, 150, 100, 5));
+	}
+
 	public class ViewTests
 	{
 		// BoardView
@@ -79,6 +88,26 @@ namespace Chess.Tests
 
 			using (Bitmap screen = view.Paint())
 				Assert.True(DrawingTests.Dark(screen, 50, 60));
+		}
+
+		[Fact]
+		public void AScrolledViewPaintsTheStripsThatComeIntoViewAndTheDecorationInPlace()
+		{
+			BoardLayer layer;
+			Board board = InputTests.OneLayer(out layer);
+			board.setBoardArea(new Rectangle2D.Double(0, 0, 800, 800));
+			BoardLayer fixedLayer = new BoardLayer();
+			fixedLayer.setStaticScaling(1);
+			board.addLayer(fixedLayer);
+			TestView view = new TestView(board);
+			view.boardView.setDecoration(new Bar());
+			view.boardView.setScrollPercentage(0.25, 0.5);
+
+			using (Bitmap screen = view.Paint())
+			{
+				Assert.False(DrawingTests.Dark(screen, 2, 100));
+				Assert.True(DrawingTests.Dark(screen, 15, 152));
+			}
 		}
 
 		/// <summary>

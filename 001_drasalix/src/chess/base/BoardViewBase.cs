@@ -610,6 +610,7 @@ namespace drasalix.chess.@base {
                 }
 
                 board.draw(context, drawInvalidArea, false);
+                context.dispose();
                 graphics.setClip(clip);
             }
         }
@@ -632,8 +633,12 @@ namespace drasalix.chess.@base {
             }
 
             board.draw(context, screenArea, true);
-            if (decoration != null)
-                decoration.draw(new BoardContext(graphics), v.getScreenArea(), boardTransform.getTransform());
+            context.dispose();
+            if (decoration != null) {
+                context = new BoardContext(graphics);
+                decoration.draw(context, v.getScreenArea(), boardTransform.getTransform());
+                context.dispose();
+            }
         }
 
         /// <summary>
