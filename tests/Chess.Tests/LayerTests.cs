@@ -35,6 +35,20 @@ namespace Chess.Tests
 		}
 
 		[Fact]
+		public void AZoomedViewDrawsAStaticLayersPiecesAtTheirDevicePlaceAndSize()
+		{
+			BoardLayer layer;
+			Board board = InputTests.OneLayer(out layer);
+			layer.setStaticScaling(1);
+			BoardViewTests.Box(layer, 100, 80, 50, 50);
+			TestView view = new TestView(board);
+			view.boardView.scale(2);
+
+			using (Bitmap screen = view.Paint())
+				Assert.True(DrawingTests.Dark(screen, 100, 125));
+		}
+
+		[Fact]
 		public void EveryPieceOfAStaticLayerIsHitTestedWithTheSamePoint()
 		{
 			Board board = new Board();

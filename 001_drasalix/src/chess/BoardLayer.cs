@@ -252,8 +252,11 @@ namespace drasalix.chess {
           Rectangle2D backgroundRectangle = drawRectangle;
           // Clip testing uses the box after the additional transform, which is where the piece
           // actually lands. The piece itself is drawn with the untransformed box, because the
-          // context transform already includes the additional transform.
+          // context transform already includes the additional transform. A static layer's context
+          // has the identity transform, so its pieces are drawn in device units and the board-unit
+          // box is kept for the clip test.
           if (staticScaling == 0 && additionalTransform != null) backgroundRectangle = additionalTransform.transform(drawRectangle);
+          if (staticScaling != 0) drawRectangle = getDrawDeviceUnitsBounds(piece.getBoundingBox(), oldTransform);
           if (clipRectangle.intersects(backgroundRectangle)) {
             // Backgrounds are drawn during collection, so every background lies beneath every
             // piece.
