@@ -168,8 +168,16 @@ namespace drasalix.chess
             }
         }
         
+        /// <summary>
+        /// Once created, the shape keeps the editor made by create only while it is selected, as
+        /// select and deselect would, so that a click selects it.
+        /// </summary>
         public virtual void createFinished(BoardTransform transform)
         {
+            if (!this.isSelected())
+            {
+                editor = null;
+            }
         }
         
         public override void deselect()
