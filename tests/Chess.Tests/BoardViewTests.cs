@@ -100,6 +100,23 @@ namespace Chess.Tests
 		}
 
 		[Fact]
+		public void OrderLayersRedrawsTheViewInTheNewOrder()
+		{
+			Board board = new Board();
+			BoardLayer red = new BoardLayer(), plain = new BoardLayer();
+			red.setPaint(new CColor(255, 0, 0));
+			board.addLayer(red);
+			board.addLayer(plain);
+			Box(red, 50, 50, 20, 20);
+			Box(plain, 50, 50, 20, 20);
+			TestView view = new TestView(board);
+
+			board.orderLayers(plain, red);
+			using (Bitmap screen = view.Paint())
+				Assert.True(DrawingTests.Red(screen, 50, 60));
+		}
+
+		[Fact]
 		public void ClickSelectsThePieceUnderThePointerAndABandSelectsThePiecesItHolds()
 		{
 			BoardLayer layer;

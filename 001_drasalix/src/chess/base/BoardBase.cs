@@ -389,7 +389,7 @@ public virtual bool isYTopToBottom(){return((yDirection==0)?true:false);}/// <su
 /// <param name="first">First layer.</param>
 /// <param name="second">Second layer.</param>
 
-public virtual void orderLayers(BoardLayer first,BoardLayer second){layers.orderLayers(first,second);}/// <summary>
+public virtual void orderLayers(BoardLayer first,BoardLayer second){layers.orderLayers(first,second);reconfigure();}/// <summary>
 ///     Prepend a layer to the list of layers.
 /// </summary>
 /// <remarks>
