@@ -95,5 +95,22 @@ namespace Chess.Tests
 			Assert.NotNull(shape.createEditor());
 			Assert.Equal(1, shape.howCloseIsPoint(new Point2D.Double(50, 1), new BoardTransform()), 6);
 		}
+
+		[Fact]
+		public void TheStraightEdgeAfterACurveStartsWhereTheCurveEnds()
+		{
+			GeneralPath path = new GeneralPath();
+			path.moveTo(0, 0);
+			path.curveTo(50, 0, 100, 50, 100, 100);
+			path.lineTo(0, 100);
+			path.closePath();
+			BoardShape shape = new BoardShape(path);
+
+			// Inside: the line to the outside point crosses the closing edge, 0,100 to 0,0, once.
+			Assert.True(shape.doesPointSelect(new Point2D.Double(10, 90)));
+			// 1 off the edge from 100,100, where the curve ends, to 0,100.
+			shape.setSelectOnLine(true);
+			Assert.Equal(1, shape.howCloseIsPoint(new Point2D.Double(50, 99), new BoardTransform()), 6);
+		}
 	}
 }

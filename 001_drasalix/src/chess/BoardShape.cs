@@ -95,9 +95,8 @@ namespace drasalix.chess
             double nextY = 0.0;
             while (!pi.isDone())
             {
-                // Only MOVETO (0), LINETO (1) and CLOSE (4) are handled. Other segment types leave
-                // nextX and nextY unchanged and count as a zero-length edge, so curves are treated
-                // as straight.
+                // Only MOVETO (0), LINETO (1) and CLOSE (4) are edges. A QUADTO (2) or CUBICTO (3)
+                // is skipped, but the next edge starts at its end point.
                 switch (pi.currentSegment(f))
                 {
                     case 0: 
@@ -114,6 +113,20 @@ namespace drasalix.chess
                         nextX = f[0];
                         nextY = f[1];
                         break;
+                    
+                    case 2: 
+                        
+                        lastX = f[2];
+                        lastY = f[3];
+                        pi.next();
+                        continue;
+                    
+                    case 3: 
+                        
+                        lastX = f[4];
+                        lastY = f[5];
+                        pi.next();
+                        continue;
                     
                     case 4: 
                         
@@ -135,7 +148,6 @@ namespace drasalix.chess
                         // ...so we don't count a crossing.
                     }
                 }
-                // This only holds while the path keeps to straight segments.
                 lastX = nextX;
                 lastY = nextY;
                 pi.next();
@@ -403,8 +415,9 @@ namespace drasalix.chess
                 bool pathOpen = false;
                 while (!(it.isDone()))
                 {
-                    // Room for a cubic segment's three points, but only MOVETO, LINETO and CLOSE
-                    // segments are read. Edges are measured only after a MOVETO has opened a subpath.
+                    // Room for a cubic segment's three points. Only LINETO and CLOSE edges are
+                    // measured, and only after a MOVETO has opened a subpath; a curve only moves the
+                    // previous point on to its end.
                     double[] coords = new double[6];
                     int shapeType = it.currentSegment(coords);
                     double x = coords[0];
@@ -428,6 +441,16 @@ namespace drasalix.chess
                                 prevX = x;
                                 prevY = y;
                             }
+                            break;
+                        
+                        case 2: 
+                            prevX = coords[2];
+                            prevY = coords[3];
+                            break;
+                        
+                        case 3: 
+                            prevX = coords[4];
+                            prevY = coords[5];
                             break;
                         
                         case 4: 
