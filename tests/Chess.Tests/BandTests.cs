@@ -84,6 +84,18 @@ namespace Chess.Tests
 		}
 
 		[Fact]
+		public void APolygonJustCreatedIsSelectedByAClickOnItsEdge()
+		{
+			TestView view = Creating();
+			AbstractPiece polygon = (AbstractPiece)view.boardView.@base.getBand().getEditablePiece();
+			view.Click(60, 60);
+			view.Click(60, 140);
+			view.Click(21, 101);
+			view.Click(40, 80);
+			Assert.True(polygon.isSelected());
+		}
+
+		[Fact]
 		public void MovingAShapeOnALayerWithNoExtraTransformShowsItsOutline()
 		{
 			EditablePolygon polygon = new EditablePolygon();

@@ -216,24 +216,5 @@ namespace Chess.Tests
 			view.Drag(10, 10, 95, 95);
 			Assert.True(polygon.isSelected());
 		}
-
-		[Fact]
-		public void ALineJustCreatedIsSelectedByAClick()
-		{
-			BoardLayer layer;
-			Board board = InputTests.OneLayer(out layer);
-			EditableLine line = new EditableLine();
-			line.create();
-			layer.addPiece(line);
-			TestView view = new TestView(board);
-			view.boardView.@base.getBand().setEditablePiece(line);
-			view.boardView.enterCreateMode();
-
-			// The second click ends the line and create mode.
-			view.Click(20, 20);
-			view.Click(80, 60);
-			view.Click(50, 40);
-			Assert.True(line.isSelected());
-		}
 	}
 }
