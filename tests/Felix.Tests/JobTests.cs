@@ -120,6 +120,18 @@ namespace Felix.Tests
 		}
 
 		[Fact]
+		public void DraggingAControlMovesIt()
+		{
+			using (Host host = new Host())
+			{
+				Button button = AddButton(host);
+				// Pressed inside the button, away from its rim and its menu box.
+				host.editor.Drag(O + 40, O + 22, O + 60, O + 32);
+				Assert.Equal(new Point(O + 30, O + 20), button.Location);
+			}
+		}
+
+		[Fact]
 		public void DeleteRemovesEverySelectedControlAndBar()
 		{
 			using (Host host = new Host())

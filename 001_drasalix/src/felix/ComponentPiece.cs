@@ -234,8 +234,7 @@ namespace drasalix.felix
 		}
 		public override bool doesPointSelect(Point2D point)
 		{
-			// Always false, so a point never selects this piece directly.
-			return false;
+			return true;
 		}
 		public virtual java.awt.Rectangle getJustifiedBox()
 		{
