@@ -175,6 +175,16 @@ namespace drasalix.felix {
 
 	protected override void OnPaintBackground(PaintEventArgs e) { }
 
+	/// <summary>
+	/// Under Mono a press over a hosted control, which addComponent disables, comes in that
+	/// control's coordinates; it is taken in the editor's, as the moves and the release come.
+	/// </summary>
+	protected override void OnMouseDown(MouseEventArgs e) {
+	    System.Drawing.Point point=PointToClient(MousePosition);
+	    if(GetChildAtPoint(point)!=null) e=new MouseEventArgs(e.Button,e.Clicks,point.X,point.Y,e.Delta);
+	    base.OnMouseDown(e);
+	}
+
     /// <summary>
     /// The design area inside the border. Hosted controls are placed relative to it, by the same
     /// offset that updateBorder translates the component and connection layers by.
