@@ -73,6 +73,18 @@ namespace Felix.Tests
 		}
 
 		[Fact]
+		public void AfterATopLeftBorderDragTheControlsStandAtTheirFixedPlaces()
+		{
+			using (Host host = new Host())
+			{
+				Button button = AddButton(host);
+				// The top-left corner is the 18-pixel square at the inset, 10,10.
+				host.editor.Drag(14, 14, 34, 29);
+				Assert.Equal(new Point(O + 10, O + 10), button.Location);
+			}
+		}
+
+		[Fact]
 		public void UserSettingsReadTheirTypesFileUnderTheKeySetWrites()
 		{
 			string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "drasalix", "FelixTests.properties");

@@ -328,15 +328,15 @@ namespace drasalix.felix {
 	}
 
     /// <summary>
-    /// Puts the inset back to INSET after a drag from the left or top. updateBorder sees that the
-    /// inset changed and moves the layers back, so the shrunken area is drawn from the usual corner
-    /// again.
+    /// Puts the inset back to INSET after a drag from the left or top. updateHelix lays the
+    /// controls out again and updateBorder sees that the inset changed and moves the layers back,
+    /// so the shrunken area is drawn from the usual corner again.
     /// </summary>
     public virtual void  borderReleased()
 	{
 	    insetX=INSET;
 	    insetY=INSET;
-	    updateBorder();
+	    updateHelix();
 	}
 
     /// <summary>
