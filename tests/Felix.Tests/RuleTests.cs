@@ -85,6 +85,23 @@ namespace Felix.Tests
 		}
 
 		[Fact]
+		public void WithNothingSelectedThePanelsCheckBoxesDoNothing()
+		{
+			using (Host host = new Host())
+			{
+				Button button = AddButton(host);
+				ExternalConnection right = host.editor.getHelix().getConnectedObject(button).getExternalConnection(Helix.RIGHT);
+				bool stretchy = right.isStretchy();
+				host.editor.Click(O + 120, O + 10 + button.Height / 2);
+				// Empty space in the design area, clear of the button's springs.
+				host.editor.Click(O + 140, O + 90);
+				CheckBox stretch = Find<CheckBox>(host.panel, "stretch");
+				stretch.Checked = !stretch.Checked;
+				Assert.Equal(stretchy, right.isStretchy());
+			}
+		}
+
+		[Fact]
 		public void UserSettingsReadTheirTypesFileUnderTheKeySetWrites()
 		{
 			string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "drasalix", "FelixTests.properties");

@@ -277,6 +277,7 @@ namespace drasalix.felix
 			bottom.hide();
 			width.hide();
 			height.hide();
+			this.getBoard().clearSelection();
 			this.boardCatchupNow();
 		}
 		public virtual void  selectSide(int side)
