@@ -538,13 +538,19 @@ public partial class ConnectionPanel
 	}
 	/// <summary>
 	/// Writes the Value and Flexibility boxes into the selected connection. A box that does not hold
-	/// a whole number yet (empty, or a lone minus sign while typing) leaves its part unchanged.
+	/// a whole number yet (empty, or a lone minus sign while typing), or a length that setLength
+	/// refuses, leaves its part unchanged.
 	/// </summary>
 	public virtual void updateFromTextFields() {
 		Connection con = editingObject.getConnection(connectionDisplay.getConnectionType());
-		int number;
+		int number, length = con.getLength();
 		if (int.TryParse(value.Text, out number))
-			con.setLength(number);
+			try {
+				con.setLength(number);
+			} catch (System.Exception) {
+				// setLength keeps the length it refuses, so the old one is put back.
+				con.setLength(length);
+			}
 		if (int.TryParse(flexibility.Text, out number))
 			con.setFlexibility(number);
 	}
