@@ -293,6 +293,9 @@ namespace Felix.Tests
 		public void ColoursSetThroughColorsAreSavedInTheUserSettings()
 		{
 			drasalix.chess.graphics.CColor old = Colors.bar();
+			// The user's own settings file, put back as it was found, or removed if it was absent.
+			string file = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "drasalix", "felix.properties");
+			byte[] found = File.Exists(file) ? File.ReadAllBytes(file) : null;
 			try
 			{
 				Colors.setColor("Bar", new drasalix.chess.graphics.CColor(1, 2, 3));
@@ -302,6 +305,10 @@ namespace Felix.Tests
 			finally
 			{
 				Colors.setColor("Bar", old);
+				if (found == null)
+					File.Delete(file);
+				else
+					File.WriteAllBytes(file, found);
 			}
 		}
 	}
