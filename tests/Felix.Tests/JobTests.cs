@@ -120,6 +120,18 @@ namespace Felix.Tests
 		}
 
 		[Fact]
+		public void DraggingAControlMovesIt()
+		{
+			using (Host host = new Host())
+			{
+				Button button = AddButton(host);
+				// Pressed inside the button, away from its rim and its menu box.
+				host.editor.Drag(O + 40, O + 22, O + 60, O + 32);
+				Assert.Equal(new Point(O + 30, O + 20), button.Location);
+			}
+		}
+
+		[Fact]
 		public void DeleteRemovesEverySelectedControlAndBar()
 		{
 			using (Host host = new Host())
@@ -281,6 +293,9 @@ namespace Felix.Tests
 		public void ColoursSetThroughColorsAreSavedInTheUserSettings()
 		{
 			drasalix.chess.graphics.CColor old = Colors.bar();
+			// The user's own settings file, put back as it was found, or removed if it was absent.
+			string file = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "drasalix", "felix.properties");
+			byte[] found = File.Exists(file) ? File.ReadAllBytes(file) : null;
 			try
 			{
 				Colors.setColor("Bar", new drasalix.chess.graphics.CColor(1, 2, 3));
@@ -290,6 +305,10 @@ namespace Felix.Tests
 			finally
 			{
 				Colors.setColor("Bar", old);
+				if (found == null)
+					File.Delete(file);
+				else
+					File.WriteAllBytes(file, found);
 			}
 		}
 	}

@@ -73,6 +73,49 @@ namespace Felix.Tests
 		}
 
 		[Fact]
+		public void AfterATopLeftBorderDragTheControlsStandAtTheirFixedPlaces()
+		{
+			using (Host host = new Host())
+			{
+				Button button = AddButton(host);
+				// The top-left corner is the 18-pixel square at the inset, 10,10.
+				host.editor.Drag(14, 14, 34, 29);
+				Assert.Equal(new Point(O + 10, O + 10), button.Location);
+			}
+		}
+
+		[Fact]
+		public void WithNothingSelectedThePanelsCheckBoxesDoNothing()
+		{
+			using (Host host = new Host())
+			{
+				Button button = AddButton(host);
+				ExternalConnection right = host.editor.getHelix().getConnectedObject(button).getExternalConnection(Helix.RIGHT);
+				bool stretchy = right.isStretchy();
+				host.editor.Click(O + 120, O + 10 + button.Height / 2);
+				// Empty space in the design area, clear of the button's springs.
+				host.editor.Click(O + 140, O + 90);
+				CheckBox stretch = Find<CheckBox>(host.panel, "stretch");
+				stretch.Checked = !stretch.Checked;
+				Assert.Equal(stretchy, right.isStretchy());
+			}
+		}
+
+		[Fact]
+		public void AValueThatSetLengthRefusesLeavesTheConnectionAsItWas()
+		{
+			using (Host host = new Host())
+			{
+				Button button = AddButton(host);
+				ExternalConnection right = host.editor.getHelix().getConnectedObject(button).getExternalConnection(Helix.RIGHT);
+				int length = right.getLength();
+				host.editor.Click(O + 120, O + 10 + button.Height / 2);
+				Find<TextBox>(host.panel, "value").Text = "7000";
+				Assert.Equal(length, right.getLength());
+			}
+		}
+
+		[Fact]
 		public void UserSettingsReadTheirTypesFileUnderTheKeySetWrites()
 		{
 			string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "drasalix", "FelixTests.properties");
