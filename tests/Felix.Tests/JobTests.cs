@@ -113,8 +113,11 @@ namespace Felix.Tests
 				Find<TextBox>(host.panel, "flexibility").Text = "3";
 				Assert.Equal(30, right.getLength());
 				Assert.Equal(3, right.getFlexibility());
-				// Text that is no whole number yet leaves the connection as it was.
+				// Text that is no whole number yet, or a length that setLength refuses, leaves the
+				// connection as it was.
 				Find<TextBox>(host.panel, "value").Text = "-";
+				Assert.Equal(30, right.getLength());
+				Find<TextBox>(host.panel, "value").Text = "7000";
 				Assert.Equal(30, right.getLength());
 			}
 		}

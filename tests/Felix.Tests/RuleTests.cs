@@ -102,20 +102,6 @@ namespace Felix.Tests
 		}
 
 		[Fact]
-		public void AValueThatSetLengthRefusesLeavesTheConnectionAsItWas()
-		{
-			using (Host host = new Host())
-			{
-				Button button = AddButton(host);
-				ExternalConnection right = host.editor.getHelix().getConnectedObject(button).getExternalConnection(Helix.RIGHT);
-				int length = right.getLength();
-				host.editor.Click(O + 120, O + 10 + button.Height / 2);
-				Find<TextBox>(host.panel, "value").Text = "7000";
-				Assert.Equal(length, right.getLength());
-			}
-		}
-
-		[Fact]
 		public void UserSettingsReadTheirTypesFileUnderTheKeySetWrites()
 		{
 			string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "drasalix", "FelixTests.properties");
