@@ -231,7 +231,6 @@ namespace Drasalix.RapidLayout {
 
 		internal void FireAlignerAdded(Aligner aligner) {
 			aligner.SetPanel(this);
-			aligner.EnsureGroupIsInHelix();
 			aligner.SetJavaAlignerFromNetAligner();
 			if (AlignerAdded != null) {
 				AlignerAdded(this, new AlignerEventArgs(aligner));
