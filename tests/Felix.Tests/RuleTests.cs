@@ -44,6 +44,18 @@ namespace Felix.Tests
 		}
 
 		[Fact]
+		public void ASpringDraggedToANewPointIsRedrawnToIt()
+		{
+			SmartSpring spring = new SmartSpring(0);
+			spring.setStart(new SpringHook { x = 0, top = 0, bottom = 10 });
+			spring.setEnd(new SpringHook { x = 100, top = 0, bottom = 10 });
+			Assert.Equal(100, spring.getB().x);
+			spring.setDragPoint(new drasalix.chess.geom.Point(40, 30));
+			Assert.Equal(40, spring.getB().x);
+			Assert.Equal(10, spring.getDragEnd().y);
+		}
+
+		[Fact]
 		public void AVerticalBarsHandleCanBeHitAtAnyChainIndex()
 		{
 			using (Host host = new Host())

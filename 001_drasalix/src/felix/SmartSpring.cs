@@ -17,8 +17,8 @@ namespace drasalix.felix
 		private int dropAmount = 15;
 		private int rimSize = 0;
 		/// <summary>
-		/// Only setStart and setEnd mark the path dirty. setDragPoint does not, so a new drag point
-		/// takes effect only after one of them is called again.
+		/// setStart, setEnd and setDragPoint mark the path dirty, so it is worked out again on the
+		/// next read.
 		/// </summary>
 		private bool dirty = true;
 		/// <summary>code map
@@ -133,6 +133,7 @@ namespace drasalix.felix
 		public virtual void setDragPoint(Point dragPoint)
 		{
 			this.dragPoint = dragPoint;
+			dirty = true;
 		}
 
         public virtual void setEnd(SpringHook end)
