@@ -232,6 +232,12 @@ namespace Felix.Tests
 				Assert.NotNull(group);
 				Assert.Same(group, host.editor.getHelix().getInternalConnection(buttons[1], HComponent.HORIZONTAL).getJustifyGroup());
 				Assert.Equal(2, group.size());
+				// A new layout takes the group's piece off the board with its members.
+				BoardLayer connections = Selected<ComponentPiece>(host.editor).getRim().getBoardLayer();
+				host.editor.newLayout();
+				PieceSetIterator i = connections.iterator();
+				while (i.hasNext())
+					Assert.IsNotType<JustifyPiece>(i.next());
 			}
 		}
 
