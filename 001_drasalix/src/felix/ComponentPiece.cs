@@ -176,10 +176,10 @@ namespace drasalix.felix
 				path.lineTo(maxX, (minY + maxY + cornerSize) / 2);
 
 				path.moveTo((minX + maxX - cornerSize + 1) / 2, minY);
-				path.lineTo((minX + maxX - cornerSize) / 2, minY);
+				path.lineTo((minX + maxX + cornerSize) / 2, minY);
 
 				path.moveTo((minX + maxX - cornerSize + 1) / 2, maxY);
-				path.lineTo((minX + maxX - cornerSize) / 2, maxY);
+				path.lineTo((minX + maxX + cornerSize) / 2, maxY);
 				context.draw(path);
 				// The caller's paint and clip are put back so later pieces draw unchanged.
 				context.setPaint(paint);

@@ -438,7 +438,7 @@ namespace drasalix.felix
 						if (groupType == 23)
 							chain.add(new drasalix.chess.geom.Point(rect.x + cutOff * rect.width / 100, y));
 						else if (groupType == 24 || groupType == 25)
-							chain.add(new drasalix.chess.geom.Point(rect.x - HANDLE_SIZE + 50 * rect.width / 100, y));
+							chain.add(new drasalix.chess.geom.Point(rect.x + 50 * rect.width / 100, y));
 						else if (groupType == 22)
 							chain.add(new drasalix.chess.geom.Point(rect.x + rect.width - cutOff * rect.width / 100, y));
 					}

@@ -105,11 +105,11 @@ namespace drasalix.felix
 			bool editHorizontal = !(hasHandles && felixEditor.getEditSide() != HORIZONTAL_SIDE);
 			bool hit = felixEditor.getHorizontalErrors().contains(component.getConnectedObject()); 
             drasalix.helix.core.InternalConnection conn = component.getConnectedObject().getInternalConnection(VERTICAL_SIDE);
-			// Horizontal handles are chosen from the VERTICAL_SIDE connection and vertical handles
-			// from the HORIZONTAL_SIDE one. Both are read before conn is reassigned.
-			bool horizontalHandles = hasHandles && !conn.isMinimumLength() && !conn.isPreferredLength();
-			conn = component.getConnectedObject().getInternalConnection(HORIZONTAL_SIDE);
+			// Each side's handles are chosen from its own connection, as its springs are drawn.
+			// Both are read before conn is reassigned.
 			bool verticalHandles = hasHandles && !conn.isMinimumLength() && !conn.isPreferredLength();
+			conn = component.getConnectedObject().getInternalConnection(HORIZONTAL_SIDE);
+			bool horizontalHandles = hasHandles && !conn.isMinimumLength() && !conn.isPreferredLength();
 			
 			// conn now holds the HORIZONTAL_SIDE connection. The stroke is 4 pixels while the rim
 			// is hit, otherwise 1.
@@ -245,7 +245,7 @@ namespace drasalix.felix
                     context.setPaint(Colors.normal());
                     // The 5x5 marker centred on the drag point shows that a drop target is under
                     // the cursor.
-                    drasalix.chess.geom.Rectangle2D ghost = new drasalix.chess.geom.Rectangle2D.Double(dragPoint.x - 3, dragPoint.y - 3, 5, 5);
+                    drasalix.chess.geom.Rectangle2D ghost = new drasalix.chess.geom.Rectangle2D.Double(dragPoint.x - 2, dragPoint.y - 2, 5, 5);
                     context.fill(ghost);
                 }
 			}
