@@ -342,8 +342,8 @@ namespace drasalix.felix {
 			return felixEditor;
 		}
 		/// <summary>
-		/// Clamps the position to the layout: values below 0 become 0, values beyond the size
-		/// become size-1. A value exactly equal to the size is kept as it is.
+		/// Clamps the position to the layout: values below 0 become 0, values at or beyond the
+		/// size become size-1.
 		/// </summary>
 		public virtual void dragToLocation(int x, int y) {
 			// Notification is held until the helix, the connections and the box have all changed,
@@ -352,14 +352,14 @@ namespace drasalix.felix {
 			if (isHorizontal()) {
 				if (y < 0)
 					bar.setDistance(0);
-				else if (y > felixEditor.getLayoutHeight())
+				else if (y >= felixEditor.getLayoutHeight())
 					bar.setDistance(felixEditor.getLayoutHeight() - 1);
 				else
 					bar.setDistance(y);
 			} else {
 				if (x < 0)
 					bar.setDistance(0);
-				else if (x > felixEditor.getLayoutWidth())
+				else if (x >= felixEditor.getLayoutWidth())
 					bar.setDistance(felixEditor.getLayoutWidth() - 1);
 				else
 					bar.setDistance(x);
