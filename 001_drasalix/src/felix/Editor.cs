@@ -979,10 +979,13 @@ setBackground(Colors.background());
     public virtual void write(System.String filename)
 	{
 	    java.io.FileOutputStream fos=new java.io.FileOutputStream(filename);
-	    java.io.ObjectOutputStream oos=new java.io.ObjectOutputStream(fos);
-	    oos.writeObject(helix);
-	    oos.flush();
-	    fos.close();
+	    try {
+		java.io.ObjectOutputStream oos=new java.io.ObjectOutputStream(fos);
+		oos.writeObject(helix);
+		oos.flush();
+	    } finally {
+		fos.close();
+	    }
 	}
 
     } // Editor
