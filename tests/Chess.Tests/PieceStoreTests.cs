@@ -1,3 +1,4 @@
+using System.Threading;
 using drasalix.chess;
 using Xunit;
 using Rectangle2D = drasalix.chess.geom.Rectangle2D;
@@ -84,6 +85,50 @@ namespace Chess.Tests
 			tree.insert(items, boxes);
 			Assert.Equal(4, tree.getAll().size());
 			Assert.Equal(1, tree.findAtPoint(new Point2D.Double(61, 31)).size());
+		}
+
+		/// <summary>
+		/// Runs the given action on each item of the tree.
+		/// </summary>
+		private class Operation : drasalix.chess.@base.QuadTreeOperation
+		{
+			private readonly System.Action<object> action;
+
+			public Operation(System.Action<object> action) { this.action = action; }
+
+			public override void operate(object @object) => action(@object);
+		}
+
+		private static Thread Started(ThreadStart run)
+		{
+			Thread thread = new Thread(run) { IsBackground = true };
+			thread.Start();
+			return thread;
+		}
+
+		[Fact]
+		public void TheQuadTreeLockKeepsEveryInsert()
+		{
+			drasalix.chess.@base.QuadTree tree = new drasalix.chess.@base.QuadTree();
+			tree.insert("root", new Rectangle2D.Double(0, 0, 50, 50));
+			// An operation that throws still gives the read lock back, so the next insert is
+			// linked in at once instead of blocking every later reader.
+			Assert.Throws<System.InvalidOperationException>(() =>
+				tree.operateOnAll(new Operation(item => { throw new System.InvalidOperationException(); })));
+			tree.insert("a", new Rectangle2D.Double(10, 10, 5, 5));
+			Assert.True(Started(() => tree.getAll()).Join(5000));
+
+			// An insert left pending by a reader holds a second writer back until it is linked in;
+			// b and c would otherwise go under the same parent, and c would replace b.
+			ManualResetEventSlim reading = new ManualResetEventSlim(), done = new ManualResetEventSlim();
+			Thread reader = Started(() => tree.operateOnAll(new Operation(item => { reading.Set(); done.Wait(5000); })));
+			Assert.True(reading.Wait(5000));
+			tree.insert("b", new Rectangle2D.Double(30, 10, 5, 5));
+			Thread writer = Started(() => tree.insert("c", new Rectangle2D.Double(10, 30, 5, 5)));
+			writer.Join(500);
+			done.Set();
+			Assert.True(reader.Join(5000) && writer.Join(5000));
+			Assert.Equal(4, tree.getAll().size());
 		}
 	}
 }

@@ -77,10 +77,16 @@ namespace drasalix.chess
 		public virtual void operateOnAll(QuadTreeOperation operation)
 		{
 			locker.readLock();
-			Node root = locker.getRoot();
-			if (root != null)
-				root.operateOnAll(operation);
-			locker.readUnlock();
+			try
+			{
+				Node root = locker.getRoot();
+				if (root != null)
+					root.operateOnAll(operation);
+			}
+			finally
+			{
+				locker.readUnlock();
+			}
 		}
 
 		public virtual Vector findAtPoint(Point2D point)
@@ -181,8 +187,8 @@ namespace drasalix.chess
 
 			
 			/// <summary>
-			/// Stores one pending child insert, which is applied once no reader holds the lock. A
-			/// later call before that replaces it.
+			/// Stores one pending child insert, which is applied once no reader holds the lock;
+			/// writeLock keeps a second writer out until then.
 			/// </summary>
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			[JavaFlags(32)]
@@ -260,9 +266,9 @@ namespace drasalix.chess
 			{
 				try
 				{
-					// Waits only while another writer holds the lock and an insert is pending. An
+					// Waits while another writer holds the lock or an insert is still pending. An
 					// interrupt stops the wait and the lock is still taken.
-					while (writeLocked && newChildNode != null)
+					while (writeLocked || newChildNode != null)
 						ObjectImpl.wait(this);
 				}
 				catch (java.lang.InterruptedException)

@@ -53,8 +53,8 @@ namespace drasalix.chess.@base
             [JavaFlags(32)]
             public virtual void  newNode(drasalix.chess.@base.QuadTree.Node parentNode, drasalix.chess.@base.QuadTree.Node childNode, int position)
             {
-                // Only one insert can be pending; a second call before it is applied replaces the
-                // first.
+                // Only one insert can be pending; writeLock keeps a second writer out until it is
+                // applied.
                 newParentNode = parentNode;
                 newChildNode = childNode;
                 newPosition = position;
@@ -127,9 +127,9 @@ namespace drasalix.chess.@base
             {
                 try
                 {
-                    // Waits only while another writer holds the lock and an insert is pending. An
+                    // Waits while another writer holds the lock or an insert is still pending. An
                     // interrupt ends the wait and the lock is taken anyway.
-                    while (writeLocked && newChildNode != null)
+                    while (writeLocked || newChildNode != null)
                         ObjectImpl.wait(this);
                 }
                 catch (java.lang.InterruptedException)
@@ -1013,12 +1013,18 @@ namespace drasalix.chess.@base
         public virtual void operateOnAll(QuadTreeOperation operation)
         {
             locker.readLock();
-            QuadTree.Node root = locker.getRoot();
-            if (root != null)
+            try
             {
-                root.operateOnAll(operation);
+                QuadTree.Node root = locker.getRoot();
+                if (root != null)
+                {
+                    root.operateOnAll(operation);
+                }
             }
-            locker.readUnlock();
+            finally
+            {
+                locker.readUnlock();
+            }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
