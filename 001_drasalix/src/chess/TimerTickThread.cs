@@ -107,13 +107,14 @@ namespace drasalix.chess
             {
                 Monitor.Exit(classLock);
             }
-            // Re-checked after each wake so that spurious wakes and interrupts keep the thread
-            // parked.
-            while (this.timer.getValue() == null)
+            // Checked under this thread's lock, which call holds to notify, so a timer handed over
+            // just before the wait is not missed; re-checked after each wake so that spurious wakes
+            // and interrupts keep the thread parked.
+            object threadLock = this;
+            Monitor.Enter(threadLock);
+            try
             {
-                object threadLock = this;
-                Monitor.Enter(threadLock);
-                try
+                while (this.timer.getValue() == null)
                 {
                     try
                     {
@@ -123,10 +124,10 @@ namespace drasalix.chess
                     {
                     }
                 }
-                finally
-                {
-                    Monitor.Exit(threadLock);
-                }
+            }
+            finally
+            {
+                Monitor.Exit(threadLock);
             }
             object countLock = ObjectImpl.getClass(this);
             Monitor.Enter(countLock);
@@ -159,15 +160,16 @@ namespace drasalix.chess
                     Monitor.Enter(timerLock);
                     try
                     {
-                        // A changed sleepUntil means the timer was rescheduled elsewhere while
-                        // ticking, and the timer is stopped rather than requeued a second time.
-                        if (this.lastSleepUntil != this.timer.getValue().sleepUntil.getValue())
+                        // A changed sleepUntil means the timer was rescheduled or stopped elsewhere
+                        // while ticking, and it is left as that made it. Otherwise a repeating
+                        // timer is requeued and a one-shot timer, now done, is stopped.
+                        if (this.lastSleepUntil == this.timer.getValue().sleepUntil.getValue())
                         {
-                            this.timer.getValue().stop();
+                            if (this.timer.getValue().repeats)
+                                drasalix.chess.TimerThread.requeue(this.timer.getValue());
+                            else
+                                this.timer.getValue().stop();
                         }
-                        else
-                        if (this.timer.getValue().repeats)
-                            drasalix.chess.TimerThread.requeue(this.timer.getValue());
                     }
                     finally
                     {
