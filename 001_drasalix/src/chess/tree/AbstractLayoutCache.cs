@@ -196,10 +196,11 @@ namespace drasalix.chess.tree
 						while (bRow != null && rows.hasMoreElements() &&
 							(bRow.y < endRow))
 						{
-							maxWidth = Math.Max(maxWidth, bRow.x + bRow.width);
 							// Passing bRow back lets getBounds refill one rectangle instead of
 							// allocating one for each row.
 							bRow = getBounds((TreePath)rows.nextElement(), bRow);
+							if (bRow != null)
+								maxWidth = Math.Max(maxWidth, bRow.x + bRow.width);
 						}
 
 						return maxWidth;
