@@ -21,6 +21,18 @@ namespace Chess.Tests
 	}
 
 	/// <summary>
+	/// Runs start when the view has started.
+	/// </summary>
+	internal class OnStart : BoardViewListener
+	{
+		public System.Action start;
+
+		public void boardViewConfigure(double percentX, double percentY) { }
+
+		public void boardViewStart() => start();
+	}
+
+	/// <summary>
 	/// Fills a bar at device 10,150, wherever the board is.
 	/// </summary>
 	internal class Bar : BoardDecoration
@@ -48,6 +60,18 @@ namespace Chess.Tests
 			view.boardView.setScrollPercentage(0.5, 0.5);
 			Assert.Equal(view.Transform.getTranslateX(), x, 6);
 			Assert.Equal(view.Transform.getTranslateY(), y, 6);
+		}
+
+		[Fact]
+		public void AListenerAddedFromAnotherThreadWhileTheViewStartsWaitsForTheListenersToBeTold()
+		{
+			BoardLayer layer;
+			TestView view = new TestView(InputTests.OneLayer(out layer));
+			System.Threading.Thread adder = new System.Threading.Thread(() => view.boardView.addBoardViewListener(new OnStart()));
+			view.boardView.addBoardViewListener(new OnStart { start = () => { adder.Start(); adder.Join(200); } });
+			view.boardView.zoomToAreaOfInterestOnDraw();
+			view.PaintNow();
+			Assert.True(adder.Join(1000));
 		}
 
 		[Fact]

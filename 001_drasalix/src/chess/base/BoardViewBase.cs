@@ -359,15 +359,17 @@ namespace drasalix.chess.@base {
                 configuringScrollBars = false;
                 java.util.Iterator listenerIterator;
 
-                listenerIterator = listeners.iterator();
-                while (listenerIterator.hasNext()) {
-                    BoardViewListener listener;
+                lock (listeners) {
+                    listenerIterator = listeners.iterator();
+                    while (listenerIterator.hasNext()) {
+                        BoardViewListener listener;
 
-                    listener = (BoardViewListener)listenerIterator.next();
-                    // Percentage of the board that is visible. For example, a 400 pixel view over
-                    // a 1600 pixel board area gives 25.0.
-                    listener.boardViewConfigure(100.0 * getSize().width / area.getWidth(), 100.0 * getSize().height / area.getHeight());
+                        listener = (BoardViewListener)listenerIterator.next();
+                        // Percentage of the board that is visible. For example, a 400 pixel view
+                        // over a 1600 pixel board area gives 25.0.
+                        listener.boardViewConfigure(100.0 * getSize().width / area.getWidth(), 100.0 * getSize().height / area.getHeight());
 
+                    }
                 }
             }
 
@@ -462,12 +464,16 @@ namespace drasalix.chess.@base {
             // when the view size is known. Listeners are then told that the view has started.
             if (resetZoomOnDraw) {
                 zoomToAreaOfInterest();
-                iterator = listeners.iterator();
-                while (iterator.hasNext()) {
-                    BoardViewListener listener;
+                // The set's own lock is held while it is walked, so a listener added from
+                // another thread waits instead of breaking the iteration.
+                lock (listeners) {
+                    iterator = listeners.iterator();
+                    while (iterator.hasNext()) {
+                        BoardViewListener listener;
 
-                    listener = (BoardViewListener)iterator.next();
-                    listener.boardViewStart();
+                        listener = (BoardViewListener)iterator.next();
+                        listener.boardViewStart();
+                    }
                 }
 
                 resetZoomOnDraw = false;
