@@ -196,6 +196,22 @@ namespace Chess.Tests
 			}
 		}
 
+		// BoardViewInvalidator
+
+		[Fact]
+		public void AreasInvalidatedAfterATransformChangeAreRedrawnAlone()
+		{
+			drasalix.chess.@base.BoardViewInvalidator invalidator = new drasalix.chess.@base.BoardViewInvalidator();
+			BoardTransform moved = new BoardTransform();
+			moved.translate(10, 0);
+			Rectangle2D area = new Rectangle2D.Double(0, 0, 5, 5);
+			invalidator.invalidate(area, new BoardTransform());
+			Assert.Null(invalidator.getInvalidAreaAndReset(moved));
+
+			invalidator.invalidate(area, moved);
+			Assert.NotNull(invalidator.getInvalidAreaAndReset(moved));
+		}
+
 		// BoardViewMode
 
 		[Fact]

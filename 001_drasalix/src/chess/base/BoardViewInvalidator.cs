@@ -32,6 +32,7 @@ namespace drasalix.chess.@base
 			}
 			reconfigured = false;
 			invalidatedArea = null;
+			firstTransform = null;
 			return result;
 		}
 
