@@ -212,6 +212,22 @@ namespace Chess.Tests
 			Assert.NotNull(invalidator.getInvalidAreaAndReset(moved));
 		}
 
+		// BoardViewPanner
+
+		[Fact]
+		public void APanMeasuredFromAReusedTranslatePointMovesTheMainInvalidArea()
+		{
+			drasalix.chess.@base.BoardViewPanner panner = new drasalix.chess.@base.BoardViewPanner();
+			drasalix.chess.@base.BoardViewInvalidAreas areas = new drasalix.chess.@base.BoardViewInvalidAreas();
+			areas.setMainArea(new drasalix.chess.geom.Rectangle(0, 0, 100, 100));
+			panner.setup(null, areas);
+			Point2D.Double translate = new Point2D.Double(0, 0);
+			panner.calculatePanAndMoveInvalidArea(translate);
+			translate.x = 10;
+			panner.calculatePanAndMoveInvalidArea(translate);
+			Assert.Equal(10, areas.getMainArea().x);
+		}
+
 		// BoardViewMode
 
 		[Fact]

@@ -43,8 +43,6 @@ namespace drasalix.chess.@base
 			// The main area is measured against its own last translate, so it moves only by what
 			// changed since the previous call, not by the whole pan.
 			invalidAreas.translateMainArea(com.ms.vjsharp.util.Utilities.doubleToInt(currentTranslate.x - lastMainTranslate.x), com.ms.vjsharp.util.Utilities.doubleToInt(currentTranslate.y - lastMainTranslate.y));
-			// This keeps a reference to the caller's point rather than copying its values, so if
-			// the caller changes that point later, the stored main translate changes too.
 			setLastMainTranslate(currentTranslate);
 		}
 
@@ -181,14 +179,14 @@ namespace drasalix.chess.@base
 
 		public virtual void setLastMainTranslate(Point2D.Double newLastMainTranslate)
 		{
-			// The reference is stored as it is, not copied; setLastAndMainTranslate writes into
-			// the existing points.
-			lastMainTranslate = newLastMainTranslate;
+			// A copy is stored, since setLastAndMainTranslate writes into the stored point and the
+			// caller may reuse its own.
+			lastMainTranslate = new Point2D.Double(newLastMainTranslate.x, newLastMainTranslate.y);
 		}
 
 		public virtual void setLastTranslate(Point2D.Double newLastTranslate)
 		{
-			lastTranslate = newLastTranslate;
+			lastTranslate = new Point2D.Double(newLastTranslate.x, newLastTranslate.y);
 		}
 
 		/*package*/
