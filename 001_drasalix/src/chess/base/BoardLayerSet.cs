@@ -106,6 +106,7 @@ namespace drasalix.chess.@base
         /// </summary>
         /// <param name="first">The first layer to order</param>
         /// <param name="second">The second layer to order</param>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void orderLayers(BoardLayer first, BoardLayer second)
         {
             drasalix.chess.tree.MutableTreeNode fromNode = (drasalix.chess.tree.MutableTreeNode)first.getTreeNode();
