@@ -21,6 +21,18 @@ namespace Chess.Tests
 	}
 
 	/// <summary>
+	/// Runs start when the view has started.
+	/// </summary>
+	internal class OnStart : BoardViewListener
+	{
+		public System.Action start;
+
+		public void boardViewConfigure(double percentX, double percentY) { }
+
+		public void boardViewStart() => start();
+	}
+
+	/// <summary>
 	/// Fills a bar at device 10,150, wherever the board is.
 	/// </summary>
 	internal class Bar : BoardDecoration
@@ -48,6 +60,18 @@ namespace Chess.Tests
 			view.boardView.setScrollPercentage(0.5, 0.5);
 			Assert.Equal(view.Transform.getTranslateX(), x, 6);
 			Assert.Equal(view.Transform.getTranslateY(), y, 6);
+		}
+
+		[Fact]
+		public void AListenerAddedFromAnotherThreadWhileTheViewStartsWaitsForTheListenersToBeTold()
+		{
+			BoardLayer layer;
+			TestView view = new TestView(InputTests.OneLayer(out layer));
+			System.Threading.Thread adder = new System.Threading.Thread(() => view.boardView.addBoardViewListener(new OnStart()));
+			view.boardView.addBoardViewListener(new OnStart { start = () => { adder.Start(); adder.Join(200); } });
+			view.boardView.zoomToAreaOfInterestOnDraw();
+			view.PaintNow();
+			Assert.True(adder.Join(1000));
 		}
 
 		[Fact]
@@ -170,6 +194,38 @@ namespace Chess.Tests
 				}
 				view.Release(TestView.At(90, 50));
 			}
+		}
+
+		// BoardViewInvalidator
+
+		[Fact]
+		public void AreasInvalidatedAfterATransformChangeAreRedrawnAlone()
+		{
+			drasalix.chess.@base.BoardViewInvalidator invalidator = new drasalix.chess.@base.BoardViewInvalidator();
+			BoardTransform moved = new BoardTransform();
+			moved.translate(10, 0);
+			Rectangle2D area = new Rectangle2D.Double(0, 0, 5, 5);
+			invalidator.invalidate(area, new BoardTransform());
+			Assert.Null(invalidator.getInvalidAreaAndReset(moved));
+
+			invalidator.invalidate(area, moved);
+			Assert.NotNull(invalidator.getInvalidAreaAndReset(moved));
+		}
+
+		// BoardViewPanner
+
+		[Fact]
+		public void APanMeasuredFromAReusedTranslatePointMovesTheMainInvalidArea()
+		{
+			drasalix.chess.@base.BoardViewPanner panner = new drasalix.chess.@base.BoardViewPanner();
+			drasalix.chess.@base.BoardViewInvalidAreas areas = new drasalix.chess.@base.BoardViewInvalidAreas();
+			areas.setMainArea(new drasalix.chess.geom.Rectangle(0, 0, 100, 100));
+			panner.setup(null, areas);
+			Point2D.Double translate = new Point2D.Double(0, 0);
+			panner.calculatePanAndMoveInvalidArea(translate);
+			translate.x = 10;
+			panner.calculatePanAndMoveInvalidArea(translate);
+			Assert.Equal(10, areas.getMainArea().x);
 		}
 
 		// BoardViewMode
