@@ -118,9 +118,13 @@ namespace Drasalix.Tests
 		{
 			HelixLayout layout = new HelixLayout();
 			HelixBar guide = layout.addHorizontalGuide();
+			HContainer container = new HContainer(Container());
 			// an empty gap next to a guide prefers 28; the spring above takes the rest
-			layout.layoutContainer(new HContainer(Container()));
+			layout.layoutContainer(container);
 			Assert.Equal(100 - 28, guide.Distance);
+			// once the last guide has gone, its chain no longer sizes the layout
+			layout.getHelix().remove(layout.getHelix().getConnectedObject(guide));
+			Assert.Equal(new Size(0, 0), layout.preferredLayoutSize(container));
 		}
 
 		[Fact]

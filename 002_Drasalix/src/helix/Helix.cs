@@ -1039,10 +1039,12 @@ namespace drasalix.helix
 					}
 				}
 			}
-			// With no bars of this orientation the chain list is left as it was. It is not cleared
-			// here.
+			// With no bars of this orientation the old bar chains are dropped and none are built.
 			if (set_Renamed.Count == 0)
+			{
+				chains.Clear();
 				return;
+			}
 
 			//	 guideChains
 			makeChains(chains, set_Renamed, direction, null, null);
