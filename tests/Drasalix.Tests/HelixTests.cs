@@ -1,4 +1,6 @@
 using System.Drawing;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using drasalix.helix;
 using drasalix.helix.core;
@@ -125,6 +127,21 @@ namespace Drasalix.Tests
 			// once the last guide has gone, its chain no longer sizes the layout
 			layout.getHelix().remove(layout.getHelix().getConnectedObject(guide));
 			Assert.Equal(new Size(0, 0), layout.preferredLayoutSize(container));
+		}
+
+		[Fact]
+		public void AHelixReadBackFromAStreamBuildsItsChainsAgain()
+		{
+			HelixLayout layout = new HelixLayout();
+			layout.addHorizontalGuide();
+			BinaryFormatter formatter = new BinaryFormatter();
+			using (MemoryStream stream = new MemoryStream())
+			{
+				formatter.Serialize(stream, layout.getHelix());
+				stream.Position = 0;
+				Helix copy = (Helix) formatter.Deserialize(stream);
+				Assert.Equal(layout.getHelix().getPreferredSize(), copy.getPreferredSize());
+			}
 		}
 
 		[Fact]

@@ -1204,6 +1204,16 @@ namespace drasalix.helix
 		/// </summary>
 		private void  recalculate()
 		{
+			// A deserialised helix has no chain lists or cache yet, and its chains are built anew.
+			if (sizeCache == null)
+			{
+				horizontalChains = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(10));
+				verticalGuideHorizontalChains = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(10));
+				verticalChains = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(10));
+				horizontalGuideVerticalChains = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(10));
+				sizeCache = new HelixObjectSizeCache();
+				dirty = true;
+			}
 			// Once one object reports dirty the scan stops; the rest are cleaned in the loop below
 			// anyway.
 			if (!dirty)
