@@ -41,6 +41,9 @@ namespace Drasalix.Tests
 			Assert.Equal(5, layout.getExternalConnection(b, Helix.LEFT).Length);
 			// the bottom spring keeps its preferred gap: margin 3 + border padding 3
 			Assert.Equal(new Size(57, 31), layout.getMinimumSize());
+			// a horizontal side never joins a vertical one, whichever way round
+			Assert.Throws<HelixRuntimeException>(() => layout.connect(a, Helix.LEFT, b, Helix.TOP));
+			Assert.Throws<HelixRuntimeException>(() => layout.connectOneWay(a, Helix.BOTTOM, b, Helix.LEFT));
 
 			layout.removeLayoutComponent(b);
 			Assert.Null(layout.getConnectedObject(b));

@@ -88,12 +88,10 @@ namespace drasalix.helix
 		/// </summary>
 		public virtual void  connect(System.Object object1, int side1, System.Object object2, int side2)
 		{
-			// The side check only catches some mixed pairs: a horizontal side1 with a vertical
-			// side2 fails only when side2 is BOTTOM, and a vertical side1 with a horizontal side2
-			// fails only when side2 is RIGHT.
+			// Any mixed pair has a LEFT or RIGHT side, so the first branch refuses them all.
 			if (side1 == drasalix.helix.core.ExternalConnection.LEFT || side1 == drasalix.helix.core.ExternalConnection.RIGHT || side2 == drasalix.helix.core.ExternalConnection.LEFT || side2 == drasalix.helix.core.ExternalConnection.RIGHT)
 			{
-				if (side1 == drasalix.helix.core.ExternalConnection.TOP || side2 == drasalix.helix.core.ExternalConnection.BOTTOM)
+				if (side1 == drasalix.helix.core.ExternalConnection.TOP || side1 == drasalix.helix.core.ExternalConnection.BOTTOM || side2 == drasalix.helix.core.ExternalConnection.TOP || side2 == drasalix.helix.core.ExternalConnection.BOTTOM)
 				{
 					throw new drasalix.helix.HelixRuntimeException("Cannot mix horizontal and vertical connections");
 				}
@@ -151,7 +149,7 @@ namespace drasalix.helix
 		{
 			if (side1 == drasalix.helix.core.ExternalConnection.LEFT || side1 == drasalix.helix.core.ExternalConnection.RIGHT || side2 == drasalix.helix.core.ExternalConnection.LEFT || side2 == drasalix.helix.core.ExternalConnection.RIGHT)
 			{
-				if (side1 == drasalix.helix.core.ExternalConnection.TOP || side2 == drasalix.helix.core.ExternalConnection.BOTTOM)
+				if (side1 == drasalix.helix.core.ExternalConnection.TOP || side1 == drasalix.helix.core.ExternalConnection.BOTTOM || side2 == drasalix.helix.core.ExternalConnection.TOP || side2 == drasalix.helix.core.ExternalConnection.BOTTOM)
 				{
 					throw new drasalix.helix.HelixRuntimeException("Cannot mix horizontal and vertical connections");
 				}
