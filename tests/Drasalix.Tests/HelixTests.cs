@@ -116,6 +116,10 @@ namespace Drasalix.Tests
 			ConnectedObject co = layout.getConnectedObject(first);
 			Assert.Equal(9 + 2, co.getPreferredLength(Helix.RIGHT));
 			Assert.Equal(6 + 5, co.getPreferredLength(Helix.BOTTOM));
+			// an item whose object is not an HComponent adds no margin, beside the border or an item
+			ConnectedObject none = new ConnectedObject(new HelixComponent(null));
+			Assert.Equal(0, Preferred.getPreferredLength(none, null, Helix.RIGHT));
+			Assert.Equal(9, Preferred.getPreferredLength(co, none, Helix.RIGHT));
 		}
 
 		[Fact]

@@ -133,7 +133,7 @@ namespace drasalix.helix.core
 			
 			int size = 0;
 			// Normal case, components are both visible
-			if (c1 != null && c2 != null)
+			if (object1 != null && object2 != null && !object1.isBar() && !object2.isBar())
 			{
 				// c1 contributes its margin on the given side and c2 its margin on the opposite
 				// side. Example: TOP with c1.MarginTop 3 and c2.MarginBottom 4 gives 7. A
@@ -164,7 +164,7 @@ namespace drasalix.helix.core
 				}
 				return size;
 			}
-			else if (object1 != null && object1.isBar() && c2 != null)
+			else if (object1 != null && object1.isBar())
 			{
 				if (c2 != null && !object2.Collapsed)
 				{
@@ -181,7 +181,7 @@ namespace drasalix.helix.core
 				}
 				return size;
 			}
-			else if (object2 != null && object2.isBar() && c1 != null)
+			else if (object2 != null && object2.isBar())
 			{
 				if (c1 != null && !object1.Collapsed)
 				{
@@ -218,14 +218,17 @@ namespace drasalix.helix.core
 			else if (object2 == null)
 			{
 				// Edge case - no object on this side, the parent padding applies
-				switch (side)
+				if (c1 != null && !object1.Collapsed)
 				{
-					case ConnectedObject.TOP:  size += c1.MarginTop; size += c1.ParentPaddingTop; break;
-					case ConnectedObject.BOTTOM:  size += c1.MarginBottom; size += c1.ParentPaddingBottom; break;
-					case ConnectedObject.LEFT:  size += c1.MarginLeft; size += c1.ParentPaddingLeft; break;
-					case ConnectedObject.RIGHT:  size += c1.MarginRight; size += c1.ParentPaddingRight; break;
-					default: throw new System.SystemException("Invalid side");
-					
+					switch (side)
+					{
+						case ConnectedObject.TOP:  size += c1.MarginTop; size += c1.ParentPaddingTop; break;
+						case ConnectedObject.BOTTOM:  size += c1.MarginBottom; size += c1.ParentPaddingBottom; break;
+						case ConnectedObject.LEFT:  size += c1.MarginLeft; size += c1.ParentPaddingLeft; break;
+						case ConnectedObject.RIGHT:  size += c1.MarginRight; size += c1.ParentPaddingRight; break;
+						default: throw new System.SystemException("Invalid side");
+						
+					}
 				}
 				return size;
 			}
