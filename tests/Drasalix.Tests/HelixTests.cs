@@ -44,6 +44,10 @@ namespace Drasalix.Tests
 			// a horizontal side never joins a vertical one, whichever way round
 			Assert.Throws<HelixRuntimeException>(() => layout.connect(a, Helix.LEFT, b, Helix.TOP));
 			Assert.Throws<HelixRuntimeException>(() => layout.connectOneWay(a, Helix.BOTTOM, b, Helix.LEFT));
+			// a control that a replacement is swapping in is not registered a second time
+			layout.replacing = new HComponent(a);
+			layout.add(a);
+			layout.replacing = null;
 
 			layout.removeLayoutComponent(b);
 			Assert.Null(layout.getConnectedObject(b));
@@ -52,6 +56,8 @@ namespace Drasalix.Tests
 			layout.layoutContainer(container);
 			Assert.True(layout.getHelix().getHorizontalErrors().Contains(layout.getConnectedObject(a)));
 			Assert.False(layout.getHelix().getVerticalErrors().Contains(layout.getConnectedObject(a)));
+			layout.removeLayoutComponent(a);
+			Assert.Null(layout.getConnectedObject(a));
 		}
 
 		[Fact]

@@ -186,6 +186,17 @@ namespace drasalix.helix.net {
 			return control;
 		}
 		
+		/// <summary>
+		/// Wrappers are equal when they wrap the same control, so a fresh wrapper matches a stored one.
+		/// </summary>
+		public override bool Equals(object obj) {
+			return obj is HComponent && ((HComponent) obj).control == control;
+		}
+		
+		public override int GetHashCode() {
+			return control == null ? 0 : control.GetHashCode();
+		}
+		
 		public virtual void setRect(int x, int y, int width, int height) {
 			setLocation(x, y);
 			setSize(width, height, false);

@@ -92,7 +92,7 @@ namespace drasalix.helix.net {
 
             // A control currently being swapped in by the base layout is already known to the
             // helix; adding it again would register it twice.
-            if (replacing == w) {
+            if (w.Equals(replacing)) {
                 return;
             }
 
@@ -123,7 +123,7 @@ namespace drasalix.helix.net {
             // most once during a replacement.
             HComponent w = new HComponent(control);
 
-            if (replacing == w) {
+            if (w.Equals(replacing)) {
                 return;
             }
 
