@@ -44,11 +44,11 @@ public class SupportClass {
 		}
 		
 		/// <summary>
-		/// MemberwiseClone is shallow: the clone shares the internal item array with the original,
-		/// so changes to one can show up in the other.
+		/// The clone holds the same items in an array of its own, so adds to one do not reach the
+		/// other.
 		/// </summary>
 		public override System.Object Clone() {
-			return (this.MemberwiseClone());
+			return new HashSetSupport(this);
 		}
 		
 	}
@@ -63,11 +63,10 @@ public class SupportClass {
 				MethodInfo addMethod = c.GetType().GetMethod("Add");
 				if ( addMethod == null )
 					addMethod = c.GetType().GetMethod("add");
-				// This assumes Add returns an int index, as ArrayList.Add does; a collection whose
-				// Add returns bool or void fails this cast.
-				int resultValue = (int) addMethod.Invoke(c, new object[] {(object) obj});
+				// ArrayList.Add returns an int index, a set's Add returns bool and a void Add null.
+				object resultValue = addMethod.Invoke(c, new object[] {(object) obj});
 				
-				if (resultValue >= 0)
+				if (resultValue is bool ? (bool) resultValue : resultValue == null || (int) resultValue >= 0)
 					result = true;
 			}
 			catch (Exception e) {throw e;}
@@ -81,14 +80,13 @@ public class SupportClass {
 			
 			try {
 				// A Java-style addAll on the target is preferred; otherwise items are added one at
-				// a time, and the result is true if any Add returned an index of 0 or more.
+				// a time through Add above, and the result is true if any of them was added.
 				MethodInfo addMethod = target.GetType().GetMethod("addAll");
 				if (addMethod != null)
 					result = (bool) addMethod.Invoke(target, new object[] {(ICollection)c});
 				else {
-					addMethod = target.GetType().GetMethod("Add");
 					while (enumerator.MoveNext())
-						result = (((int) addMethod.Invoke(target, new object[] {enumerator.Current})) >= 0 ? true : false) || result;
+						result = Add(target, enumerator.Current) || result;
 				}
 			}
 			
@@ -127,8 +125,8 @@ public class SupportClass {
 		
 		public static bool ContainsAll(ICollection target, ICollection c) {
 			IEnumerator enumerator = c.GetEnumerator();
-			// With no containsAll method, an empty c leaves the result false rather than true.
-			bool result = false;
+			// With no containsAll method, an empty c leaves the result true.
+			bool result = true;
 			
 			try {
 				MethodInfo methodInfo = target.GetType().GetMethod("containsAll");

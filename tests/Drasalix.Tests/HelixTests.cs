@@ -143,6 +143,21 @@ namespace Drasalix.Tests
 		}
 
 		[Fact]
+		public void SetSupportCloneKeepsItsOwnItemsAndTakesAddsByReflection()
+		{
+			SupportClass.HashSetSupport set = new SupportClass.HashSetSupport();
+			set.Add("a");
+			SupportClass.HashSetSupport clone = (SupportClass.HashSetSupport) set.Clone();
+			clone.Add("b");
+			set.Add("c");
+			Assert.Equal(new object[] {"a", "b"}, clone.ToArray());
+			// the set's own Add answers whether the item was new
+			Assert.True(SupportClass.ICollectionSupport.Add(set, "d"));
+			Assert.False(SupportClass.ICollectionSupport.AddAll(set, new object[] {"a", "d"}));
+			Assert.Equal(new object[] {"a", "c", "d"}, set.ToArray());
+		}
+
+		[Fact]
 		public void AHelixReadBackFromAStreamBuildsItsChainsAgain()
 		{
 			HelixLayout layout = new HelixLayout();
