@@ -529,7 +529,7 @@ namespace Drasalix.RapidLayout{
 		}
 
 		internal string RemovedInfo(){
-			return (removedComponent==null ? "" : (removedComponent is Control ? ((Control)removedComponent).Name : removedComponent + " " + Side));
+			return (removedComponent==null ? "" : (removedComponent is Control ? ((Control)removedComponent).Name : removedComponent + " " + removedSide));
 		}
 	}
 }

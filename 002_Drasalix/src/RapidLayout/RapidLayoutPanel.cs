@@ -683,8 +683,7 @@ namespace Drasalix.RapidLayout {
 		}
 		/// <summary>
 		/// Links are cleared before the control leaves the engine, so no connection is left
-		/// pointing at a component the engine no longer holds. TextChanged stays subscribed after
-		/// removal.
+		/// pointing at a component the engine no longer holds.
 		/// </summary>
 		protected override void OnControlRemoved(ControlEventArgs e) {
 			log("Control Removed", e.Control);
@@ -694,6 +693,7 @@ namespace Drasalix.RapidLayout {
 			layout.removeLayoutComponent(e.Control);
 			e.Control.SizeChanged -= new EventHandler(Control_SizeChanged);
 			e.Control.LocationChanged -= new EventHandler(Control_LocationChanged);
+			e.Control.TextChanged -= new EventHandler(Control_TextChanged);
 			logCache();
 			base.OnControlRemoved(e);
 		}

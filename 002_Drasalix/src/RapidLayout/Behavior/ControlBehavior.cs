@@ -30,7 +30,7 @@ namespace Drasalix.RapidLayout.Behavior
         public static ControlBehavior GetBehavior(Control control)
         {
             ControlBehavior behavior = (ControlBehavior)behaviors[control.GetType()];
-            Control c;
+            Control c = null;
             if (behavior == null)
             {
                 if (control is RapidLayoutControl)
@@ -65,6 +65,11 @@ namespace Drasalix.RapidLayout.Behavior
                 }
                 catch (System.Exception)
                 {
+                }
+                finally
+                {
+                    // The probe is only measured, so it is released on every path.
+                    if (c != null) c.Dispose();
                 }
                 AddBehavior(control.GetType(), defaultBehavior);
                 return defaultBehavior;

@@ -23,7 +23,9 @@ namespace Drasalix.RapidLayout.Behavior
             // Measures the caption, or "Hg" when the text is empty so the height is still
             // sensible. Adding 20.99 before the int cast rounds up, for example a width of 50.3
             // becomes 71.
-            SizeF sizeF = control.CreateGraphics().MeasureString(control.Text.Length > 0 ? control.Text : "Hg", control.Font);
+            SizeF sizeF;
+            using (Graphics graphics = control.CreateGraphics())
+                sizeF = graphics.MeasureString(control.Text.Length > 0 ? control.Text : "Hg", control.Font);
             Size size = control.PreferredSize;
             // With no usable preferred size, the box is sized to the caption and 30 high.
             if (size.Width < 10) return new Size((int)(sizeF.Width + 20.99), 30);

@@ -66,13 +66,13 @@ namespace drasalix.helix.core
 		}
 		public void  setLength(int value)
 		{
-			this.length = value;
-			// The value is stored before this check runs, so an out-of-range length stays set even
-			// though the exception is thrown. Only setLength checks; the Length setter does not.
-			if (length < - 6000 || length > 6000)
+			// An out-of-range length is refused before it is stored. Only setLength checks; the
+			// Length setter does not.
+			if (value < - 6000 || value > 6000)
 			{
-				throw new System.Exception("Length error " + length);
+				throw new System.Exception("Length error " + value);
 			}
+			this.length = value;
 		}
 		
 		virtual public int LengthType

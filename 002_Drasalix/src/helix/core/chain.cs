@@ -111,7 +111,10 @@ namespace drasalix.helix.core
 				int high = 5000;
 				int length = accumulator.MinimumLength;
 
-				// The search starts from the minimum length, not from the midpoint of the range.
+				// The search starts from the minimum length, not from the midpoint of the range, unless
+				// that is the lower bound, where the loop would end before trying anything.
+				if (length == low)
+					length = (low + high) / 2;
 				while (length != high && length != low)
 				{
 					int answer = accumulator.trySize(length);
