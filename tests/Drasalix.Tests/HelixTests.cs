@@ -1,4 +1,6 @@
 using System.Drawing;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using drasalix.helix;
 using drasalix.helix.core;
@@ -39,6 +41,13 @@ namespace Drasalix.Tests
 			Assert.Equal(5, layout.getExternalConnection(b, Helix.LEFT).Length);
 			// the bottom spring keeps its preferred gap: margin 3 + border padding 3
 			Assert.Equal(new Size(57, 31), layout.getMinimumSize());
+			// a horizontal side never joins a vertical one, whichever way round
+			Assert.Throws<HelixRuntimeException>(() => layout.connect(a, Helix.LEFT, b, Helix.TOP));
+			Assert.Throws<HelixRuntimeException>(() => layout.connectOneWay(a, Helix.BOTTOM, b, Helix.LEFT));
+			// a control that a replacement is swapping in is not registered a second time
+			layout.replacing = new HComponent(a);
+			layout.add(a);
+			layout.replacing = null;
 
 			layout.removeLayoutComponent(b);
 			Assert.Null(layout.getConnectedObject(b));
@@ -47,6 +56,8 @@ namespace Drasalix.Tests
 			layout.layoutContainer(container);
 			Assert.True(layout.getHelix().getHorizontalErrors().Contains(layout.getConnectedObject(a)));
 			Assert.False(layout.getHelix().getVerticalErrors().Contains(layout.getConnectedObject(a)));
+			layout.removeLayoutComponent(a);
+			Assert.Null(layout.getConnectedObject(a));
 		}
 
 		[Fact]
@@ -111,6 +122,10 @@ namespace Drasalix.Tests
 			ConnectedObject co = layout.getConnectedObject(first);
 			Assert.Equal(9 + 2, co.getPreferredLength(Helix.RIGHT));
 			Assert.Equal(6 + 5, co.getPreferredLength(Helix.BOTTOM));
+			// an item whose object is not an HComponent adds no margin, beside the border or an item
+			ConnectedObject none = new ConnectedObject(new HelixComponent(null));
+			Assert.Equal(0, Preferred.getPreferredLength(none, null, Helix.RIGHT));
+			Assert.Equal(9, Preferred.getPreferredLength(co, none, Helix.RIGHT));
 		}
 
 		[Fact]
@@ -118,9 +133,43 @@ namespace Drasalix.Tests
 		{
 			HelixLayout layout = new HelixLayout();
 			HelixBar guide = layout.addHorizontalGuide();
+			HContainer container = new HContainer(Container());
 			// an empty gap next to a guide prefers 28; the spring above takes the rest
-			layout.layoutContainer(new HContainer(Container()));
+			layout.layoutContainer(container);
 			Assert.Equal(100 - 28, guide.Distance);
+			// once the last guide has gone, its chain no longer sizes the layout
+			layout.getHelix().remove(layout.getHelix().getConnectedObject(guide));
+			Assert.Equal(new Size(0, 0), layout.preferredLayoutSize(container));
+		}
+
+		[Fact]
+		public void SetSupportCloneKeepsItsOwnItemsAndTakesAddsByReflection()
+		{
+			SupportClass.HashSetSupport set = new SupportClass.HashSetSupport();
+			set.Add("a");
+			SupportClass.HashSetSupport clone = (SupportClass.HashSetSupport) set.Clone();
+			clone.Add("b");
+			set.Add("c");
+			Assert.Equal(new object[] {"a", "b"}, clone.ToArray());
+			// the set's own Add answers whether the item was new
+			Assert.True(SupportClass.ICollectionSupport.Add(set, "d"));
+			Assert.False(SupportClass.ICollectionSupport.AddAll(set, new object[] {"a", "d"}));
+			Assert.Equal(new object[] {"a", "c", "d"}, set.ToArray());
+		}
+
+		[Fact]
+		public void AHelixReadBackFromAStreamBuildsItsChainsAgain()
+		{
+			HelixLayout layout = new HelixLayout();
+			layout.addHorizontalGuide();
+			BinaryFormatter formatter = new BinaryFormatter();
+			using (MemoryStream stream = new MemoryStream())
+			{
+				formatter.Serialize(stream, layout.getHelix());
+				stream.Position = 0;
+				Helix copy = (Helix) formatter.Deserialize(stream);
+				Assert.Equal(layout.getHelix().getPreferredSize(), copy.getPreferredSize());
+			}
 		}
 
 		[Fact]

@@ -1039,10 +1039,12 @@ namespace drasalix.helix
 					}
 				}
 			}
-			// With no bars of this orientation the chain list is left as it was. It is not cleared
-			// here.
+			// With no bars of this orientation the old bar chains are dropped and none are built.
 			if (set_Renamed.Count == 0)
+			{
+				chains.Clear();
 				return;
+			}
 
 			//	 guideChains
 			makeChains(chains, set_Renamed, direction, null, null);
@@ -1202,6 +1204,16 @@ namespace drasalix.helix
 		/// </summary>
 		private void  recalculate()
 		{
+			// A deserialised helix has no chain lists or cache yet, and its chains are built anew.
+			if (sizeCache == null)
+			{
+				horizontalChains = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(10));
+				verticalGuideHorizontalChains = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(10));
+				verticalChains = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(10));
+				horizontalGuideVerticalChains = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(10));
+				sizeCache = new HelixObjectSizeCache();
+				dirty = true;
+			}
 			// Once one object reports dirty the scan stops; the rest are cleaned in the loop below
 			// anyway.
 			if (!dirty)
