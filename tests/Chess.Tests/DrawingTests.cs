@@ -146,6 +146,26 @@ namespace Chess.Tests
 			Assert.InRange((top + bottom) / 2.0, 96, 104);
 		}
 
+		[Fact]
+		public void AContextDrawsInDeviceUnitsBeforeItHasABoardTransformAndItsCopyKeepsItsOffset()
+		{
+			using (Bitmap bitmap = new Bitmap(100, 100))
+			using (Graphics graphics = Graphics.FromImage(bitmap))
+			{
+				graphics.Clear(Color.White);
+				BoardContext context = new BoardContext(new CGraphics(graphics));
+				context.fillPolygonDeviceUnits(new[] { 10, 30, 30, 10 }, new[] { 10, 10, 30, 30 }, 4);
+				context.translateDeviceUnits(50, 0);
+				BoardContext copy = context.create();
+				copy.fill(new Rectangle2D.Double(10, 50, 10, 10));
+				copy.dispose();
+
+				Assert.True(Dark(bitmap, 20, 20));
+				Assert.True(Dark(bitmap, 65, 55));
+				Assert.False(Dark(bitmap, 15, 55));
+			}
+		}
+
 		// CColor
 
 		[Fact]

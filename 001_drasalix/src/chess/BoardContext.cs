@@ -65,11 +65,12 @@ public class BoardContext {
      */
     public virtual BoardContext create() {
         BoardContext ret = new BoardContext((drasalix.chess.graphics.CGraphics) this.graphics.create());
+        // The copy gets its own initialTransform, so translateDeviceUnits on one context does not
+        // move the other. It is set before the board transform, which builds the graphics
+        // transform from both.
+        ret.initialTransform = new drasalix.chess.geom.AffineTransform(this.initialTransform);
         ret.setBoardTransform(this.getBoardTransform());
         ret.real2D = this.real2D;
-        // The copy gets its own initialTransform, so translateDeviceUnits on one context does not
-        // move the other.
-        ret.initialTransform = new drasalix.chess.geom.AffineTransform(this.initialTransform);
         return ret;
     }
     /// <summary>
@@ -125,7 +126,7 @@ public class BoardContext {
         // undone afterwards, and the board transform is restored.
         this.setDeviceUnitsTransform();
         drasalix.chess.geom.Point2D boardCoords = new drasalix.chess.geom.Point2D.Double(x, y);
-        boardCoords = this.transform.transform(boardCoords, new drasalix.chess.geom.Point2D.Double());
+        if (this.transform != null) { boardCoords = this.transform.transform(boardCoords, new drasalix.chess.geom.Point2D.Double()); }
         this.graphics.translate(com.ms.vjsharp.util.Utilities.doubleToInt(boardCoords.getX()), com.ms.vjsharp.util.Utilities.doubleToInt(boardCoords.getY()));
         component.isDoubleBuffered();
         // Double buffering is turned off while painting onto this surface and then set back to
@@ -513,7 +514,7 @@ public class BoardContext {
     }
     private void setGraphicsTransform() {
         drasalix.chess.geom.AffineTransform at = new drasalix.chess.geom.AffineTransform(this.initialTransform);
-        at.concatenate(this.transform);
+        if (this.transform != null) { at.concatenate(this.transform); }
         this.graphics.setTransform(at);
     }
     /**
