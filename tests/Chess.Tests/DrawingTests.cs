@@ -1,6 +1,7 @@
 using System.Drawing;
 using drasalix.chess;
 using drasalix.chess.graphics;
+using drasalix.chess.geom;
 using Xunit;
 using Rectangle2D = drasalix.chess.geom.Rectangle2D;
 
@@ -29,6 +30,36 @@ namespace Chess.Tests
 		}
 
 		public void openWebPage(string url) { }
+	}
+
+	/// <summary>
+	/// An arch: from 10,90 a quadratic segment over 50,10 to 90,90, then closed.
+	/// </summary>
+	internal class Arch : Shape, PathIterator
+	{
+		private int segment;
+
+		public PathIterator getPathIterator(AffineTransform at) => new Arch();
+		public PathIterator getPathIterator(AffineTransform at, double flatness) => new Arch();
+		public int getWindingRule() => PathIteratorConstants.WIND_NON_ZERO;
+		public bool isDone() => segment > 2;
+		public void next() => segment++;
+
+		public int currentSegment(float[] coords)
+		{
+			new[] { new float[] { 10, 90 }, new float[] { 50, 10, 90, 90 }, new float[0] }[segment].CopyTo(coords, 0);
+			return new[] { PathIteratorConstants.SEG_MOVETO, PathIteratorConstants.SEG_QUADTO, PathIteratorConstants.SEG_CLOSE }[segment];
+		}
+
+		public int currentSegment(double[] coords) => throw new System.NotSupportedException();
+		public drasalix.chess.geom.Rectangle getBounds() => throw new System.NotSupportedException();
+		public Rectangle2D getBounds2D() => throw new System.NotSupportedException();
+		public bool contains(double x, double y) => throw new System.NotSupportedException();
+		public bool contains(Point2D p) => throw new System.NotSupportedException();
+		public bool intersects(double x, double y, double w, double h) => throw new System.NotSupportedException();
+		public bool intersects(Rectangle2D r) => throw new System.NotSupportedException();
+		public bool contains(double x, double y, double w, double h) => throw new System.NotSupportedException();
+		public bool contains(Rectangle2D r) => throw new System.NotSupportedException();
 	}
 
 	public class DrawingTests
@@ -163,6 +194,23 @@ namespace Chess.Tests
 				Assert.True(Dark(bitmap, 20, 20));
 				Assert.True(Dark(bitmap, 65, 55));
 				Assert.False(Dark(bitmap, 15, 55));
+			}
+		}
+
+		[Fact]
+		public void QuadraticCurvesAreFilledInPaintMode()
+		{
+			using (Bitmap bitmap = new Bitmap(100, 100))
+			using (Graphics graphics = Graphics.FromImage(bitmap))
+			{
+				graphics.Clear(Color.White);
+				CGraphics drawing = new CGraphics(graphics);
+				drawing.setPaintMode();
+				drawing.fill(new Arch());
+
+				// The top of the arch is at 50,50, halfway from the ends' line to the control point.
+				Assert.True(Dark(bitmap, 50, 60));
+				Assert.False(Dark(bitmap, 50, 40));
 			}
 		}
 

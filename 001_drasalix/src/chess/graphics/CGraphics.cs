@@ -86,12 +86,16 @@ namespace drasalix.chess.graphics
 		}
 
 		/// <summary>
-		/// Puts back the pair saved by setXORMode. If XOR mode was never entered, both become null.
+		/// Puts back the pair saved by setXORMode. If XOR mode was never entered, the pen and brush
+		/// stay as they are.
 		/// </summary>
 		public virtual void setPaintMode()
 		{
-			pen = paintPen;
-			brush = paintBrush;
+			if (xorMode)
+			{
+				pen = paintPen;
+				brush = paintBrush;
+			}
 			xorMode = false;
 		}
 		
@@ -137,8 +141,9 @@ namespace drasalix.chess.graphics
 						pathIt.next();
 						continue;
 					
-					// The points built here are never added to the path, so a quadratic segment
-					// only moves the current point to its end point.
+					// The control point is in cs[0..1] and the end point in cs[2..3]. GDI+ has no
+					// quadratic segment, so it is added as the cubic Bezier with the same curve,
+					// whose control points lie two thirds of the way from each end to cs[0..1].
 					case drasalix.chess.geom.PathIteratorConstants.SEG_QUADTO: 
 						x2 = cs[0];
 						y2 = cs[1];
@@ -149,6 +154,8 @@ namespace drasalix.chess.graphics
 						local1 = new System.Drawing.PointF(x2, y2);
 						ref System.Drawing.PointF local2 = ref _pnts[2];
 						local2 = new System.Drawing.PointF(cs[2], cs[3]);
+						path.AddBezier(local, new System.Drawing.PointF(x1 + 2 * (x2 - x1) / 3, y1 + 2 * (y2 - y1) / 3),
+							new System.Drawing.PointF(cs[2] + 2 * (x2 - cs[2]) / 3, cs[3] + 2 * (y2 - cs[3]) / 3), local2);
 						pathIt.next();
 						x1 = cs[2];
 						y1 = cs[3];
