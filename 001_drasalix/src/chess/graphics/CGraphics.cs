@@ -592,13 +592,14 @@ namespace drasalix.chess.graphics
 		}
 
 		/// <summary>
-		/// Java matrix order maps straight to the GDI+ six-value constructor. When this graphics
+		/// GDI+ maps x' = m11 * x + m21 * y + dx and y' = m12 * x + m22 * y + dy, so the Java terms go
+		/// to its six-value constructor as scaleX, shearY, shearX, scaleY. When this graphics
 		/// was made by create, the new matrix is combined with the parent's transform, so the
 		/// child's transform stays relative to the parent.
 		/// </summary>
 		public virtual void  setTransform(drasalix.chess.geom.AffineTransform t)
 		{
-			System.Drawing.Drawing2D.Matrix matrix = new Matrix((float)t.getScaleX(), (float)t.getShearX(), (float)t.getShearY(), 
+			System.Drawing.Drawing2D.Matrix matrix = new Matrix((float)t.getScaleX(), (float)t.getShearY(), (float)t.getShearX(), 
 				(float)t.getScaleY(), (float)t.getTranslateX(), (float)t.getTranslateY());
 			if (baseMatrix != null)
 			{

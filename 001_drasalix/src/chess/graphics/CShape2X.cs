@@ -44,10 +44,10 @@ namespace drasalix.chess.graphics {
 
 		/// <summary>
 		/// Copies the six affine coefficients into a Matrix in the order Matrix expects: m11, m12,
-		/// m21, m22, dx, dy.
+		/// m21, m22, dx, dy, that is scaleX, shearY, shearX, scaleY, translateX, translateY.
 		/// </summary>
 		public virtual CPathIteratorX getPathIterator(AffineTransform t) {
-			var matrix = new Matrix((float) t.getScaleX(), (float) t.getShearX(), (float) t.getShearY(),
+			var matrix = new Matrix((float) t.getScaleX(), (float) t.getShearY(), (float) t.getShearX(),
 									(float) t.getScaleY(), (float) t.getTranslateX(), (float) t.getTranslateY());
 			return new CPathIteratorX(this, new CTransform(matrix));
 		}
