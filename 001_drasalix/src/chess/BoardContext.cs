@@ -64,7 +64,8 @@ public class BoardContext {
      * @return a copy (clone) of this BoardContext object.
      */
     public virtual BoardContext create() {
-        BoardContext ret = new BoardContext((drasalix.chess.graphics.CGraphics) this.graphics.create());
+        // The constructor makes the copy's own graphics from this one's.
+        BoardContext ret = new BoardContext(this.graphics);
         // The copy gets its own initialTransform, so translateDeviceUnits on one context does not
         // move the other. It is set before the board transform, which builds the graphics
         // transform from both.
@@ -128,12 +129,12 @@ public class BoardContext {
         drasalix.chess.geom.Point2D boardCoords = new drasalix.chess.geom.Point2D.Double(x, y);
         if (this.transform != null) { boardCoords = this.transform.transform(boardCoords, new drasalix.chess.geom.Point2D.Double()); }
         this.graphics.translate(com.ms.vjsharp.util.Utilities.doubleToInt(boardCoords.getX()), com.ms.vjsharp.util.Utilities.doubleToInt(boardCoords.getY()));
-        component.isDoubleBuffered();
+        bool doubleBuffered = component.isDoubleBuffered();
         // Double buffering is turned off while painting onto this surface and then set back to
-        // true, whatever its earlier value was.
+        // its earlier value.
         component.setDoubleBuffered(false);
         component.paint(((drasalix.chess.graphics.CGraphics) this.graphics));
-        component.setDoubleBuffered(true);
+        component.setDoubleBuffered(doubleBuffered);
         this.graphics.translate(com.ms.vjsharp.util.Utilities.doubleToInt(-boardCoords.getX()), com.ms.vjsharp.util.Utilities.doubleToInt(-boardCoords.getY()));
         this.setGraphicsTransform();
     }
