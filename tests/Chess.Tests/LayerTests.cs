@@ -63,5 +63,18 @@ namespace Chess.Tests
 			// Board point 10,10 is device point 20,20, inside both boxes; the later one is on top.
 			Assert.Same(top, layer.getTopPieceAtPoint(new Point2D.Double(10, 10), zoom, false));
 		}
+
+		[Fact]
+		public void ASetWithNothingToMeasureHasNoBoundingBox()
+		{
+			BoardLayer layer = new BoardLayer(java.lang.Class.FromType(typeof(LinkedListPieceStore)));
+			new Board().addLayer(layer);
+			BoardRectangle hidden = BoardViewTests.Box(layer, 10, 10, 20, 20), unplaced = new BoardRectangle();
+			hidden.hide();
+			layer.addPiece(unplaced);
+
+			Assert.Null(Board.calculateBoundingBox(new PieceSet(hidden)));
+			Assert.Null(new PieceSet(unplaced).getBoundingBox(new BoardTransform()));
+		}
 	}
 }

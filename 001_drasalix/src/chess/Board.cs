@@ -107,7 +107,9 @@ namespace drasalix.chess
                     }
                 }
             }
-            // The result uses the maximum Y as its Y origin, with width and height from the union.
+            // With no visible piece there is no box. Otherwise the result uses the maximum Y as its Y
+            // origin, with width and height from the union.
+            if (boundingBox == null) return null;
             return new Rectangle2D.Double(boundingBox.getMinX(),boundingBox.getMaxY(),boundingBox.getMaxX() - boundingBox.getMinX(),boundingBox.getMaxY() - boundingBox.getMinY());
         }
 

@@ -89,9 +89,8 @@ namespace drasalix.chess
                     if (bounds != null)
                         this.boundingBox = this.boundingBox.createUnion(bounds);
                 }
-                // A set with no non-null bounds leaves boundingBox null here, so this check would
-                // throw NullPointerException instead of the NaN error.
-                if (java.lang.Double.isNaN(((RectangularShape)this.boundingBox).getX()))
+                // A set with no non-null bounds leaves boundingBox null, and null is returned.
+                if (this.boundingBox != null && java.lang.Double.isNaN(((RectangularShape)this.boundingBox).getX()))
                     throw new java.lang.RuntimeException("Nan on object boundary");
             }
             return this.boundingBox;
