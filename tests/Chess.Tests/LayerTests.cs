@@ -3,6 +3,7 @@ using drasalix.chess;
 using drasalix.chess.graphics;
 using Xunit;
 using Point2D = drasalix.chess.geom.Point2D;
+using Rectangle2D = drasalix.chess.geom.Rectangle2D;
 
 namespace Chess.Tests
 {
@@ -62,6 +63,20 @@ namespace Chess.Tests
 
 			// Board point 10,10 is device point 20,20, inside both boxes; the later one is on top.
 			Assert.Same(top, layer.getTopPieceAtPoint(new Point2D.Double(10, 10), zoom, false));
+		}
+
+		[Fact]
+		public void APieceHiddenAndShownBeforeItJoinsALayerIsFoundThere()
+		{
+			BoardLayer layer;
+			InputTests.OneLayer(out layer);
+			BoardRectangle box = new BoardRectangle();
+			box.setBoundingBox(new Rectangle2D.Double(10, 10, 20, 20));
+			box.hide();
+			box.show();
+			layer.addPiece(box);
+
+			Assert.Same(box, layer.getTopPieceAtPoint(new Point2D.Double(15, 15), new BoardTransform(), false));
 		}
 
 		[Fact]

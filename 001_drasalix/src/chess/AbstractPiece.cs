@@ -247,6 +247,8 @@ namespace drasalix.chess
             // twice.
             if (!m) return;
             m = false;
+            // As in hide, a piece with no layer yet has nobody to tell.
+            if (boardLayer == null) return;
             boardLayer.informShow(this);
         }
         /// <summary>
