@@ -66,6 +66,17 @@ namespace Chess.Tests
 		}
 
 		[Fact]
+		public void APieceWiderThanTheMinimumSizeIsHitAlongItsWholeWidth()
+		{
+			BoardLayer layer;
+			InputTests.OneLayer(out layer);
+			layer.setDeviceUnitsMinimumSize(20);
+			BoardRectangle bar = BoardViewTests.Box(layer, 10, 10, 100, 5);
+
+			Assert.Same(bar, layer.getTopPieceAtPoint(new Point2D.Double(100, 12), new BoardTransform(), false));
+		}
+
+		[Fact]
 		public void APieceHiddenAndShownBeforeItJoinsALayerIsFoundThere()
 		{
 			BoardLayer layer;

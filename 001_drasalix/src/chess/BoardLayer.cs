@@ -433,11 +433,10 @@ namespace drasalix.chess {
         double extraHeight = 0;
         double extraWidth = 0;
         // Grows an undersized box about its centre. Example: width 30 with a minimum of 50 gives
-        // extraWidth 20, so x moves by -10. Once either side is short, both width and height are
-        // set to the minimum size.
+        // extraWidth 20, so x moves by -10. A side that already reaches the minimum keeps its size.
         if (transformedBounds.getWidth() < deviceUnitsMinimumSize.getX()) extraWidth = deviceUnitsMinimumSize.getX() - transformedBounds.getWidth();
         if (transformedBounds.getHeight() < deviceUnitsMinimumSize.getY()) extraHeight = deviceUnitsMinimumSize.getY() - transformedBounds.getHeight();
-        if (extraWidth > 0 || extraHeight > 0) transformedBounds = new Rectangle2D.Double(transformedBounds.getX() - extraWidth / 2, transformedBounds.getY() - extraHeight / 2, deviceUnitsMinimumSize.getX(), deviceUnitsMinimumSize.getY());
+        if (extraWidth > 0 || extraHeight > 0) transformedBounds = new Rectangle2D.Double(transformedBounds.getX() - extraWidth / 2, transformedBounds.getY() - extraHeight / 2, transformedBounds.getWidth() + extraWidth, transformedBounds.getHeight() + extraHeight);
       }
       // Pads the box by extraDeviceUnits, half on each side. Example: (8, 4) moves x by -4 and y
       // by -2, and adds 8 and 4 to the size. This runs after the min and max clamps, so it can
