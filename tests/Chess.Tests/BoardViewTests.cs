@@ -65,6 +65,17 @@ namespace Chess.Tests
 			Transform.transform(new Point2D.Double(x, y), null);
 	}
 
+	/// <summary>
+	/// A box that offers its part whenever a band looks for sub-parts.
+	/// </summary>
+	internal class BoxWithPart : BoardRectangle
+	{
+		public Piece part;
+
+		public override void addSubSelectionAtRectangle(PieceSet objectsSoFar, Rectangle2D rubberBand, BoardTransform transform) =>
+			objectsSoFar.add(part);
+	}
+
 	public class BoardViewTests
 	{
 		internal static BoardRectangle Box(BoardLayer layer, double x, double y, double w, double h)
@@ -122,6 +133,11 @@ namespace Chess.Tests
 			BoardLayer layer;
 			Board board = InputTests.OneLayer(out layer);
 			BoardRectangle a = Box(layer, 10, 10, 20, 20), b = Box(layer, 40, 10, 20, 20), c = Box(layer, 100, 100, 20, 20);
+			// A hidden piece inside the band offers nothing, not even its part.
+			BoxWithPart hidden = new BoxWithPart { part = c };
+			hidden.setBoundingBox(new Rectangle2D.Double(10, 10, 5, 5));
+			layer.addPiece(hidden);
+			hidden.hide();
 			TestView view = new TestView(board);
 
 			view.Click(45, 15);

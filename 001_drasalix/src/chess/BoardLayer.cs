@@ -176,11 +176,12 @@ namespace drasalix.chess {
         AbstractPiece piece = (AbstractPiece) psi.next();
         if (piece.isVisible() && (!selectableOnly || piece.isSelectable())) {
           Rectangle2D bounds = getDrawBoundsWithAdditional(piece, transform);
-          if (rectangle.intersects(bounds)) if (piece.doesRectangleSelect(rectangle, bounds)) piecesSoFar.add(piece);
+          // As at a point, only a piece that is found itself offers its sub-parts.
+          if (rectangle.intersects(bounds)) if (piece.doesRectangleSelect(rectangle, bounds)) {
+            piecesSoFar.add(piece);
+            if (enableSubSelection) piece.addSubSelectionAtRectangle(piecesSoFar, rectangle, transform);
+          }
         }
-        // Sub-selection is offered to every iterated piece, whatever its visibility, selectability
-        // or hit result.
-        if (enableSubSelection) piece.addSubSelectionAtRectangle(piecesSoFar, rectangle, transform);
       }
     }
     /// <summary> Find out which piece is capable of sub-selection</summary>
