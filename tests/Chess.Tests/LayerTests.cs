@@ -91,6 +91,22 @@ namespace Chess.Tests
 		}
 
 		[Fact]
+		public void LayerSizesAreThoseOfTheLargestPiecesNotOfTheirUnion()
+		{
+			BoardLayer layer;
+			InputTests.OneLayer(out layer);
+			PieceSet pieces = new PieceSet(BoardViewTests.Box(layer, 0, 0, 10, 30));
+			pieces.add(BoardViewTests.Box(layer, 100, 100, 20, 5));
+			BoardLayerSizes rebuilt = new BoardLayerSizes(), added = new BoardLayerSizes();
+
+			rebuilt.ensureSizesUpToDate(pieces.iterator());
+			added.setSizesUptoDate(true);
+			added.updateSizesOnAdd(pieces);
+			foreach (BoardLayerSizes sizes in new[] { rebuilt, added })
+				Assert.Equal(new[] { 20f, 30 }, new[] { sizes.getLargestWidth(), sizes.getLargestHeight() });
+		}
+
+		[Fact]
 		public void ASetWithNothingToMeasureHasNoBoundingBox()
 		{
 			BoardLayer layer = new BoardLayer(java.lang.Class.FromType(typeof(LinkedListPieceStore)));

@@ -414,24 +414,23 @@ namespace drasalix.chess
                 Piece obj = iterator.next();
                 if (obj.isVisible())
                 {
-                    // The extremes are taken from the running union, not from each piece. Since a
-                    // union only grows, smallest width and height stay at the first piece's size.
+                    // The union grows the box; the extremes come from each piece's own size.
                     this.boundingBox = this.boundingBox.createUnion(obj.getBoundingBox());
-                    if ((this.boundingBox.getWidth() < this.smallestWidth))
+                    if ((obj.getBoundingBox().getWidth() < this.smallestWidth))
                     {
-                        this.smallestWidth = ((float)(this.boundingBox.getWidth()));
+                        this.smallestWidth = ((float)(obj.getBoundingBox().getWidth()));
                     }
-                    if ((this.boundingBox.getWidth() > this.largestWidth))
+                    if ((obj.getBoundingBox().getWidth() > this.largestWidth))
                     {
-                        this.largestWidth = ((float)(this.boundingBox.getWidth()));
+                        this.largestWidth = ((float)(obj.getBoundingBox().getWidth()));
                     }
-                    if ((this.boundingBox.getHeight() < this.smallestHeight))
+                    if ((obj.getBoundingBox().getHeight() < this.smallestHeight))
                     {
-                        this.smallestHeight = ((float)(this.boundingBox.getHeight()));
+                        this.smallestHeight = ((float)(obj.getBoundingBox().getHeight()));
                     }
-                    if ((this.boundingBox.getHeight() > this.largestHeight))
+                    if ((obj.getBoundingBox().getHeight() > this.largestHeight))
                     {
-                        this.largestHeight = ((float)(this.boundingBox.getHeight()));
+                        this.largestHeight = ((float)(obj.getBoundingBox().getHeight()));
                     }
                 }
             }
@@ -515,21 +514,21 @@ namespace drasalix.chess
                     if (obj.isVisible())
                     {
                         this.boundingBox = this.boundingBox.createUnion(obj.getBoundingBox());
-                        if ((this.boundingBox.getWidth() < this.smallestWidth))
+                        if ((obj.getBoundingBox().getWidth() < this.smallestWidth))
                         {
-                            this.smallestWidth = ((float)(this.boundingBox.getWidth()));
+                            this.smallestWidth = ((float)(obj.getBoundingBox().getWidth()));
                         }
-                        if ((this.boundingBox.getWidth() > this.largestWidth))
+                        if ((obj.getBoundingBox().getWidth() > this.largestWidth))
                         {
-                            this.largestWidth = ((float)(this.boundingBox.getWidth()));
+                            this.largestWidth = ((float)(obj.getBoundingBox().getWidth()));
                         }
-                        if ((this.boundingBox.getHeight() < this.smallestHeight))
+                        if ((obj.getBoundingBox().getHeight() < this.smallestHeight))
                         {
-                            this.smallestHeight = ((float)(this.boundingBox.getHeight()));
+                            this.smallestHeight = ((float)(obj.getBoundingBox().getHeight()));
                         }
-                        if ((this.boundingBox.getHeight() > this.largestHeight))
+                        if ((obj.getBoundingBox().getHeight() > this.largestHeight))
                         {
-                            this.largestHeight = ((float)(this.boundingBox.getHeight()));
+                            this.largestHeight = ((float)(obj.getBoundingBox().getHeight()));
                         }
                     }
                 }
