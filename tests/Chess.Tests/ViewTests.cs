@@ -73,6 +73,10 @@ namespace Chess.Tests
 			TestView view = new TestView(InputTests.OneLayer(out layer));
 			view.boardView.dispose();
 			view.boardView.repaint();
+			view.boardView.repaint(0, 0, 10, 10);
+			using (Bitmap screen = new Bitmap(10, 10))
+			using (Graphics graphics = Graphics.FromImage(screen))
+				view.boardView.paint(new CGraphics(graphics));
 		}
 
 		[Fact]

@@ -474,6 +474,9 @@ namespace drasalix.chess
 		
 		public virtual void  paint(drasalix.chess.graphics.CGraphics graphics)
 		{	
+			// As in repaint, a disposed view paints nothing.
+			if (@base == null)
+				return;
 			@base.paint(graphics, false);
 			// Any pending blockTillPaint is released only after a full paint has finished.
 			mode.releaseBlockTillPaint();
@@ -518,7 +521,8 @@ namespace drasalix.chess
 		
 		public virtual void  repaint(long timeMilliseconds, int x, int y, int width, int height)
 		{
-			@base.repaint(timeMilliseconds, x, y, width, height);
+			if (@base != null)
+				@base.repaint(timeMilliseconds, x, y, width, height);
 		}
 		
 		public virtual void  scale(double scaleAmount)
@@ -615,7 +619,8 @@ namespace drasalix.chess
 		{
 			// update paints with the flag set to true, and, unlike paint, it does not release the
 			// paint block.
-			@base.paint(graphics, true);
+			if (@base != null)
+				@base.paint(graphics, true);
 		}
 		
 		public virtual void  zoomToArea(Rectangle2D area)
