@@ -76,6 +76,16 @@ namespace Chess.Tests
 			objectsSoFar.add(part);
 	}
 
+	/// <summary>
+	/// Keeps the font it was last drawn with.
+	/// </summary>
+	internal class FontRecorder : AbstractPiece
+	{
+		public CFont font;
+
+		public override void draw(BoardContext context, Rectangle2D bounds) => font = context.getFont();
+	}
+
 	public class BoardViewTests
 	{
 		internal static BoardRectangle Box(BoardLayer layer, double x, double y, double w, double h)
@@ -151,6 +161,21 @@ namespace Chess.Tests
 
 			view.Click(150, 150);
 			Assert.Equal(0, board.getSelection().size());
+		}
+
+		[Fact]
+		public void PiecesDrawWithTheFontGivenToTheView()
+		{
+			BoardLayer layer;
+			Board board = InputTests.OneLayer(out layer);
+			FontRecorder piece = new FontRecorder();
+			piece.setBoundingBox(new Rectangle2D.Double(10, 10, 20, 20));
+			layer.addPiece(piece);
+			TestView view = new TestView(board);
+
+			view.boardView.setFont(new CFont("Serif", new CFontStyle(), 30));
+			view.PaintNow();
+			Assert.Equal(30, piece.font.getSize());
 		}
 
 		[Fact]
