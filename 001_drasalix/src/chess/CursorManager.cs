@@ -87,10 +87,10 @@ namespace drasalix.chess
 			// same string instance that was given to enterMode.
 			if (System.Object.ReferenceEquals(mainMode, oldMode))
 			{
-				previousMode = previousPreviousMode;
-				previousPreviousMode = "Normal";
 				mainMode = previousMode;
 				setToMode(previousMode);
+				previousMode = previousPreviousMode;
+				previousPreviousMode = "Normal";
 			}
 		}
 		
