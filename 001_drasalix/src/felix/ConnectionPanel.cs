@@ -543,13 +543,12 @@ public partial class ConnectionPanel
 	/// </summary>
 	public virtual void updateFromTextFields() {
 		Connection con = editingObject.getConnection(connectionDisplay.getConnectionType());
-		int number, length = con.getLength();
+		int number;
 		if (int.TryParse(value.Text, out number))
 			try {
 				con.setLength(number);
 			} catch (System.Exception) {
-				// setLength keeps the length it refuses, so the old one is put back.
-				con.setLength(length);
+				// setLength refuses the length before storing it, so the old one stays.
 			}
 		if (int.TryParse(flexibility.Text, out number))
 			con.setFlexibility(number);
