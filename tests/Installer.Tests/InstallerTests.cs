@@ -124,7 +124,7 @@ namespace Installer.Tests
 			{
 				Assembly.Load("VisualStudio");
 			}
-			using (TooboxInstaller window = new TooboxInstaller())
+			using (ToolboxInstaller window = new ToolboxInstaller())
 			{
 				AppDomain.CurrentDomain.SetData("message", window.Controls[0].Controls.OfType<Label>().Single().Text);
 			}

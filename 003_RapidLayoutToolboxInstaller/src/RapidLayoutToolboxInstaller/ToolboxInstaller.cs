@@ -14,12 +14,12 @@ namespace RapidLayoutToolboxInstaller
 		static void Main()
 		{
 			Application.EnableVisualStyles();
-			Application.Run(new TooboxInstaller());
+			Application.Run(new ToolboxInstaller());
 
 		}
 	}
 
-	public class TooboxInstaller : System.Windows.Forms.Form
+	public class ToolboxInstaller : System.Windows.Forms.Form
 	{
 		private System.ComponentModel.IContainer components;
 		private Drasalix.RapidLayout.RapidLayoutPanel RapidLayoutPanel1;
@@ -101,13 +101,13 @@ namespace RapidLayoutToolboxInstaller
 			this.button1.Text = "OK";
 			this.button1.Click += new System.EventHandler(this.button1_Click);
 			// 
-			// TooboxInstaller
+			// ToolboxInstaller
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(299, 102);
 			this.Controls.Add(this.RapidLayoutPanel1);
-			this.Name = "TooboxInstaller";
+			this.Name = "ToolboxInstaller";
 			this.Text = "Rapid Layout.NET toolbox installer";
 			this.RapidLayoutPanel1.ResumeLayout(false);
 			this.RapidLayoutPanel1.PerformLayout();
@@ -116,7 +116,7 @@ namespace RapidLayoutToolboxInstaller
 		}
 		
 
-		public TooboxInstaller()
+		public ToolboxInstaller()
 		{
 			
 			// The tab entry comes before the control entry because RegisterControls handles them
