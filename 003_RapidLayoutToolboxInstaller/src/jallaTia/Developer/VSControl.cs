@@ -130,7 +130,7 @@ namespace jallaTia.Developer {
                     // add in the toolbox tab if it is not already there
                     if (GetToolBoxTab(tbTabs, controls[i].TabName) == null) {
                         // Command to create a new tab in the ToolBox
-                        ToolBoxTab tab = tbTabs.Add(controls[i].TabName);
+                        tbTabs.Add(controls[i].TabName);
                     }
                 } else {
                     // select the tab which we want to operate on
@@ -208,7 +208,7 @@ namespace jallaTia.Developer {
             foreach (ToolBoxTab tab in tabs) {
                 // Tab names are compared ignoring case, so a tab whose name differs only in case
                 // is reused rather than added again.
-                if (smenglish.CompareInfo.Compare(tab.Name, tabName, CompareOptions.IgnoreCase) == 0) {
+                if (english.CompareInfo.Compare(tab.Name, tabName, CompareOptions.IgnoreCase) == 0) {
                     return tab;
                 }
             }
@@ -235,7 +235,7 @@ namespace jallaTia.Developer {
         /// A fixed culture keeps the case-insensitive tab match the same whatever the user's locale
         /// is.
         /// </summary>
-        internal static CultureInfo smenglish = CultureInfo.CreateSpecificCulture("en");
+        internal static CultureInfo english = CultureInfo.CreateSpecificCulture("en");
 
         #endregion
     }
