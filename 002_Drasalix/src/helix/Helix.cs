@@ -87,8 +87,8 @@ namespace drasalix.helix
 				System.Collections.IEnumerator objI = objects.GetEnumerator();
 				while (objI.MoveNext())
 				{
-					ConnectedObject object_Renamed = (ConnectedObject) objI.Current;
-					if (!object_Renamed.isBar())
+					ConnectedObject connectedObject = (ConnectedObject) objI.Current;
+					if (!connectedObject.isBar())
 						number++;
 				}
 				
@@ -105,8 +105,8 @@ namespace drasalix.helix
 				System.Collections.IEnumerator objI = objects.GetEnumerator();
 				while (objI.MoveNext())
 				{
-					ConnectedObject object_Renamed = (ConnectedObject) objI.Current;
-					if (object_Renamed.isBar())
+					ConnectedObject connectedObject = (ConnectedObject) objI.Current;
+					if (connectedObject.isBar())
 						number++;
 				}
 				
@@ -177,11 +177,11 @@ namespace drasalix.helix
 			}
 		}
 		
-		public virtual void  add(HelixObject object_Renamed)
+		public virtual void  add(HelixObject helixObject)
 		{
 			dirty = true;
 
-			ConnectedObject helixObj = new ConnectedObject(object_Renamed);
+			ConnectedObject helixObj = new ConnectedObject(helixObject);
 			objects.Add(helixObj);
 		}
 		
@@ -191,11 +191,11 @@ namespace drasalix.helix
 
 			while (connectedI.MoveNext())
 			{
-				ConnectedObject object_Renamed = (ConnectedObject) connectedI.Current;
-				applyExternalConstraintsBetween(group, constraints, object_Renamed, Helix.LEFT);
-				applyExternalConstraintsBetween(group, constraints, object_Renamed, Helix.RIGHT);
-				applyExternalConstraintsBetween(group, constraints, object_Renamed, Helix.TOP);
-				applyExternalConstraintsBetween(group, constraints, object_Renamed, Helix.BOTTOM);
+				ConnectedObject connectedObject = (ConnectedObject) connectedI.Current;
+				applyExternalConstraintsBetween(group, constraints, connectedObject, Helix.LEFT);
+				applyExternalConstraintsBetween(group, constraints, connectedObject, Helix.RIGHT);
+				applyExternalConstraintsBetween(group, constraints, connectedObject, Helix.TOP);
+				applyExternalConstraintsBetween(group, constraints, connectedObject, Helix.BOTTOM);
 			}
 		}
 		
@@ -203,26 +203,26 @@ namespace drasalix.helix
 		/// A constraint applies to a side only when it is non-zero and the neighbour on that side
 		/// belongs to the same group. Links leaving the group are left alone.
 		/// </summary>
-		internal virtual void  applyExternalConstraintsBetween(HelixGroup group, RapidLayoutConstraints constraints, ConnectedObject object_Renamed, int side)
+		internal virtual void  applyExternalConstraintsBetween(HelixGroup group, RapidLayoutConstraints constraints, ConnectedObject connectedObject, int side)
 		{
-			int constraint_Renamed = constraints.getConstraint(side);
-			if (constraint_Renamed != 0)
+			int constraint = constraints.getConstraint(side);
+			if (constraint != 0)
 			{
-				ExternalConnection connection = object_Renamed.getExternalConnection(side);
+				ExternalConnection connection = connectedObject.getExternalConnection(side);
 				ConnectedObject connectedTo = connection.ConnectToObject;
 				if (group.contains(connectedTo))
 				{
-					object_Renamed.applyConstraint(side, constraint_Renamed, constraints.getLength(side), constraints.getFlexibility(side));
+					connectedObject.applyConstraint(side, constraint, constraints.getLength(side), constraints.getFlexibility(side));
 				}
 			}
 		}
 		
-		private void  applyExternalConstraintsFringe(RapidLayoutConstraints constraints, ConnectedObject object_Renamed, int side)
+		private void  applyExternalConstraintsFringe(RapidLayoutConstraints constraints, ConnectedObject connectedObject, int side)
 		{
-			int constraint_Renamed = constraints.getConstraint(side);
-			if (constraint_Renamed != 0)
+			int constraint = constraints.getConstraint(side);
+			if (constraint != 0)
 			{
-				object_Renamed.applyConstraint(side, constraint_Renamed, constraints.getLength(side), constraints.getFlexibility(side));
+				connectedObject.applyConstraint(side, constraint, constraints.getLength(side), constraints.getFlexibility(side));
 			}
 		}
 		
@@ -240,8 +240,8 @@ namespace drasalix.helix
 			{
 				for (int column = 0; column < columns; column++)
 				{
-					ConnectedObject object_Renamed = group.getConnectedObject(0, column);
-					applyExternalConstraintsFringe(constraints, object_Renamed, Helix.TOP);
+					ConnectedObject connectedObject = group.getConnectedObject(0, column);
+					applyExternalConstraintsFringe(constraints, connectedObject, Helix.TOP);
 				}
 			}
 			
@@ -249,8 +249,8 @@ namespace drasalix.helix
 			{
 				for (int column = 0; column < columns; column++)
 				{
-					ConnectedObject object_Renamed = group.getConnectedObject(rows - 1, column);
-					applyExternalConstraintsFringe(constraints, object_Renamed, Helix.BOTTOM);
+					ConnectedObject connectedObject = group.getConnectedObject(rows - 1, column);
+					applyExternalConstraintsFringe(constraints, connectedObject, Helix.BOTTOM);
 				}
 			}
 			
@@ -258,8 +258,8 @@ namespace drasalix.helix
 			{
 				for (int row = 0; row < rows; row++)
 				{
-					ConnectedObject  object_Renamed = group.getConnectedObject(row, 0);
-					applyExternalConstraintsFringe(constraints, object_Renamed, Helix.LEFT);
+					ConnectedObject  connectedObject = group.getConnectedObject(row, 0);
+					applyExternalConstraintsFringe(constraints, connectedObject, Helix.LEFT);
 				}
 			}
 			
@@ -267,8 +267,8 @@ namespace drasalix.helix
 			{
 				for (int row = 0; row < rows; row++)
 				{
-					ConnectedObject object_Renamed = group.getConnectedObject(row, columns - 1);
-					applyExternalConstraintsFringe(constraints, object_Renamed, Helix.RIGHT);
+					ConnectedObject connectedObject = group.getConnectedObject(row, columns - 1);
+					applyExternalConstraintsFringe(constraints, connectedObject, Helix.RIGHT);
 				}
 			}
 		}
@@ -280,21 +280,21 @@ namespace drasalix.helix
 			
 			while (connectedI.MoveNext())
 			{
-				ConnectedObject object_Renamed = (ConnectedObject) connectedI.Current;
-				applyExternalFlexibilityBetween(group, object_Renamed, Helix.LEFT, flexibility);
-				applyExternalFlexibilityBetween(group, object_Renamed, Helix.RIGHT, flexibility);
-				applyExternalFlexibilityBetween(group, object_Renamed, Helix.TOP, flexibility);
-				applyExternalFlexibilityBetween(group, object_Renamed, Helix.BOTTOM, flexibility);
+				ConnectedObject connectedObject = (ConnectedObject) connectedI.Current;
+				applyExternalFlexibilityBetween(group, connectedObject, Helix.LEFT, flexibility);
+				applyExternalFlexibilityBetween(group, connectedObject, Helix.RIGHT, flexibility);
+				applyExternalFlexibilityBetween(group, connectedObject, Helix.TOP, flexibility);
+				applyExternalFlexibilityBetween(group, connectedObject, Helix.BOTTOM, flexibility);
 			}
 		}
 		
-		private void  applyExternalFlexibilityBetween(HelixGroup group, ConnectedObject object_Renamed, int side, int flexibility)
+		private void  applyExternalFlexibilityBetween(HelixGroup group, ConnectedObject connectedObject, int side, int flexibility)
 		{
-			ExternalConnection connection = object_Renamed.getExternalConnection(side);
+			ExternalConnection connection = connectedObject.getExternalConnection(side);
 			ConnectedObject connectedTo = connection.ConnectToObject;
 			if (group.contains(connectedTo))
 			{
-				object_Renamed.applyFlexibility(side, flexibility);
+				connectedObject.applyFlexibility(side, flexibility);
 			}
 		}
 		
@@ -307,35 +307,35 @@ namespace drasalix.helix
 			int columns = group.getColumns();
 			for (int column = 0; column < columns; column++)
 			{
-				ConnectedObject object_Renamed = group.getConnectedObject(0, column);
-				object_Renamed.applyFlexibility(Helix.TOP, flexibility);
+				ConnectedObject connectedObject = group.getConnectedObject(0, column);
+				connectedObject.applyFlexibility(Helix.TOP, flexibility);
 			}
 			
 			for (int column = 0; column < columns; column++)
 			{
-				ConnectedObject object_Renamed = group.getConnectedObject(rows - 1, column);
-				object_Renamed.applyFlexibility(Helix.BOTTOM, flexibility);
+				ConnectedObject connectedObject = group.getConnectedObject(rows - 1, column);
+				connectedObject.applyFlexibility(Helix.BOTTOM, flexibility);
 			}
 			
 			for (int row = 0; row < rows; row++)
 			{
-				ConnectedObject object_Renamed = group.getConnectedObject(row, 0);
-				object_Renamed.applyFlexibility(Helix.LEFT, flexibility);
+				ConnectedObject connectedObject = group.getConnectedObject(row, 0);
+				connectedObject.applyFlexibility(Helix.LEFT, flexibility);
 			}
 			
 			for (int row = 0; row < rows; row++)
 			{
-				ConnectedObject object_Renamed = group.getConnectedObject(row, columns - 1);
-				object_Renamed.applyFlexibility(Helix.RIGHT, flexibility);
+				ConnectedObject connectedObject = group.getConnectedObject(row, columns - 1);
+				connectedObject.applyFlexibility(Helix.RIGHT, flexibility);
 			}
 		}
 		
-		private void  applyInternalConstraints(RapidLayoutConstraints constraints, ConnectedObject object_Renamed, int direction)
+		private void  applyInternalConstraints(RapidLayoutConstraints constraints, ConnectedObject connectedObject, int direction)
 		{
-			int constraint_Renamed = constraints.getConstraint(direction);
-			if (constraint_Renamed != 0)
+			int constraint = constraints.getConstraint(direction);
+			if (constraint != 0)
 			{
-				object_Renamed.applyConstraint(direction, constraint_Renamed, constraints.getLength(direction), constraints.getFlexibility(direction));
+				connectedObject.applyConstraint(direction, constraint, constraints.getLength(direction), constraints.getFlexibility(direction));
 			}
 		}
 		
@@ -344,9 +344,9 @@ namespace drasalix.helix
 			System.Collections.IEnumerator connectedI = group.connectedIterator();
 			while (connectedI.MoveNext())
 			{
-				ConnectedObject object_Renamed = (ConnectedObject) connectedI.Current;
-				applyInternalConstraints(constraints, object_Renamed, Helix.WIDTH);
-				applyInternalConstraints(constraints, object_Renamed, Helix.HEIGHT);
+				ConnectedObject connectedObject = (ConnectedObject) connectedI.Current;
+				applyInternalConstraints(constraints, connectedObject, Helix.WIDTH);
+				applyInternalConstraints(constraints, connectedObject, Helix.HEIGHT);
 			}
 		}
 		
@@ -360,15 +360,15 @@ namespace drasalix.helix
 
 			while (connectedI.MoveNext())
 			{
-				ConnectedObject object_Renamed = (ConnectedObject) connectedI.Current;
+				ConnectedObject connectedObject = (ConnectedObject) connectedI.Current;
 				if (direction == Helix.INTERNAL)
 				{
-					object_Renamed.applyFlexibility(Helix.WIDTH, flexibility);
-					object_Renamed.applyFlexibility(Helix.HEIGHT, flexibility);
+					connectedObject.applyFlexibility(Helix.WIDTH, flexibility);
+					connectedObject.applyFlexibility(Helix.HEIGHT, flexibility);
 				}
 				else
 				{
-					object_Renamed.applyFlexibility(direction, flexibility);
+					connectedObject.applyFlexibility(direction, flexibility);
 				}
 			}
 		}
@@ -599,11 +599,11 @@ namespace drasalix.helix
 			System.Collections.IEnumerator objI = objects.GetEnumerator();
 			while (objI.MoveNext())
 			{
-				ConnectedObject object_Renamed = (ConnectedObject) objI.Current;
-				if (!object_Renamed.isBar())
+				ConnectedObject connectedObject = (ConnectedObject) objI.Current;
+				if (!connectedObject.isBar())
 				{
 					if (count == index)
-						return object_Renamed;
+						return connectedObject;
 					count++;
 				}
 			}
@@ -616,11 +616,11 @@ namespace drasalix.helix
 			System.Collections.IEnumerator objI = objects.GetEnumerator();
 			while (objI.MoveNext())
 			{
-				ConnectedObject object_Renamed = (ConnectedObject) objI.Current;
-				if (object_Renamed.isBar())
+				ConnectedObject connectedObject = (ConnectedObject) objI.Current;
+				if (connectedObject.isBar())
 				{
 					if (count == index)
-						return object_Renamed;
+						return connectedObject;
 					count++;
 				}
 			}
@@ -631,23 +631,23 @@ namespace drasalix.helix
 		/// Matches by the wrapper, by its wrapped object, or by the control inside an HComponent on
 		/// either side. It returns the first object in insertion order, or null.
 		/// </summary>
-		public virtual ConnectedObject getConnectedObject(object object_Renamed)
+		public virtual ConnectedObject getConnectedObject(object item)
 		{
 			System.Collections.IEnumerator objI = objects.GetEnumerator();
 			while (objI.MoveNext())
 			{
 				ConnectedObject connectedObject = (ConnectedObject) objI.Current;
-				if (connectedObject.Object == object_Renamed || connectedObject.Object.getObject() == object_Renamed)
+				if (connectedObject.Object == item || connectedObject.Object.getObject() == item)
 					return connectedObject;
 				if (connectedObject.Object.getObject() is HComponent)
 				{
-					System.Object tempObject;
-					tempObject = ((HComponent) connectedObject.Object.getObject()).@get();
-					if (tempObject == object_Renamed)
+					System.Object control;
+					control = ((HComponent) connectedObject.Object.getObject()).@get();
+					if (control == item)
 						return connectedObject;
-					if (object_Renamed is HComponent)
-						object_Renamed = ((HComponent) object_Renamed).@get();
-					if (tempObject == object_Renamed)
+					if (item is HComponent)
+						item = ((HComponent) item).@get();
+					if (control == item)
 						return connectedObject;
 				}
 			}
@@ -672,11 +672,11 @@ namespace drasalix.helix
 			System.Collections.IEnumerator objI = chain.Objects.GetEnumerator();
 			while (objI.MoveNext())
 			{
-				ConnectedObject object_Renamed = (ConnectedObject) objI.Current;
-				HelixBar tmp = object_Renamed.getBar();
-				// Every object in a bar chain is assumed to be a bar; a non-bar would make tmp
-				// unusable.
-				if ((tmp != helixBar) && (System.Math.Abs(tmp.Distance - helixBar.Distance) <= 0))
+				ConnectedObject connectedObject = (ConnectedObject) objI.Current;
+				HelixBar bar = connectedObject.getBar();
+				// Every object in a bar chain is assumed to be a bar; getBar throws for any other
+				// object.
+				if ((bar != helixBar) && (System.Math.Abs(bar.Distance - helixBar.Distance) <= 0))
 					numberOfBarsAtTheSamePosition++;
 			}
 			return numberOfBarsAtTheSamePosition;
@@ -701,8 +701,8 @@ namespace drasalix.helix
 					System.Collections.IEnumerator objI = chain.Objects.GetEnumerator();
 					while (objI.MoveNext())
 					{
-						ConnectedObject object_Renamed = (ConnectedObject) objI.Current;
-						if (object_Renamed.Object == helixBar)
+						ConnectedObject connectedObject = (ConnectedObject) objI.Current;
+						if (connectedObject.Object == helixBar)
 						{
 							return index;
 						}
@@ -719,8 +719,8 @@ namespace drasalix.helix
 					System.Collections.IEnumerator objI = chain.Objects.GetEnumerator();
 					while (objI.MoveNext())
 					{
-						ConnectedObject object_Renamed = (ConnectedObject) objI.Current;
-						if (object_Renamed.Object == helixBar)
+						ConnectedObject connectedObject = (ConnectedObject) objI.Current;
+						if (connectedObject.Object == helixBar)
 						{
 							return index;
 						}
@@ -731,9 +731,9 @@ namespace drasalix.helix
 			return - 1;
 		}
 		
-		public virtual ExternalConnection getExternalConnection(object object_Renamed, int side)
+		public virtual ExternalConnection getExternalConnection(object item, int side)
 		{
-			ConnectedObject connectedObject = getConnectedObject(object_Renamed);
+			ConnectedObject connectedObject = getConnectedObject(item);
 			
 			if (connectedObject != null)
 			{
@@ -742,9 +742,9 @@ namespace drasalix.helix
 			return null;
 		}
 		
-		public virtual InternalConnection getInternalConnection(object object_Renamed, int direction)
+		public virtual InternalConnection getInternalConnection(object item, int direction)
 		{
-			ConnectedObject connectedObject = getConnectedObject(object_Renamed);
+			ConnectedObject connectedObject = getConnectedObject(item);
 			
 			if (connectedObject != null)
 			{
@@ -853,7 +853,7 @@ namespace drasalix.helix
 
             SupportClass.SetSupport objSet = new SupportClass.HashSetSupport();
             objSet.AddAll(objects);
-            System.Collections.ArrayList @object = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(EXTERNAL));
+            System.Collections.ArrayList errors = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(EXTERNAL));
 
             // horizontalChains
 
@@ -870,7 +870,7 @@ namespace drasalix.helix
 
                 if (chain.InError)
                 {
-                    @object.AddRange(chain.Objects);
+                    errors.AddRange(chain.Objects);
                 }
             }
             chainI = verticalGuideHorizontalChains.GetEnumerator();
@@ -887,13 +887,13 @@ namespace drasalix.helix
 
                 if (chain.InError)
                 {
-                    @object.AddRange(chain.Objects);
+                    errors.AddRange(chain.Objects);
                 }
             }
 
-            @object.AddRange(objSet);
+            errors.AddRange(objSet);
 
-            return @object;
+            return errors;
         }
         /// <summary>
         /// Same as getHorizontalErrors, for the vertical chains.
@@ -906,7 +906,7 @@ namespace drasalix.helix
 
             SupportClass.SetSupport objSet = new SupportClass.HashSetSupport();
             objSet.AddAll(objects);
-            System.Collections.ArrayList @object = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(EXTERNAL));
+            System.Collections.ArrayList errors = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(EXTERNAL));
 
             // verticalChains
 
@@ -923,7 +923,7 @@ namespace drasalix.helix
 
                 if (chain.InError)
                 {
-                    @object.AddRange(chain.Objects);
+                    errors.AddRange(chain.Objects);
                 }
             }
 
@@ -940,12 +940,12 @@ namespace drasalix.helix
                 }
                 if (chain.InError)
                 {
-                    @object.AddRange(chain.Objects);
+                    errors.AddRange(chain.Objects);
                 }
             }
-            @object.AddRange(objSet);
+            errors.AddRange(objSet);
 
-            return @object;
+            return errors;
         }
 
 
@@ -1012,8 +1012,8 @@ namespace drasalix.helix
 			System.Collections.IEnumerator objI = objects.GetEnumerator();
 			while (objI.MoveNext())
 			{
-				ConnectedObject object_Renamed = (ConnectedObject) objI.Current;
-				object_Renamed.Object.publishSizeAndLocation();
+				ConnectedObject connectedObject = (ConnectedObject) objI.Current;
+				connectedObject.Object.publishSizeAndLocation();
 			}
 		}
 		
@@ -1025,29 +1025,29 @@ namespace drasalix.helix
 		/// </summary>
 		private void  makeBarChains(System.Collections.ArrayList chains, int direction)
 		{
-			SupportClass.SetSupport set_Renamed = new SupportClass.HashSetSupport();
+			SupportClass.SetSupport bars = new SupportClass.HashSetSupport();
 			System.Collections.IEnumerator objI = objects.GetEnumerator();
 			while (objI.MoveNext())
 			{
-				ConnectedObject object_Renamed = (ConnectedObject) objI.Current;
-				if (object_Renamed.isBar())
+				ConnectedObject connectedObject = (ConnectedObject) objI.Current;
+				if (connectedObject.isBar())
 				{
-					HelixBar bar = (HelixBar) object_Renamed.Object;
+					HelixBar bar = (HelixBar) connectedObject.Object;
 					if ((direction == Helix.WIDTH && bar.Orientation == HelixBar.VERTICAL) || (direction == Helix.HEIGHT && bar.Orientation == HelixBar.HORIZONTAL))
 					{
-						set_Renamed.Add(object_Renamed);
+						bars.Add(connectedObject);
 					}
 				}
 			}
 			// With no bars of this orientation the old bar chains are dropped and none are built.
-			if (set_Renamed.Count == 0)
+			if (bars.Count == 0)
 			{
 				chains.Clear();
 				return;
 			}
 
 			//	 guideChains
-			makeChains(chains, set_Renamed, direction, null, null);
+			makeChains(chains, bars, direction, null, null);
 			int first = 0;
 			int last = 0;
 			if (direction == Helix.HEIGHT)
@@ -1098,18 +1098,18 @@ namespace drasalix.helix
 		/// </summary>
 		private void  makeChains(System.Collections.ArrayList chains, int direction, ConnectedObject start, ConnectedObject end)
 		{
-			SupportClass.SetSupport set_Renamed = new SupportClass.HashSetSupport();
+			SupportClass.SetSupport controls = new SupportClass.HashSetSupport();
 			System.Collections.IEnumerator objI = objects.GetEnumerator();
 			while (objI.MoveNext())
 			{
-				ConnectedObject object_Renamed = (ConnectedObject) objI.Current;
-				if (!(object_Renamed.Object is HelixBar))
+				ConnectedObject connectedObject = (ConnectedObject) objI.Current;
+				if (!(connectedObject.Object is HelixBar))
 				{
-					set_Renamed.Add(object_Renamed);
+					controls.Add(connectedObject);
 				}
 			}
 			
-			makeChains(chains, set_Renamed, direction, start, end);
+			makeChains(chains, controls, direction, start, end);
 		}
 		
 		/// <summary>
@@ -1118,7 +1118,7 @@ namespace drasalix.helix
 		/// chains. Passes repeat until the set is empty or a pass claims nothing, so objects that
 		/// can start no chain stay out of every chain.
 		/// </summary>
-		private void  makeChains(System.Collections.ArrayList chains, SupportClass.SetSupport set_Renamed, int direction, ConnectedObject start, ConnectedObject end)
+		private void  makeChains(System.Collections.ArrayList chains, SupportClass.SetSupport unclaimed, int direction, ConnectedObject start, ConnectedObject end)
 		{
 			// The list is reused across rebuilds, so the old chains must go first.
 			chains.Clear();
@@ -1126,20 +1126,20 @@ namespace drasalix.helix
 			int size = - 1;
 			// With size starting at -1 the first pass always runs. The loop ends when the set
 			// empties (size 0) or a pass removes nothing (count unchanged).
-			while (size != 0 && size != set_Renamed.Count)
+			while (size != 0 && size != unclaimed.Count)
 			{
-				size = set_Renamed.Count;
+				size = unclaimed.Count;
 				// Chains are built against this copy, not the set being enumerated, so the set is
 				// not modified during enumeration.
-				SupportClass.SetSupport removeList = new SupportClass.HashSetSupport(set_Renamed);
+				SupportClass.SetSupport removeList = new SupportClass.HashSetSupport(unclaimed);
 				
-				System.Collections.IEnumerator objI = set_Renamed.GetEnumerator();
+				System.Collections.IEnumerator objI = unclaimed.GetEnumerator();
 				while (objI.MoveNext())
 				{
-					ConnectedObject object_Renamed = (ConnectedObject) objI.Current;
-					if (removeList.Contains(object_Renamed))
+					ConnectedObject connectedObject = (ConnectedObject) objI.Current;
+					if (removeList.Contains(connectedObject))
 					{
-						Chain chain = new Chain(sizeCache, direction, object_Renamed, removeList, start, end);
+						Chain chain = new Chain(sizeCache, direction, connectedObject, removeList, start, end);
 						// An empty chain claims nothing; adding it would only give an empty entry
 						// in the layout and size loops.
 						if (!chain.Empty)
@@ -1149,7 +1149,7 @@ namespace drasalix.helix
 						}
 					}
 				}
-				set_Renamed = removeList;
+				unclaimed = removeList;
 			}
 		}
 		
@@ -1221,26 +1221,25 @@ namespace drasalix.helix
 				System.Collections.IEnumerator objI = objects.GetEnumerator();
 				while (!dirty && objI.MoveNext())
 				{
-					ConnectedObject object_Renamed = (ConnectedObject) objI.Current;
-					dirty = object_Renamed.Dirty;
+					ConnectedObject connectedObject = (ConnectedObject) objI.Current;
+					dirty = connectedObject.Dirty;
 				}
 			}
 			
 			sizeCache.clear();
-			System.Collections.IEnumerator objI2 = objects.GetEnumerator();
-			while (objI2.MoveNext())
+			System.Collections.IEnumerator connectedI = objects.GetEnumerator();
+			while (connectedI.MoveNext())
 			{
-				ConnectedObject object_Renamed = (ConnectedObject) objI2.Current;
+				ConnectedObject connectedObject = (ConnectedObject) connectedI.Current;
 				
 				// Objects are cleaned only when the chains are about to be rebuilt, so their own
 				// dirty state survives until the chains reflect it.
 				if (dirty)
 				{
-					object_Renamed.clean();
+					connectedObject.clean();
 				}
 				
-				HelixObject tmpObject = object_Renamed.Object;
-				sizeCache.add(tmpObject);
+				sizeCache.add(connectedObject.Object);
 			}
 			
 			// Horizontal chains are built before vertical ones; the flag is cleared only after
