@@ -19,15 +19,15 @@ namespace drasalix.helix
 		/// both springs, so the object follows the other's vertical extent while staying free to
 		/// sit beside it horizontally.
 		/// </summary>
-		public virtual void  chainHorizontal(System.Object object_Renamed, System.Object chainToObject)
+		public virtual void  chainHorizontal(System.Object item, System.Object chainToObject)
 		{
 			// Self-chaining is rejected before any lookup, so the same object passed twice fails
 			// with this message even when it is not in the layout.
-			if (object_Renamed == chainToObject)
+			if (item == chainToObject)
 			{
 				throw new HelixRuntimeException("Cannot connect object to itself");
 			}
-			drasalix.helix.core.ConnectedObject connectedObject = helix.getConnectedObject(object_Renamed);
+			drasalix.helix.core.ConnectedObject connectedObject = helix.getConnectedObject(item);
 			if (connectedObject == null)
 			{
 				throw new HelixRuntimeException("Object is not in layout");
@@ -37,16 +37,16 @@ namespace drasalix.helix
 			{
 				throw new HelixRuntimeException("Chain to Object is not in layout");
 			}
-			drasalix.helix.core.ExternalConnection cEC;
+			drasalix.helix.core.ExternalConnection connection;
 			
 			// Top is connected and sprung before bottom; if the bottom step throws, the top link
 			// stays in place, because nothing is rolled back.
-			cEC = connectedObject.getExternalConnection(drasalix.helix.core.ExternalConnection.TOP);
-			cEC.connectTo(connectedChainToObject, drasalix.helix.core.ExternalConnection.TOP);
+			connection = connectedObject.getExternalConnection(drasalix.helix.core.ExternalConnection.TOP);
+			connection.connectTo(connectedChainToObject, drasalix.helix.core.ExternalConnection.TOP);
 			connectedObject.applyConstraint(drasalix.helix.core.ExternalConnection.TOP, RapidLayoutConstraint.SPRING_ONLY);
 			
-			cEC = connectedObject.getExternalConnection(drasalix.helix.core.ExternalConnection.BOTTOM);
-			cEC.connectTo(connectedChainToObject, drasalix.helix.core.ExternalConnection.BOTTOM);
+			connection = connectedObject.getExternalConnection(drasalix.helix.core.ExternalConnection.BOTTOM);
+			connection.connectTo(connectedChainToObject, drasalix.helix.core.ExternalConnection.BOTTOM);
 			connectedObject.applyConstraint(drasalix.helix.core.ExternalConnection.BOTTOM, RapidLayoutConstraint.SPRING_ONLY);
 		}
 		
@@ -55,13 +55,13 @@ namespace drasalix.helix
 		/// right, so the object shares its horizontal extent and stacks freely in the vertical
 		/// direction.
 		/// </summary>
-		public virtual void  chainVertical(System.Object object_Renamed, System.Object chainToObject)
+		public virtual void  chainVertical(System.Object item, System.Object chainToObject)
 		{
-			if (object_Renamed == chainToObject)
+			if (item == chainToObject)
 			{
 				throw new HelixRuntimeException("Cannot connect object to itself");
 			}
-			drasalix.helix.core.ConnectedObject connectedObject = helix.getConnectedObject(object_Renamed);
+			drasalix.helix.core.ConnectedObject connectedObject = helix.getConnectedObject(item);
 			if (connectedObject == null)
 			{
 				throw new HelixRuntimeException("Object is not in layout");
@@ -71,14 +71,14 @@ namespace drasalix.helix
 			{
 				throw new HelixRuntimeException("Chain to Object is not in layout");
 			}
-			drasalix.helix.core.ExternalConnection cEC;
+			drasalix.helix.core.ExternalConnection connection;
 			
-			cEC = connectedObject.getExternalConnection(drasalix.helix.core.ExternalConnection.LEFT);
-			cEC.connectTo(connectedChainToObject, drasalix.helix.core.ExternalConnection.LEFT);
+			connection = connectedObject.getExternalConnection(drasalix.helix.core.ExternalConnection.LEFT);
+			connection.connectTo(connectedChainToObject, drasalix.helix.core.ExternalConnection.LEFT);
 			connectedObject.applyConstraint(drasalix.helix.core.ExternalConnection.LEFT, RapidLayoutConstraint.SPRING_ONLY);
 			
-			cEC = connectedObject.getExternalConnection(drasalix.helix.core.ExternalConnection.RIGHT);
-			cEC.connectTo(connectedChainToObject, drasalix.helix.core.ExternalConnection.RIGHT);
+			connection = connectedObject.getExternalConnection(drasalix.helix.core.ExternalConnection.RIGHT);
+			connection.connectTo(connectedChainToObject, drasalix.helix.core.ExternalConnection.RIGHT);
 			connectedObject.applyConstraint(drasalix.helix.core.ExternalConnection.RIGHT, RapidLayoutConstraint.SPRING_ONLY);
 		}
 		
@@ -186,13 +186,13 @@ namespace drasalix.helix
 		/// A null target means the form border; the object's side is joined to the border side of
 		/// the same name.
 		/// </summary>
-		public virtual void  connectToBorder(System.Object object_Renamed, int side)
+		public virtual void  connectToBorder(System.Object item, int side)
 		{
 			if (side != drasalix.helix.core.ExternalConnection.LEFT && side != drasalix.helix.core.ExternalConnection.RIGHT && side != drasalix.helix.core.ExternalConnection.TOP && side != drasalix.helix.core.ExternalConnection.BOTTOM)
 			{
 				throw new drasalix.helix.HelixRuntimeException("Invalid connection side");
 			}
-			drasalix.helix.core.ConnectedObject connectedObject = helix.getConnectedObject(object_Renamed);
+			drasalix.helix.core.ConnectedObject connectedObject = helix.getConnectedObject(item);
 			if (connectedObject == null)
 			{
 				throw new HelixRuntimeException("Object is not in layout");
@@ -204,14 +204,14 @@ namespace drasalix.helix
 		/// Lets the object's side attach to a different border edge, for example its left edge to
 		/// the border's right.
 		/// </summary>
-		public virtual void  connectToBorder(System.Object object_Renamed, int side, int connectToSide)
+		public virtual void  connectToBorder(System.Object item, int side, int connectToSide)
 		{
 			// Only the object's side is validated; connectToSide is passed to connectTo unchecked.
 			if (side != drasalix.helix.core.ExternalConnection.LEFT && side != drasalix.helix.core.ExternalConnection.RIGHT && side != drasalix.helix.core.ExternalConnection.TOP && side != drasalix.helix.core.ExternalConnection.BOTTOM)
 			{
 				throw new drasalix.helix.HelixRuntimeException("Invalid connection side");
 			}
-			drasalix.helix.core.ConnectedObject connectedObject = helix.getConnectedObject(object_Renamed);
+			drasalix.helix.core.ConnectedObject connectedObject = helix.getConnectedObject(item);
 			if (connectedObject == null)
 			{
 				throw new HelixRuntimeException("Object is not in layout");
@@ -219,9 +219,9 @@ namespace drasalix.helix
 			connectedObject.getExternalConnection(side).connectTo(null, connectToSide);
 		}
 		
-		public virtual void  constrain(System.Object object_Renamed, int connectionType, int constraint)
+		public virtual void  constrain(System.Object item, int connectionType, int constraint)
 		{
-			drasalix.helix.core.ConnectedObject connectedObject = helix.getConnectedObject(object_Renamed);
+			drasalix.helix.core.ConnectedObject connectedObject = helix.getConnectedObject(item);
 			if (connectedObject == null)
 			{
 				throw new HelixRuntimeException("Object is not in layout");
@@ -231,15 +231,15 @@ namespace drasalix.helix
 		
 		/// <summary>
 		/// Wraps the object in a HelixGroup and applies internal constraints first, then external
-		/// constraints with a fringe of 14.
+		/// constraints on the fringe.
 		/// </summary>
-		public virtual void  constrain(System.Object object_Renamed, RapidLayoutConstraints constraints)
+		public virtual void  constrain(System.Object item, RapidLayoutConstraints constraints)
 		{
 			// The cast fails with InvalidCastException when the builder's Helix is not a
 			// HelixImplementation.
-			HelixGroup h = new HelixGroup((drasalix.helix.core.HelixImplementation) this.helix, object_Renamed);
+			HelixGroup h = new HelixGroup((drasalix.helix.core.HelixImplementation) this.helix, item);
 			this.helix.applyInternalConstraints(h, constraints);
-			this.helix.applyExternalConstraintsFringe(h, constraints, 14);
+			this.helix.applyExternalConstraintsFringe(h, constraints, Helix.FRINGE);
 		}
 		
 		/// <summary>
@@ -247,21 +247,21 @@ namespace drasalix.helix
 		/// VERTICAL, FRINGE and SIZE recurse into their parts with the same length. For example,
 		/// fix(o, FRINGE, 5) sets all four edges to 5.
 		/// </summary>
-		public virtual void  fix(System.Object object_Renamed, int connectionType, int length)
+		public virtual void  fix(System.Object item, int connectionType, int length)
 		{
 			drasalix.helix.core.ConnectedObject connectedObject;
 			// An object that is already a ConnectedObject is used as is, which lets the recursive
 			// calls below skip the lookup.
-			if (object_Renamed is drasalix.helix.core.ConnectedObject)
+			if (item is drasalix.helix.core.ConnectedObject)
 			{
-				connectedObject = (drasalix.helix.core.ConnectedObject) object_Renamed;
+				connectedObject = (drasalix.helix.core.ConnectedObject) item;
 			}
 			else
 			{
 				// Unlike the connect methods there is no null check here, so an object outside the
 				// layout shows up as a NullReferenceException on applyConstraint rather than a
 				// HelixRuntimeException.
-				connectedObject = helix.getConnectedObject(object_Renamed);
+				connectedObject = helix.getConnectedObject(item);
 			}
 			switch (connectionType)
 			{
@@ -309,16 +309,16 @@ namespace drasalix.helix
 		/// A minimum applies only to WIDTH, HEIGHT or SIZE; edge types throw here, whereas
 		/// preferred and springAndMinimum accept them.
 		/// </summary>
-		public virtual void  minimum(System.Object object_Renamed, int connectionType)
+		public virtual void  minimum(System.Object item, int connectionType)
 		{
 			drasalix.helix.core.ConnectedObject connectedObject;
-			if (object_Renamed is drasalix.helix.core.ConnectedObject)
+			if (item is drasalix.helix.core.ConnectedObject)
 			{
-				connectedObject = (drasalix.helix.core.ConnectedObject) object_Renamed;
+				connectedObject = (drasalix.helix.core.ConnectedObject) item;
 			}
 			else
 			{
-				connectedObject = helix.getConnectedObject(object_Renamed);
+				connectedObject = helix.getConnectedObject(item);
 			}
 			switch (connectionType)
 			{
@@ -339,16 +339,16 @@ namespace drasalix.helix
 			}
 		}
 		
-		public virtual void  preferred(System.Object object_Renamed, int connectionType)
+		public virtual void  preferred(System.Object item, int connectionType)
 		{
 			drasalix.helix.core.ConnectedObject connectedObject;
-			if (object_Renamed is drasalix.helix.core.ConnectedObject)
+			if (item is drasalix.helix.core.ConnectedObject)
 			{
-				connectedObject = (drasalix.helix.core.ConnectedObject) object_Renamed;
+				connectedObject = (drasalix.helix.core.ConnectedObject) item;
 			}
 			else
 			{
-				connectedObject = helix.getConnectedObject(object_Renamed);
+				connectedObject = helix.getConnectedObject(item);
 			}
 			switch (connectionType)
 			{
@@ -396,16 +396,16 @@ namespace drasalix.helix
 		/// <summary>
 		/// Flexibility is passed straight to applyFlexibility with no range check in this method.
 		/// </summary>
-		public virtual void  setFlexibility(System.Object object_Renamed, int connectionType, int flexibility)
+		public virtual void  setFlexibility(System.Object item, int connectionType, int flexibility)
 		{
 			drasalix.helix.core.ConnectedObject connectedObject;
-			if (object_Renamed is drasalix.helix.core.ConnectedObject)
+			if (item is drasalix.helix.core.ConnectedObject)
 			{
-				connectedObject = (drasalix.helix.core.ConnectedObject) object_Renamed;
+				connectedObject = (drasalix.helix.core.ConnectedObject) item;
 			}
 			else
 			{
-				connectedObject = helix.getConnectedObject(object_Renamed);
+				connectedObject = helix.getConnectedObject(item);
 			}
 			switch (connectionType)
 			{
@@ -447,16 +447,16 @@ namespace drasalix.helix
 			}
 		}
 		
-		public virtual void  spring(System.Object object_Renamed, int connectionType)
+		public virtual void  spring(System.Object item, int connectionType)
 		{
 			drasalix.helix.core.ConnectedObject connectedObject;
-			if (object_Renamed is drasalix.helix.core.ConnectedObject)
+			if (item is drasalix.helix.core.ConnectedObject)
 			{
-				connectedObject = (drasalix.helix.core.ConnectedObject) object_Renamed;
+				connectedObject = (drasalix.helix.core.ConnectedObject) item;
 			}
 			else
 			{
-				connectedObject = helix.getConnectedObject(object_Renamed);
+				connectedObject = helix.getConnectedObject(item);
 			}
 			switch (connectionType)
 			{
@@ -499,19 +499,19 @@ namespace drasalix.helix
 		}
 		
 		/// <summary>
-		/// Combines a spring with an explicit length in a single SPRING_EXPLICIT constraint rather
+		/// Combines a spring with an explicit length in a single SPRING_AND_FIXED_LENGTH constraint rather
 		/// than applying two separate constraints.
 		/// </summary>
-		public virtual void  springAndFix(System.Object object_Renamed, int connectionType, int length)
+		public virtual void  springAndFix(System.Object item, int connectionType, int length)
 		{
 			drasalix.helix.core.ConnectedObject connectedObject;
-			if (object_Renamed is drasalix.helix.core.ConnectedObject)
+			if (item is drasalix.helix.core.ConnectedObject)
 			{
-				connectedObject = (drasalix.helix.core.ConnectedObject) object_Renamed;
+				connectedObject = (drasalix.helix.core.ConnectedObject) item;
 			}
 			else
 			{
-				connectedObject = helix.getConnectedObject(object_Renamed);
+				connectedObject = helix.getConnectedObject(item);
 			}
 			switch (connectionType)
 			{
@@ -553,16 +553,16 @@ namespace drasalix.helix
 			}
 		}
 		
-		public virtual void  springAndMinimum(System.Object object_Renamed, int connectionType)
+		public virtual void  springAndMinimum(System.Object item, int connectionType)
 		{
 			drasalix.helix.core.ConnectedObject connectedObject;
-			if (object_Renamed is drasalix.helix.core.ConnectedObject)
+			if (item is drasalix.helix.core.ConnectedObject)
 			{
-				connectedObject = (drasalix.helix.core.ConnectedObject) object_Renamed;
+				connectedObject = (drasalix.helix.core.ConnectedObject) item;
 			}
 			else
 			{
-				connectedObject = helix.getConnectedObject(object_Renamed);
+				connectedObject = helix.getConnectedObject(item);
 			}
 			switch (connectionType)
 			{
@@ -607,16 +607,16 @@ namespace drasalix.helix
 			}
 		}
 		
-		public virtual void  springAndPreferred(System.Object object_Renamed, int connectionType)
+		public virtual void  springAndPreferred(System.Object item, int connectionType)
 		{
 			drasalix.helix.core.ConnectedObject connectedObject;
-			if (object_Renamed is drasalix.helix.core.ConnectedObject)
+			if (item is drasalix.helix.core.ConnectedObject)
 			{
-				connectedObject = (drasalix.helix.core.ConnectedObject) object_Renamed;
+				connectedObject = (drasalix.helix.core.ConnectedObject) item;
 			}
 			else
 			{
-				connectedObject = helix.getConnectedObject(object_Renamed);
+				connectedObject = helix.getConnectedObject(item);
 			}
 			switch (connectionType)
 			{
