@@ -146,10 +146,10 @@ namespace drasalix.helix.core
 		private bool newMethod = true;
 
 		/// <summary>
-		/// Builds the chain that contains object_Renamed, using only objects in set_Renamed and
-		/// stopping before start and end. If the walk hits a null link or a loop, chain stays null.
+		/// Builds the chain that contains seed, using only objects in candidates and stopping
+		/// before start and end. If the walk hits a null link or a loop, chain stays null.
 		/// </summary>
-		public Chain(HelixObjectSizeCache sizeCache, int orientation, ConnectedObject object_Renamed, SupportClass.SetSupport set_Renamed, ConnectedObject start, ConnectedObject end)
+		public Chain(HelixObjectSizeCache sizeCache, int orientation, ConnectedObject seed, SupportClass.SetSupport candidates, ConnectedObject start, ConnectedObject end)
 		{
 			this.sizeCache = sizeCache;
 			this.orientation = orientation;
@@ -167,25 +167,25 @@ namespace drasalix.helix.core
 				throw new System.SystemException("Invalid orientation");
 			
 			// With no seed object, chain stays null, and Empty then reports true.
-			if (object_Renamed == null)
+			if (seed == null)
 				return ;
 			
-			System.Collections.ArrayList tempChain = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(10));
-			ConnectedObject currentObject = object_Renamed;
-			ConnectedObject tempObject = currentObject.getExternalConnection(forwards).ConnectToObject;
+			System.Collections.ArrayList members = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(10));
+			ConnectedObject currentObject = seed;
+			ConnectedObject nextObject = currentObject.getExternalConnection(forwards).ConnectToObject;
 			// First pass: walks forwards to find the last member. Only the loop checks need
-			// tempChain here, so it is cleared afterwards.
-			while (tempObject != end && (tempObject == null || set_Renamed.Contains(tempObject)))
+			// members here, so it is cleared afterwards.
+			while (nextObject != end && (nextObject == null || candidates.Contains(nextObject)))
 			{
-				if (tempObject == null)
+				if (nextObject == null)
 					return ;
-				else if (tempObject == object_Renamed)
+				else if (nextObject == seed)
 				{
 					// its an infinte loop
 					error = true;
 					return ;
 				}
-				else if (tempChain.Contains(tempObject))
+				else if (members.Contains(nextObject))
 				{
 					// its an infinte loop
 					error = true;
@@ -193,23 +193,23 @@ namespace drasalix.helix.core
 				}
 				else
 				{
-					tempChain.Add(tempObject);
-					currentObject = tempObject;
-					tempObject = currentObject.getExternalConnection(forwards).ConnectToObject;
+					members.Add(nextObject);
+					currentObject = nextObject;
+					nextObject = currentObject.getExternalConnection(forwards).ConnectToObject;
 				}
 			}
 			
-			tempChain.Clear();
+			members.Clear();
 			
 			// Second pass: walks backwards from the last member to find the first one.
-			object_Renamed = currentObject;
-			tempChain.Add(object_Renamed);
-			tempObject = currentObject.getExternalConnection(backwards).ConnectToObject;
-			while (tempObject != start && (tempObject == null || set_Renamed.Contains(tempObject)))
+			seed = currentObject;
+			members.Add(seed);
+			nextObject = currentObject.getExternalConnection(backwards).ConnectToObject;
+			while (nextObject != start && (nextObject == null || candidates.Contains(nextObject)))
 			{
-				if (tempObject == null)
+				if (nextObject == null)
 					return ;
-				else if (tempChain.Contains(tempObject))
+				else if (members.Contains(nextObject))
 				{
 					// its an infinte loop
 					error = true;
@@ -217,24 +217,23 @@ namespace drasalix.helix.core
 				}
 				else
 				{
-					tempChain.Add(tempObject);
-					currentObject = tempObject;
-					tempObject = currentObject.getExternalConnection(backwards).ConnectToObject;
+					members.Add(nextObject);
+					currentObject = nextObject;
+					nextObject = currentObject.getExternalConnection(backwards).ConnectToObject;
 				}
 			}
 			
-			tempChain.Clear();
+			members.Clear();
 			
 			// Third pass: walks forwards from the first member, recording the chain in order.
-			ConnectedObject temp2Object = currentObject;
-			tempChain.Add(temp2Object);
+			members.Add(currentObject);
 			
-			tempObject = currentObject.getExternalConnection(forwards).ConnectToObject;
-			while (tempObject != end && (tempObject == null || set_Renamed.Contains(tempObject)))
+			nextObject = currentObject.getExternalConnection(forwards).ConnectToObject;
+			while (nextObject != end && (nextObject == null || candidates.Contains(nextObject)))
 			{
-				if (tempObject == null)
+				if (nextObject == null)
 					return ;
-				else if (tempChain.Contains(tempObject))
+				else if (members.Contains(nextObject))
 				{
 					// its an infinte loop
 					error = true;
@@ -242,16 +241,16 @@ namespace drasalix.helix.core
 				}
 				else
 				{
-					tempChain.Add(tempObject);
-					currentObject = tempObject;
-					tempObject = currentObject.getExternalConnection(forwards).ConnectToObject;
+					members.Add(nextObject);
+					currentObject = nextObject;
+					nextObject = currentObject.getExternalConnection(forwards).ConnectToObject;
 				}
 			}
 			
 			// The chain is accepted only if the final forwards walk ends on the same object the
 			// first pass found as the last member.
-			if (object_Renamed == currentObject)
-				chain = tempChain;
+			if (seed == currentObject)
+				chain = members;
 		}
 		
 		/// <summary>
@@ -492,15 +491,15 @@ namespace drasalix.helix.core
 			}
 		}
 		
-		public virtual bool contains(ConnectedObject object_Renamed)
+		public virtual bool contains(ConnectedObject connectedObject)
 		{
-			return chain.Contains(object_Renamed);
+			return chain.Contains(connectedObject);
 		}
 		
 		/// <summary>
 		/// An overload that ignores its argument.
 		/// </summary>
-		public virtual void contains(System.Object object_Renamed)
+		public virtual void contains(System.Object item)
 		{
 		}
 		
