@@ -676,7 +676,7 @@ namespace drasalix.helix.core
 				
 			}
 			private Chain enclosingInstance;
-			public Chain Enclosing_Instance
+			public Chain Owner
 			{
 				get
 				{
@@ -698,18 +698,18 @@ namespace drasalix.helix.core
 			public Accumulator(Chain enclosingInstance)
 			{
 				InitBlock(enclosingInstance);
-				System.Collections.IEnumerator iterator = Enclosing_Instance.chain.GetEnumerator();
+				System.Collections.IEnumerator iterator = Owner.chain.GetEnumerator();
 				ConnectedObject currentObject = null;
 				
 				while (iterator.MoveNext())
 				{
 					currentObject = (ConnectedObject) iterator.Current;
-					accumulateExternal(currentObject, Enclosing_Instance.backwards);
+					accumulateExternal(currentObject, Owner.backwards);
 					accumulateInternal(currentObject);
 				}
 				// The front connection counts only once, on the last member. With an empty chain
 				// currentObject is null, so this call fails.
-				accumulateExternal(currentObject, Enclosing_Instance.forwards);
+				accumulateExternal(currentObject, Owner.forwards);
 			}
 			
 			/// <summary>
@@ -722,16 +722,16 @@ namespace drasalix.helix.core
 				flexibilities = new int[numberOfSprings];
 				preferred = new int[numberOfSprings];
 				numberOfSprings = 0;
-				System.Collections.IEnumerator iterator = Enclosing_Instance.chain.GetEnumerator();
+				System.Collections.IEnumerator iterator = Owner.chain.GetEnumerator();
 				ConnectedObject currentObject = null;
 				
 				while (iterator.MoveNext())
 				{
 					currentObject = (ConnectedObject) iterator.Current;
-					accumulatePreferredExternal(currentObject, Enclosing_Instance.backwards);
+					accumulatePreferredExternal(currentObject, Owner.backwards);
 					accumulatePreferredInternal(currentObject);
 				}
-				accumulatePreferredExternal(currentObject, Enclosing_Instance.forwards);
+				accumulatePreferredExternal(currentObject, Owner.forwards);
 			}
 			
 			public virtual void  accumlateLengths()
@@ -740,16 +740,16 @@ namespace drasalix.helix.core
 				lengths = new int[numberOfSprings];
 				lockedLength = new int[numberOfSprings];
 				numberOfSprings = 0;
-				System.Collections.IEnumerator iterator = Enclosing_Instance.chain.GetEnumerator();
+				System.Collections.IEnumerator iterator = Owner.chain.GetEnumerator();
 				ConnectedObject currentObject = null;
 				
 				while (iterator.MoveNext())
 				{
 					currentObject = (ConnectedObject) iterator.Current;
-					accumulateLengthsExternal(currentObject, Enclosing_Instance.backwards);
+					accumulateLengthsExternal(currentObject, Owner.backwards);
 					accumulateLengthsInternal(currentObject);
 				}
-				accumulateLengthsExternal(currentObject, Enclosing_Instance.forwards);
+				accumulateLengthsExternal(currentObject, Owner.forwards);
 			}
 			
 			
@@ -796,10 +796,10 @@ namespace drasalix.helix.core
 						// For the front side the objects are passed in the other order, so that
 						// the length is always measured in the forwards direction.
 						int preferred = 0;
-						if (side == Enclosing_Instance.backwards)
-							preferred = drasalix.helix.core.Preferred.getPreferredLength(externalConnection.ConnectToObject, connectedObject, Enclosing_Instance.forwards);
+						if (side == Owner.backwards)
+							preferred = drasalix.helix.core.Preferred.getPreferredLength(externalConnection.ConnectToObject, connectedObject, Owner.forwards);
 						else
-							preferred = drasalix.helix.core.Preferred.getPreferredLength(connectedObject, externalConnection.ConnectToObject, Enclosing_Instance.forwards);
+							preferred = drasalix.helix.core.Preferred.getPreferredLength(connectedObject, externalConnection.ConnectToObject, Owner.forwards);
 						addToMinimumLength(preferred, externalConnection.isStretchy());
 					}
 					else
@@ -815,16 +815,16 @@ namespace drasalix.helix.core
 			
 			public virtual void  accumulateInternal(ConnectedObject connectedObject)
 			{
-				InternalConnection internalConnection = connectedObject.getInternalConnection(Enclosing_Instance.orientation);
+				InternalConnection internalConnection = connectedObject.getInternalConnection(Owner.orientation);
 				drasalix.helix.HelixObject comp = connectedObject.Object;
 				if (!connectedObject.Collapsed)
 				{
 					if (internalConnection.isFixedLength())
 						addToMinimumLength(internalConnection.Length, internalConnection.isStretchy());
 					else if (internalConnection.isPreferredLength())
-						addToMinimumLength(Enclosing_Instance.sizeCache.getPreferredSize(comp, Enclosing_Instance.orientation), internalConnection.isStretchy());
+						addToMinimumLength(Owner.sizeCache.getPreferredSize(comp, Owner.orientation), internalConnection.isStretchy());
 					else if (internalConnection.isMinimumLength())
-						addToMinimumLength(Enclosing_Instance.sizeCache.getMinimumSize(comp, Enclosing_Instance.orientation), internalConnection.isStretchy());
+						addToMinimumLength(Owner.sizeCache.getMinimumSize(comp, Owner.orientation), internalConnection.isStretchy());
 					else
 						// have we missed another possibility??
 						throw new drasalix.helix.HelixRuntimeException("Unknown connection type");
@@ -845,10 +845,10 @@ namespace drasalix.helix.core
 				{
 					if (externalConnection.isFixedLength())
 					{
-						if (side == Enclosing_Instance.backwards)
-							preferred[numberOfSprings] = drasalix.helix.core.Preferred.getPreferredLength(externalConnection.ConnectToObject, connectedObject, Enclosing_Instance.forwards) - externalConnection.Length;
+						if (side == Owner.backwards)
+							preferred[numberOfSprings] = drasalix.helix.core.Preferred.getPreferredLength(externalConnection.ConnectToObject, connectedObject, Owner.forwards) - externalConnection.Length;
 						else
-							preferred[numberOfSprings] = drasalix.helix.core.Preferred.getPreferredLength(connectedObject, externalConnection.ConnectToObject, Enclosing_Instance.forwards) - externalConnection.Length;
+							preferred[numberOfSprings] = drasalix.helix.core.Preferred.getPreferredLength(connectedObject, externalConnection.ConnectToObject, Owner.forwards) - externalConnection.Length;
 						// never want to deviate from the fixed length
 						if (preferred[numberOfSprings] < 0)
 							preferred[numberOfSprings] = 0;
@@ -861,14 +861,14 @@ namespace drasalix.helix.core
 			
 			public virtual void  accumulatePreferredInternal(ConnectedObject connectedObject)
 			{
-				InternalConnection internalConnection = connectedObject.getInternalConnection(Enclosing_Instance.orientation);
+				InternalConnection internalConnection = connectedObject.getInternalConnection(Owner.orientation);
 				drasalix.helix.HelixObject comp = connectedObject.Object;
 				
 				if (!connectedObject.Collapsed && internalConnection.isStretchy())
 				{
 					if (internalConnection.isFixedLength())
 					{
-						preferred[numberOfSprings] = Enclosing_Instance.sizeCache.getPreferredSize(comp, Enclosing_Instance.orientation) - internalConnection.Length;
+						preferred[numberOfSprings] = Owner.sizeCache.getPreferredSize(comp, Owner.orientation) - internalConnection.Length;
 						// never want to deviate from the fixed length
 						if (preferred[numberOfSprings] < 0)
 							preferred[numberOfSprings] = 0;
@@ -877,7 +877,7 @@ namespace drasalix.helix.core
 						preferred[numberOfSprings] = 0;
 					else if (internalConnection.isMinimumLength())
 					{
-						preferred[numberOfSprings] = Enclosing_Instance.sizeCache.getPreferredSize(comp, Enclosing_Instance.orientation) - Enclosing_Instance.sizeCache.getMinimumSize(comp, Enclosing_Instance.orientation);
+						preferred[numberOfSprings] = Owner.sizeCache.getPreferredSize(comp, Owner.orientation) - Owner.sizeCache.getMinimumSize(comp, Owner.orientation);
 						if (preferred[numberOfSprings] < 0)
 							preferred[numberOfSprings] = 0;
 					}
@@ -897,10 +897,10 @@ namespace drasalix.helix.core
 					}
 					else if (externalConnection.isPreferredLength())
 					{
-						if (side == Enclosing_Instance.backwards)
-							lengths[numberOfSprings] = drasalix.helix.core.Preferred.getPreferredLength(externalConnection.ConnectToObject, connectedObject, Enclosing_Instance.forwards);
+						if (side == Owner.backwards)
+							lengths[numberOfSprings] = drasalix.helix.core.Preferred.getPreferredLength(externalConnection.ConnectToObject, connectedObject, Owner.forwards);
 						else
-							lengths[numberOfSprings] = drasalix.helix.core.Preferred.getPreferredLength(connectedObject, externalConnection.ConnectToObject, Enclosing_Instance.forwards);
+							lengths[numberOfSprings] = drasalix.helix.core.Preferred.getPreferredLength(connectedObject, externalConnection.ConnectToObject, Owner.forwards);
 					}
 					else
 						lengths[numberOfSprings] = 0;
@@ -913,7 +913,7 @@ namespace drasalix.helix.core
 			
 			public virtual void  accumulateLengthsInternal(ConnectedObject connectedObject)
 			{
-				InternalConnection internalConnection = connectedObject.getInternalConnection(Enclosing_Instance.orientation);
+				InternalConnection internalConnection = connectedObject.getInternalConnection(Owner.orientation);
 				drasalix.helix.HelixObject comp = connectedObject.Object;
 				
 				if (!connectedObject.Collapsed && internalConnection.isStretchy())
@@ -924,11 +924,11 @@ namespace drasalix.helix.core
 					}
 					else if (internalConnection.isPreferredLength())
 					{
-						lengths[numberOfSprings] = Enclosing_Instance.sizeCache.getPreferredSize(comp, Enclosing_Instance.orientation);
+						lengths[numberOfSprings] = Owner.sizeCache.getPreferredSize(comp, Owner.orientation);
 					}
 					else if (internalConnection.isMinimumLength())
 					{
-						lengths[numberOfSprings] = Enclosing_Instance.sizeCache.getMinimumSize(comp, Enclosing_Instance.orientation);
+						lengths[numberOfSprings] = Owner.sizeCache.getMinimumSize(comp, Owner.orientation);
 					}
 					if (lengths[numberOfSprings] < 0)
 						lengths[numberOfSprings] = 0;
