@@ -57,7 +57,6 @@ namespace drasalix.helix.core
         {
             get
             {
-                HelixObject object_Renamed = this.object_Renamed;
                 return object_Renamed.Type;
             }
         }
@@ -105,14 +104,14 @@ namespace drasalix.helix.core
         /// and the right of a vertical one, which keep a fixed preferred length. Other objects start 10 from the left and top
         /// and take their preferred size.
         /// </summary>
-        public ConnectedObject(HelixObject object_Renamed)
+        public ConnectedObject(HelixObject helixObject)
         {
             InitBlock();
-            this.object_Renamed = object_Renamed;
+            this.object_Renamed = helixObject;
 
-            if (object_Renamed is HelixBar)
+            if (helixObject is HelixBar)
             {
-                if (((HelixBar)object_Renamed).Orientation == HelixBar.HORIZONTAL)
+                if (((HelixBar)helixObject).Orientation == HelixBar.HORIZONTAL)
                 {
                     applyConstraint(ExternalConnection.RIGHT, RapidLayoutConstraint.SPRING_AND_PREFERRED_LENGTH);
                     applyConstraint(ExternalConnection.BOTTOM, RapidLayoutConstraint.PREFERRED_LENGTH);
@@ -145,7 +144,7 @@ namespace drasalix.helix.core
         public virtual HelixBar getBar()
         {
             // Throws InvalidCastException when the object is not a HelixBar; check isBar first.
-            return ((HelixBar)(HelixBar)object_Renamed);
+            return (HelixBar)object_Renamed;
         }
         /// <summary>
         /// Fixed-length constraints need an explicit length, so they are rejected here; other

@@ -15,36 +15,36 @@ namespace drasalix.helix.core {
             new Hashtable();
         public HelixObjectSizeCache() {}
 
-        public virtual void add(HelixObject object_Renamed) {
+        public virtual void add(HelixObject helixObject) {
             // Re-adding an object overwrites its stored snapshot with the current preferred size.
-            preferredSizes[object_Renamed] = object_Renamed.PreferredSize;
+            preferredSizes[helixObject] = helixObject.PreferredSize;
         }
 
         public virtual void clear() {
             preferredSizes.Clear();
         }
 
-        public virtual int getLocation(HelixObject object_Renamed, int direction) {
+        public virtual int getLocation(HelixObject helixObject, int direction) {
             if (direction == HORIZONTAL) {
-                Point point = object_Renamed.Location;
+                Point point = helixObject.Location;
                 return point.X;
             } else {
-                return object_Renamed.Location.Y;
+                return helixObject.Location.Y;
             }
         }
 
-        public virtual int getMinimumSize(HelixObject object_Renamed, int direction) {
+        public virtual int getMinimumSize(HelixObject helixObject, int direction) {
             if (direction == HORIZONTAL) {
-                Size size = object_Renamed.MinimumSize;
+                Size size = helixObject.MinimumSize;
                 return size.Width;
             } else {
-                return object_Renamed.MinimumSize.Height;
+                return helixObject.MinimumSize.Height;
             }
         }
-        public virtual int getPreferredSize(HelixObject object_Renamed, int direction) {
+        public virtual int getPreferredSize(HelixObject helixObject, int direction) {
             // The object must have been added since the last clear; the unboxing cast fails for an
             // object with no entry.
-            Size size = (Size)preferredSizes[object_Renamed];
+            Size size = (Size)preferredSizes[helixObject];
             if (direction == HORIZONTAL) {
                 return size.Width;
             } else {
@@ -52,12 +52,12 @@ namespace drasalix.helix.core {
             }
         }
 
-        public virtual int getSize(HelixObject object_Renamed, int direction) {
+        public virtual int getSize(HelixObject helixObject, int direction) {
             if (direction == HORIZONTAL) {
-                Size size = object_Renamed.Size;
+                Size size = helixObject.Size;
                 return size.Width;
             } else {
-                return object_Renamed.Size.Height;
+                return helixObject.Size.Height;
             }
         }
     }

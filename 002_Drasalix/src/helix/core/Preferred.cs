@@ -81,10 +81,10 @@ namespace drasalix.helix.core
 			
 			int maxLen = 0;
 			bool foundChain = false;
-			System.Collections.IEnumerator enum_Renamed = chains.GetEnumerator();
-			while (enum_Renamed.MoveNext())
+			System.Collections.IEnumerator chainI = chains.GetEnumerator();
+			while (chainI.MoveNext())
 			{
-				Chain chain = (Chain) enum_Renamed.Current;
+				Chain chain = (Chain) chainI.Current;
 				ArrayList objects = chain.Objects;
 				
 				// A chain counts only when its first item links back to object1 and its last item
@@ -236,10 +236,10 @@ namespace drasalix.helix.core
 				throw new System.SystemException("Invalid object for preferred length");
 		}
 		
-		private static HComponent Control(HelixObject object_Renamed)
+		private static HComponent Control(HelixObject helixObject)
 		{
-			if (object_Renamed.getObject() is HComponent)
-				return (HComponent) object_Renamed.getObject();
+			if (helixObject.getObject() is HComponent)
+				return (HComponent) helixObject.getObject();
 			else
 				return null;
 		}

@@ -35,11 +35,11 @@ namespace drasalix.helix.core
 		}
 		
 		/// <summary> Equality means that each component class type is the same.</summary>
-		public override bool Equals(System.Object object_Renamed)
+		public override bool Equals(System.Object other)
 		{
 			// The cast throws when given a non-PreferredPair, and a null argument causes a
 			// NullReferenceException.
-			PreferredPair pair = (PreferredPair) object_Renamed;
+			PreferredPair pair = (PreferredPair) other;
 			// (A,B) equals (B,A). The hash below is a sum, so swapped pairs always hash the same.
 			return (pair.class1 == class1 && pair.class2 == class2) || (pair.class1 == class2 && pair.class2 == class1);
 		}
