@@ -492,9 +492,8 @@ namespace drasalix.helix
 						ConnectedObject repare = left.getConnectToObject();
 						while (!hasFixedWidth && repare != null && !repare.isBar())
 						{
-							// Side index 0 is LEFT, so this walks leftward from neighbour to
-							// neighbour.
-							ExternalConnection rightRepare1 = repare.getExternalConnection(0);
+							// This walks leftward from neighbour to neighbour.
+							ExternalConnection rightRepare1 = repare.getExternalConnection(Helix.LEFT);
 							if (rightRepare1.isFixedLengthOnly())
 							{
 								hasFixedWidth = true;
@@ -507,9 +506,8 @@ namespace drasalix.helix
 						repare = right.getConnectToObject();
 						while (!hasFixedWidth && repare != null && !repare.isBar())
 						{
-							// Side index 1 is RIGHT: the walk from the right neighbour goes
-							// rightward.
-							ExternalConnection leftRepair1 = repare.getExternalConnection(1);
+							// The walk from the right neighbour goes rightward.
+							ExternalConnection leftRepair1 = repare.getExternalConnection(Helix.RIGHT);
 							if (leftRepair1.isFixedLengthOnly())
 							{
 								hasFixedWidth = true;
@@ -555,8 +553,8 @@ namespace drasalix.helix
 						ConnectedObject repare = top.getConnectToObject();
 						while (!hasFixedHeight && repare != null && !repare.isBar())
 						{
-							// Index 2 is TOP, so the walk goes upward from the top neighbour.
-							ExternalConnection bottomRepare1 = repare.getExternalConnection(2);
+							// The walk goes upward from the top neighbour.
+							ExternalConnection bottomRepare1 = repare.getExternalConnection(Helix.TOP);
 							if (bottomRepare1.isFixedLengthOnly())
 							{
 								hasFixedHeight = true;
@@ -569,8 +567,8 @@ namespace drasalix.helix
 						repare = bottom.getConnectToObject();
 						while (!hasFixedHeight && repare != null && !repare.isBar())
 						{
-							// Index 3 is BOTTOM, so the walk goes downward.
-							ExternalConnection topRepair = repare.getExternalConnection(3);
+							// The walk goes downward.
+							ExternalConnection topRepair = repare.getExternalConnection(Helix.BOTTOM);
 							if (topRepair.isFixedLengthOnly())
 							{
 								hasFixedHeight = true;

@@ -949,15 +949,15 @@ namespace drasalix.helix.core
 				{
 					double needLength = ((double) trialLength * flexibilities[i]) / sumFlexibility;
 					if (needLength < preferred[i])
-						return 1;
+						return NEED_BIGGER;
 					else if ((int) System.Math.Round(needLength) == preferred[i])
 						needExact = true;
 				}
 				
 				if (needExact)
-					return 0;
+					return JUST_THE_RIGHT_SIZE;
 				else
-					return - 1;
+					return NEED_SMALLER;
 			}
 			
 			private void  addToMinimumLength(int length, bool spring)

@@ -238,14 +238,12 @@ namespace drasalix.helix.core
             connection.Length = length;
             connection.Flexibility = flexibility;
 
-            // Length type 0 means preferred, 1 means minimum and 2 means fixed, as the cases pair
-            // them.
             switch (constraint)
             {
                 case RapidLayoutConstraint.SPRING_ONLY:
                     // The control is spring.
                     connection.setStretchy(true);
-                    connection.LengthType = 2;
+                    connection.LengthType = Connection.FIXED_LENGTH;
                     // Spring only is a fixed length of 0 that can stretch, so any length passed in
                     // is discarded.
                     connection.Length = 0;
@@ -253,39 +251,39 @@ namespace drasalix.helix.core
                 case RapidLayoutConstraint.SPRING_AND_MINIMUM_LENGTH:
                     // The control is spring and also has a minimum length.
                     connection.setStretchy(true);
-                    connection.LengthType = 1;
+                    connection.LengthType = Connection.MINIMUM_LENGTH;
                     break;
                 case RapidLayoutConstraint.SPRING_AND_PREFERRED_LENGTH:
                     // The control is spring and also has a preferred length.
                     connection.setStretchy(true);
-                    connection.LengthType = 0;
+                    connection.LengthType = Connection.PREFERRED_LENGTH;
                     break;
                 case RapidLayoutConstraint.SPRING_AND_FIXED_LENGTH:
                     // The control is spring but also has a fixed length.
                     connection.setStretchy(true);
-                    connection.LengthType = 2;
+                    connection.LengthType = Connection.FIXED_LENGTH;
                     break;
                 case RapidLayoutConstraint.PREFERRED_LENGTH:
                     // The control has a fixed preferred length.
                     connection.setStretchy(false);
-                    connection.LengthType = 0;
+                    connection.LengthType = Connection.PREFERRED_LENGTH;
                     break;
                 case RapidLayoutConstraint.MINIMUM_LENGTH:
                     // The control has a fixed minimum length.
                     connection.setStretchy(false);
-                    connection.LengthType = 1;
+                    connection.LengthType = Connection.MINIMUM_LENGTH;
                     break;
                 case RapidLayoutConstraint.ZERO_LENGTH:
                     // The control has a length which must be zero.
                     connection.setStretchy(false);
-                    connection.LengthType = 2;
+                    connection.LengthType = Connection.FIXED_LENGTH;
                     // Any length passed in is discarded here as well.
                     connection.Length = 0;
                     break;
                 case RapidLayoutConstraint.FIXED_LENGTH:
                     // The control has a length which must be the supplied length.
                     connection.setStretchy(false);
-                    connection.LengthType = 2;
+                    connection.LengthType = Connection.FIXED_LENGTH;
                     break;
                 case RapidLayoutConstraint.DEFAULT:
                     // The control keeps its default characteristic.

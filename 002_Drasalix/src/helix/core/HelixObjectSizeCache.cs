@@ -9,7 +9,7 @@ namespace drasalix.helix.core {
         /// <summary>
         /// Any direction other than this value is treated as vertical by every getter below.
         /// </summary>
-        private const int HORIZONTAL = 6;
+        private const int HORIZONTAL = Helix.WIDTH;
 
         private IDictionary preferredSizes =
             new Hashtable();

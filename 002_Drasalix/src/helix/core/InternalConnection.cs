@@ -10,7 +10,7 @@ namespace drasalix.helix.core
 		public const int SIZE = Helix.INTERNAL;
 		private void InitBlock() 
 		{
-			direction = 6;
+			direction = WIDTH;
 		}
 		virtual public JustifyGroup JustifyGroup
 		{
@@ -46,7 +46,7 @@ namespace drasalix.helix.core
 		/// </summary>
 		public override bool isFixedLength()
 		{
-			return ((justifyGroup != null) || (LengthType == 2));
+			return ((justifyGroup != null) || (LengthType == FIXED_LENGTH));
 		}
 
 		public bool isJustified()
@@ -56,17 +56,17 @@ namespace drasalix.helix.core
 
 		public override bool isMinimumLength()
 		{
-			return ((justifyGroup == null) && (LengthType == 1));
+			return ((justifyGroup == null) && (LengthType == MINIMUM_LENGTH));
 		}
 
 		public override bool isPreferredLength()
 		{
-			return ((justifyGroup == null) && (LengthType == 0));
+			return ((justifyGroup == null) && (LengthType == PREFERRED_LENGTH));
 		}
 		
 		public InternalConnection(int direction):base()
 		{
-			// InitBlock sets a default direction of 6, and the constructor argument then
+			// InitBlock sets a default direction of WIDTH, and the constructor argument then
 			// overwrites it straight away.
 			InitBlock();
 			this.direction = direction;
