@@ -489,32 +489,32 @@ namespace drasalix.helix
 					// without this search.
 					if (!hasFixedWidth && !chain.InError)
 					{
-						ConnectedObject repare = left.getConnectToObject();
-						while (!hasFixedWidth && repare != null && !repare.isBar())
+						ConnectedObject neighbour = left.getConnectToObject();
+						while (!hasFixedWidth && neighbour != null && !neighbour.isBar())
 						{
 							// This walks leftward from neighbour to neighbour.
-							ExternalConnection rightRepare1 = repare.getExternalConnection(Helix.LEFT);
-							if (rightRepare1.isFixedLengthOnly())
+							ExternalConnection neighbourLeft = neighbour.getExternalConnection(Helix.LEFT);
+							if (neighbourLeft.isFixedLengthOnly())
 							{
 								hasFixedWidth = true;
-								left = rightRepare1;
+								left = neighbourLeft;
 								break;
 							}
-							repare = rightRepare1.getConnectToObject();
+							neighbour = neighbourLeft.getConnectToObject();
 						}
 
-						repare = right.getConnectToObject();
-						while (!hasFixedWidth && repare != null && !repare.isBar())
+						neighbour = right.getConnectToObject();
+						while (!hasFixedWidth && neighbour != null && !neighbour.isBar())
 						{
 							// The walk from the right neighbour goes rightward.
-							ExternalConnection leftRepair1 = repare.getExternalConnection(Helix.RIGHT);
-							if (leftRepair1.isFixedLengthOnly())
+							ExternalConnection neighbourRight = neighbour.getExternalConnection(Helix.RIGHT);
+							if (neighbourRight.isFixedLengthOnly())
 							{
 								hasFixedWidth = true;
-								right = leftRepair1;
+								right = neighbourRight;
 								break;
 							}
-							repare = leftRepair1.getConnectToObject();
+							neighbour = neighbourRight.getConnectToObject();
 						}
 					}
 					// hasFixedWidth can stay true from the bar-chain loop, or be set by the search
@@ -550,32 +550,32 @@ namespace drasalix.helix
 				{
 					if (!hasFixedHeight && !chain.InError)
 					{
-						ConnectedObject repare = top.getConnectToObject();
-						while (!hasFixedHeight && repare != null && !repare.isBar())
+						ConnectedObject neighbour = top.getConnectToObject();
+						while (!hasFixedHeight && neighbour != null && !neighbour.isBar())
 						{
 							// The walk goes upward from the top neighbour.
-							ExternalConnection bottomRepare1 = repare.getExternalConnection(Helix.TOP);
-							if (bottomRepare1.isFixedLengthOnly())
+							ExternalConnection neighbourTop = neighbour.getExternalConnection(Helix.TOP);
+							if (neighbourTop.isFixedLengthOnly())
 							{
 								hasFixedHeight = true;
-								top = bottomRepare1;
+								top = neighbourTop;
 								break;
 							}
-							repare = bottomRepare1.getConnectToObject();
+							neighbour = neighbourTop.getConnectToObject();
 						}
 
-						repare = bottom.getConnectToObject();
-						while (!hasFixedHeight && repare != null && !repare.isBar())
+						neighbour = bottom.getConnectToObject();
+						while (!hasFixedHeight && neighbour != null && !neighbour.isBar())
 						{
 							// The walk goes downward.
-							ExternalConnection topRepair = repare.getExternalConnection(Helix.BOTTOM);
-							if (topRepair.isFixedLengthOnly())
+							ExternalConnection neighbourBottom = neighbour.getExternalConnection(Helix.BOTTOM);
+							if (neighbourBottom.isFixedLengthOnly())
 							{
 								hasFixedHeight = true;
-								bottom = topRepair;
+								bottom = neighbourBottom;
 								break;
 							}
-							repare = topRepair.getConnectToObject();
+							neighbour = neighbourBottom.getConnectToObject();
 						}
 					}
 					if (hasFixedHeight)
