@@ -404,15 +404,14 @@ namespace drasalix.helix
 			while (chainI.MoveNext())
 			{
 				Chain chain = (Chain) chainI.Current;
-				// Helix.LEFT is 0, so this passes the same start offset as the horizontal loops.
-				chain.arrange(sizer, Helix.LEFT, dimension.Height);
+				chain.arrange(sizer, 0, dimension.Height);
 			}
 			
 			chainI = verticalChains.GetEnumerator();
 			while (chainI.MoveNext())
 			{
 				Chain chain = (Chain) chainI.Current;
-				chain.arrange(sizer, Helix.LEFT, dimension.Height);
+				chain.arrange(sizer, 0, dimension.Height);
 			}
 		}
 		
@@ -536,9 +535,9 @@ namespace drasalix.helix
 				{
 					if (hasFixedHeight)
 					{
-						chain.optimise(sizer, Helix.LEFT, dimension.Height, top, bottom, connectedObjectToHold);
+						chain.optimise(sizer, 0, dimension.Height, top, bottom, connectedObjectToHold);
 					}
-					chain.arrange(sizer, Helix.LEFT, dimension.Height);
+					chain.arrange(sizer, 0, dimension.Height);
 				}
 			}
 			
@@ -580,9 +579,9 @@ namespace drasalix.helix
 					}
 					if (hasFixedHeight)
 					{
-						chain.optimise(sizer, Helix.LEFT, dimension.Height, top, bottom, connectedObjectToHold);
+						chain.optimise(sizer, 0, dimension.Height, top, bottom, connectedObjectToHold);
 					}
-					chain.arrange(sizer, Helix.LEFT, dimension.Height);
+					chain.arrange(sizer, 0, dimension.Height);
 				}
 			}
 		}
@@ -851,7 +850,7 @@ namespace drasalix.helix
 
             SupportClass.SetSupport objSet = new SupportClass.HashSetSupport();
             objSet.AddAll(objects);
-            System.Collections.ArrayList errors = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(EXTERNAL));
+            System.Collections.ArrayList errors = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(10));
 
             // horizontalChains
 
@@ -904,7 +903,7 @@ namespace drasalix.helix
 
             SupportClass.SetSupport objSet = new SupportClass.HashSetSupport();
             objSet.AddAll(objects);
-            System.Collections.ArrayList errors = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(EXTERNAL));
+            System.Collections.ArrayList errors = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(10));
 
             // verticalChains
 
@@ -1070,8 +1069,7 @@ namespace drasalix.helix
 				while (helixObjI.MoveNext())
 				{
 					connectedObject = (ConnectedObject) helixObjI.Current;
-					// Helix.EXTERNAL is used only as an initial capacity here (10).
-					System.Collections.ArrayList betweenChain = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(Helix.EXTERNAL));
+					System.Collections.ArrayList betweenChain = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(10));
 					// For the first bar previous is null, so this chain runs from the start edge
 					// to that bar.
 					makeChains(betweenChain, direction, previous, connectedObject);
@@ -1083,7 +1081,7 @@ namespace drasalix.helix
 				if (connectedObject != null)
 				{
 					// external
-					System.Collections.ArrayList externalChain = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(Helix.EXTERNAL));
+					System.Collections.ArrayList externalChain = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(10));
 					makeChains(externalChain, direction, connectedObject, null);
 					connectedObject.getExternalConnection(last).Chains = externalChain;
 				}
@@ -1260,7 +1258,7 @@ namespace drasalix.helix
 			if (connectedObject == null)
 				return;
 			dirty = true;
-			System.Collections.ArrayList jgToRemove = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(EXTERNAL));
+			System.Collections.ArrayList jgToRemove = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(10));
 			System.Collections.IEnumerator jgI = justifyGroups.GetEnumerator();
 			while (jgI.MoveNext())
 			{
@@ -1318,7 +1316,7 @@ namespace drasalix.helix
 		/// </summary>
 		public virtual void  removeFromJustifyGroup(ConnectedObject connectedObject, int direction)
 		{
-			System.Collections.ArrayList jgToRemove = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(EXTERNAL));
+			System.Collections.ArrayList jgToRemove = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(10));
 			System.Collections.IEnumerator jgI = justifyGroups.GetEnumerator();
 			while (jgI.MoveNext())
 			{
