@@ -458,7 +458,7 @@ namespace Drasalix.RapidLayout{
 				if (helixObject is GuideProxy){
 					component = ((GuideProxy)helixObject).getGuide();
 				} else {
-					component = (System.Windows.Forms.Control)((HComponent) helixObject.getObject()).get();
+					component = ((HComponent) helixObject.getObject()).get();
 				}
 			}
 			SetComponentName();

@@ -73,12 +73,12 @@ namespace drasalix.helix.core
 				if (this.chain.Count > 0)
 				{
 					// aligning chain, so both ends must be boundbed by a guide or bar
-					ExternalConnection backConnection = (ExternalConnection) ((ConnectedObject) chain[0]).getExternalConnection(backwards);
+					ExternalConnection backConnection = ((ConnectedObject) chain[0]).getExternalConnection(backwards);
 					ConnectedObject backObject = backConnection.ConnectToObject;
 					if (backObject != null && !backObject.isBar())
 						return false;
 					
-					ExternalConnection frontConnection = (ExternalConnection) ((ConnectedObject) chain[chain.Count - 1]).getExternalConnection(forwards);
+					ExternalConnection frontConnection = ((ConnectedObject) chain[chain.Count - 1]).getExternalConnection(forwards);
 					ConnectedObject frontObject = frontConnection.ConnectToObject;
 					if (frontObject != null && !frontObject.isBar())
 						return false;
@@ -274,7 +274,7 @@ namespace drasalix.helix.core
 				int currentFrontEdgePosition = frontEdgePosition;
 				
 				// check for a guide at the start of the chain
-				ExternalConnection backConnection = (ExternalConnection) ((ConnectedObject) chain[0]).getExternalConnection(backwards);
+				ExternalConnection backConnection = ((ConnectedObject) chain[0]).getExternalConnection(backwards);
 				ConnectedObject backObject = backConnection.ConnectToObject;
 				if (backObject == null)
 				{
@@ -296,7 +296,7 @@ namespace drasalix.helix.core
 				}
 				
 				// check for a guide at the end of the chain
-				ExternalConnection frontConnection = (ExternalConnection) ((ConnectedObject) chain[chain.Count - 1]).getExternalConnection(forwards);
+				ExternalConnection frontConnection = ((ConnectedObject) chain[chain.Count - 1]).getExternalConnection(forwards);
 				ConnectedObject frontObject = frontConnection.ConnectToObject;
 				if (frontObject == null)
 				{
