@@ -76,35 +76,35 @@ namespace drasalix.helix
 
 		static RapidLayoutConstraints()
 		{
-			// The EXTERNAL presets set both internal and external codes to 0 and then give all
-			// four sides the same code (1, 2, 3, 5 or 6).
-			EXTERNAL_SPRINGS = new RapidLayoutConstraints(0, 0, 1);
-			EXTERNAL_PREFERRED_LENGTH = new RapidLayoutConstraints(0, 0, 6);
-			EXTERNAL_SPRINGS_AND_PREFERRED_LENGTH = new RapidLayoutConstraints(0, 0, 3);
-			EXTERNAL_MINIMUM_LENGTH = new RapidLayoutConstraints(0, 0, 5);
-			EXTERNAL_SPRINGS_AND_MINIMUM_LENGTH = new RapidLayoutConstraints(0, 0, 2);
+			// The EXTERNAL presets set both internal codes to 0 and then give all four sides the
+			// same code.
+			EXTERNAL_SPRINGS = new RapidLayoutConstraints(0, 0, RapidLayoutConstraint.SPRING_ONLY);
+			EXTERNAL_PREFERRED_LENGTH = new RapidLayoutConstraints(0, 0, RapidLayoutConstraint.PREFERRED_LENGTH);
+			EXTERNAL_SPRINGS_AND_PREFERRED_LENGTH = new RapidLayoutConstraints(0, 0, RapidLayoutConstraint.SPRING_AND_PREFERRED_LENGTH);
+			EXTERNAL_MINIMUM_LENGTH = new RapidLayoutConstraints(0, 0, RapidLayoutConstraint.MINIMUM_LENGTH);
+			EXTERNAL_SPRINGS_AND_MINIMUM_LENGTH = new RapidLayoutConstraints(0, 0, RapidLayoutConstraint.SPRING_AND_MINIMUM_LENGTH);
 
 			// The two-argument constructor leaves all four sides at their default code of 0, so
 			// only width and height are set here.
-			INTERNAL_SPRINGS = new RapidLayoutConstraints(1, 1);
-			INTERNAL_MINIMUM_LENGTH = new RapidLayoutConstraints(5, 5);
-			INTERNAL_PREFERRED_LENGTH = new RapidLayoutConstraints(6, 6);
-			INTERNAL_SPRINGS_AND_MINIMUM_LENGTH = new RapidLayoutConstraints(2, 2);
-			INTERNAL_SPRINGS_AND_PREFERRED_LENGTH = new RapidLayoutConstraints(3, 3);
+			INTERNAL_SPRINGS = new RapidLayoutConstraints(RapidLayoutConstraint.SPRING_ONLY, RapidLayoutConstraint.SPRING_ONLY);
+			INTERNAL_MINIMUM_LENGTH = new RapidLayoutConstraints(RapidLayoutConstraint.MINIMUM_LENGTH, RapidLayoutConstraint.MINIMUM_LENGTH);
+			INTERNAL_PREFERRED_LENGTH = new RapidLayoutConstraints(RapidLayoutConstraint.PREFERRED_LENGTH, RapidLayoutConstraint.PREFERRED_LENGTH);
+			INTERNAL_SPRINGS_AND_MINIMUM_LENGTH = new RapidLayoutConstraints(RapidLayoutConstraint.SPRING_AND_MINIMUM_LENGTH, RapidLayoutConstraint.SPRING_AND_MINIMUM_LENGTH);
+			INTERNAL_SPRINGS_AND_PREFERRED_LENGTH = new RapidLayoutConstraints(RapidLayoutConstraint.SPRING_AND_PREFERRED_LENGTH, RapidLayoutConstraint.SPRING_AND_PREFERRED_LENGTH);
 			
 			// WIDTH presets constrain only the width; height stays at code 0. HEIGHT presets below
 			// do the reverse.
-			WIDTH_SPRING = new RapidLayoutConstraints(1, 0);
-			WIDTH_MINIMUM_LENGTH = new RapidLayoutConstraints(5, 0);
-			WIDTH_PREFERRED_LENGTH = new RapidLayoutConstraints(6, 0);
-			WIDTH_SPRING_AND_MINIMUM_LENGTH = new RapidLayoutConstraints(2, 0);
-			WIDTH_SPRING_AND_PREFERRED_LENGTH = new RapidLayoutConstraints(3, 0);
+			WIDTH_SPRING = new RapidLayoutConstraints(RapidLayoutConstraint.SPRING_ONLY, 0);
+			WIDTH_MINIMUM_LENGTH = new RapidLayoutConstraints(RapidLayoutConstraint.MINIMUM_LENGTH, 0);
+			WIDTH_PREFERRED_LENGTH = new RapidLayoutConstraints(RapidLayoutConstraint.PREFERRED_LENGTH, 0);
+			WIDTH_SPRING_AND_MINIMUM_LENGTH = new RapidLayoutConstraints(RapidLayoutConstraint.SPRING_AND_MINIMUM_LENGTH, 0);
+			WIDTH_SPRING_AND_PREFERRED_LENGTH = new RapidLayoutConstraints(RapidLayoutConstraint.SPRING_AND_PREFERRED_LENGTH, 0);
 		
-			HEIGHT_SPRING = new RapidLayoutConstraints(0, 1);
-			HEIGHT_MINIMUM_LENGTH = new RapidLayoutConstraints(0, 5);
-			HEIGHT_PREFERRED_LENGTH = new RapidLayoutConstraints(0, 6);
-			HEIGHT_SPRING_AND_MINIMUM_LENGTH = new RapidLayoutConstraints(0, 2);
-			HEIGHT_SPRING_AND_PREFERRED_LENGTH = new RapidLayoutConstraints(0, 3);
+			HEIGHT_SPRING = new RapidLayoutConstraints(0, RapidLayoutConstraint.SPRING_ONLY);
+			HEIGHT_MINIMUM_LENGTH = new RapidLayoutConstraints(0, RapidLayoutConstraint.MINIMUM_LENGTH);
+			HEIGHT_PREFERRED_LENGTH = new RapidLayoutConstraints(0, RapidLayoutConstraint.PREFERRED_LENGTH);
+			HEIGHT_SPRING_AND_MINIMUM_LENGTH = new RapidLayoutConstraints(0, RapidLayoutConstraint.SPRING_AND_MINIMUM_LENGTH);
+			HEIGHT_SPRING_AND_PREFERRED_LENGTH = new RapidLayoutConstraints(0, RapidLayoutConstraint.SPRING_AND_PREFERRED_LENGTH);
 		}
 		
 		/// <summary> Initializes a new instance of the RapidLayoutConstraints class with the given 
