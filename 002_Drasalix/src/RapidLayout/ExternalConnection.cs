@@ -18,16 +18,15 @@ namespace Drasalix.RapidLayout{
 	public class ExternalConnection : Connection
 	{
 		/// <summary>
-		/// These side and length type codes are the integer values the helix connection expects,
-		/// and Update maps them back, so both directions must keep the same numbers.
+		/// The side and length type codes of the helix connection, which Update maps back.
 		/// </summary>
-		const int LEFT = 0;
-		const int RIGHT = 1;
-		const int TOP = 2;
-		const int BOTTOM = 3;
-		const int PREFERRED = 0;
-		const int MINIMUM = 1;
-		const int SPECIFIC = 2;
+		const int LEFT = drasalix.helix.Helix.LEFT;
+		const int RIGHT = drasalix.helix.Helix.RIGHT;
+		const int TOP = drasalix.helix.Helix.TOP;
+		const int BOTTOM = drasalix.helix.Helix.BOTTOM;
+		const int PREFERRED = drasalix.helix.core.Connection.PREFERRED_LENGTH;
+		const int MINIMUM = drasalix.helix.core.Connection.MINIMUM_LENGTH;
+		const int SPECIFIC = drasalix.helix.core.Connection.FIXED_LENGTH;
 
 		[NonSerialized()]
 		RapidLayoutPanel thisPanel;

@@ -50,17 +50,17 @@ namespace Drasalix.RapidLayout
             switch (alignment)
             {
                 case HorizontalAlignment.LeftAlign:
-                    // Type codes 22 to 25 must match the reverse mapping in UpdateFromJavaAligner.
-                    this.alignmentGroup.setType(23);
+                    // Type codes must match the reverse mapping in UpdateFromJavaAligner.
+                    this.alignmentGroup.setType(drasalix.helix.Helix.JUSTIFY_LEFT);
                     break;
                 case HorizontalAlignment.RightAlign:
-                    this.alignmentGroup.setType(22);
+                    this.alignmentGroup.setType(drasalix.helix.Helix.JUSTIFY_RIGHT);
                     break;
                 case HorizontalAlignment.Justify:
-                    this.alignmentGroup.setType(25);
+                    this.alignmentGroup.setType(drasalix.helix.Helix.JUSTIFY_EQUAL_LENGTH);
                     break;
                 case HorizontalAlignment.CenterAlign:
-                    this.alignmentGroup.setType(24);
+                    this.alignmentGroup.setType(drasalix.helix.Helix.JUSTIFY_CENTRE);
                     break;
                 default:
                     throw new Exception("Alignment exception");
@@ -113,16 +113,16 @@ namespace Drasalix.RapidLayout
             }
             switch (alignmentGroup.getType())
             {
-                case 23:
+                case drasalix.helix.Helix.JUSTIFY_LEFT:
                     alignment = HorizontalAlignment.LeftAlign;
                     break;
-                case 22:
+                case drasalix.helix.Helix.JUSTIFY_RIGHT:
                     alignment = HorizontalAlignment.RightAlign;
                     break;
-                case 25:
+                case drasalix.helix.Helix.JUSTIFY_EQUAL_LENGTH:
                     alignment = HorizontalAlignment.Justify;
                     break;
-                case 24:
+                case drasalix.helix.Helix.JUSTIFY_CENTRE:
                     alignment = HorizontalAlignment.CenterAlign;
                     break;
                 default:

@@ -19,7 +19,7 @@ namespace Drasalix.RapidLayout
         /// Group and type codes passed to the JustifyGroup; the four alignment codes must match
         /// those that UpdateFromJavaAligner maps back.
         /// </summary>
-        private const int VerticalGroup = 7;
+        private const int VerticalGroup = drasalix.helix.core.InternalConnection.HEIGHT;
         private const int BottomAlignType = 22;
         private const int TopAlignType = 23;
         private const int CenterAlignType = 24;

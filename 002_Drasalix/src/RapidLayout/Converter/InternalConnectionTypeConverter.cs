@@ -39,13 +39,13 @@ namespace Drasalix.RapidLayout.Converter
             {
                 // With flexibility 1 and no drag lock this is a preferred connection; the
                 // constraint and length are enough.
-                if (connection.DragLock == DragLock.Unlocked && connection.Flexibility == 1)     //Prefered Connection
+                if (connection.DragLock == DragLock.Unlocked && connection.Flexibility == drasalix.helix.core.Connection.DEFAULT_FLEXIBILITY)     //Prefered Connection
                 {
                     ConstructorInfo constructorInfo = typeof(InternalConnection).GetConstructor(new Type[]{typeof(Constraint),typeof(int)});
                     if (constructorInfo != null)
                         return new InstanceDescriptor(constructorInfo, new object[] {connection.Constraint, connection.Length});
                 }
-                else if (connection.DragLock == DragLock.Locked && connection.Flexibility == 1)     //Fixed Connection
+                else if (connection.DragLock == DragLock.Locked && connection.Flexibility == drasalix.helix.core.Connection.DEFAULT_FLEXIBILITY)     //Fixed Connection
                 {
                     // The same constraint and length with the drag lock set makes a fixed
                     // connection.
@@ -53,7 +53,7 @@ namespace Drasalix.RapidLayout.Converter
                     if (constructorInfo != null)
                         return new InstanceDescriptor(constructorInfo, new object[] {connection.Constraint, connection.Length, DragLock.Locked});
                 }
-                else if (connection.DragLock == DragLock.Unlocked && connection.Flexibility != 1)     //Weird - prefered  connection, but could be spring
+                else if (connection.DragLock == DragLock.Unlocked && connection.Flexibility != drasalix.helix.core.Connection.DEFAULT_FLEXIBILITY)     //Weird - prefered  connection, but could be spring
                 {
                     ConstructorInfo constructorInfo = typeof(InternalConnection).GetConstructor(new Type[]{typeof(Constraint),typeof(int), typeof(int)});
                     if (constructorInfo != null)
@@ -61,7 +61,7 @@ namespace Drasalix.RapidLayout.Converter
                 }
                 else
                 {
-                    if (connection.DragLock == DragLock.Locked && connection.Flexibility != 1)      //Weird - spring locked connection
+                    if (connection.DragLock == DragLock.Locked && connection.Flexibility != drasalix.helix.core.Connection.DEFAULT_FLEXIBILITY)      //Weird - spring locked connection
                     {
                         ConstructorInfo constructorInfo = typeof(InternalConnection).GetConstructor(new Type[]{typeof(Constraint),typeof(int), typeof(int), typeof(DragLock)});
                         if (constructorInfo != null)
@@ -72,7 +72,7 @@ namespace Drasalix.RapidLayout.Converter
             else       //Spring
             {
                 // A spring with flexibility 1 is rebuilt from the constraint alone.
-                if (connection.Flexibility == 1)
+                if (connection.Flexibility == drasalix.helix.core.Connection.DEFAULT_FLEXIBILITY)
                 {
                     ConstructorInfo constructorInfo = typeof(InternalConnection).GetConstructor(new Type[] { typeof(Constraint) });
                     if (constructorInfo != null)
