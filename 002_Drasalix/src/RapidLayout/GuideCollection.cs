@@ -71,38 +71,38 @@ namespace Drasalix.RapidLayout
         }
 
         // This will add a guide to the collection of Guides and return its index
-        public int Add(Guide Guide)
+        public int Add(Guide guide)
         {
-            int index = List.Add(Guide);
+            int index = List.Add(guide);
             return index;
         }
         
 
         // This method is used if you want to find the index of a guide within the collection.
-        public int IndexOf(Guide Guide)
+        public int IndexOf(Guide guide)
         {
-            return List.IndexOf(Guide);
+            return List.IndexOf(guide);
         }
 
 
         // Inserts a guide at the specified index.
-        public void Insert(int index, Guide Guide)
+        public void Insert(int index, Guide guide)
         {
-            List.Insert(index, Guide);
+            List.Insert(index, guide);
         }
 
 
         // Used when you want to remove a guide from the collection
-        public void Remove(Guide Guide)
+        public void Remove(Guide guide)
         {
-            panel.FireGuideRemoving(Guide);
-            List.Remove(Guide);
+            panel.FireGuideRemoving(guide);
+            List.Remove(guide);
         }
 
         // This method can be used if you need to check if a guide exists in the collection
-        public bool Contains(Guide Guide)
+        public bool Contains(Guide guide)
         {
-            return List.Contains(Guide);
+            return List.Contains(guide);
         }
     }
 }

@@ -8,8 +8,7 @@ namespace Drasalix.RapidLayout
         {
             get
             {
-                HorizontalGuide Guide = (HorizontalGuide)List[index];
-                return Guide;
+                return (HorizontalGuide)List[index];
             }
             // Assigning at an existing index removes the old guide and inserts the new one;
             // assigning at Count appends. An index beyond Count throws in Insert.

@@ -148,11 +148,11 @@ namespace Drasalix.RapidLayout
                 {
                     throw new Exception("Bar Exception");
                 }
-                System.Windows.Forms.Control javaObject = ((HComponent)holder.getObject()).get();
-                AlignerControl alignerControl = controls.Find(javaObject);
+                System.Windows.Forms.Control control = ((HComponent)holder.getObject()).get();
+                AlignerControl alignerControl = controls.Find(control);
                 if (alignerControl == null)
                 {
-                    controls.Add(javaObject);
+                    controls.Add(control);
                 }
                 else
                 {

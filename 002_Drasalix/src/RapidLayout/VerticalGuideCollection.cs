@@ -8,8 +8,7 @@ namespace Drasalix.RapidLayout
         {
             get
             {
-                VerticalGuide Guide = (VerticalGuide)List[index];
-                return Guide;
+                return (VerticalGuide)List[index];
             }
             // Assigning at an existing index removes the old guide and inserts the new one;
             // assigning at Count appends. An index beyond Count throws in Insert.

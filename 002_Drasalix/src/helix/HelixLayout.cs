@@ -220,8 +220,8 @@ namespace drasalix.helix
 			ConnectedObject connectedObject = helix.getConnectedObject(replace);
             // Throws if the component being replaced was never registered, since
             // getConnectedObject then gives nothing to cast.
-            HelixComponent hhcc = (HelixComponent)connectedObject.Object;
-            hhcc.setObject(replaceWith);
+            HelixComponent helixComponent = (HelixComponent)connectedObject.Object;
+            helixComponent.setObject(replaceWith);
             // Must be set before container.add so that the addLayoutComponent callback recognises
             // the component and does not add it again, and cleared straight afterwards.
             replacing = replaceWith;
