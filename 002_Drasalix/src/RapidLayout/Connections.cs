@@ -89,20 +89,17 @@ namespace Drasalix.RapidLayout {
 		public override System.String ToString()
 		{
 			// Written in the order left, top, right, bottom, not in the field order.
-			System.String result = System.String.Concat(new string[]{left.ShortName(), ", ", top.ShortName(), ", ", right.ShortName(), ", ", bottom.ShortName()});
-			return result;
+			return System.String.Concat(new string[]{left.ShortName(), ", ", top.ShortName(), ", ", right.ShortName(), ", ", bottom.ShortName()});
 		}
 		
 		internal System.String ToStringFull()
 		{
-			System.String result = System.String.Concat(new string[]{left.ToStringFull(), ", ", top.ToStringFull(), ", ", right.ToStringFull(), ", ", bottom.ToStringFull()});
-			return result;
+			return System.String.Concat(new string[]{left.ToStringFull(), ", ", top.ToStringFull(), ", ", right.ToStringFull(), ", ", bottom.ToStringFull()});
 		}
 		
 		internal System.String RemovedInfo()
 		{
-			System.String result = "Left:" + left.RemovedInfo() + ", Top:" + top.RemovedInfo() + ", Right:" + right.RemovedInfo() + ", Bottom:" + bottom.RemovedInfo();
-			return result;
+			return "Left:" + left.RemovedInfo() + ", Top:" + top.RemovedInfo() + ", Right:" + right.RemovedInfo() + ", Bottom:" + bottom.RemovedInfo();
 		}
 		
 		internal Connection GetConnection(int type)

@@ -151,9 +151,7 @@ namespace Drasalix.RapidLayout
 
 		internal override string GetPropertyName()
 		{
-			string propName;
-			propName = "Connections on " + thisPanel.Name + ".";
-			return propName;
+			return "Connections on " + thisPanel.Name + ".";
 		}
 
 		override public string ToString()

@@ -376,8 +376,7 @@ namespace Drasalix.RapidLayout {
 		}
 
 		public bool CanExtend(Object item) {
-			bool canExtend = item is Control && Controls.Contains((Control)item);
-			return canExtend;
+			return item is Control && Controls.Contains((Control)item);
 		}
 
 		private void RapidLayoutPanel_LocationChanged(object sender, EventArgs e) {

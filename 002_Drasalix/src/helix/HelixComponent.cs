@@ -44,15 +44,13 @@ namespace drasalix.helix
 		
 		public virtual Size MinimumSize {
 			get {
-				Size d = component.MinimumSize;
-				return d;
+				return component.MinimumSize;
 			}
 		}
 		
 		public virtual Size PreferredSize {
 			get {
-				Size d = component.PreferredSize;
-				return d;
+				return component.PreferredSize;
 			}
 		}
 		

@@ -62,8 +62,7 @@ namespace drasalix.helix
 			helix.add(new HelixComponent(component));
 			if (constraints != null && constraints is RapidLayoutConstraints)
             {
-                RapidLayoutConstraints rlconstraints = (RapidLayoutConstraints)constraints;
-                constrain(component, rlconstraints);
+                constrain(component, (RapidLayoutConstraints)constraints);
             }
 		}
 

@@ -329,8 +329,7 @@ namespace drasalix.helix.core
                 case ExternalConnection.BOTTOM:
                     return Preferred.getPreferredLength(this, getExternalConnection(connectionType).ConnectToObject, ExternalConnection.BOTTOM);
                 case InternalConnection.WIDTH:
-                    Size s = Object.PreferredSize;
-                    return s.Width;
+                    return Object.PreferredSize.Width;
                 case InternalConnection.HEIGHT:
                     return Object.PreferredSize.Height;
             }

@@ -26,8 +26,7 @@ namespace drasalix.helix.core {
 
         public virtual int getLocation(HelixObject helixObject, int direction) {
             if (direction == HORIZONTAL) {
-                Point point = helixObject.Location;
-                return point.X;
+                return helixObject.Location.X;
             } else {
                 return helixObject.Location.Y;
             }
@@ -35,8 +34,7 @@ namespace drasalix.helix.core {
 
         public virtual int getMinimumSize(HelixObject helixObject, int direction) {
             if (direction == HORIZONTAL) {
-                Size size = helixObject.MinimumSize;
-                return size.Width;
+                return helixObject.MinimumSize.Width;
             } else {
                 return helixObject.MinimumSize.Height;
             }
@@ -54,8 +52,7 @@ namespace drasalix.helix.core {
 
         public virtual int getSize(HelixObject helixObject, int direction) {
             if (direction == HORIZONTAL) {
-                Size size = helixObject.Size;
-                return size.Width;
+                return helixObject.Size.Width;
             } else {
                 return helixObject.Size.Height;
             }

@@ -30,8 +30,7 @@ namespace drasalix.helix.net
 			get
 			{
 				// Always four zeros, because the container adds no inset.
-				int[] insets = new int[4];
-				return insets;
+				return new int[4];
 			}
 		}
 	}

@@ -55,19 +55,11 @@ namespace drasalix.helix.net {
 		/// </summary>
 		/// <param name="control"></param>
         public virtual void layoutContainer(Control control) {
-            int width;
-            {
-                // DisplayRectangle is used rather than Size so that padding and scroll offsets of
-                // the container are excluded from the area the helix fills.
-                Rectangle tmpRectangle = control.DisplayRectangle;
-                width = tmpRectangle.Width;
-            }
+            // DisplayRectangle is used rather than Size so that padding and scroll offsets of
+            // the container are excluded from the area the helix fills.
+            int width = control.DisplayRectangle.Width;
 
-            int height;
-            {
-                Rectangle tmpRectangle = control.DisplayRectangle;
-                height = tmpRectangle.Height;
-            }
+            int height = control.DisplayRectangle.Height;
 
             // The helix is always laid out to the container's current display area, so a container
             // with zero width or height is passed through unchanged.
@@ -102,10 +94,9 @@ namespace drasalix.helix.net {
             // added with no constraints.
             if (constraints != null) {
                 if (constraints is RapidLayoutConstraints) {
-                    RapidLayoutConstraints r = (RapidLayoutConstraints) constraints;
                     // Constraints are applied only after the component is added, since the builder
                     // needs the connected object to exist.
-                    constrain(w, r);
+                    constrain(w, (RapidLayoutConstraints) constraints);
                 }
             }
         }
