@@ -565,24 +565,24 @@ namespace Drasalix.RapidLayout {
 						existingConnections.SetConnectedObject(this, co);
 					}
 				} else {
-					bool foundConnectionToNewGuide = false;
+					bool foundConnectionToAddedControl = false;
 					if (existingConnections.Left.ReAdded(addedControl)) {
-						foundConnectionToNewGuide = true;
+						foundConnectionToAddedControl = true;
 						log("Re added left", existingConnections, addedControl);
 					}
 					if (existingConnections.Right.ReAdded(addedControl)) {
-						foundConnectionToNewGuide = true;
+						foundConnectionToAddedControl = true;
 						log("Re added right", existingConnections, addedControl);
 					}
 					if (existingConnections.Top.ReAdded(addedControl)) {
-						foundConnectionToNewGuide = true;
+						foundConnectionToAddedControl = true;
 						log("Re added top", existingConnections, addedControl);
 					}
 					if (existingConnections.Bottom.ReAdded(addedControl)) {
-						foundConnectionToNewGuide = true;
+						foundConnectionToAddedControl = true;
 						log("Re added bottom", existingConnections, addedControl);
 					}
-					if (foundConnectionToNewGuide) {
+					if (foundConnectionToAddedControl) {
 						drasalix.helix.core.ConnectedObject co = layout.getConnectedObject(existingControl);
 						if (co != null) {
 							existingConnections.SetConnectedObject(this, co);

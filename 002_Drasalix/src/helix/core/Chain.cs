@@ -143,7 +143,7 @@ namespace drasalix.helix.core
 			
 		}
 
-		private bool newMethod = true;
+		private bool lockShortSprings = true;
 
 		/// <summary>
 		/// Builds the chain that contains seed, using only objects in candidates and stopping
@@ -345,7 +345,7 @@ namespace drasalix.helix.core
 			
 			// there's excess space .. we can assign out to make sure
 			// the springs get their preferred length
-			else if (newMethod && accumulator.SumFlexibility > 0 && excessSpace >= 0)
+			else if (lockShortSprings && accumulator.SumFlexibility > 0 && excessSpace >= 0)
 			{
 				// Springs whose even share would be shorter than their own length are locked at
 				// that length. Their length is then removed from the pool, and the pass repeats
@@ -371,7 +371,7 @@ namespace drasalix.helix.core
 			// springIndex has to step through springs in the same order that accumlateLengths
 			// recorded them: each external back connection, then the internal connection, for each
 			// member.
-			bool useLocks = (newMethod && excessSpace > 0);
+			bool useLocks = (lockShortSprings && excessSpace > 0);
 			while (iterator.MoveNext())
 			{
 				currentObject = (ConnectedObject) iterator.Current;
