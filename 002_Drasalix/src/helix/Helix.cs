@@ -181,8 +181,7 @@ namespace drasalix.helix
 		{
 			dirty = true;
 
-			ConnectedObject helixObj = new ConnectedObject(helixObject);
-			objects.Add(helixObj);
+			objects.Add(new ConnectedObject(helixObject));
 		}
 		
 		internal virtual void  applyExternalConstraintsBetween(HelixGroup group, RapidLayoutConstraints constraints)
