@@ -19,7 +19,7 @@ namespace Drasalix.RapidLayout
         /// Group and type codes passed to the JustifyGroup; the four alignment codes must match
         /// those that UpdateFromJavaAligner maps back.
         /// </summary>
-        private const int VerticalGroup = 7;
+        private const int VerticalGroup = drasalix.helix.core.InternalConnection.HEIGHT;
         private const int BottomAlignType = 22;
         private const int TopAlignType = 23;
         private const int CenterAlignType = 24;
@@ -148,11 +148,11 @@ namespace Drasalix.RapidLayout
                 {
                     throw new Exception("Bar Exception");
                 }
-                System.Windows.Forms.Control javaObject = ((HComponent)holder.getObject()).get();
-                AlignerControl alignerControl = controls.Find(javaObject);
+                System.Windows.Forms.Control control = ((HComponent)holder.getObject()).get();
+                AlignerControl alignerControl = controls.Find(control);
                 if (alignerControl == null)
                 {
-                    controls.Add(javaObject);
+                    controls.Add(control);
                 }
                 else
                 {

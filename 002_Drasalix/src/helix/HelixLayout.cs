@@ -62,8 +62,7 @@ namespace drasalix.helix
 			helix.add(new HelixComponent(component));
 			if (constraints != null && constraints is RapidLayoutConstraints)
             {
-                RapidLayoutConstraints rlconstraints = (RapidLayoutConstraints)constraints;
-                constrain(component, rlconstraints);
+                constrain(component, (RapidLayoutConstraints)constraints);
             }
 		}
 
@@ -220,8 +219,8 @@ namespace drasalix.helix
 			ConnectedObject connectedObject = helix.getConnectedObject(replace);
             // Throws if the component being replaced was never registered, since
             // getConnectedObject then gives nothing to cast.
-            HelixComponent hhcc = (HelixComponent)connectedObject.Object;
-            hhcc.setObject(replaceWith);
+            HelixComponent helixComponent = (HelixComponent)connectedObject.Object;
+            helixComponent.setObject(replaceWith);
             // Must be set before container.add so that the addLayoutComponent callback recognises
             // the component and does not add it again, and cleared straight afterwards.
             replacing = replaceWith;

@@ -57,7 +57,6 @@ namespace drasalix.helix.core
         {
             get
             {
-                HelixObject object_Renamed = this.object_Renamed;
                 return object_Renamed.Type;
             }
         }
@@ -105,14 +104,14 @@ namespace drasalix.helix.core
         /// and the right of a vertical one, which keep a fixed preferred length. Other objects start 10 from the left and top
         /// and take their preferred size.
         /// </summary>
-        public ConnectedObject(HelixObject object_Renamed)
+        public ConnectedObject(HelixObject helixObject)
         {
             InitBlock();
-            this.object_Renamed = object_Renamed;
+            this.object_Renamed = helixObject;
 
-            if (object_Renamed is HelixBar)
+            if (helixObject is HelixBar)
             {
-                if (((HelixBar)object_Renamed).Orientation == HelixBar.HORIZONTAL)
+                if (((HelixBar)helixObject).Orientation == HelixBar.HORIZONTAL)
                 {
                     applyConstraint(ExternalConnection.RIGHT, RapidLayoutConstraint.SPRING_AND_PREFERRED_LENGTH);
                     applyConstraint(ExternalConnection.BOTTOM, RapidLayoutConstraint.PREFERRED_LENGTH);
@@ -145,7 +144,7 @@ namespace drasalix.helix.core
         public virtual HelixBar getBar()
         {
             // Throws InvalidCastException when the object is not a HelixBar; check isBar first.
-            return ((HelixBar)(HelixBar)object_Renamed);
+            return (HelixBar)object_Renamed;
         }
         /// <summary>
         /// Fixed-length constraints need an explicit length, so they are rejected here; other
@@ -239,14 +238,12 @@ namespace drasalix.helix.core
             connection.Length = length;
             connection.Flexibility = flexibility;
 
-            // Length type 0 means preferred, 1 means minimum and 2 means fixed, as the cases pair
-            // them.
             switch (constraint)
             {
                 case RapidLayoutConstraint.SPRING_ONLY:
                     // The control is spring.
                     connection.setStretchy(true);
-                    connection.LengthType = 2;
+                    connection.LengthType = Connection.FIXED_LENGTH;
                     // Spring only is a fixed length of 0 that can stretch, so any length passed in
                     // is discarded.
                     connection.Length = 0;
@@ -254,39 +251,39 @@ namespace drasalix.helix.core
                 case RapidLayoutConstraint.SPRING_AND_MINIMUM_LENGTH:
                     // The control is spring and also has a minimum length.
                     connection.setStretchy(true);
-                    connection.LengthType = 1;
+                    connection.LengthType = Connection.MINIMUM_LENGTH;
                     break;
                 case RapidLayoutConstraint.SPRING_AND_PREFERRED_LENGTH:
                     // The control is spring and also has a preferred length.
                     connection.setStretchy(true);
-                    connection.LengthType = 0;
+                    connection.LengthType = Connection.PREFERRED_LENGTH;
                     break;
                 case RapidLayoutConstraint.SPRING_AND_FIXED_LENGTH:
                     // The control is spring but also has a fixed length.
                     connection.setStretchy(true);
-                    connection.LengthType = 2;
+                    connection.LengthType = Connection.FIXED_LENGTH;
                     break;
                 case RapidLayoutConstraint.PREFERRED_LENGTH:
                     // The control has a fixed preferred length.
                     connection.setStretchy(false);
-                    connection.LengthType = 0;
+                    connection.LengthType = Connection.PREFERRED_LENGTH;
                     break;
                 case RapidLayoutConstraint.MINIMUM_LENGTH:
                     // The control has a fixed minimum length.
                     connection.setStretchy(false);
-                    connection.LengthType = 1;
+                    connection.LengthType = Connection.MINIMUM_LENGTH;
                     break;
                 case RapidLayoutConstraint.ZERO_LENGTH:
                     // The control has a length which must be zero.
                     connection.setStretchy(false);
-                    connection.LengthType = 2;
+                    connection.LengthType = Connection.FIXED_LENGTH;
                     // Any length passed in is discarded here as well.
                     connection.Length = 0;
                     break;
                 case RapidLayoutConstraint.FIXED_LENGTH:
                     // The control has a length which must be the supplied length.
                     connection.setStretchy(false);
-                    connection.LengthType = 2;
+                    connection.LengthType = Connection.FIXED_LENGTH;
                     break;
                 case RapidLayoutConstraint.DEFAULT:
                     // The control keeps its default characteristic.
@@ -332,8 +329,7 @@ namespace drasalix.helix.core
                 case ExternalConnection.BOTTOM:
                     return Preferred.getPreferredLength(this, getExternalConnection(connectionType).ConnectToObject, ExternalConnection.BOTTOM);
                 case InternalConnection.WIDTH:
-                    Size s = Object.PreferredSize;
-                    return s.Width;
+                    return Object.PreferredSize.Width;
                 case InternalConnection.HEIGHT:
                     return Object.PreferredSize.Height;
             }

@@ -9,42 +9,40 @@ namespace drasalix.helix.core {
         /// <summary>
         /// Any direction other than this value is treated as vertical by every getter below.
         /// </summary>
-        private const int HORIZONTAL = 6;
+        private const int HORIZONTAL = Helix.WIDTH;
 
         private IDictionary preferredSizes =
             new Hashtable();
         public HelixObjectSizeCache() {}
 
-        public virtual void add(HelixObject object_Renamed) {
+        public virtual void add(HelixObject helixObject) {
             // Re-adding an object overwrites its stored snapshot with the current preferred size.
-            preferredSizes[object_Renamed] = object_Renamed.PreferredSize;
+            preferredSizes[helixObject] = helixObject.PreferredSize;
         }
 
         public virtual void clear() {
             preferredSizes.Clear();
         }
 
-        public virtual int getLocation(HelixObject object_Renamed, int direction) {
+        public virtual int getLocation(HelixObject helixObject, int direction) {
             if (direction == HORIZONTAL) {
-                Point point = object_Renamed.Location;
-                return point.X;
+                return helixObject.Location.X;
             } else {
-                return object_Renamed.Location.Y;
+                return helixObject.Location.Y;
             }
         }
 
-        public virtual int getMinimumSize(HelixObject object_Renamed, int direction) {
+        public virtual int getMinimumSize(HelixObject helixObject, int direction) {
             if (direction == HORIZONTAL) {
-                Size size = object_Renamed.MinimumSize;
-                return size.Width;
+                return helixObject.MinimumSize.Width;
             } else {
-                return object_Renamed.MinimumSize.Height;
+                return helixObject.MinimumSize.Height;
             }
         }
-        public virtual int getPreferredSize(HelixObject object_Renamed, int direction) {
+        public virtual int getPreferredSize(HelixObject helixObject, int direction) {
             // The object must have been added since the last clear; the unboxing cast fails for an
             // object with no entry.
-            Size size = (Size)preferredSizes[object_Renamed];
+            Size size = (Size)preferredSizes[helixObject];
             if (direction == HORIZONTAL) {
                 return size.Width;
             } else {
@@ -52,12 +50,11 @@ namespace drasalix.helix.core {
             }
         }
 
-        public virtual int getSize(HelixObject object_Renamed, int direction) {
+        public virtual int getSize(HelixObject helixObject, int direction) {
             if (direction == HORIZONTAL) {
-                Size size = object_Renamed.Size;
-                return size.Width;
+                return helixObject.Size.Width;
             } else {
-                return object_Renamed.Size.Height;
+                return helixObject.Size.Height;
             }
         }
     }

@@ -73,12 +73,12 @@ namespace drasalix.helix.core
 				if (this.chain.Count > 0)
 				{
 					// aligning chain, so both ends must be boundbed by a guide or bar
-					ExternalConnection backConnection = (ExternalConnection) ((ConnectedObject) chain[0]).getExternalConnection(backwards);
+					ExternalConnection backConnection = ((ConnectedObject) chain[0]).getExternalConnection(backwards);
 					ConnectedObject backObject = backConnection.ConnectToObject;
 					if (backObject != null && !backObject.isBar())
 						return false;
 					
-					ExternalConnection frontConnection = (ExternalConnection) ((ConnectedObject) chain[chain.Count - 1]).getExternalConnection(forwards);
+					ExternalConnection frontConnection = ((ConnectedObject) chain[chain.Count - 1]).getExternalConnection(forwards);
 					ConnectedObject frontObject = frontConnection.ConnectToObject;
 					if (frontObject != null && !frontObject.isBar())
 						return false;
@@ -143,13 +143,13 @@ namespace drasalix.helix.core
 			
 		}
 
-		private bool newMethod = true;
+		private bool lockShortSprings = true;
 
 		/// <summary>
-		/// Builds the chain that contains object_Renamed, using only objects in set_Renamed and
-		/// stopping before start and end. If the walk hits a null link or a loop, chain stays null.
+		/// Builds the chain that contains seed, using only objects in candidates and stopping
+		/// before start and end. If the walk hits a null link or a loop, chain stays null.
 		/// </summary>
-		public Chain(HelixObjectSizeCache sizeCache, int orientation, ConnectedObject object_Renamed, SupportClass.SetSupport set_Renamed, ConnectedObject start, ConnectedObject end)
+		public Chain(HelixObjectSizeCache sizeCache, int orientation, ConnectedObject seed, SupportClass.SetSupport candidates, ConnectedObject start, ConnectedObject end)
 		{
 			this.sizeCache = sizeCache;
 			this.orientation = orientation;
@@ -167,25 +167,25 @@ namespace drasalix.helix.core
 				throw new System.SystemException("Invalid orientation");
 			
 			// With no seed object, chain stays null, and Empty then reports true.
-			if (object_Renamed == null)
+			if (seed == null)
 				return ;
 			
-			System.Collections.ArrayList tempChain = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(10));
-			ConnectedObject currentObject = object_Renamed;
-			ConnectedObject tempObject = currentObject.getExternalConnection(forwards).ConnectToObject;
+			System.Collections.ArrayList members = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList(10));
+			ConnectedObject currentObject = seed;
+			ConnectedObject nextObject = currentObject.getExternalConnection(forwards).ConnectToObject;
 			// First pass: walks forwards to find the last member. Only the loop checks need
-			// tempChain here, so it is cleared afterwards.
-			while (tempObject != end && (tempObject == null || set_Renamed.Contains(tempObject)))
+			// members here, so it is cleared afterwards.
+			while (nextObject != end && (nextObject == null || candidates.Contains(nextObject)))
 			{
-				if (tempObject == null)
+				if (nextObject == null)
 					return ;
-				else if (tempObject == object_Renamed)
+				else if (nextObject == seed)
 				{
 					// its an infinte loop
 					error = true;
 					return ;
 				}
-				else if (tempChain.Contains(tempObject))
+				else if (members.Contains(nextObject))
 				{
 					// its an infinte loop
 					error = true;
@@ -193,23 +193,23 @@ namespace drasalix.helix.core
 				}
 				else
 				{
-					tempChain.Add(tempObject);
-					currentObject = tempObject;
-					tempObject = currentObject.getExternalConnection(forwards).ConnectToObject;
+					members.Add(nextObject);
+					currentObject = nextObject;
+					nextObject = currentObject.getExternalConnection(forwards).ConnectToObject;
 				}
 			}
 			
-			tempChain.Clear();
+			members.Clear();
 			
 			// Second pass: walks backwards from the last member to find the first one.
-			object_Renamed = currentObject;
-			tempChain.Add(object_Renamed);
-			tempObject = currentObject.getExternalConnection(backwards).ConnectToObject;
-			while (tempObject != start && (tempObject == null || set_Renamed.Contains(tempObject)))
+			seed = currentObject;
+			members.Add(seed);
+			nextObject = currentObject.getExternalConnection(backwards).ConnectToObject;
+			while (nextObject != start && (nextObject == null || candidates.Contains(nextObject)))
 			{
-				if (tempObject == null)
+				if (nextObject == null)
 					return ;
-				else if (tempChain.Contains(tempObject))
+				else if (members.Contains(nextObject))
 				{
 					// its an infinte loop
 					error = true;
@@ -217,24 +217,23 @@ namespace drasalix.helix.core
 				}
 				else
 				{
-					tempChain.Add(tempObject);
-					currentObject = tempObject;
-					tempObject = currentObject.getExternalConnection(backwards).ConnectToObject;
+					members.Add(nextObject);
+					currentObject = nextObject;
+					nextObject = currentObject.getExternalConnection(backwards).ConnectToObject;
 				}
 			}
 			
-			tempChain.Clear();
+			members.Clear();
 			
 			// Third pass: walks forwards from the first member, recording the chain in order.
-			ConnectedObject temp2Object = currentObject;
-			tempChain.Add(temp2Object);
+			members.Add(currentObject);
 			
-			tempObject = currentObject.getExternalConnection(forwards).ConnectToObject;
-			while (tempObject != end && (tempObject == null || set_Renamed.Contains(tempObject)))
+			nextObject = currentObject.getExternalConnection(forwards).ConnectToObject;
+			while (nextObject != end && (nextObject == null || candidates.Contains(nextObject)))
 			{
-				if (tempObject == null)
+				if (nextObject == null)
 					return ;
-				else if (tempChain.Contains(tempObject))
+				else if (members.Contains(nextObject))
 				{
 					// its an infinte loop
 					error = true;
@@ -242,16 +241,16 @@ namespace drasalix.helix.core
 				}
 				else
 				{
-					tempChain.Add(tempObject);
-					currentObject = tempObject;
-					tempObject = currentObject.getExternalConnection(forwards).ConnectToObject;
+					members.Add(nextObject);
+					currentObject = nextObject;
+					nextObject = currentObject.getExternalConnection(forwards).ConnectToObject;
 				}
 			}
 			
 			// The chain is accepted only if the final forwards walk ends on the same object the
 			// first pass found as the last member.
-			if (object_Renamed == currentObject)
-				chain = tempChain;
+			if (seed == currentObject)
+				chain = members;
 		}
 		
 		/// <summary>
@@ -275,7 +274,7 @@ namespace drasalix.helix.core
 				int currentFrontEdgePosition = frontEdgePosition;
 				
 				// check for a guide at the start of the chain
-				ExternalConnection backConnection = (ExternalConnection) ((ConnectedObject) chain[0]).getExternalConnection(backwards);
+				ExternalConnection backConnection = ((ConnectedObject) chain[0]).getExternalConnection(backwards);
 				ConnectedObject backObject = backConnection.ConnectToObject;
 				if (backObject == null)
 				{
@@ -297,7 +296,7 @@ namespace drasalix.helix.core
 				}
 				
 				// check for a guide at the end of the chain
-				ExternalConnection frontConnection = (ExternalConnection) ((ConnectedObject) chain[chain.Count - 1]).getExternalConnection(forwards);
+				ExternalConnection frontConnection = ((ConnectedObject) chain[chain.Count - 1]).getExternalConnection(forwards);
 				ConnectedObject frontObject = frontConnection.ConnectToObject;
 				if (frontObject == null)
 				{
@@ -346,7 +345,7 @@ namespace drasalix.helix.core
 			
 			// there's excess space .. we can assign out to make sure
 			// the springs get their preferred length
-			else if (newMethod && accumulator.SumFlexibility > 0 && excessSpace >= 0)
+			else if (lockShortSprings && accumulator.SumFlexibility > 0 && excessSpace >= 0)
 			{
 				// Springs whose even share would be shorter than their own length are locked at
 				// that length. Their length is then removed from the pool, and the pass repeats
@@ -372,7 +371,7 @@ namespace drasalix.helix.core
 			// springIndex has to step through springs in the same order that accumlateLengths
 			// recorded them: each external back connection, then the internal connection, for each
 			// member.
-			bool useLocks = (newMethod && excessSpace > 0);
+			bool useLocks = (lockShortSprings && excessSpace > 0);
 			while (iterator.MoveNext())
 			{
 				currentObject = (ConnectedObject) iterator.Current;
@@ -492,15 +491,15 @@ namespace drasalix.helix.core
 			}
 		}
 		
-		public virtual bool contains(ConnectedObject object_Renamed)
+		public virtual bool contains(ConnectedObject connectedObject)
 		{
-			return chain.Contains(object_Renamed);
+			return chain.Contains(connectedObject);
 		}
 		
 		/// <summary>
 		/// An overload that ignores its argument.
 		/// </summary>
-		public virtual void contains(System.Object object_Renamed)
+		public virtual void contains(System.Object item)
 		{
 		}
 		
@@ -677,7 +676,7 @@ namespace drasalix.helix.core
 				
 			}
 			private Chain enclosingInstance;
-			public Chain Enclosing_Instance
+			public Chain Owner
 			{
 				get
 				{
@@ -699,18 +698,18 @@ namespace drasalix.helix.core
 			public Accumulator(Chain enclosingInstance)
 			{
 				InitBlock(enclosingInstance);
-				System.Collections.IEnumerator iterator = Enclosing_Instance.chain.GetEnumerator();
+				System.Collections.IEnumerator iterator = Owner.chain.GetEnumerator();
 				ConnectedObject currentObject = null;
 				
 				while (iterator.MoveNext())
 				{
 					currentObject = (ConnectedObject) iterator.Current;
-					accumulateExternal(currentObject, Enclosing_Instance.backwards);
+					accumulateExternal(currentObject, Owner.backwards);
 					accumulateInternal(currentObject);
 				}
 				// The front connection counts only once, on the last member. With an empty chain
 				// currentObject is null, so this call fails.
-				accumulateExternal(currentObject, Enclosing_Instance.forwards);
+				accumulateExternal(currentObject, Owner.forwards);
 			}
 			
 			/// <summary>
@@ -723,16 +722,16 @@ namespace drasalix.helix.core
 				flexibilities = new int[numberOfSprings];
 				preferred = new int[numberOfSprings];
 				numberOfSprings = 0;
-				System.Collections.IEnumerator iterator = Enclosing_Instance.chain.GetEnumerator();
+				System.Collections.IEnumerator iterator = Owner.chain.GetEnumerator();
 				ConnectedObject currentObject = null;
 				
 				while (iterator.MoveNext())
 				{
 					currentObject = (ConnectedObject) iterator.Current;
-					accumulatePreferredExternal(currentObject, Enclosing_Instance.backwards);
+					accumulatePreferredExternal(currentObject, Owner.backwards);
 					accumulatePreferredInternal(currentObject);
 				}
-				accumulatePreferredExternal(currentObject, Enclosing_Instance.forwards);
+				accumulatePreferredExternal(currentObject, Owner.forwards);
 			}
 			
 			public virtual void  accumlateLengths()
@@ -741,16 +740,16 @@ namespace drasalix.helix.core
 				lengths = new int[numberOfSprings];
 				lockedLength = new int[numberOfSprings];
 				numberOfSprings = 0;
-				System.Collections.IEnumerator iterator = Enclosing_Instance.chain.GetEnumerator();
+				System.Collections.IEnumerator iterator = Owner.chain.GetEnumerator();
 				ConnectedObject currentObject = null;
 				
 				while (iterator.MoveNext())
 				{
 					currentObject = (ConnectedObject) iterator.Current;
-					accumulateLengthsExternal(currentObject, Enclosing_Instance.backwards);
+					accumulateLengthsExternal(currentObject, Owner.backwards);
 					accumulateLengthsInternal(currentObject);
 				}
-				accumulateLengthsExternal(currentObject, Enclosing_Instance.forwards);
+				accumulateLengthsExternal(currentObject, Owner.forwards);
 			}
 			
 			
@@ -797,10 +796,10 @@ namespace drasalix.helix.core
 						// For the front side the objects are passed in the other order, so that
 						// the length is always measured in the forwards direction.
 						int preferred = 0;
-						if (side == Enclosing_Instance.backwards)
-							preferred = drasalix.helix.core.Preferred.getPreferredLength(externalConnection.ConnectToObject, connectedObject, Enclosing_Instance.forwards);
+						if (side == Owner.backwards)
+							preferred = drasalix.helix.core.Preferred.getPreferredLength(externalConnection.ConnectToObject, connectedObject, Owner.forwards);
 						else
-							preferred = drasalix.helix.core.Preferred.getPreferredLength(connectedObject, externalConnection.ConnectToObject, Enclosing_Instance.forwards);
+							preferred = drasalix.helix.core.Preferred.getPreferredLength(connectedObject, externalConnection.ConnectToObject, Owner.forwards);
 						addToMinimumLength(preferred, externalConnection.isStretchy());
 					}
 					else
@@ -816,16 +815,16 @@ namespace drasalix.helix.core
 			
 			public virtual void  accumulateInternal(ConnectedObject connectedObject)
 			{
-				InternalConnection internalConnection = connectedObject.getInternalConnection(Enclosing_Instance.orientation);
+				InternalConnection internalConnection = connectedObject.getInternalConnection(Owner.orientation);
 				drasalix.helix.HelixObject comp = connectedObject.Object;
 				if (!connectedObject.Collapsed)
 				{
 					if (internalConnection.isFixedLength())
 						addToMinimumLength(internalConnection.Length, internalConnection.isStretchy());
 					else if (internalConnection.isPreferredLength())
-						addToMinimumLength(Enclosing_Instance.sizeCache.getPreferredSize(comp, Enclosing_Instance.orientation), internalConnection.isStretchy());
+						addToMinimumLength(Owner.sizeCache.getPreferredSize(comp, Owner.orientation), internalConnection.isStretchy());
 					else if (internalConnection.isMinimumLength())
-						addToMinimumLength(Enclosing_Instance.sizeCache.getMinimumSize(comp, Enclosing_Instance.orientation), internalConnection.isStretchy());
+						addToMinimumLength(Owner.sizeCache.getMinimumSize(comp, Owner.orientation), internalConnection.isStretchy());
 					else
 						// have we missed another possibility??
 						throw new drasalix.helix.HelixRuntimeException("Unknown connection type");
@@ -846,10 +845,10 @@ namespace drasalix.helix.core
 				{
 					if (externalConnection.isFixedLength())
 					{
-						if (side == Enclosing_Instance.backwards)
-							preferred[numberOfSprings] = drasalix.helix.core.Preferred.getPreferredLength(externalConnection.ConnectToObject, connectedObject, Enclosing_Instance.forwards) - externalConnection.Length;
+						if (side == Owner.backwards)
+							preferred[numberOfSprings] = drasalix.helix.core.Preferred.getPreferredLength(externalConnection.ConnectToObject, connectedObject, Owner.forwards) - externalConnection.Length;
 						else
-							preferred[numberOfSprings] = drasalix.helix.core.Preferred.getPreferredLength(connectedObject, externalConnection.ConnectToObject, Enclosing_Instance.forwards) - externalConnection.Length;
+							preferred[numberOfSprings] = drasalix.helix.core.Preferred.getPreferredLength(connectedObject, externalConnection.ConnectToObject, Owner.forwards) - externalConnection.Length;
 						// never want to deviate from the fixed length
 						if (preferred[numberOfSprings] < 0)
 							preferred[numberOfSprings] = 0;
@@ -862,14 +861,14 @@ namespace drasalix.helix.core
 			
 			public virtual void  accumulatePreferredInternal(ConnectedObject connectedObject)
 			{
-				InternalConnection internalConnection = connectedObject.getInternalConnection(Enclosing_Instance.orientation);
+				InternalConnection internalConnection = connectedObject.getInternalConnection(Owner.orientation);
 				drasalix.helix.HelixObject comp = connectedObject.Object;
 				
 				if (!connectedObject.Collapsed && internalConnection.isStretchy())
 				{
 					if (internalConnection.isFixedLength())
 					{
-						preferred[numberOfSprings] = Enclosing_Instance.sizeCache.getPreferredSize(comp, Enclosing_Instance.orientation) - internalConnection.Length;
+						preferred[numberOfSprings] = Owner.sizeCache.getPreferredSize(comp, Owner.orientation) - internalConnection.Length;
 						// never want to deviate from the fixed length
 						if (preferred[numberOfSprings] < 0)
 							preferred[numberOfSprings] = 0;
@@ -878,7 +877,7 @@ namespace drasalix.helix.core
 						preferred[numberOfSprings] = 0;
 					else if (internalConnection.isMinimumLength())
 					{
-						preferred[numberOfSprings] = Enclosing_Instance.sizeCache.getPreferredSize(comp, Enclosing_Instance.orientation) - Enclosing_Instance.sizeCache.getMinimumSize(comp, Enclosing_Instance.orientation);
+						preferred[numberOfSprings] = Owner.sizeCache.getPreferredSize(comp, Owner.orientation) - Owner.sizeCache.getMinimumSize(comp, Owner.orientation);
 						if (preferred[numberOfSprings] < 0)
 							preferred[numberOfSprings] = 0;
 					}
@@ -898,10 +897,10 @@ namespace drasalix.helix.core
 					}
 					else if (externalConnection.isPreferredLength())
 					{
-						if (side == Enclosing_Instance.backwards)
-							lengths[numberOfSprings] = drasalix.helix.core.Preferred.getPreferredLength(externalConnection.ConnectToObject, connectedObject, Enclosing_Instance.forwards);
+						if (side == Owner.backwards)
+							lengths[numberOfSprings] = drasalix.helix.core.Preferred.getPreferredLength(externalConnection.ConnectToObject, connectedObject, Owner.forwards);
 						else
-							lengths[numberOfSprings] = drasalix.helix.core.Preferred.getPreferredLength(connectedObject, externalConnection.ConnectToObject, Enclosing_Instance.forwards);
+							lengths[numberOfSprings] = drasalix.helix.core.Preferred.getPreferredLength(connectedObject, externalConnection.ConnectToObject, Owner.forwards);
 					}
 					else
 						lengths[numberOfSprings] = 0;
@@ -914,7 +913,7 @@ namespace drasalix.helix.core
 			
 			public virtual void  accumulateLengthsInternal(ConnectedObject connectedObject)
 			{
-				InternalConnection internalConnection = connectedObject.getInternalConnection(Enclosing_Instance.orientation);
+				InternalConnection internalConnection = connectedObject.getInternalConnection(Owner.orientation);
 				drasalix.helix.HelixObject comp = connectedObject.Object;
 				
 				if (!connectedObject.Collapsed && internalConnection.isStretchy())
@@ -925,11 +924,11 @@ namespace drasalix.helix.core
 					}
 					else if (internalConnection.isPreferredLength())
 					{
-						lengths[numberOfSprings] = Enclosing_Instance.sizeCache.getPreferredSize(comp, Enclosing_Instance.orientation);
+						lengths[numberOfSprings] = Owner.sizeCache.getPreferredSize(comp, Owner.orientation);
 					}
 					else if (internalConnection.isMinimumLength())
 					{
-						lengths[numberOfSprings] = Enclosing_Instance.sizeCache.getMinimumSize(comp, Enclosing_Instance.orientation);
+						lengths[numberOfSprings] = Owner.sizeCache.getMinimumSize(comp, Owner.orientation);
 					}
 					if (lengths[numberOfSprings] < 0)
 						lengths[numberOfSprings] = 0;
@@ -950,15 +949,15 @@ namespace drasalix.helix.core
 				{
 					double needLength = ((double) trialLength * flexibilities[i]) / sumFlexibility;
 					if (needLength < preferred[i])
-						return 1;
+						return NEED_BIGGER;
 					else if ((int) System.Math.Round(needLength) == preferred[i])
 						needExact = true;
 				}
 				
 				if (needExact)
-					return 0;
+					return JUST_THE_RIGHT_SIZE;
 				else
-					return - 1;
+					return NEED_SMALLER;
 			}
 			
 			private void  addToMinimumLength(int length, bool spring)
