@@ -5,7 +5,7 @@ namespace drasalix.chess
     {
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public BoardLayer boardLayer;
-        private bool m;
+        private bool hidden;
         private bool selectable;
         private bool selected;
         private drasalix.chess.geom.Rectangle2D boundingBox;
@@ -149,8 +149,8 @@ namespace drasalix.chess
         {
             // Repeated hides are ignored, so the layer hears of a hide only once for each change
             // of state.
-            if (m) return;
-            m = true;
+            if (hidden) return;
+            hidden = true;
             // The flag is set even with no layer, so a piece can be hidden before it is attached.
             if (boardLayer == null) return;
             boardLayer.informHide(this);
@@ -181,7 +181,7 @@ namespace drasalix.chess
         /// <summary>
         /// The piece counts as hidden when its own flag is set or its whole layer is hidden.
         /// </summary>
-        public virtual bool isHidden() => (m == false && boardLayer.isHidden() == false) ? false : true;
+        public virtual bool isHidden() => (hidden == false && boardLayer.isHidden() == false) ? false : true;
         /// <summary>
         /// Both the piece and its layer must allow selection. Clearing either one turns selection
         /// off.
@@ -195,14 +195,14 @@ namespace drasalix.chess
         /// <summary>
         /// This is the exact negation of isHidden.
         /// </summary>
-        public virtual bool isVisible() => (m == true || boardLayer.isHidden() == true) ? false : true;
+        public virtual bool isVisible() => (hidden == true || boardLayer.isHidden() == true) ? false : true;
         public virtual void popupAction(string actionCommand)
         {
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual void redraw() => setBoundingBox(boundingBox);
-        public virtual void release() => m = false;
+        public virtual void release() => hidden = false;
 
         public virtual void select()
         {
@@ -245,8 +245,8 @@ namespace drasalix.chess
         {
             // Show is a no-op unless the flag is set, so it pairs with hide and never notifies
             // twice.
-            if (!m) return;
-            m = false;
+            if (!hidden) return;
+            hidden = false;
             // As in hide, a piece with no layer yet has nobody to tell.
             if (boardLayer == null) return;
             boardLayer.informShow(this);
@@ -255,7 +255,7 @@ namespace drasalix.chess
         /// Unlike hide, this sets the flag without telling the layer, as release clears it without
         /// telling the layer.
         /// </summary>
-        public virtual void suspend() => m = true;
+        public virtual void suspend() => hidden = true;
         public virtual void toggleSelect()
         {
             if (isSelected()) deselect(); else select();
@@ -263,7 +263,7 @@ namespace drasalix.chess
         public AbstractPiece()
         {
             // New pieces start shown, selectable and unselected.
-            m = false;
+            hidden = false;
             selectable = true;
             selected = false;
         }
