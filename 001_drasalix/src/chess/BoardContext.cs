@@ -264,13 +264,12 @@ public class BoardContext {
         this.changeFontSize(ih);
         drasalix.chess.geom.Dimension sz = scanner.getDimension(this.metrics);
 
-        // The names are swapped here: tw holds the height of the text block and cw its width.
-        int tw = sz.height;
-        if (tw > maxTextHeight) {
+        int textHeight = sz.height;
+        if (textHeight > maxTextHeight) {
             // The font size is cut by the same ratio the text overflows by. For example, text 50
             // high with a limit of 20 at size 30 becomes size 12. The text is measured again
             // afterwards, because metrics do not scale exactly.
-            ih = com.ms.vjsharp.util.Utilities.doubleToInt(((double) maxTextHeight / (double) tw) * ih);
+            ih = com.ms.vjsharp.util.Utilities.doubleToInt(((double) maxTextHeight / (double) textHeight) * ih);
             if (ih < minFontHeight) {
                 if (display) { ih = minFontHeight; }
                 else { return false; }
@@ -279,11 +278,11 @@ public class BoardContext {
             sz = scanner.getDimension(this.metrics);
         }
 
-        int cw = sz.width;
+        int textWidth = sz.width;
         // This check runs after the height fit, so the width test sees the text at its already
         // reduced size.
-        if (cw > maxTextWidth) {
-            ih = com.ms.vjsharp.util.Utilities.doubleToInt(((double) maxTextWidth / (double) cw) * ih);
+        if (textWidth > maxTextWidth) {
+            ih = com.ms.vjsharp.util.Utilities.doubleToInt(((double) maxTextWidth / (double) textWidth) * ih);
             if (ih < minFontHeight) {
                 if (display) { ih = minFontHeight; }
                 else { return false; }
