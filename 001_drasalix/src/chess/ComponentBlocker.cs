@@ -20,9 +20,9 @@ namespace drasalix.chess
 			if (component != null)
 			{
 				oldCursor = component.getCursor();
-				// This saves the component's current cursor and shows cursor type 11. dispose puts
+				// This saves the component's current cursor and shows the wait cursor. dispose puts
 				// the saved cursor back.
-				component.setCursor(new CCursor(11));
+				component.setCursor(new CCursor(CCursor.WAIT_CURSOR));
 			}
 		}
 		
@@ -45,7 +45,7 @@ namespace drasalix.chess
 			if (component != null)
 			{
 				oldCursor = component.getCursor();
-				component.setCursor(new CCursor(11));
+				component.setCursor(new CCursor(CCursor.WAIT_CURSOR));
 			}
 		}
 		

@@ -24,16 +24,16 @@ namespace drasalix.chess
 
 		public virtual drasalix.chess.graphics.CCursor getCursor(System.String mode)
 		{
-			// Block and Wait share cursor type 11, and Normal and Default share type 12. Any other
-			// mode name gives a null cursor.
+			// Block and Wait share the wait cursor, and Normal and Default share the default cursor.
+			// Any other mode name gives a null cursor.
 			if (mode.Equals("Block"))
-				return new drasalix.chess.graphics.CCursor(11);
+				return new drasalix.chess.graphics.CCursor(drasalix.chess.graphics.CCursor.WAIT_CURSOR);
 			else if (mode.Equals("Wait"))
-				return new drasalix.chess.graphics.CCursor(11);
+				return new drasalix.chess.graphics.CCursor(drasalix.chess.graphics.CCursor.WAIT_CURSOR);
 			else if (mode.Equals("Normal"))
-				return new drasalix.chess.graphics.CCursor(12);
+				return new drasalix.chess.graphics.CCursor(drasalix.chess.graphics.CCursor.DEFAULT_CURSOR);
 			else if (mode.Equals("Default"))
-				return new drasalix.chess.graphics.CCursor(12);
+				return new drasalix.chess.graphics.CCursor(drasalix.chess.graphics.CCursor.DEFAULT_CURSOR);
             return null;
 		}
 		
