@@ -99,7 +99,7 @@ namespace drasalix.chess
                 // is skipped, but the next edge starts at its end point.
                 switch (pi.currentSegment(f))
                 {
-                    case 0: 
+                    case PathIteratorConstants.SEG_MOVETO: 
                         
                         // A MOVETO starts a new subpath: it remembers the close point and is not
                         // an edge itself.
@@ -108,27 +108,27 @@ namespace drasalix.chess
                         pi.next();
                         continue;
                     
-                    case 1: 
+                    case PathIteratorConstants.SEG_LINETO: 
                         
                         nextX = f[0];
                         nextY = f[1];
                         break;
                     
-                    case 2: 
+                    case PathIteratorConstants.SEG_QUADTO: 
                         
                         lastX = f[2];
                         lastY = f[3];
                         pi.next();
                         continue;
                     
-                    case 3: 
+                    case PathIteratorConstants.SEG_CUBICTO: 
                         
                         lastX = f[4];
                         lastY = f[5];
                         pi.next();
                         continue;
                     
-                    case 4: 
+                    case PathIteratorConstants.SEG_CLOSE: 
                         
                         // Cheat by pretending we got called with a SEG_LINETO
                         // up to the original closeX and closeY
@@ -424,13 +424,13 @@ namespace drasalix.chess
                     double y = coords[1];
                     switch (shapeType)
                     {
-                        case 0: 
+                        case PathIteratorConstants.SEG_MOVETO: 
                             pathOpen = true;
                             firstX = prevX = x;
                             firstY = prevY = y;
                             break;
                         
-                        case 1: 
+                        case PathIteratorConstants.SEG_LINETO: 
                             if (pathOpen)
                             {
                                 double distance = this.distanceFromLine(point.getX(),point.getY(),prevX,prevY,x,y);
@@ -443,17 +443,17 @@ namespace drasalix.chess
                             }
                             break;
                         
-                        case 2: 
+                        case PathIteratorConstants.SEG_QUADTO: 
                             prevX = coords[2];
                             prevY = coords[3];
                             break;
                         
-                        case 3: 
+                        case PathIteratorConstants.SEG_CUBICTO: 
                             prevX = coords[4];
                             prevY = coords[5];
                             break;
                         
-                        case 4: 
+                        case PathIteratorConstants.SEG_CLOSE: 
                             if (pathOpen)
                             {
                                 double distance = this.distanceFromLine(point.getX(),point.getY(),prevX,prevY,firstX,firstY);
