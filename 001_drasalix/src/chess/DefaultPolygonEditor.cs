@@ -160,14 +160,14 @@ public class DefaultPolygonEditor : PieceEditor
 				return PieceEditorConstants.CLICK_LINE;
 		else if (editIndex >= 0)
 		{
-			// Dragging an end of a line returns the raw value 2 (LINE) instead of DOUBLE_LINE.
+			// Dragging an end of a line returns LINE instead of DOUBLE_LINE.
 			if (polyline)
 				if (editIndex == 0 || editIndex == points.size() - 1)
-					return 2;
+					return PieceEditorConstants.LINE;
 			return PieceEditorConstants.DOUBLE_LINE;
 		}
 		else if (moving)
-			return 5;
+			return PieceEditorConstants.SHAPE;
 		else
 			return PieceEditorConstants.CLICK;
 	}
@@ -189,7 +189,7 @@ public class DefaultPolygonEditor : PieceEditor
 	public virtual int isCloseEnough(BoardTransform transform, drasalix.chess.mouse.MouseEvent @event)
 	{
 		if (creating)
-			return 0;
+			return PieceEditorConstants.NOT_CLOSE;
 			
 		if (moveOnly == false)
 		{
