@@ -103,11 +103,11 @@ namespace drasalix.chess
         /// </summary>
         public virtual bool imageUpdate(CImage img, int infoflags, int x, int y, int width, int height)
         {
-            if ((infoflags & 1) > 0)
+            if ((infoflags & CImageObserverConstants.WIDTH) > 0)
             {
                 gotWidth = true;
             }
-            if ((infoflags & 2) > 0)
+            if ((infoflags & CImageObserverConstants.HEIGHT) > 0)
             {
                 gotHeight = true;
             }

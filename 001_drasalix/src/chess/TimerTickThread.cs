@@ -94,7 +94,7 @@ namespace drasalix.chess
             Monitor.Enter(classLock);
             try
             {
-                if (drasalix.chess.TimerTickThread.curPoolSize >= 3)
+                if (drasalix.chess.TimerTickThread.curPoolSize >= drasalix.chess.TimerTickThread.MAX_POOL_SIZE)
                     return false;
                 this.next = drasalix.chess.TimerTickThread.pool;
                 drasalix.chess.TimerTickThread.pool = this;
