@@ -687,9 +687,8 @@ namespace drasalix.chess {
     /// <returns> Whether it is shown.</returns>
     [MethodImpl(MethodImplOptions.Synchronized)]
     public virtual bool isBackgroundShown() {
-      bool b = true;
       // XOR with true is plain negation.
-      return backgroundHidden ^ b;
+      return backgroundHidden ^ true;
     }
     /// <summary> Is this layer hidden</summary>
     /// <returns> Whether this layer is hidden</returns>
@@ -715,14 +714,12 @@ namespace drasalix.chess {
     /// <returns> Whether it is shown.</returns>
     [MethodImpl(MethodImplOptions.Synchronized)]
     public virtual bool isTextShown() {
-      bool b = true;
-      return textHidden ^ b;
+      return textHidden ^ true;
     }
     /// <summary> Is this layer visible</summary>
     /// <returns> Whether this layer is visible</returns>
     public virtual bool isVisible() {
-      bool b = true;
-      return hidden ^ b;
+      return hidden ^ true;
     }
     /// <summary> Can the pieces in this layer be zoomed?</summary>
     /// <returns> whether or not they can be zoomed</returns>

@@ -25,11 +25,10 @@ public class DefaultPolygonEditor : PieceEditor
 
 	public DefaultPolygonEditor(BoardShape boardShape) : this()
 	{
-		bool validate = true;
 		this.boardShape = boardShape;
 		// The constructor has just set creating to false, so only a null shape gets a fresh path;
 		// otherwise points are read back from the shape.
-		if (creating == validate || boardShape.getShape() == null)
+		if (creating == true || boardShape.getShape() == null)
 			boardShape.setShape(new drasalix.chess.geom.GeneralPath());
 		else
 		{

@@ -51,16 +51,14 @@ namespace drasalix.chess {
 
 			while (iterator.hasNext()) {
 				var checkPiece = (Piece) iterator.next();
-				bool notCheckHeight;
+				bool notCheckSize;
 
 				// Example: with minimums 5 by 5, a 3 by 10 box is still checked, but a 3 by 4 box
 				// is skipped.
 				if (checkPiece.getBoundingBox().getWidth() < minimumWidth && checkPiece.getBoundingBox().getHeight() < minimumHeight)
-					notCheckHeight = true;
+					notCheckSize = true;
 				else
-					notCheckHeight = false;
-
-				var notCheckSize = notCheckHeight;
+					notCheckSize = false;
 
 				if (!notCheckSize && checkPiece.getBoundingBox().contains(point))
 					vector.add(checkPiece);
@@ -95,14 +93,12 @@ namespace drasalix.chess {
 
 			while (iterator.hasNext()) {
 				var checkPiece = (Piece) iterator.next();
-				bool notCheckHeight;
+				bool notCheckSize;
 
 				if (checkPiece.getBoundingBox().getWidth() < minimumWidth && checkPiece.getBoundingBox().getHeight() < minimumHeight)
-					notCheckHeight = true;
+					notCheckSize = true;
 				else
-					notCheckHeight = false;
-
-				var notCheckSize = notCheckHeight;
+					notCheckSize = false;
 
 				if (!notCheckSize && checkPiece.getBoundingBox().intersects(rectangle))
 					vector.add(checkPiece);

@@ -114,9 +114,8 @@ namespace drasalix.chess
         
         public virtual bool isEmpty()
         {
-            bool temp = true;
             // XOR with true negates hasObjects.
-            return this.hasObjects() ^ temp;
+            return this.hasObjects() ^ true;
         }
         
         public virtual drasalix.chess.PieceSetIterator iterator()

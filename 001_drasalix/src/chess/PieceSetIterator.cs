@@ -30,8 +30,7 @@ namespace drasalix.chess
         /// </summary>
         public virtual Piece next()
         {
-            object temp = this.iterator.next();
-            return (Piece)temp;
+            return (Piece)this.iterator.next();
         }
         
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]

@@ -144,7 +144,6 @@ namespace drasalix.chess
         
         public override void run()
         {
-            TimerTickThread thisThread = this;
             do
             {
                 // A null owner skips the callback, but rescheduling still runs.
@@ -181,7 +180,7 @@ namespace drasalix.chess
                     Monitor.Exit(queueLock);
                 }
             }
-             while (thisThread.returnToPool());
+             while (this.returnToPool());
         }
         
         [JavaFlags(0)]

@@ -224,9 +224,7 @@ namespace drasalix.chess.tree
 			int pathCount = paths.Length;
 			int[] rows;
 			int i;
-			int[] tmpArray1;
-			tmpArray1 = new int[pathCount];
-			rows = tmpArray1;
+			rows = new int[pathCount];
 
 			for (i = 0; i < pathCount; i++)
 				rows[i] = getRowForPath(paths[i]);
