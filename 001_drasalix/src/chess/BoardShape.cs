@@ -419,10 +419,10 @@ namespace drasalix.chess
                     // measured, and only after a MOVETO has opened a subpath; a curve only moves the
                     // previous point on to its end.
                     double[] coords = new double[6];
-                    int shapeType = it.currentSegment(coords);
+                    int segmentType = it.currentSegment(coords);
                     double x = coords[0];
                     double y = coords[1];
-                    switch (shapeType)
+                    switch (segmentType)
                     {
                         case PathIteratorConstants.SEG_MOVETO: 
                             pathOpen = true;

@@ -72,8 +72,8 @@ public class DefaultPolygonEditor : PieceEditor
 			// an offset of two at any zoom.
 			double size = 5 / scale;
 			double offset = 2 / scale;
-			BoardContext context2 = context.create();
-			context2.setPaint(drasalix.chess.graphics.CColor.black);
+			BoardContext handleContext = context.create();
+			handleContext.setPaint(drasalix.chess.graphics.CColor.black);
 
 			java.util.Iterator iter = points.iterator();
 			while (iter.hasNext())
@@ -81,9 +81,9 @@ public class DefaultPolygonEditor : PieceEditor
 				drasalix.chess.geom.Point2D point = (drasalix.chess.geom.Point2D)iter.next();
 				drasalix.chess.geom.Rectangle2D rect = new drasalix.chess.geom.Rectangle2D.Double(
 					(float)point.getX() - offset, (float)point.getY() - offset, size, size);
-				context2.fill(rect);
+				handleContext.fill(rect);
 			}
-			context2.dispose();
+			handleContext.dispose();
 		}
 	}
 
@@ -198,12 +198,12 @@ public class DefaultPolygonEditor : PieceEditor
 			int closest = -1;
 			double closestDist = double.MaxValue;
 			int i = 0;
-			drasalix.chess.geom.Point2D point2 = new drasalix.chess.geom.Point2D.Double();
+			drasalix.chess.geom.Point2D screenPoint = new drasalix.chess.geom.Point2D.Double();
 			java.util.Iterator iter = points.iterator();
 			while (iter.hasNext())
 			{
 				drasalix.chess.geom.Point2D point = (drasalix.chess.geom.Point2D)iter.next();
-				point = transform.transform(point, point2);
+				point = transform.transform(point, screenPoint);
 				// Squared pixel distance; the test below against 25 means within five screen
 				// pixels.
 				double dist = Math.Pow(point.getX() - mx, 2) + Math.Pow(point.getY() - my, 2);
@@ -310,12 +310,12 @@ public class DefaultPolygonEditor : PieceEditor
 			int closest = -1;
 			double closestDist = double.MaxValue;
 			int i = 0;
-			drasalix.chess.geom.Point2D point2 = new drasalix.chess.geom.Point2D.Double();
+			drasalix.chess.geom.Point2D screenPoint = new drasalix.chess.geom.Point2D.Double();
 			java.util.Iterator iter = points.iterator();
 			while (iter.hasNext())
 			{
 				drasalix.chess.geom.Point2D point = (drasalix.chess.geom.Point2D)iter.next();
-				point = transform.transform(point, point2);
+				point = transform.transform(point, screenPoint);
 				double dist = Math.Pow(point.getX() - mx, 2) + Math.Pow(point.getY() - my, 2);
 				if (closestDist > dist)
 				{

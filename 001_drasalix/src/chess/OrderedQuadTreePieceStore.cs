@@ -156,11 +156,11 @@ namespace drasalix.chess
             this.quadTree = new @base.QuadTree();
             while (all.size() > 0)
             {
-                int num = Utilities.doubleToInt(all.size() * java.lang.Math.random());
-                Entry entry = (Entry)all.elementAt(num);
+                int index = Utilities.doubleToInt(all.size() * java.lang.Math.random());
+                Entry entry = (Entry)all.elementAt(index);
                 if (entry.piece != removePiece)
                     this.quadTree.insert(entry, entry.piece.getBoundingBox());
-                all.removeElementAt(num);
+                all.removeElementAt(index);
             }
         }
         

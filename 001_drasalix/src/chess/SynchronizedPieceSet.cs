@@ -47,9 +47,9 @@ namespace drasalix.chess
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public virtual PieceSet setObjectSet(PieceSet value)
 		{
-			PieceSet tmp = objectSet;
+			PieceSet oldSet = objectSet;
 			objectSet = value;
-			return tmp;
+			return oldSet;
 		}
 	}
 }

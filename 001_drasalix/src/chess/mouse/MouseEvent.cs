@@ -92,51 +92,51 @@ namespace drasalix.chess.mouse {
 		/// "unknown type".
 		/// </summary>
 		public virtual string paramString() {
-			string tmp;
+			string typeName;
 
 			switch (id) {
 				case MOUSE_PRESSED:
-					tmp = "MOUSE_PRESSED";
+					typeName = "MOUSE_PRESSED";
 
 					break;
 
 				case MOUSE_RELEASED:
-					tmp = "MOUSE_RELEASED";
+					typeName = "MOUSE_RELEASED";
 
 					break;
 
 				case MOUSE_CLICKED:
-					tmp = "MOUSE_CLICKED";
+					typeName = "MOUSE_CLICKED";
 
 					break;
 
 				case MOUSE_ENTERED:
-					tmp = "MOUSE_ENTERED";
+					typeName = "MOUSE_ENTERED";
 
 					break;
 
 				case MOUSE_EXITED:
-					tmp = "MOUSE_EXITED";
+					typeName = "MOUSE_EXITED";
 
 					break;
 
 				case MOUSE_MOVED:
-					tmp = "MOUSE_MOVED";
+					typeName = "MOUSE_MOVED";
 
 					break;
 
 				case MOUSE_DRAGGED:
-					tmp = "MOUSE_DRAGGED";
+					typeName = "MOUSE_DRAGGED";
 
 					break;
 
 				default:
-					tmp = "unknown type";
+					typeName = "unknown type";
 
 					break;
 			}
 
-			return new System.Text.StringBuilder().Append(tmp).Append(",(").Append(x).Append(",").Append(y).Append(")").Append(",clickCount=").Append(clickCount).ToString();
+			return new System.Text.StringBuilder().Append(typeName).Append(",(").Append(x).Append(",").Append(y).Append(")").Append(",clickCount=").Append(clickCount).ToString();
 		}
 
 		public virtual int getModifiers() {
