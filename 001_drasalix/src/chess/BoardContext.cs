@@ -133,7 +133,7 @@ public class BoardContext {
         // Double buffering is turned off while painting onto this surface and then set back to
         // its earlier value.
         component.setDoubleBuffered(false);
-        component.paint(((drasalix.chess.graphics.CGraphics) this.graphics));
+        component.paint(this.graphics);
         component.setDoubleBuffered(doubleBuffered);
         this.graphics.translate(com.ms.vjsharp.util.Utilities.doubleToInt(-boardCoords.getX()), com.ms.vjsharp.util.Utilities.doubleToInt(-boardCoords.getY()));
         this.setGraphicsTransform();

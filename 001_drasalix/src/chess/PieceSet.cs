@@ -90,7 +90,7 @@ namespace drasalix.chess
                         this.boundingBox = this.boundingBox.createUnion(bounds);
                 }
                 // A set with no non-null bounds leaves boundingBox null, and null is returned.
-                if (this.boundingBox != null && java.lang.Double.isNaN(((RectangularShape)this.boundingBox).getX()))
+                if (this.boundingBox != null && java.lang.Double.isNaN(this.boundingBox.getX()))
                     throw new java.lang.RuntimeException("Nan on object boundary");
             }
             return this.boundingBox;
