@@ -377,23 +377,23 @@ namespace drasalix.chess
 				depth.depth++;
 				// Child slot chosen for the new item: a larger item goes to BIGGER; otherwise the
 				// slot comes from where its corner lies relative to this node's corner.
-				sbyte c;
+				sbyte newNodePosition;
 				float size = getSize(iwidth, iheight);
-				float size2 = this.getSize();
+				float thisSize = this.getSize();
 				// Size is the longer side, so a 10x2 box is larger than a 6x6 node (10 > 6) and
 				// goes to BIGGER regardless of its position.
-				if (size > size2)
-					c = BIGGER;
+				if (size > thisSize)
+					newNodePosition = BIGGER;
 				else if (ix > x)
 				{
 					if (iy > y)
 					{
-						c = SE;
+						newNodePosition = SE;
 					}
 
 					else
 					{
-						c = NE;
+						newNodePosition = NE;
 					}
 				}
 
@@ -401,40 +401,40 @@ namespace drasalix.chess
 				{
 					if (iy > y)
 					{
-						c = SW;
+						newNodePosition = SW;
 					}
 
 					else
 					{
-						c = NW;
+						newNodePosition = NW;
 					}
 				}
 
 				else if (iy > y)
 				{
-					c = SE;
+					newNodePosition = SE;
 				}
-				else if (iy < y || size < size2)
+				else if (iy < y || size < thisSize)
 				{
-					c = NE;
+					newNodePosition = NE;
 				}
 				else
 				{
 					// Only an item with the same corner and the same longer side as this node
 					// lands in EQUALS.
-					c = EQUALS;
+					newNodePosition = EQUALS;
 				}
 				// The item descends while the chosen slot is already taken; a free slot gets a new
 				// leaf, so each node holds exactly one item.
-				if (children != null && children[c] != null)
+				if (children != null && children[newNodePosition] != null)
 				{
-					children[c].insert(locker, @object, ix, iy, iwidth, iheight, depth);
+					children[newNodePosition].insert(locker, @object, ix, iy, iwidth, iheight, depth);
 					return;
 				}
 
 				// Attaching the child goes through the locker rather than writing children
 				// directly.
-				locker.newNode(this, new Node(outerThis, @object, ix, iy, iwidth, iheight), c);
+				locker.newNode(this, new Node(outerThis, @object, ix, iy, iwidth, iheight), newNodePosition);
 			}
 
 			[JavaFlags(0)]
@@ -495,12 +495,12 @@ namespace drasalix.chess
 					directional.east();
 				if (ix < x)
 					directional.west();
-				Directional directional2 = new Directional(outerThis);
+				Directional localDirectional = new Directional(outerThis);
 				if (iy > y + size)
-					directional2.south();
+					localDirectional.south();
 				if (iy < y)
-					directional2.north();
-				directional.join(directional2);
+					localDirectional.north();
+				directional.join(localDirectional);
 				// BIGGER is always searched, because a larger item can reach the point from
 				// anywhere.
 				if (children[0] != null)
@@ -528,25 +528,25 @@ namespace drasalix.chess
 				if (children == null)
 					return;
 				Directional directional = new Directional(outerThis);
-				float size2 = this.getSize();
+				float thisSize = this.getSize();
 				// When the minimum is larger than this node, only BIGGER children can qualify, so
 				// all quadrant and EQUALS branches are dropped.
-				if (getSize(minimumWidth, minimumHeight) > size2)
+				if (getSize(minimumWidth, minimumHeight) > thisSize)
 					directional.bigger();
 				else
 				{
-					Directional directional2 = new Directional(outerThis);
-					if (ix > x + size2)
-						directional2.east();
+					Directional localDirectional = new Directional(outerThis);
+					if (ix > x + thisSize)
+						localDirectional.east();
 					if (ix < x)
-						directional2.west();
-					directional.join(directional2);
-					directional2.clear();
-					if (iy > y + size2)
-						directional2.south();
+						localDirectional.west();
+					directional.join(localDirectional);
+					localDirectional.clear();
+					if (iy > y + thisSize)
+						localDirectional.south();
 					if (iy < y)
-						directional2.north();
-					directional.join(directional2);
+						localDirectional.north();
+					directional.join(localDirectional);
 				}
 				if (children[0] != null && directional.biggerBranch)
 					children[0].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
@@ -575,19 +575,19 @@ namespace drasalix.chess
 				float size = this.getSize();
 				// The query box's longer side stands in for its extent, so a 4x1 query is treated
 				// as reaching 4 units on both axes.
-				float size2 = getSize(p1x, p1y, p2x, p2y);
-				Directional directional2 = new Directional(outerThis);
+				float boxSize = getSize(p1x, p1y, p2x, p2y);
+				Directional localDirectional = new Directional(outerThis);
 				if (p1x > x + size)
-					directional2.east();
-				if (p1x + size2 < x)
-					directional2.west();
-				directional.join(directional2);
-				directional2.clear();
+					localDirectional.east();
+				if (p1x + boxSize < x)
+					localDirectional.west();
+				directional.join(localDirectional);
+				localDirectional.clear();
 				if (p1y > y + size)
-					directional2.south();
-				if (p1y + size2 < y)
-					directional2.north();
-				directional.join(directional2);
+					localDirectional.south();
+				if (p1y + boxSize < y)
+					localDirectional.north();
+				directional.join(localDirectional);
 				if (children[0] != null && directional.biggerBranch)
 					children[0].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
 				if (children[1] != null && directional.northEast)
@@ -613,24 +613,24 @@ namespace drasalix.chess
 					return;
 				Directional directional = new Directional(outerThis);
 				float size = this.getSize();
-				float size2 = getSize(p1x, p1y, p2x, p2y);
+				float boxSize = getSize(p1x, p1y, p2x, p2y);
 				if (getSize(minimumWidth, minimumHeight) > size)
 					directional.bigger();
 
 				else
 				{
-					Directional directional2 = new Directional(outerThis);
+					Directional localDirectional = new Directional(outerThis);
 					if (p1x > x + size)
-						directional2.east();
-					if (p1x + size2 < x)
-						directional2.west();
-					directional.join(directional2);
-					directional2.clear();
+						localDirectional.east();
+					if (p1x + boxSize < x)
+						localDirectional.west();
+					directional.join(localDirectional);
+					localDirectional.clear();
 					if (p1y > y + size)
-						directional2.south();
-					if (p1y + size2 < y)
-						directional2.north();
-					directional.join(directional2);
+						localDirectional.south();
+					if (p1y + boxSize < y)
+						localDirectional.north();
+					directional.join(localDirectional);
 				}
 				if (children[0] != null && directional.biggerBranch)
 					children[0].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
@@ -654,18 +654,18 @@ namespace drasalix.chess
 				// EQUALS, so those branches are dropped.
 				if (getSize(p1x, p1y, p2x, p2y) < this.getSize())
 					directional.smaller();
-				Directional directional2 = new Directional(outerThis);
+				Directional localDirectional = new Directional(outerThis);
 				if (p1x > x)
-					directional2.east();
+					localDirectional.east();
 				if (p2x < x)
-					directional2.west();
-				directional.join(directional2);
-				directional2.clear();
+					localDirectional.west();
+				directional.join(localDirectional);
+				localDirectional.clear();
 				if (p1y > y)
-					directional2.south();
+					localDirectional.south();
 				if (p2y < y)
-					directional2.north();
-				directional.join(directional2);
+					localDirectional.north();
+				directional.join(localDirectional);
 				// The item must have its corner not before the box's near corner on either axis,
 				// and its far edges strictly inside p2x and p2y.
 				if (directional.hasAllDirectionsOrEquals() && x + width < p2x && y + height < p2y)
