@@ -29,7 +29,7 @@ namespace drasalix.chess
         
         private double yl;
         
-        private double[] f;
+        private double[] segmentCoords;
         
         private static readonly AffineTransform identitytransform;
 
@@ -41,7 +41,7 @@ namespace drasalix.chess
             // Default text height.
             this.textHeight = 25000.0;
             this.simpleShape = true;
-            this.f = null;
+            this.segmentCoords = null;
             this.selectOnLine = false;
         }
         
@@ -50,7 +50,7 @@ namespace drasalix.chess
             this.editor = null;
             this.textHeight = 25000.0;
             this.simpleShape = true;
-            this.f = null;
+            this.segmentCoords = null;
             this.selectOnLine = false;
             this.setShape(theShape);
         }
@@ -79,11 +79,11 @@ namespace drasalix.chess
             {
                 return false;
             }
-            if (f == null)
+            if (segmentCoords == null)
             {
                 // Coordinate buffer reused across calls; setBoundingBox clears it so it is made
                 // afresh.
-                this.f = new double[6];
+                this.segmentCoords = new double[6];
             }
             int crossings = 0;
             PathIterator pi = this.shape.getPathIterator(identitytransform);
@@ -97,34 +97,34 @@ namespace drasalix.chess
             {
                 // Only MOVETO (0), LINETO (1) and CLOSE (4) are edges. A QUADTO (2) or CUBICTO (3)
                 // is skipped, but the next edge starts at its end point.
-                switch (pi.currentSegment(f))
+                switch (pi.currentSegment(segmentCoords))
                 {
                     case PathIteratorConstants.SEG_MOVETO: 
                         
                         // A MOVETO starts a new subpath: it remembers the close point and is not
                         // an edge itself.
-                        closeX = lastX = f[0];
-                        closeY = lastY = f[1];
+                        closeX = lastX = segmentCoords[0];
+                        closeY = lastY = segmentCoords[1];
                         pi.next();
                         continue;
                     
                     case PathIteratorConstants.SEG_LINETO: 
                         
-                        nextX = f[0];
-                        nextY = f[1];
+                        nextX = segmentCoords[0];
+                        nextY = segmentCoords[1];
                         break;
                     
                     case PathIteratorConstants.SEG_QUADTO: 
                         
-                        lastX = f[2];
-                        lastY = f[3];
+                        lastX = segmentCoords[2];
+                        lastY = segmentCoords[3];
                         pi.next();
                         continue;
                     
                     case PathIteratorConstants.SEG_CUBICTO: 
                         
-                        lastX = f[4];
-                        lastY = f[5];
+                        lastX = segmentCoords[4];
+                        lastY = segmentCoords[5];
                         pi.next();
                         continue;
                     
@@ -501,7 +501,7 @@ namespace drasalix.chess
             // keeping it outside the shape for the crossing test.
             this.xl = bounds.getMinX() - System.Math.Abs(bounds.getWidth()) * 0.1;
             this.yl = bounds.getMinY() - System.Math.Abs(bounds.getHeight()) * 0.1;
-            this.f = null;
+            this.segmentCoords = null;
         }
         
         public virtual void setSelectOnLine(bool value)
