@@ -398,10 +398,10 @@ namespace drasalix.chess
                             && iterator.hasNext());
                 )
             {
-                Piece obj = iterator.next();
-                if (obj.isVisible())
+                Piece piece = iterator.next();
+                if (piece.isVisible())
                 {
-                    this.boundingBox = ((Rectangle2D)(obj.getBoundingBox().MemberwiseClone()));
+                    this.boundingBox = ((Rectangle2D)(piece.getBoundingBox().MemberwiseClone()));
                     this.smallestWidth = this.largestWidth = ((float)(this.boundingBox.getWidth()));
                     this.smallestHeight = this.largestHeight = ((float)(this.boundingBox.getHeight()));
                 }
@@ -411,26 +411,26 @@ namespace drasalix.chess
                 iterator.hasNext();
                 )
             {
-                Piece obj = iterator.next();
-                if (obj.isVisible())
+                Piece piece = iterator.next();
+                if (piece.isVisible())
                 {
                     // The union grows the box; the extremes come from each piece's own size.
-                    this.boundingBox = this.boundingBox.createUnion(obj.getBoundingBox());
-                    if ((obj.getBoundingBox().getWidth() < this.smallestWidth))
+                    this.boundingBox = this.boundingBox.createUnion(piece.getBoundingBox());
+                    if ((piece.getBoundingBox().getWidth() < this.smallestWidth))
                     {
-                        this.smallestWidth = ((float)(obj.getBoundingBox().getWidth()));
+                        this.smallestWidth = ((float)(piece.getBoundingBox().getWidth()));
                     }
-                    if ((obj.getBoundingBox().getWidth() > this.largestWidth))
+                    if ((piece.getBoundingBox().getWidth() > this.largestWidth))
                     {
-                        this.largestWidth = ((float)(obj.getBoundingBox().getWidth()));
+                        this.largestWidth = ((float)(piece.getBoundingBox().getWidth()));
                     }
-                    if ((obj.getBoundingBox().getHeight() < this.smallestHeight))
+                    if ((piece.getBoundingBox().getHeight() < this.smallestHeight))
                     {
-                        this.smallestHeight = ((float)(obj.getBoundingBox().getHeight()));
+                        this.smallestHeight = ((float)(piece.getBoundingBox().getHeight()));
                     }
-                    if ((obj.getBoundingBox().getHeight() > this.largestHeight))
+                    if ((piece.getBoundingBox().getHeight() > this.largestHeight))
                     {
-                        this.largestHeight = ((float)(obj.getBoundingBox().getHeight()));
+                        this.largestHeight = ((float)(piece.getBoundingBox().getHeight()));
                     }
                 }
             }
@@ -497,10 +497,10 @@ namespace drasalix.chess
                                 && iterator.hasNext());
                     )
                 {
-                    Piece obj = iterator.next();
-                    if (obj.isVisible())
+                    Piece piece = iterator.next();
+                    if (piece.isVisible())
                     {
-                        this.boundingBox = ((Rectangle2D)(obj.getBoundingBox().MemberwiseClone()));
+                        this.boundingBox = ((Rectangle2D)(piece.getBoundingBox().MemberwiseClone()));
                         this.smallestWidth = this.largestWidth = ((float)(this.boundingBox.getWidth()));
                         this.smallestHeight = this.largestHeight = ((float)(this.boundingBox.getHeight()));
                     }
@@ -510,25 +510,25 @@ namespace drasalix.chess
                     iterator.hasNext();
                     )
                 {
-                    Piece obj = iterator.next();
-                    if (obj.isVisible())
+                    Piece piece = iterator.next();
+                    if (piece.isVisible())
                     {
-                        this.boundingBox = this.boundingBox.createUnion(obj.getBoundingBox());
-                        if ((obj.getBoundingBox().getWidth() < this.smallestWidth))
+                        this.boundingBox = this.boundingBox.createUnion(piece.getBoundingBox());
+                        if ((piece.getBoundingBox().getWidth() < this.smallestWidth))
                         {
-                            this.smallestWidth = ((float)(obj.getBoundingBox().getWidth()));
+                            this.smallestWidth = ((float)(piece.getBoundingBox().getWidth()));
                         }
-                        if ((obj.getBoundingBox().getWidth() > this.largestWidth))
+                        if ((piece.getBoundingBox().getWidth() > this.largestWidth))
                         {
-                            this.largestWidth = ((float)(obj.getBoundingBox().getWidth()));
+                            this.largestWidth = ((float)(piece.getBoundingBox().getWidth()));
                         }
-                        if ((obj.getBoundingBox().getHeight() < this.smallestHeight))
+                        if ((piece.getBoundingBox().getHeight() < this.smallestHeight))
                         {
-                            this.smallestHeight = ((float)(obj.getBoundingBox().getHeight()));
+                            this.smallestHeight = ((float)(piece.getBoundingBox().getHeight()));
                         }
-                        if ((obj.getBoundingBox().getHeight() > this.largestHeight))
+                        if ((piece.getBoundingBox().getHeight() > this.largestHeight))
                         {
-                            this.largestHeight = ((float)(obj.getBoundingBox().getHeight()));
+                            this.largestHeight = ((float)(piece.getBoundingBox().getHeight()));
                         }
                     }
                 }
