@@ -250,7 +250,7 @@ namespace drasalix.chess
 				if (readLockCount == 0 && newChildNode != null)
 				{
 					if (newParentNode.children == null)
-						newParentNode.children = new drasalix.chess.QuadTree.Node[6];
+						newParentNode.children = new drasalix.chess.QuadTree.Node[NODES];
 					newParentNode.children[newPosition] = newChildNode;
 					// Clearing the pending node lets readers blocked in readLock continue once
 					// notified.
@@ -443,18 +443,18 @@ namespace drasalix.chess
 				foundObjects.addElement(item);
 				if (children == null)
 					return;
-				if (children[0] != null)
-					children[0].getAll(foundObjects);
-				if (children[1] != null)
-					children[1].getAll(foundObjects);
-				if (children[4] != null)
-					children[4].getAll(foundObjects);
-				if (children[3] != null)
-					children[3].getAll(foundObjects);
-				if (children[2] != null)
-					children[2].getAll(foundObjects);
-				if (children[5] != null)
-					children[5].getAll(foundObjects);
+				if (children[BIGGER] != null)
+					children[BIGGER].getAll(foundObjects);
+				if (children[NE] != null)
+					children[NE].getAll(foundObjects);
+				if (children[SE] != null)
+					children[SE].getAll(foundObjects);
+				if (children[SW] != null)
+					children[SW].getAll(foundObjects);
+				if (children[NW] != null)
+					children[NW].getAll(foundObjects);
+				if (children[EQUALS] != null)
+					children[EQUALS].getAll(foundObjects);
 			}
 
 			[JavaFlags(0)]
@@ -463,18 +463,18 @@ namespace drasalix.chess
 				operation.operate(item);
 				if (children == null)
 					return;
-				if (children[0] != null)
-					children[0].operateOnAll(operation);
-				if (children[1] != null)
-					children[1].operateOnAll(operation);
-				if (children[4] != null)
-					children[4].operateOnAll(operation);
-				if (children[3] != null)
-					children[3].operateOnAll(operation);
-				if (children[2] != null)
-					children[2].operateOnAll(operation);
-				if (children[5] != null)
-					children[5].operateOnAll(operation);
+				if (children[BIGGER] != null)
+					children[BIGGER].operateOnAll(operation);
+				if (children[NE] != null)
+					children[NE].operateOnAll(operation);
+				if (children[SE] != null)
+					children[SE].operateOnAll(operation);
+				if (children[SW] != null)
+					children[SW].operateOnAll(operation);
+				if (children[NW] != null)
+					children[NW].operateOnAll(operation);
+				if (children[EQUALS] != null)
+					children[EQUALS].operateOnAll(operation);
 			}
 
 			[JavaFlags(0)]
@@ -503,18 +503,18 @@ namespace drasalix.chess
 				directional.join(localDirectional);
 				// BIGGER is always searched, because a larger item can reach the point from
 				// anywhere.
-				if (children[0] != null)
-					children[0].findAtPoint(foundObjects, ix, iy);
-				if (children[1] != null && directional.northEast)
-					children[1].findAtPoint(foundObjects, ix, iy);
-				if (children[4] != null && directional.southEast)
-					children[4].findAtPoint(foundObjects, ix, iy);
-				if (children[3] != null && directional.southWest)
-					children[3].findAtPoint(foundObjects, ix, iy);
-				if (children[2] != null && directional.northWest)
-					children[2].findAtPoint(foundObjects, ix, iy);
-				if (children[5] != null && directional.equalsBranch)
-					children[5].findAtPoint(foundObjects, ix, iy);
+				if (children[BIGGER] != null)
+					children[BIGGER].findAtPoint(foundObjects, ix, iy);
+				if (children[NE] != null && directional.northEast)
+					children[NE].findAtPoint(foundObjects, ix, iy);
+				if (children[SE] != null && directional.southEast)
+					children[SE].findAtPoint(foundObjects, ix, iy);
+				if (children[SW] != null && directional.southWest)
+					children[SW].findAtPoint(foundObjects, ix, iy);
+				if (children[NW] != null && directional.northWest)
+					children[NW].findAtPoint(foundObjects, ix, iy);
+				if (children[EQUALS] != null && directional.equalsBranch)
+					children[EQUALS].findAtPoint(foundObjects, ix, iy);
 			}
 
 			[JavaFlags(0)]
@@ -548,18 +548,18 @@ namespace drasalix.chess
 						localDirectional.north();
 					directional.join(localDirectional);
 				}
-				if (children[0] != null && directional.biggerBranch)
-					children[0].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
-				if (children[1] != null && directional.northEast)
-					children[1].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
-				if (children[4] != null && directional.southEast)
-					children[4].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
-				if (children[3] != null && directional.southWest)
-					children[3].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
-				if (children[2] != null && directional.northWest)
-					children[2].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
-				if (children[5] != null && directional.equalsBranch)
-					children[5].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
+				if (children[BIGGER] != null && directional.biggerBranch)
+					children[BIGGER].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
+				if (children[NE] != null && directional.northEast)
+					children[NE].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
+				if (children[SE] != null && directional.southEast)
+					children[SE].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
+				if (children[SW] != null && directional.southWest)
+					children[SW].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
+				if (children[NW] != null && directional.northWest)
+					children[NW].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
+				if (children[EQUALS] != null && directional.equalsBranch)
+					children[EQUALS].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
 			}
 
 			[JavaFlags(0)]
@@ -588,18 +588,18 @@ namespace drasalix.chess
 				if (p1y + boxSize < y)
 					localDirectional.north();
 				directional.join(localDirectional);
-				if (children[0] != null && directional.biggerBranch)
-					children[0].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[1] != null && directional.northEast)
-					children[1].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[4] != null && directional.southEast)
-					children[4].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[3] != null && directional.southWest)
-					children[3].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[2] != null && directional.northWest)
-					children[2].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[5] != null && directional.equalsBranch)
-					children[5].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[BIGGER] != null && directional.biggerBranch)
+					children[BIGGER].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[NE] != null && directional.northEast)
+					children[NE].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[SE] != null && directional.southEast)
+					children[SE].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[SW] != null && directional.southWest)
+					children[SW].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[NW] != null && directional.northWest)
+					children[NW].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[EQUALS] != null && directional.equalsBranch)
+					children[EQUALS].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
 			}
 
 			[JavaFlags(0)]
@@ -632,18 +632,18 @@ namespace drasalix.chess
 						localDirectional.north();
 					directional.join(localDirectional);
 				}
-				if (children[0] != null && directional.biggerBranch)
-					children[0].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
-				if (children[1] != null && directional.northEast)
-					children[1].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
-				if (children[4] != null && directional.southEast)
-					children[4].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
-				if (children[3] != null && directional.southWest)
-					children[3].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
-				if (children[2] != null && directional.northWest)
-					children[2].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
-				if (children[5] != null && directional.equalsBranch)
-					children[5].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
+				if (children[BIGGER] != null && directional.biggerBranch)
+					children[BIGGER].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
+				if (children[NE] != null && directional.northEast)
+					children[NE].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
+				if (children[SE] != null && directional.southEast)
+					children[SE].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
+				if (children[SW] != null && directional.southWest)
+					children[SW].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
+				if (children[NW] != null && directional.northWest)
+					children[NW].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
+				if (children[EQUALS] != null && directional.equalsBranch)
+					children[EQUALS].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
 			}
 
 			[JavaFlags(0)]
@@ -672,18 +672,18 @@ namespace drasalix.chess
 					foundObjects.addElement(item);
 				if (children == null)
 					return;
-				if (children[0] != null && directional.biggerBranch)
-					children[0].findInBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[1] != null && directional.northEast)
-					children[1].findInBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[4] != null && directional.southEast)
-					children[4].findInBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[3] != null && directional.southWest)
-					children[3].findInBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[2] != null && directional.northWest)
-					children[2].findInBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[5] != null && directional.equalsBranch)
-					children[5].findInBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[BIGGER] != null && directional.biggerBranch)
+					children[BIGGER].findInBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[NE] != null && directional.northEast)
+					children[NE].findInBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[SE] != null && directional.southEast)
+					children[SE].findInBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[SW] != null && directional.southWest)
+					children[SW].findInBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[NW] != null && directional.northWest)
+					children[NW].findInBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[EQUALS] != null && directional.equalsBranch)
+					children[EQUALS].findInBox(foundObjects, p1x, p1y, p2x, p2y);
 			}
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
