@@ -25,11 +25,10 @@ public class DefaultPolygonEditor : PieceEditor
 
 	public DefaultPolygonEditor(BoardShape boardShape) : this()
 	{
-		bool validate = true;
 		this.boardShape = boardShape;
 		// The constructor has just set creating to false, so only a null shape gets a fresh path;
 		// otherwise points are read back from the shape.
-		if (creating == validate || boardShape.getShape() == null)
+		if (creating == true || boardShape.getShape() == null)
 			boardShape.setShape(new drasalix.chess.geom.GeneralPath());
 		else
 		{
@@ -73,8 +72,8 @@ public class DefaultPolygonEditor : PieceEditor
 			// an offset of two at any zoom.
 			double size = 5 / scale;
 			double offset = 2 / scale;
-			BoardContext context2 = context.create();
-			context2.setPaint(drasalix.chess.graphics.CColor.black);
+			BoardContext handleContext = context.create();
+			handleContext.setPaint(drasalix.chess.graphics.CColor.black);
 
 			java.util.Iterator iter = points.iterator();
 			while (iter.hasNext())
@@ -82,9 +81,9 @@ public class DefaultPolygonEditor : PieceEditor
 				drasalix.chess.geom.Point2D point = (drasalix.chess.geom.Point2D)iter.next();
 				drasalix.chess.geom.Rectangle2D rect = new drasalix.chess.geom.Rectangle2D.Double(
 					(float)point.getX() - offset, (float)point.getY() - offset, size, size);
-				context2.fill(rect);
+				handleContext.fill(rect);
 			}
-			context2.dispose();
+			handleContext.dispose();
 		}
 	}
 
@@ -160,14 +159,14 @@ public class DefaultPolygonEditor : PieceEditor
 				return PieceEditorConstants.CLICK_LINE;
 		else if (editIndex >= 0)
 		{
-			// Dragging an end of a line returns the raw value 2 (LINE) instead of DOUBLE_LINE.
+			// Dragging an end of a line returns LINE instead of DOUBLE_LINE.
 			if (polyline)
 				if (editIndex == 0 || editIndex == points.size() - 1)
-					return 2;
+					return PieceEditorConstants.LINE;
 			return PieceEditorConstants.DOUBLE_LINE;
 		}
 		else if (moving)
-			return 5;
+			return PieceEditorConstants.SHAPE;
 		else
 			return PieceEditorConstants.CLICK;
 	}
@@ -189,7 +188,7 @@ public class DefaultPolygonEditor : PieceEditor
 	public virtual int isCloseEnough(BoardTransform transform, drasalix.chess.mouse.MouseEvent @event)
 	{
 		if (creating)
-			return 0;
+			return PieceEditorConstants.NOT_CLOSE;
 			
 		if (moveOnly == false)
 		{
@@ -199,12 +198,12 @@ public class DefaultPolygonEditor : PieceEditor
 			int closest = -1;
 			double closestDist = double.MaxValue;
 			int i = 0;
-			drasalix.chess.geom.Point2D point2 = new drasalix.chess.geom.Point2D.Double();
+			drasalix.chess.geom.Point2D screenPoint = new drasalix.chess.geom.Point2D.Double();
 			java.util.Iterator iter = points.iterator();
 			while (iter.hasNext())
 			{
 				drasalix.chess.geom.Point2D point = (drasalix.chess.geom.Point2D)iter.next();
-				point = transform.transform(point, point2);
+				point = transform.transform(point, screenPoint);
 				// Squared pixel distance; the test below against 25 means within five screen
 				// pixels.
 				double dist = Math.Pow(point.getX() - mx, 2) + Math.Pow(point.getY() - my, 2);
@@ -311,12 +310,12 @@ public class DefaultPolygonEditor : PieceEditor
 			int closest = -1;
 			double closestDist = double.MaxValue;
 			int i = 0;
-			drasalix.chess.geom.Point2D point2 = new drasalix.chess.geom.Point2D.Double();
+			drasalix.chess.geom.Point2D screenPoint = new drasalix.chess.geom.Point2D.Double();
 			java.util.Iterator iter = points.iterator();
 			while (iter.hasNext())
 			{
 				drasalix.chess.geom.Point2D point = (drasalix.chess.geom.Point2D)iter.next();
-				point = transform.transform(point, point2);
+				point = transform.transform(point, screenPoint);
 				double dist = Math.Pow(point.getX() - mx, 2) + Math.Pow(point.getY() - my, 2);
 				if (closestDist > dist)
 				{

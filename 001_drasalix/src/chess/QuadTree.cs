@@ -250,7 +250,7 @@ namespace drasalix.chess
 				if (readLockCount == 0 && newChildNode != null)
 				{
 					if (newParentNode.children == null)
-						newParentNode.children = new drasalix.chess.QuadTree.Node[6];
+						newParentNode.children = new drasalix.chess.QuadTree.Node[NODES];
 					newParentNode.children[newPosition] = newChildNode;
 					// Clearing the pending node lets readers blocked in readLock continue once
 					// notified.
@@ -377,23 +377,23 @@ namespace drasalix.chess
 				depth.depth++;
 				// Child slot chosen for the new item: a larger item goes to BIGGER; otherwise the
 				// slot comes from where its corner lies relative to this node's corner.
-				sbyte c;
+				sbyte newNodePosition;
 				float size = getSize(iwidth, iheight);
-				float size2 = this.getSize();
+				float thisSize = this.getSize();
 				// Size is the longer side, so a 10x2 box is larger than a 6x6 node (10 > 6) and
 				// goes to BIGGER regardless of its position.
-				if (size > size2)
-					c = BIGGER;
+				if (size > thisSize)
+					newNodePosition = BIGGER;
 				else if (ix > x)
 				{
 					if (iy > y)
 					{
-						c = SE;
+						newNodePosition = SE;
 					}
 
 					else
 					{
-						c = NE;
+						newNodePosition = NE;
 					}
 				}
 
@@ -401,40 +401,40 @@ namespace drasalix.chess
 				{
 					if (iy > y)
 					{
-						c = SW;
+						newNodePosition = SW;
 					}
 
 					else
 					{
-						c = NW;
+						newNodePosition = NW;
 					}
 				}
 
 				else if (iy > y)
 				{
-					c = SE;
+					newNodePosition = SE;
 				}
-				else if (iy < y || size < size2)
+				else if (iy < y || size < thisSize)
 				{
-					c = NE;
+					newNodePosition = NE;
 				}
 				else
 				{
 					// Only an item with the same corner and the same longer side as this node
 					// lands in EQUALS.
-					c = EQUALS;
+					newNodePosition = EQUALS;
 				}
 				// The item descends while the chosen slot is already taken; a free slot gets a new
 				// leaf, so each node holds exactly one item.
-				if (children != null && children[c] != null)
+				if (children != null && children[newNodePosition] != null)
 				{
-					children[c].insert(locker, @object, ix, iy, iwidth, iheight, depth);
+					children[newNodePosition].insert(locker, @object, ix, iy, iwidth, iheight, depth);
 					return;
 				}
 
 				// Attaching the child goes through the locker rather than writing children
 				// directly.
-				locker.newNode(this, new Node(outerThis, @object, ix, iy, iwidth, iheight), c);
+				locker.newNode(this, new Node(outerThis, @object, ix, iy, iwidth, iheight), newNodePosition);
 			}
 
 			[JavaFlags(0)]
@@ -443,18 +443,18 @@ namespace drasalix.chess
 				foundObjects.addElement(item);
 				if (children == null)
 					return;
-				if (children[0] != null)
-					children[0].getAll(foundObjects);
-				if (children[1] != null)
-					children[1].getAll(foundObjects);
-				if (children[4] != null)
-					children[4].getAll(foundObjects);
-				if (children[3] != null)
-					children[3].getAll(foundObjects);
-				if (children[2] != null)
-					children[2].getAll(foundObjects);
-				if (children[5] != null)
-					children[5].getAll(foundObjects);
+				if (children[BIGGER] != null)
+					children[BIGGER].getAll(foundObjects);
+				if (children[NE] != null)
+					children[NE].getAll(foundObjects);
+				if (children[SE] != null)
+					children[SE].getAll(foundObjects);
+				if (children[SW] != null)
+					children[SW].getAll(foundObjects);
+				if (children[NW] != null)
+					children[NW].getAll(foundObjects);
+				if (children[EQUALS] != null)
+					children[EQUALS].getAll(foundObjects);
 			}
 
 			[JavaFlags(0)]
@@ -463,18 +463,18 @@ namespace drasalix.chess
 				operation.operate(item);
 				if (children == null)
 					return;
-				if (children[0] != null)
-					children[0].operateOnAll(operation);
-				if (children[1] != null)
-					children[1].operateOnAll(operation);
-				if (children[4] != null)
-					children[4].operateOnAll(operation);
-				if (children[3] != null)
-					children[3].operateOnAll(operation);
-				if (children[2] != null)
-					children[2].operateOnAll(operation);
-				if (children[5] != null)
-					children[5].operateOnAll(operation);
+				if (children[BIGGER] != null)
+					children[BIGGER].operateOnAll(operation);
+				if (children[NE] != null)
+					children[NE].operateOnAll(operation);
+				if (children[SE] != null)
+					children[SE].operateOnAll(operation);
+				if (children[SW] != null)
+					children[SW].operateOnAll(operation);
+				if (children[NW] != null)
+					children[NW].operateOnAll(operation);
+				if (children[EQUALS] != null)
+					children[EQUALS].operateOnAll(operation);
 			}
 
 			[JavaFlags(0)]
@@ -495,26 +495,26 @@ namespace drasalix.chess
 					directional.east();
 				if (ix < x)
 					directional.west();
-				Directional directional2 = new Directional(outerThis);
+				Directional localDirectional = new Directional(outerThis);
 				if (iy > y + size)
-					directional2.south();
+					localDirectional.south();
 				if (iy < y)
-					directional2.north();
-				directional.join(directional2);
+					localDirectional.north();
+				directional.join(localDirectional);
 				// BIGGER is always searched, because a larger item can reach the point from
 				// anywhere.
-				if (children[0] != null)
-					children[0].findAtPoint(foundObjects, ix, iy);
-				if (children[1] != null && directional.northEast)
-					children[1].findAtPoint(foundObjects, ix, iy);
-				if (children[4] != null && directional.southEast)
-					children[4].findAtPoint(foundObjects, ix, iy);
-				if (children[3] != null && directional.southWest)
-					children[3].findAtPoint(foundObjects, ix, iy);
-				if (children[2] != null && directional.northWest)
-					children[2].findAtPoint(foundObjects, ix, iy);
-				if (children[5] != null && directional.equalsBranch)
-					children[5].findAtPoint(foundObjects, ix, iy);
+				if (children[BIGGER] != null)
+					children[BIGGER].findAtPoint(foundObjects, ix, iy);
+				if (children[NE] != null && directional.northEast)
+					children[NE].findAtPoint(foundObjects, ix, iy);
+				if (children[SE] != null && directional.southEast)
+					children[SE].findAtPoint(foundObjects, ix, iy);
+				if (children[SW] != null && directional.southWest)
+					children[SW].findAtPoint(foundObjects, ix, iy);
+				if (children[NW] != null && directional.northWest)
+					children[NW].findAtPoint(foundObjects, ix, iy);
+				if (children[EQUALS] != null && directional.equalsBranch)
+					children[EQUALS].findAtPoint(foundObjects, ix, iy);
 			}
 
 			[JavaFlags(0)]
@@ -528,38 +528,38 @@ namespace drasalix.chess
 				if (children == null)
 					return;
 				Directional directional = new Directional(outerThis);
-				float size2 = this.getSize();
+				float thisSize = this.getSize();
 				// When the minimum is larger than this node, only BIGGER children can qualify, so
 				// all quadrant and EQUALS branches are dropped.
-				if (getSize(minimumWidth, minimumHeight) > size2)
+				if (getSize(minimumWidth, minimumHeight) > thisSize)
 					directional.bigger();
 				else
 				{
-					Directional directional2 = new Directional(outerThis);
-					if (ix > x + size2)
-						directional2.east();
+					Directional localDirectional = new Directional(outerThis);
+					if (ix > x + thisSize)
+						localDirectional.east();
 					if (ix < x)
-						directional2.west();
-					directional.join(directional2);
-					directional2.clear();
-					if (iy > y + size2)
-						directional2.south();
+						localDirectional.west();
+					directional.join(localDirectional);
+					localDirectional.clear();
+					if (iy > y + thisSize)
+						localDirectional.south();
 					if (iy < y)
-						directional2.north();
-					directional.join(directional2);
+						localDirectional.north();
+					directional.join(localDirectional);
 				}
-				if (children[0] != null && directional.biggerBranch)
-					children[0].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
-				if (children[1] != null && directional.northEast)
-					children[1].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
-				if (children[4] != null && directional.southEast)
-					children[4].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
-				if (children[3] != null && directional.southWest)
-					children[3].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
-				if (children[2] != null && directional.northWest)
-					children[2].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
-				if (children[5] != null && directional.equalsBranch)
-					children[5].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
+				if (children[BIGGER] != null && directional.biggerBranch)
+					children[BIGGER].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
+				if (children[NE] != null && directional.northEast)
+					children[NE].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
+				if (children[SE] != null && directional.southEast)
+					children[SE].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
+				if (children[SW] != null && directional.southWest)
+					children[SW].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
+				if (children[NW] != null && directional.northWest)
+					children[NW].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
+				if (children[EQUALS] != null && directional.equalsBranch)
+					children[EQUALS].findAtPoint(foundObjects, ix, iy, minimumWidth, minimumHeight);
 			}
 
 			[JavaFlags(0)]
@@ -575,31 +575,31 @@ namespace drasalix.chess
 				float size = this.getSize();
 				// The query box's longer side stands in for its extent, so a 4x1 query is treated
 				// as reaching 4 units on both axes.
-				float size2 = getSize(p1x, p1y, p2x, p2y);
-				Directional directional2 = new Directional(outerThis);
+				float boxSize = getSize(p1x, p1y, p2x, p2y);
+				Directional localDirectional = new Directional(outerThis);
 				if (p1x > x + size)
-					directional2.east();
-				if (p1x + size2 < x)
-					directional2.west();
-				directional.join(directional2);
-				directional2.clear();
+					localDirectional.east();
+				if (p1x + boxSize < x)
+					localDirectional.west();
+				directional.join(localDirectional);
+				localDirectional.clear();
 				if (p1y > y + size)
-					directional2.south();
-				if (p1y + size2 < y)
-					directional2.north();
-				directional.join(directional2);
-				if (children[0] != null && directional.biggerBranch)
-					children[0].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[1] != null && directional.northEast)
-					children[1].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[4] != null && directional.southEast)
-					children[4].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[3] != null && directional.southWest)
-					children[3].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[2] != null && directional.northWest)
-					children[2].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[5] != null && directional.equalsBranch)
-					children[5].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
+					localDirectional.south();
+				if (p1y + boxSize < y)
+					localDirectional.north();
+				directional.join(localDirectional);
+				if (children[BIGGER] != null && directional.biggerBranch)
+					children[BIGGER].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[NE] != null && directional.northEast)
+					children[NE].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[SE] != null && directional.southEast)
+					children[SE].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[SW] != null && directional.southWest)
+					children[SW].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[NW] != null && directional.northWest)
+					children[NW].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[EQUALS] != null && directional.equalsBranch)
+					children[EQUALS].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y);
 			}
 
 			[JavaFlags(0)]
@@ -613,37 +613,37 @@ namespace drasalix.chess
 					return;
 				Directional directional = new Directional(outerThis);
 				float size = this.getSize();
-				float size2 = getSize(p1x, p1y, p2x, p2y);
+				float boxSize = getSize(p1x, p1y, p2x, p2y);
 				if (getSize(minimumWidth, minimumHeight) > size)
 					directional.bigger();
 
 				else
 				{
-					Directional directional2 = new Directional(outerThis);
+					Directional localDirectional = new Directional(outerThis);
 					if (p1x > x + size)
-						directional2.east();
-					if (p1x + size2 < x)
-						directional2.west();
-					directional.join(directional2);
-					directional2.clear();
+						localDirectional.east();
+					if (p1x + boxSize < x)
+						localDirectional.west();
+					directional.join(localDirectional);
+					localDirectional.clear();
 					if (p1y > y + size)
-						directional2.south();
-					if (p1y + size2 < y)
-						directional2.north();
-					directional.join(directional2);
+						localDirectional.south();
+					if (p1y + boxSize < y)
+						localDirectional.north();
+					directional.join(localDirectional);
 				}
-				if (children[0] != null && directional.biggerBranch)
-					children[0].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
-				if (children[1] != null && directional.northEast)
-					children[1].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
-				if (children[4] != null && directional.southEast)
-					children[4].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
-				if (children[3] != null && directional.southWest)
-					children[3].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
-				if (children[2] != null && directional.northWest)
-					children[2].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
-				if (children[5] != null && directional.equalsBranch)
-					children[5].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
+				if (children[BIGGER] != null && directional.biggerBranch)
+					children[BIGGER].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
+				if (children[NE] != null && directional.northEast)
+					children[NE].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
+				if (children[SE] != null && directional.southEast)
+					children[SE].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
+				if (children[SW] != null && directional.southWest)
+					children[SW].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
+				if (children[NW] != null && directional.northWest)
+					children[NW].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
+				if (children[EQUALS] != null && directional.equalsBranch)
+					children[EQUALS].findTouchingBox(foundObjects, p1x, p1y, p2x, p2y, minimumWidth, minimumHeight);
 			}
 
 			[JavaFlags(0)]
@@ -654,36 +654,36 @@ namespace drasalix.chess
 				// EQUALS, so those branches are dropped.
 				if (getSize(p1x, p1y, p2x, p2y) < this.getSize())
 					directional.smaller();
-				Directional directional2 = new Directional(outerThis);
+				Directional localDirectional = new Directional(outerThis);
 				if (p1x > x)
-					directional2.east();
+					localDirectional.east();
 				if (p2x < x)
-					directional2.west();
-				directional.join(directional2);
-				directional2.clear();
+					localDirectional.west();
+				directional.join(localDirectional);
+				localDirectional.clear();
 				if (p1y > y)
-					directional2.south();
+					localDirectional.south();
 				if (p2y < y)
-					directional2.north();
-				directional.join(directional2);
+					localDirectional.north();
+				directional.join(localDirectional);
 				// The item must have its corner not before the box's near corner on either axis,
 				// and its far edges strictly inside p2x and p2y.
 				if (directional.hasAllDirectionsOrEquals() && x + width < p2x && y + height < p2y)
 					foundObjects.addElement(item);
 				if (children == null)
 					return;
-				if (children[0] != null && directional.biggerBranch)
-					children[0].findInBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[1] != null && directional.northEast)
-					children[1].findInBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[4] != null && directional.southEast)
-					children[4].findInBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[3] != null && directional.southWest)
-					children[3].findInBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[2] != null && directional.northWest)
-					children[2].findInBox(foundObjects, p1x, p1y, p2x, p2y);
-				if (children[5] != null && directional.equalsBranch)
-					children[5].findInBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[BIGGER] != null && directional.biggerBranch)
+					children[BIGGER].findInBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[NE] != null && directional.northEast)
+					children[NE].findInBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[SE] != null && directional.southEast)
+					children[SE].findInBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[SW] != null && directional.southWest)
+					children[SW].findInBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[NW] != null && directional.northWest)
+					children[NW].findInBox(foundObjects, p1x, p1y, p2x, p2y);
+				if (children[EQUALS] != null && directional.equalsBranch)
+					children[EQUALS].findInBox(foundObjects, p1x, p1y, p2x, p2y);
 			}
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

@@ -94,7 +94,7 @@ namespace drasalix.chess
             Monitor.Enter(classLock);
             try
             {
-                if (drasalix.chess.TimerTickThread.curPoolSize >= 3)
+                if (drasalix.chess.TimerTickThread.curPoolSize >= drasalix.chess.TimerTickThread.MAX_POOL_SIZE)
                     return false;
                 this.next = drasalix.chess.TimerTickThread.pool;
                 drasalix.chess.TimerTickThread.pool = this;
@@ -144,7 +144,6 @@ namespace drasalix.chess
         
         public override void run()
         {
-            TimerTickThread thisThread = this;
             do
             {
                 // A null owner skips the callback, but rescheduling still runs.
@@ -181,7 +180,7 @@ namespace drasalix.chess
                     Monitor.Exit(queueLock);
                 }
             }
-             while (thisThread.returnToPool());
+             while (this.returnToPool());
         }
         
         [JavaFlags(0)]
