@@ -16,7 +16,7 @@ namespace drasalix.chess.@base
 		public virtual void concatenate(BoardTransform otherTransform)
 		{
 			waitForUnlock();
-			z.concatenate(otherTransform);
+			boardTransform.concatenate(otherTransform);
 			verify();
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -24,7 +24,7 @@ namespace drasalix.chess.@base
 		{
 			// This compares the underlying transform with the one given, not with another
 			// BoardViewTransform.
-			return z.Equals((Object)otherTransform);
+			return boardTransform.Equals((Object)otherTransform);
 		}
 
 		//only called for logging atm
@@ -38,22 +38,22 @@ namespace drasalix.chess.@base
 		public virtual BoardTransform getCopyOfTransform()
 		{
 			// A copy is returned so nobody can change the transform without the lock.
-			return new BoardTransform(z);
+			return new BoardTransform(boardTransform);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual double getRoughScale()
 		{
-			return z.getRoughScale();
+			return boardTransform.getRoughScale();
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual double getScaleX()
 		{
-			return z.getScaleX();
+			return boardTransform.getScaleX();
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual double getScaleY()
 		{
-			return z.getScaleY();
+			return boardTransform.getScaleY();
 		}
 		//only for transmitting yet
 		//should really be used less eg all values to java
@@ -61,27 +61,27 @@ namespace drasalix.chess.@base
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual BoardTransform getTransform()
 		{
-			return new BoardTransform(z);
+			return new BoardTransform(boardTransform);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual Point2D.Double getTranslate()
 		{
-			return new Point2D.Double(z.getTranslateX(), z.getTranslateY());
+			return new Point2D.Double(boardTransform.getTranslateX(), boardTransform.getTranslateY());
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual double getTranslateX()
 		{
-			return z.getTranslateX();
+			return boardTransform.getTranslateX();
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual double getTranslateY()
 		{
-			return z.getTranslateY();
+			return boardTransform.getTranslateY();
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual Point2D inverseTransform(Point2D source, Point2D destination)
 		{
-			return z.inverseTransform(source, destination);
+			return boardTransform.inverseTransform(source, destination);
 		}
 		/// <summary>
 		/// Inverse transform a int rectangle to a double one done by slicing and
@@ -91,7 +91,7 @@ namespace drasalix.chess.@base
 		public virtual Rectangle2D inverseTransform(Rectangle oldRectangle)
 		{
 			Rectangle2D oldRectangle2D = new Rectangle2D.Double(oldRectangle.x, oldRectangle.y, oldRectangle.width, oldRectangle.height);
-			return z.inverseTransform(oldRectangle2D);
+			return boardTransform.inverseTransform(oldRectangle2D);
 		}
 
 		/// <summary>
@@ -100,7 +100,7 @@ namespace drasalix.chess.@base
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual Rectangle2D inverseTransform(Rectangle2D oldRectangle)
 		{
-			return z.inverseTransform(oldRectangle);
+			return boardTransform.inverseTransform(oldRectangle);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual void  @lock()
@@ -112,42 +112,42 @@ namespace drasalix.chess.@base
 		public virtual void preConcatenate(BoardTransform otherTransform)
 		{
 			waitForUnlock();
-			z.preConcatenate(otherTransform);
+			boardTransform.preConcatenate(otherTransform);
 			verify();
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual void preConcatenate(AffineTransform otherTransform)
 		{
 			waitForUnlock();
-			z.preConcatenate(otherTransform);
+			boardTransform.preConcatenate(otherTransform);
 			verify();
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual void scale(double xScale, double yScale)
 		{
 			waitForUnlock();
-			z.scale(xScale, yScale);
+			boardTransform.scale(xScale, yScale);
 			verify();
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual void setToScale(double xScale, double yScale)
 		{
 			waitForUnlock();
-			z.setToScale(xScale, yScale);
+			boardTransform.setToScale(xScale, yScale);
 			verify();
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual void setToTranslation(double xTranslate, double yTranslate)
 		{
 			waitForUnlock();
-			z.setToTranslation(xTranslate, yTranslate);
+			boardTransform.setToTranslation(xTranslate, yTranslate);
 			verify();
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual void setToTranslation(Point translation)
 		{
 			waitForUnlock();
-			z.setToTranslation(translation.x, translation.y);
+			boardTransform.setToTranslation(translation.x, translation.y);
 			verify();
 		}
 
@@ -162,25 +162,25 @@ namespace drasalix.chess.@base
 			waitForUnlock();
 			// The transform passed in is copied, so later changes by the caller don't reach this
 			// one.
-			z = new BoardTransform(transform);
+			boardTransform = new BoardTransform(transform);
 			//actually clone the transform
 			verify();
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual Point2D transform(Point2D source, Point2D destination)
 		{
-			return z.transform(source, destination);
+			return boardTransform.transform(source, destination);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual Rectangle2D transform(Rectangle2D oldRectangle)
 		{
-			return z.transform(oldRectangle);
+			return boardTransform.transform(oldRectangle);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual void translate(double xTranslate, double yTranslate)
 		{
 			waitForUnlock();
-			z.translate(xTranslate, yTranslate);
+			boardTransform.translate(xTranslate, yTranslate);
 			verify();
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -194,7 +194,7 @@ namespace drasalix.chess.@base
 		public virtual void  verify()
 		{
 			// This check has no effect: its body is empty.
-			if (!java.lang.Double.isInfinite(z.getScaleX()) && java.lang.Double.isNaN(z.getScaleX()))
+			if (!java.lang.Double.isInfinite(boardTransform.getScaleX()) && java.lang.Double.isNaN(boardTransform.getScaleX()))
 			{
 				// so things don't go wrong
 			}
@@ -229,12 +229,12 @@ namespace drasalix.chess.@base
 				System.Console.Out.WriteLine("Wait for unlock interrupted");
 			}
 		}
-		private BoardTransform z;
+		private BoardTransform boardTransform;
 		private int lockCount;
 		/*package*/
 		public BoardViewTransform()
 		{
-			z = new BoardTransform();
+			boardTransform = new BoardTransform();
 			lockCount = 0;
 		}
 		public virtual object MemberwiseClone()
