@@ -46,7 +46,7 @@ namespace drasalix.chess.@base {
         /// Becomes true once a drag has moved away from the band's start point. mouseReleased needs
         /// it to be set before it treats the band as a zoom or selection rectangle.
         /// </summary>
-        private bool u;
+        private bool mouseDragStarted;
         /// <summary>
         /// Stays true for the rest of a drag once the band has become significant, so shrinking the
         /// band back does not cancel band drawing.
@@ -82,7 +82,7 @@ namespace drasalix.chess.@base {
             doSetScrollPercentageAfterPaint = false;
             delayedPercentageX = new SynchronizedDouble();
             delayedPercentageY = new SynchronizedDouble();
-            u = false;
+            mouseDragStarted = false;
             mouseDragGood = false;
             invalidAreas = new BoardViewInvalidAreas();
             // Synchronized sets are used because listeners can be added from a thread other than
@@ -909,11 +909,11 @@ namespace drasalix.chess.@base {
             }
 
             // A drag only counts once the pointer has left the band's start point.
-            if (!u && band.isZero(@event.getPoint())) {
+            if (!mouseDragStarted && band.isZero(@event.getPoint())) {
                 return;
             }
 
-            u = true;
+            mouseDragStarted = true;
 
             if (mode.inPanMode()) {
                 // Each pan is computed from the transform saved at press time plus the total
@@ -1043,7 +1043,7 @@ namespace drasalix.chess.@base {
             }
 
             // Drag state is reset for each new press.
-            u = false;
+            mouseDragStarted = false;
             mouseDragGood = false;
 
             if (mode.inEditableMode()) {
@@ -1155,7 +1155,7 @@ namespace drasalix.chess.@base {
                         return;
                     }
                 } else {
-                    if (u && mode.inZoomMode()) {
+                    if (mouseDragStarted && mode.inZoomMode()) {
                         drasalix.chess.geom.Rectangle2D area;
 
                         area = new drasalix.chess.geom.Rectangle2D.Double((double)band.getRectangle().x, (double)band.getRectangle().y, (double)band.getRectangle().width, (double)band.getRectangle().height);
@@ -1170,7 +1170,7 @@ namespace drasalix.chess.@base {
                             scale(1.5, 1.5);
                         }
                         mode.endHandZoomIfOneShot();
-                    } else if (u && mode.inSelectMode()) {
+                    } else if (mouseDragStarted && mode.inSelectMode()) {
                         drasalix.chess.geom.Rectangle2D rectangle2D;
 
                         // The band is extended to the release point so the final rectangle
