@@ -98,7 +98,7 @@ namespace drasalix.chess.@base
 				// place.
 				invalidArea = new Rectangle(this.invalidAreas[areaNumber]);
 			}
-			this.invalidAreas[areaNumber] = boardViewInvalidAreas.updateInvalidArea2(invalidArea, newInval, drawArea);
+			this.invalidAreas[areaNumber] = boardViewInvalidAreas.updateInvalidArea(invalidArea, newInval, drawArea);
 			graphics.setColor(CColor.white);
 			graphics.fillRect(x, y, width, height);
 		}
@@ -141,7 +141,7 @@ namespace drasalix.chess.@base
 			{
 				invalidArea = new Rectangle(this.invalidAreas[areaNumber]);
 			}
-			this.invalidAreas[areaNumber] = boardViewInvalidAreas.updateInvalidArea2(invalidArea, newInval, drawArea);
+			this.invalidAreas[areaNumber] = boardViewInvalidAreas.updateInvalidArea(invalidArea, newInval, drawArea);
 		}
 
 		/// <summary>
@@ -149,45 +149,45 @@ namespace drasalix.chess.@base
 		/// rectangle wholly outside drawArea leaves invalidArea unchanged, which may be null.
 		/// Example: 10,10,20,20 within -70,-70,540,440 becomes 5,5,30,30.
 		/// </summary>
-		private Rectangle updateInvalidArea2(Rectangle invalidArea, Rectangle newInval, Rectangle drawArea)
+		private Rectangle updateInvalidArea(Rectangle invalidArea, Rectangle newInval, Rectangle drawArea)
 		{
-			int num = newInval.x - 5;
-			int num2 = newInval.y - 5;
-			int num3 = newInval.x + newInval.width + 5;
-			int num4 = newInval.y + newInval.height + 5;
+			int left = newInval.x - 5;
+			int top = newInval.y - 5;
+			int right = newInval.x + newInval.width + 5;
+			int bottom = newInval.y + newInval.height + 5;
 			int x = drawArea.x;
 			int y = drawArea.y;
-			int num5 = drawArea.x + drawArea.width;
-			int num6 = drawArea.y + drawArea.height;
-			if (num < x)
+			int maxX = drawArea.x + drawArea.width;
+			int maxY = drawArea.y + drawArea.height;
+			if (left < x)
 			{
-				num = x;
+				left = x;
 			}
-			if (num > num5)
-			{
-				return invalidArea;
-			}
-			if (num3 > num5)
-			{
-				num3 = num5;
-			}
-			if (num3 < x)
+			if (left > maxX)
 			{
 				return invalidArea;
 			}
-			if (num2 < y)
+			if (right > maxX)
 			{
-				num2 = y;
+				right = maxX;
 			}
-			if (num2 > num6)
+			if (right < x)
 			{
 				return invalidArea;
 			}
-			if (num4 > num6)
+			if (top < y)
 			{
-				num4 = num6;
+				top = y;
 			}
-			if (num4 < y)
+			if (top > maxY)
+			{
+				return invalidArea;
+			}
+			if (bottom > maxY)
+			{
+				bottom = maxY;
+			}
+			if (bottom < y)
 			{
 				return invalidArea;
 			}
@@ -195,11 +195,11 @@ namespace drasalix.chess.@base
 			if (invalidArea == null)
 			{
 				invalidArea = new Rectangle();
-				invalidArea.setBounds(num, num2, num3 - num, num4 - num2);
+				invalidArea.setBounds(left, top, right - left, bottom - top);
 			}
 			else
 			{
-				r = new Rectangle(num, num2, num3 - num, num4 - num2);
+				r = new Rectangle(left, top, right - left, bottom - top);
 				invalidArea = invalidArea.union(r);
 			}
 			return invalidArea;
@@ -216,7 +216,7 @@ namespace drasalix.chess.@base
             {
                 invalidArea = new Rectangle(this.mainArea);
             }
-            this.mainArea = boardViewInvalidAreas.updateInvalidArea2(invalidArea, newInval, drawArea);
+            this.mainArea = boardViewInvalidAreas.updateInvalidArea(invalidArea, newInval, drawArea);
 		}
 
         [JavaFlags(0)]
