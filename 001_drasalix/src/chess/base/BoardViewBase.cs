@@ -336,25 +336,25 @@ namespace drasalix.chess.@base {
             if (scrollPanel != null) {
                 drasalix.chess.geom.Rectangle2D boardArea;
                 drasalix.chess.geom.Rectangle2D area;
-                double num;
-                double val;
+                double left;
+                double top;
 
                 boardArea = board.getBoardArea();
                 area = boardTransform.transform(boardArea);
-                num = boardArea.getX() * boardTransform.getScaleX();
-                val = 0.0f;
+                left = boardArea.getX() * boardTransform.getScaleX();
+                top = 0.0f;
                 // When the Y scale is negative the board is flipped, so its top edge on screen
                 // comes from getMaxY rather than getY.
                 if (boardTransform.getScaleY() >= 0.0f) {
-                    val = boardArea.getY() * boardTransform.getScaleY();
+                    top = boardArea.getY() * boardTransform.getScaleY();
                 } else {
-                    val = boardArea.getMaxY() * boardTransform.getScaleY();
+                    top = boardArea.getMaxY() * boardTransform.getScaleY();
                 }
 
                 // Guards against re-entry: scrollPanel.setValue can call back into
                 // setScrollPercentage, and that call has to be ignored.
                 configuringScrollBars = true;
-                scrollPanel.setValue(getSize().width, getSize().height, area.getWidth(), area.getHeight(), -num - boardTransform.getTranslateX(), -val - boardTransform.getTranslateY());
+                scrollPanel.setValue(getSize().width, getSize().height, area.getWidth(), area.getHeight(), -left - boardTransform.getTranslateX(), -top - boardTransform.getTranslateY());
 
                 configuringScrollBars = false;
                 java.util.Iterator listenerIterator;
@@ -1487,11 +1487,11 @@ namespace drasalix.chess.@base {
                 width = area.getWidth();
                 height = area.getHeight();
 
-                double val;
+                double x;
 
-                val = width * percentX;
-                if (val < 0.0f) {
-                    val = 0.0f;
+                x = width * percentX;
+                if (x < 0.0f) {
+                    x = 0.0f;
                 }
 
                 double y;
@@ -1500,19 +1500,19 @@ namespace drasalix.chess.@base {
                     y = 0.0f;
                 }
 
-                double num;
-                num = boardArea.getX() * boardTransform.getScaleX();
-                double num2;
+                double left;
+                left = boardArea.getX() * boardTransform.getScaleX();
+                double top;
 
-                num2 = 0.0f;
+                top = 0.0f;
                 if (boardTransform.getScaleY() >= 0.0f) {
-                    num2 = boardArea.getY() * boardTransform.getScaleY();
+                    top = boardArea.getY() * boardTransform.getScaleY();
                 } else {
-                    num2 = boardArea.getMaxY() * boardTransform.getScaleY();
+                    top = boardArea.getMaxY() * boardTransform.getScaleY();
                 }
 
                 boardTransform.unlock();
-                doSetTranslationDeviceUnits(new drasalix.chess.geom.Point2D.Double(-num - val, -num2 - y));
+                doSetTranslationDeviceUnits(new drasalix.chess.geom.Point2D.Double(-left - x, -top - y));
                 redrawTranslate();
             }
         }
@@ -1574,13 +1574,13 @@ namespace drasalix.chess.@base {
         public virtual void zoomToArea(drasalix.chess.geom.Rectangle2D area) {
             BoardViewBase baseView;
             BoardTransform transform;
-            BoardTransform transform2;
+            BoardTransform translation;
 
             baseView = this;
             transform = baseView.createZoomToAreaTransform(area, getSize());
-            transform2 = new BoardTransform();
-            transform2.setToTranslation(1.0f, 1.0f);
-            transform.preConcatenate(transform2);
+            translation = new BoardTransform();
+            translation.setToTranslation(1.0f, 1.0f);
+            transform.preConcatenate(translation);
             if (!transform.Equals((object)boardTransform)) {
                 boardTransform.setTransform(transform);
                 reconfigure();

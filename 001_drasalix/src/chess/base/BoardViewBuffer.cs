@@ -141,9 +141,9 @@ namespace drasalix.chess.@base
 			{
 				if (this.doubleBuffered == flag)
 				{
-					CGraphics graphics2 = this.view.getGraphics();
-					this.draw(graphics2);
-					graphics2.dispose();
+					CGraphics screen = this.view.getGraphics();
+					this.draw(screen);
+					screen.dispose();
 				}
 			}
 			if (graphics != null)
@@ -452,14 +452,14 @@ namespace drasalix.chess.@base
 			bool result = false;
 			if (this.doubleBuffered)
 			{
-                int num = this.view.getSize().width + 140;
-                int num2 = this.view.getSize().height + 140;
-                if (this.buffer == null || this.size.width != num || this.size.height != num2)
+                int width = this.view.getSize().width + 140;
+                int height = this.view.getSize().height + 140;
+                if (this.buffer == null || this.size.width != width || this.size.height != height)
                 {
                     boardViewBuffer.recordFrameSize();
                     result = true;
-                    this.size.width = num;
-                    this.size.height = num2;
+                    this.size.width = width;
+                    this.size.height = height;
                     if (this.buffer != null)
                     {
                         this.buffer.flush();

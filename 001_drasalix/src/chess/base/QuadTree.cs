@@ -995,15 +995,15 @@ namespace drasalix.chess.@base
         /// </summary>
         public virtual void insert(Collection objects, Collection positions)
         {
-            Iterator iterator = objects.iterator();
+            Iterator objectIterator = objects.iterator();
 
-            Iterator iterator1 = positions.iterator();
+            Iterator positionIterator = positions.iterator();
 
-            while (iterator.hasNext())
+            while (objectIterator.hasNext())
             {
-                object o = iterator.next();
+                object o = objectIterator.next();
 
-                insert(o, (Rectangle2D) iterator1.next());
+                insert(o, (Rectangle2D) positionIterator.next());
             }
         }
 
