@@ -96,9 +96,9 @@ namespace drasalix.chess.graphics
 		/// <summary>
 		/// Keeps the platform cursor as given, so get returns that same instance.
 		/// </summary>
-		public CCursor(System.Windows.Forms.Cursor cusor)
+		public CCursor(System.Windows.Forms.Cursor cursor)
 		{
-			cursor = cusor;
+			this.cursor = cursor;
 		}
 		
 		public virtual System.Windows.Forms.Cursor get()

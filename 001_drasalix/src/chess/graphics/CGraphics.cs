@@ -103,7 +103,7 @@ namespace drasalix.chess.graphics
 		/// Turns a geometric shape into a GDI+ path. x1,y1 is the current point and cx,cy the start
 		/// of the current subpath, which a close segment returns to.
 		/// </summary>
-		private System.Drawing.Drawing2D.GraphicsPath getGrahicsPath(drasalix.chess.geom.Shape shape)
+		private System.Drawing.Drawing2D.GraphicsPath getGraphicsPath(drasalix.chess.geom.Shape shape)
 		{
 			System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath();
 			drasalix.chess.geom.PathIterator pathIt = shape.getPathIterator(null);
@@ -147,15 +147,15 @@ namespace drasalix.chess.graphics
 					case drasalix.chess.geom.PathIteratorConstants.SEG_QUADTO: 
 						x2 = cs[0];
 						y2 = cs[1];
-						System.Drawing.PointF[] _pnts = new System.Drawing.PointF[3];
-						ref System.Drawing.PointF local = ref _pnts[0];
-						local = new System.Drawing.PointF(x1, y1);
-						ref System.Drawing.PointF local1 = ref _pnts[1];
-						local1 = new System.Drawing.PointF(x2, y2);
-						ref System.Drawing.PointF local2 = ref _pnts[2];
-						local2 = new System.Drawing.PointF(cs[2], cs[3]);
-						path.AddBezier(local, new System.Drawing.PointF(x1 + 2 * (x2 - x1) / 3, y1 + 2 * (y2 - y1) / 3),
-							new System.Drawing.PointF(cs[2] + 2 * (x2 - cs[2]) / 3, cs[3] + 2 * (y2 - cs[3]) / 3), local2);
+						System.Drawing.PointF[] points = new System.Drawing.PointF[3];
+						ref System.Drawing.PointF start = ref points[0];
+						start = new System.Drawing.PointF(x1, y1);
+						ref System.Drawing.PointF controlPoint = ref points[1];
+						controlPoint = new System.Drawing.PointF(x2, y2);
+						ref System.Drawing.PointF end = ref points[2];
+						end = new System.Drawing.PointF(cs[2], cs[3]);
+						path.AddBezier(start, new System.Drawing.PointF(x1 + 2 * (x2 - x1) / 3, y1 + 2 * (y2 - y1) / 3),
+							new System.Drawing.PointF(cs[2] + 2 * (x2 - cs[2]) / 3, cs[3] + 2 * (y2 - cs[3]) / 3), end);
 						pathIt.next();
 						x1 = cs[2];
 						y1 = cs[3];
@@ -189,7 +189,7 @@ namespace drasalix.chess.graphics
 		public virtual void  draw(drasalix.chess.geom.Shape shape)
 		{
 			CGraphics _this = this;
-			System.Drawing.Drawing2D.GraphicsPath path = _this.getGrahicsPath(shape);
+			System.Drawing.Drawing2D.GraphicsPath path = _this.getGraphicsPath(shape);
 			if (xorMode)
 			{
 				xorPath(path);
@@ -221,7 +221,7 @@ namespace drasalix.chess.graphics
 		{
 			CGraphics _this = this;
 			System.Drawing.Brush brush = new System.Drawing.SolidBrush(this.pen.Color);
-			this.graphics.FillPath(brush, _this.getGrahicsPath(shape));
+			this.graphics.FillPath(brush, _this.getGraphicsPath(shape));
 		}
 		
 		public virtual void  drawLine(int x1, int y1, int x2, int y2)
@@ -603,9 +603,9 @@ namespace drasalix.chess.graphics
 				(float)t.getScaleY(), (float)t.getTranslateX(), (float)t.getTranslateY());
 			if (baseMatrix != null)
 			{
-				Matrix matrix2 = baseMatrix.Clone();
-				matrix2.Multiply(matrix);
-				this.graphics.Transform = matrix2;
+				Matrix combined = baseMatrix.Clone();
+				combined.Multiply(matrix);
+				this.graphics.Transform = combined;
 			}
 			else
 				this.graphics.Transform = matrix;
