@@ -13,7 +13,7 @@ namespace drasalix.chess.@base
         /// This counts layers added through addLayer and prependLayer, and size returns it. Nothing
         /// shown here decrements it.
         /// </summary>
-        public int layers;
+        public int layerCount;
 
         public drasalix.chess.tree.DefaultTreeModel treeModel;
 
@@ -21,7 +21,7 @@ namespace drasalix.chess.@base
 
         public BoardLayerSet()
         {
-            layers = 0;
+            layerCount = 0;
             // The root carries no user object, so getLeafNode never matches it as a group and the
             // iterators skip it.
             treeModel = new drasalix.chess.tree.DefaultTreeModel(new drasalix.chess.tree.DefaultMutableTreeNode());
@@ -49,7 +49,7 @@ namespace drasalix.chess.@base
                 if (layer.getTreeNode() != null)
                     return layer.getTreeNode();
 
-                layers++;
+                layerCount++;
 
                 drasalix.chess.tree.DefaultMutableTreeNode currentLeaf = getLeafNode(leaf);
                 drasalix.chess.tree.DefaultMutableTreeNode newNode = new drasalix.chess.tree.DefaultMutableTreeNode();
@@ -144,7 +144,7 @@ namespace drasalix.chess.@base
                 if (layer.getTreeNode() != null)
                     return layer.getTreeNode();
 
-                layers++;
+                layerCount++;
 
                 drasalix.chess.tree.DefaultMutableTreeNode currentLeaf = getLeafNode(leaf);
 
@@ -170,7 +170,7 @@ namespace drasalix.chess.@base
         /// <returns>Number of layers in this list.</returns>
         public virtual int size()
         {
-            return layers;
+            return layerCount;
         }
 
         /// <summary>
