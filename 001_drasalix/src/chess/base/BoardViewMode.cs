@@ -46,8 +46,8 @@ namespace drasalix.chess.@base
 		{
 			@base = null;
 			couldDoAnEditType = 0;
-			modeBeforeCreate = 0;
-			modeBeforeZoom = 0;
+			modeBeforeCreate = NO_OPERATION_MODE;
+			modeBeforeZoom = NO_OPERATION_MODE;
 			oneShotZoom = true;
 			realTimeSelect = true;
 			blockedTillPaint = false;
@@ -82,17 +82,17 @@ namespace drasalix.chess.@base
 				this.cursorManager.exitMode(BoardViewMode.getCloseEnoughMode(couldDoAnEditType));
 				couldDoAnEditType = 0;
 			}
-			// Modes 0 and 3 have no cursor mode to exit.
+			// NO_OPERATION_MODE and SELECT_MODE have no cursor mode to exit.
 			switch (mode)
 			{
-			case 1:
+			case ZOOM_MODE:
 				this.cursorManager.exitMode("Zoom");
 				break;
-			case 2:
+			case PAN_MODE:
 				this.cursorManager.exitMode("Hand Pan");
 				break;
 			// The band is switched off only when a base has been set.
-			case 4:
+			case CREATE_MODE:
 				if (@base != null)
 				{
 					this.@base.getBand().switchOff();
@@ -101,7 +101,7 @@ namespace drasalix.chess.@base
 				this.cursorManager.exitMode("Create");
 				break;
 			}
-			mode = 0;
+			mode = NO_OPERATION_MODE;
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -118,44 +118,45 @@ namespace drasalix.chess.@base
         public virtual void endCreateMode()
 		{
 			// Restores the mode that was active before enterCreateMode.
-			if (mode == 4)
+			if (mode == CREATE_MODE)
 			{
 				endAllModes();
-				// endAllModes has already set mode to 0, so enterMode always runs its switch here.
+				// endAllModes has already set mode to NO_OPERATION_MODE, so enterMode always runs its
+				// switch here.
 				this.enterMode(modeBeforeCreate);
-				modeBeforeCreate = 0;
+				modeBeforeCreate = NO_OPERATION_MODE;
 			}
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void endHandZoom()
 		{
-			if (mode == 1)
+			if (mode == ZOOM_MODE)
 			{
 				endAllModes();
 				this.enterMode(modeBeforeZoom);
-				modeBeforeZoom = 0;
+				modeBeforeZoom = NO_OPERATION_MODE;
 			}
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void endHandZoomIfOneShot()
 		{
-			if (oneShotZoom && mode == 1)
+			if (oneShotZoom && mode == ZOOM_MODE)
 			{
 				endAllModes();
 				this.enterMode(modeBeforeZoom);
-				modeBeforeZoom = 0;
+				modeBeforeZoom = NO_OPERATION_MODE;
 			}
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void enterCreateMode()
 		{
-			// Saved before endAllModes resets mode to 0.
+			// Saved before endAllModes resets mode to NO_OPERATION_MODE.
 			modeBeforeCreate = mode;
 			endAllModes();
-			this.enterMode(4);
+			this.enterMode(CREATE_MODE);
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -167,13 +168,13 @@ namespace drasalix.chess.@base
 				endAllModes();
 				switch (mode)
 				{
-				case 1:
+				case ZOOM_MODE:
 					this.cursorManager.enterMode("Zoom");
 					break;
-				case 2:
+				case PAN_MODE:
 					this.cursorManager.enterMode("Hand Pan");
 					break;
-				case 4:
+				case CREATE_MODE:
 					this.cursorManager.enterMode("Create");
 					break;
 				}
@@ -185,7 +186,7 @@ namespace drasalix.chess.@base
         public virtual void enterSelectMode()
 		{
 			endAllModes();
-			this.enterMode(3);
+			this.enterMode(SELECT_MODE);
 		}
 
 		/// <summary>
@@ -227,13 +228,13 @@ namespace drasalix.chess.@base
 		{
 			modeBeforeZoom = mode;
 			endAllModes();
-			this.enterMode(1);
+			this.enterMode(ZOOM_MODE);
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual bool inCreateMode()
 		{
-			return mode == 4;
+			return mode == CREATE_MODE;
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -241,7 +242,7 @@ namespace drasalix.chess.@base
 		public virtual bool inEditableMode()
 		{
 			int num;
-			if (mode != 4 && mode != 3)
+			if (mode != CREATE_MODE && mode != SELECT_MODE)
 			{
 				num = 0;
 			}
@@ -255,14 +256,14 @@ namespace drasalix.chess.@base
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual bool inPanMode()
 		{
-			return mode == 2;
+			return mode == PAN_MODE;
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual bool inRealTimeSelectMode()
 		{
 			int num;
-			if (mode != 3 || !realTimeSelect)
+			if (mode != SELECT_MODE || !realTimeSelect)
 			{
 				num = 0;
 			}
@@ -276,14 +277,14 @@ namespace drasalix.chess.@base
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual bool inSelectMode()
 		{
-			return mode == 3;
+			return mode == SELECT_MODE;
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [JavaFlags(32)]
 		public virtual bool inZoomMode()
 		{
-			return mode == 1;
+			return mode == ZOOM_MODE;
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -332,7 +333,7 @@ namespace drasalix.chess.@base
 			// Passing false leaves the mode as it is and does not end panning.
 			if (onOff)
 			{
-				this.enterMode(2);
+				this.enterMode(PAN_MODE);
 			}
 		}
 
