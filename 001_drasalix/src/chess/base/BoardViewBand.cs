@@ -28,7 +28,7 @@ namespace drasalix
                 [JavaFlags(0)]
                 public PieceEditor pieceEditor;
                 /// <summary>
-                /// Band kinds, matched by number in draw and doDraw through renderedType.
+                /// Band kinds, stored in renderedType by draw and matched by doDraw.
                 /// </summary>
                 private const int NO_BAND = 0;
                 private const int BOX_BAND = 1;
@@ -93,7 +93,7 @@ namespace drasalix
                     // XOR against white makes each draw its own undo; setPaintMode at the end
                     // restores normal painting for other callers.
                     graphics.setXORMode(CColor.white);
-                    if (this.renderedType == 2)
+                    if (this.renderedType == LINE_BAND)
                     {
                         // The line runs from the first edit point to the pointer, the edit end
                         // point that setBandToPoint and setLineEditPoint set.
@@ -103,7 +103,7 @@ namespace drasalix
                     {
                         // Double line: a polyline from point 1 through the dragged end point to
                         // point 2, three vertices.
-                        if (this.renderedType == 3)
+                        if (this.renderedType == DOUBLE_LINE_BAND)
                         {
                             int[] xPoints = new int[3];
                             int[] yPoints = new int[3];
@@ -117,7 +117,7 @@ namespace drasalix
                         }
                         else
                         {
-                            if (this.renderedType == 1)
+                            if (this.renderedType == BOX_BAND)
                             {
                                 graphics.drawRect(this.renderedRectangle.x, this.renderedRectangle.y, this.renderedRectangle.width, this.renderedRectangle.height);
                             }
@@ -127,7 +127,7 @@ namespace drasalix
                                 // start (10,10) and end (25,4) give dx 15, dy -6. The translation
                                 // is undone afterwards so later drawing on this graphics is not
                                 // offset.
-                                if (this.renderedType == 4)
+                                if (this.renderedType == SHAPE_BAND)
                                 {
                                     int dx = this.renderedEditEnd.x - this.renderedEditStart.x;
                                     int dy = this.renderedEditEnd.y - this.renderedEditStart.y;
@@ -150,7 +150,7 @@ namespace drasalix
                                     // Here the shape is already in view coordinates (built from
                                     // getDrawDeviceUnitsBounds with the view transform), so no
                                     // board transform is set.
-                                    if (this.renderedType == 5)
+                                    if (this.renderedType == EDIT_BOX_BAND)
                                     {
                                         int dx = this.renderedEditEnd.x - this.renderedEditStart.x;
                                         int dy = this.renderedEditEnd.y - this.renderedEditStart.y;
@@ -178,44 +178,45 @@ namespace drasalix
                     BoardViewBand boardViewBand = this;
                     if (this.on && !this.rendered)
                     {
-                        // An edit type matched below leaves renderedType at 0, which doDraw skips.
-                        this.renderedType = 0;
+                        // An edit type that none of the checks below match leaves renderedType at
+                        // NO_BAND, which doDraw skips.
+                        this.renderedType = NO_BAND;
                         bool flag = this.inEditMode();
                         if (flag)
                         {
                             int editType = this.pieceEditor.getEditType();
-                            // Edit types 1 to 3 all start from edit point 1 as a single line; type
-                            // 3 then upgrades it to a double line.
-                            if (editType == 1 || editType == 2 || editType == 3)
+                            // CLICK_LINE, LINE and DOUBLE_LINE all start from edit point 1 as a
+                            // single line; DOUBLE_LINE then upgrades it to a double line.
+                            if (editType == PieceEditorConstants.CLICK_LINE || editType == PieceEditorConstants.LINE || editType == PieceEditorConstants.DOUBLE_LINE)
                             {
                                 Point2D editPoint = this.pieceEditor.getEditPoint1();
                                 Point2D point = this.boardTransform.transform(editPoint, new Point2D.Double());
                                 this.renderedPoint1.x = Utilities.doubleToInt(point.getX());
                                 this.renderedPoint1.y = Utilities.doubleToInt(point.getY());
-                                this.renderedType = 2;
+                                this.renderedType = LINE_BAND;
                             }
-                            if (editType == 3)
+                            if (editType == PieceEditorConstants.DOUBLE_LINE)
                             {
                                 Point2D editPoint2 = this.pieceEditor.getEditPoint2();
                                 Point2D point2 = this.boardTransform.transform(editPoint2, new Point2D.Double());
-                                this.renderedType = 3;
+                                this.renderedType = DOUBLE_LINE_BAND;
                                 this.renderedPoint2.x = Utilities.doubleToInt(point2.getX());
                                 this.renderedPoint2.y = Utilities.doubleToInt(point2.getY());
                             }
-                            if (editType == 5)
+                            if (editType == PieceEditorConstants.SHAPE)
                             {
                                 this.renderedShape = this.pieceEditor.getMoveShape();
-                                this.renderedType = 4;
+                                this.renderedType = SHAPE_BAND;
                             }
-                            if (editType == 4)
+                            if (editType == PieceEditorConstants.BOX)
                             {
                                 this.renderedShape = this.editablePiece.getBoardLayer().getDrawDeviceUnitsBounds(this.editablePiece.getBoundingBox(), this.boardTransform.getTransform());
-                                this.renderedType = 5;
+                                this.renderedType = EDIT_BOX_BAND;
                             }
                         }
                         else
                         {
-                            this.renderedType = 1;
+                            this.renderedType = BOX_BAND;
                         }
                         this.renderedRectangle.x = this.rectangle.x;
                         this.renderedRectangle.y = this.rectangle.y;
@@ -282,16 +283,16 @@ namespace drasalix
                 public virtual bool isBandVisible()
                 {
                     // Outside edit mode the selection box is always visible. The move outline
-                    // (type 5) shows only when the editor has a shape.
+                    // (SHAPE) shows only when the editor has a shape.
                     bool flag = false;
                     if (this.inEditMode())
                     {
                         int editType = this.pieceEditor.getEditType();
-                        if (editType == 2 || editType == 1 || editType == 3 || editType == 4)
+                        if (editType == PieceEditorConstants.LINE || editType == PieceEditorConstants.CLICK_LINE || editType == PieceEditorConstants.DOUBLE_LINE || editType == PieceEditorConstants.BOX)
                         {
                             flag = true;
                         }
-                        if (editType == 5)
+                        if (editType == PieceEditorConstants.SHAPE)
                         {
                             flag = this.pieceEditor.getMoveShape() != null;
                         }

@@ -242,9 +242,9 @@ namespace drasalix.chess.@base {
                     if (mode.inCreateMode()) {
                         drasalix.chess.geom.Rectangle2D boundingBox;
 
-                        // Edit type 1 gets a line edit point drawn directly into the buffer before
-                        // the editor handles the move.
-                        if (pieceEditor.getEditType() == 1) {
+                        // A CLICK_LINE editor gets a line edit point drawn directly into the buffer
+                        // before the editor handles the move.
+                        if (pieceEditor.getEditType() == PieceEditorConstants.CLICK_LINE) {
                             drasalix.chess.graphics.CGraphics graphics;
                             graphics = buffer.startDraw();
                             band.setLineEditPoint(graphics, @event.getPoint());
@@ -739,23 +739,23 @@ namespace drasalix.chess.@base {
         private string getCloseEnoughMode(int closeEnough) {
 
             switch (closeEnough) {
-            case 1:
+            case PieceEditorConstants.NORTHWEST_CLOSE:
                 return "Edit NW";
-            case 2:
+            case PieceEditorConstants.NORTHEAST_CLOSE:
                 return "Edit NE";
-            case 3:
+            case PieceEditorConstants.SOUTHEAST_CLOSE:
                 return "Edit SE";
-            case 4:
+            case PieceEditorConstants.SOUTHWEST_CLOSE:
                 return "Edit SW";
-            case 5:
+            case PieceEditorConstants.NORTH_CLOSE:
                 return "Edit NORTH";
-            case 6:
+            case PieceEditorConstants.EAST_CLOSE:
                 return "Edit EAST";
-            case 7:
+            case PieceEditorConstants.SOUTH_CLOSE:
                 return "Edit SOUTH";
-            case 8:
+            case PieceEditorConstants.WEST_CLOSE:
                 return "Edit WEST";
-            case 9:
+            case PieceEditorConstants.MOVE_CLOSE:
                 return "Edit";
             }
 
@@ -948,8 +948,8 @@ namespace drasalix.chess.@base {
                         PieceEditor pieceEditor;
 
                         pieceEditor = band.getPieceEditor();
-                        // Only edit type 6 is forwarded on drag.
-                        if (pieceEditor != null && pieceEditor.getEditType() == 6) 
+                        // Only a DRAW editor is forwarded on drag.
+                        if (pieceEditor != null && pieceEditor.getEditType() == PieceEditorConstants.DRAW) 
                         {
                             drasalix.chess.geom.Rectangle2D boundingBox;
 

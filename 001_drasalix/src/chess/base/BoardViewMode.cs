@@ -200,25 +200,25 @@ namespace drasalix.chess.@base
 			{
 			default:
 				return "";
-			case 1:
+			case PieceEditorConstants.NORTHWEST_CLOSE:
 				return "Edit NW";
-			case 2:
+			case PieceEditorConstants.NORTHEAST_CLOSE:
 				return "Edit NE";
-			case 3:
+			case PieceEditorConstants.SOUTHEAST_CLOSE:
 				return "Edit SE";
-			case 4:
+			case PieceEditorConstants.SOUTHWEST_CLOSE:
 				return "Edit SW";
-			case 5:
+			case PieceEditorConstants.NORTH_CLOSE:
 				return "Edit NORTH";
-			case 6:
+			case PieceEditorConstants.EAST_CLOSE:
 				return "Edit EAST";
-			case 7:
+			case PieceEditorConstants.SOUTH_CLOSE:
 				return "Edit SOUTH";
-			case 8:
+			case PieceEditorConstants.WEST_CLOSE:
 				return "Edit WEST";
-			case 9:
+			case PieceEditorConstants.MOVE_CLOSE:
 				return "Edit";
-			case 10:
+			case PieceEditorConstants.HAND_CLOSE:
 				return "Hand";
 			}
 		}
