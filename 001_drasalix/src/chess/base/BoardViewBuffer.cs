@@ -22,8 +22,9 @@ namespace drasalix.chess.@base
         public const int INVALID_EXTRA = 5;
 
         /// <summary>
-        /// Margin in pixels on each side of the buffer; getDrawX, getDrawY and getDrawArea use the
-        /// literal -70 and update adds 140 (two margins), so all of these must change together.
+        /// Margin in pixels on each side of the buffer; getDrawX, getDrawY, getDrawArea and
+        /// getImageOfCurrentDisplay start at -BUFFER_EXTRA, and update adds 140 (two margins), so
+        /// that number must change with it.
         /// </summary>
         private const int BUFFER_EXTRA = 70;
 
@@ -214,7 +215,7 @@ namespace drasalix.chess.@base
                 Rectangle rectangle = new Rectangle();
 				if (this.doubleBuffered)
 				{
-					rectangle.setBounds(-70, -70, this.size.width, this.size.height);
+					rectangle.setBounds(-BUFFER_EXTRA, -BUFFER_EXTRA, this.size.width, this.size.height);
 				}
 				else
 				{
@@ -228,7 +229,7 @@ namespace drasalix.chess.@base
 		{
 			if (doubleBuffered)
 			{
-				return -70;
+				return -BUFFER_EXTRA;
 			}
 			return 0;
 		}
@@ -237,7 +238,7 @@ namespace drasalix.chess.@base
 		{
 			if (doubleBuffered)
 			{
-				return -70;
+				return -BUFFER_EXTRA;
 			}
 			return 0;
 		}
@@ -250,7 +251,7 @@ namespace drasalix.chess.@base
 		{
 			CBufferedImage cBufferedImage = this.view.createImage(this.view.getSize().width, this.view.getSize().height);
 			CGraphics graphics = cBufferedImage.getGraphics();
-			graphics.drawImage(this.buffer, -70, -70, this.view.getComponent());
+			graphics.drawImage(this.buffer, -BUFFER_EXTRA, -BUFFER_EXTRA, this.view.getComponent());
 			graphics.dispose();
 			return cBufferedImage;
 		}

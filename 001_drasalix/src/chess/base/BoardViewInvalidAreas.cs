@@ -35,7 +35,7 @@ namespace drasalix.chess.@base
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void clearMinorAreas()
 		{
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < AREAS; i++)
 			{
 				this.invalidAreas[i] = null;
 			}
@@ -53,7 +53,7 @@ namespace drasalix.chess.@base
                 java.lang.System.@out.print("main:" + this.mainArea.x + "," + this.mainArea.y + "," + this.mainArea.width + "," + this.mainArea.height + ":");
 				result = true;
 			}
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < AREAS; i++)
 			{
 				if (this.invalidAreas[i] != null)
 				{
@@ -121,7 +121,7 @@ namespace drasalix.chess.@base
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public virtual void translateMinorAreas(int x, int y)
 		{
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < AREAS; i++)
 			{
 				if (this.invalidAreas[i] != null)
 				{
@@ -145,16 +145,16 @@ namespace drasalix.chess.@base
 		}
 
 		/// <summary>
-		/// Pads newInval by 5 on each side, clips it to drawArea and unions it into invalidArea. A
-		/// rectangle wholly outside drawArea leaves invalidArea unchanged, which may be null.
-		/// Example: 10,10,20,20 within -70,-70,540,440 becomes 5,5,30,30.
+		/// Pads newInval by INVALID_EXTRA on each side, clips it to drawArea and unions it into
+		/// invalidArea. A rectangle wholly outside drawArea leaves invalidArea unchanged, which may
+		/// be null. Example: 10,10,20,20 within -70,-70,540,440 becomes 5,5,30,30.
 		/// </summary>
 		private Rectangle updateInvalidArea(Rectangle invalidArea, Rectangle newInval, Rectangle drawArea)
 		{
-			int left = newInval.x - 5;
-			int top = newInval.y - 5;
-			int right = newInval.x + newInval.width + 5;
-			int bottom = newInval.y + newInval.height + 5;
+			int left = newInval.x - INVALID_EXTRA;
+			int top = newInval.y - INVALID_EXTRA;
+			int right = newInval.x + newInval.width + INVALID_EXTRA;
+			int bottom = newInval.y + newInval.height + INVALID_EXTRA;
 			int x = drawArea.x;
 			int y = drawArea.y;
 			int maxX = drawArea.x + drawArea.width;
@@ -223,8 +223,7 @@ namespace drasalix.chess.@base
 		public BoardViewInvalidAreas()
 		{
 			BoardViewInvalidAreas boardViewInvalidAreas = this;
-			int len = 4;
-			boardViewInvalidAreas.invalidAreas = new Rectangle[len];
+			boardViewInvalidAreas.invalidAreas = new Rectangle[AREAS];
 			// The main area starts as an empty rectangle, not null, whereas clearAll sets it to
 			// null.
 			this.mainArea = new Rectangle();

@@ -107,11 +107,11 @@ namespace drasalix.chess.@base
             public virtual void  updateIfPossible()
             {
                 // Applies the insert only with no readers. The children array is made on first use
-                // with six slots, and position indexes into it.
+                // with NODES slots, and position indexes into it.
                 if (readLockCount == 0 && newChildNode != null)
                 {
                     if (newParentNode.children == null)
-                        newParentNode.children = new drasalix.chess.@base.QuadTree.Node[6];
+                        newParentNode.children = new drasalix.chess.@base.QuadTree.Node[NODES];
                     newParentNode.children[newPosition] = newChildNode;
                     // Clearing the pending node releases readers waiting in readLock; notifyAll
                     // wakes them.
