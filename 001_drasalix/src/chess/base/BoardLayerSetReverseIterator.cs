@@ -19,7 +19,6 @@ namespace drasalix
                 private int index;
                 public BoardLayerSetReverseIterator(FixedHeightLayoutCache treeLayout)
                 {
-                    BoardLayerSetReverseIterator boardLayerSetReverseIterator = this;
                     this.index = 0;
                     this.treeLayout = treeLayout;
                     int rowCount = treeLayout.getRowCount();
@@ -28,7 +27,7 @@ namespace drasalix
                     this.index = rowCount - 1;
                     // Skips trailing non-layer rows so that hasNext and next always see a layer or
                     // the end.
-                    boardLayerSetReverseIterator.goToNextLayer();
+                    this.goToNextLayer();
                 }
                 private DefaultMutableTreeNode getCurrentNode()
                 {
@@ -37,10 +36,9 @@ namespace drasalix
                 }
                 private void goToNextLayer()
                 {
-                    BoardLayerSetReverseIterator boardLayerSetReverseIterator = this;
                     // The index check must come first; reading the node at -1 would ask the layout
                     // for a row that does not exist.
-                    while (index >= 0 && !boardLayerSetReverseIterator.isCurrentNodeALayer())
+                    while (index >= 0 && !this.isCurrentNodeALayer())
                     {
                         index += -1;
                     }
@@ -52,8 +50,7 @@ namespace drasalix
                 }
                 private bool isCurrentNodeALayer()
                 {
-                    BoardLayerSetReverseIterator boardLayerSetReverseIterator = this;
-                    bool flag = boardLayerSetReverseIterator.getCurrentNode().getUserObject() is BoardLayer;
+                    bool flag = this.getCurrentNode().getUserObject() is BoardLayer;
                     return flag;
                 }
                 /// <summary>
@@ -62,10 +59,9 @@ namespace drasalix
                 /// </summary>
                 public virtual BoardLayer next()
                 {
-                    BoardLayerSetReverseIterator boardLayerSetReverseIterator = this;
-                    BoardLayer boardLayer = (BoardLayer)boardLayerSetReverseIterator.getCurrentNode().getUserObject();
+                    BoardLayer boardLayer = (BoardLayer)this.getCurrentNode().getUserObject();
                     index += -1;
-                    boardLayerSetReverseIterator.goToNextLayer();
+                    this.goToNextLayer();
                     return boardLayer;
                 }
                 [JavaFlags(4227077)]

@@ -76,10 +76,9 @@ namespace drasalix
                 [JavaFlags(32)]
                 public virtual void clear(CGraphics graphics)
                 {
-                    BoardViewBand boardViewBand = this;
                     if (this.rendered)
                     {
-                        boardViewBand.doDraw(graphics);
+                        this.doDraw(graphics);
                         this.rendered = false;
                     }
                 }
@@ -175,7 +174,6 @@ namespace drasalix
                 [JavaFlags(32)]
                 public virtual void draw(CGraphics graphics)
                 {
-                    BoardViewBand boardViewBand = this;
                     if (this.on && !this.rendered)
                     {
                         // An edit type that none of the checks below match leaves renderedType at
@@ -226,7 +224,7 @@ namespace drasalix
                         this.renderedEditStart.y = this.editStart.y;
                         this.renderedEditEnd.x = this.editEnd.x;
                         this.renderedEditEnd.y = this.editEnd.y;
-                        boardViewBand.doDraw(graphics);
+                        this.doDraw(graphics);
                         this.rendered = true;
                     }
                 }

@@ -224,16 +224,14 @@ namespace drasalix.chess.@base {
         /// </summary>
         private void checkEditMode(drasalix.chess.mouse.MouseEvent @event, bool
          searchForPieceEditor) {
-            BoardViewBase baseView;
             Piece piece;
 
-            baseView = this;
             if (board == null) {
                 return;
             }
 
             if (mode.inEditableMode()) {
-                piece = !searchForPieceEditor ? band.getEditablePiece() : baseView.getEditablePiece(@event);
+                piece = !searchForPieceEditor ? band.getEditablePiece() : this.getEditablePiece(@event);
                 band.setEditablePiece(piece);
                 PieceEditor pieceEditor;
 
@@ -278,10 +276,8 @@ namespace drasalix.chess.@base {
         /// </summary>
         private void checkEditModeHitTest(drasalix.chess.mouse.MouseEvent @event, bool
  searchForPieceEditor) {
-            BoardViewBase baseView;
             Piece piece;
             
-            baseView = this;
             if (board == null)
             {
                 return;
@@ -289,7 +285,7 @@ namespace drasalix.chess.@base {
 
             if (mode.inEditableMode())
             {
-                piece = !searchForPieceEditor ? band.getEditablePiece() : baseView.getEditablePiece(@event);
+                piece = !searchForPieceEditor ? band.getEditablePiece() : this.getEditablePiece(@event);
                 band.setEditablePiece(piece);
                 PieceEditor pieceEditor;
 
@@ -327,10 +323,7 @@ namespace drasalix.chess.@base {
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public virtual void configureScrollBars() {
-            BoardViewBase v;
-
-            v = this;
-            v.checkBoard();
+            this.checkBoard();
             boardTransform.@lock();
 
             if (scrollPanel != null) {
@@ -453,9 +446,6 @@ namespace drasalix.chess.@base {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void doPaint(drasalix.chess.graphics.CGraphics graphics, bool update) {
-            BoardViewBase view;
-
-            view = this;
             inPaint = true;
             
             java.util.Iterator iterator;
@@ -503,14 +493,14 @@ namespace drasalix.chess.@base {
                 locked = true;
             }
 
-            view.draw(graphics, invalidAreas.getMainArea());
+            this.draw(graphics, invalidAreas.getMainArea());
 
             // Up to four extra invalid areas are drawn after the main one. draw() skips null
             // areas.
-            view.draw(graphics, invalidAreas.getArea(0));
-            view.draw(graphics, invalidAreas.getArea(1));
-            view.draw(graphics, invalidAreas.getArea(2));
-            view.draw(graphics, invalidAreas.getArea(3));
+            this.draw(graphics, invalidAreas.getArea(0));
+            this.draw(graphics, invalidAreas.getArea(1));
+            this.draw(graphics, invalidAreas.getArea(2));
+            this.draw(graphics, invalidAreas.getArea(3));
             invalidAreas.clearAll();
             graphics.restore(graphicsState);
             band.draw(graphics);
@@ -624,11 +614,9 @@ namespace drasalix.chess.@base {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [com.ms.vjsharp.cor.JavaFlags(32)]
         public virtual void drawStaticArea(drasalix.chess.graphics.CGraphics graphics) {
-            BoardViewBase v;
             BoardContext context;
             drasalix.chess.geom.Rectangle2D screenArea;
 
-            v = this;
             context = new BoardContext(graphics);
             context.setBoardTransform(boardTransform.getTransform());
             screenArea = new drasalix.chess.geom.Rectangle2D.Double(0.0f, 0.0f, (double)getSize().width, (double)getSize().height);
@@ -642,7 +630,7 @@ namespace drasalix.chess.@base {
             context.dispose();
             if (decoration != null) {
                 context = new BoardContext(graphics);
-                decoration.draw(context, v.getScreenArea(), boardTransform.getTransform());
+                decoration.draw(context, this.getScreenArea(), boardTransform.getTransform());
                 context.dispose();
             }
         }
@@ -665,10 +653,7 @@ namespace drasalix.chess.@base {
 
             // The listener set is copied while the lock is held, so listeners can add or remove
             // themselves from inside mouseMoved without breaking the iteration.
-            object lockCount;
-
-            lockCount = this;
-            System.Threading.Monitor.Enter(lockCount);
+            System.Threading.Monitor.Enter(this);
 
             java.util.Vector vector;
 
@@ -676,7 +661,7 @@ namespace drasalix.chess.@base {
                 vector = new java.util.Vector((java.util.Collection)mouseMotionListeners);
 
             } finally {
-                System.Threading.Monitor.Exit(lockCount);
+                System.Threading.Monitor.Exit(this);
             }
             
             int size;
@@ -785,9 +770,6 @@ namespace drasalix.chess.@base {
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         private AbstractPiece getEditablePiece(drasalix.chess.mouse.MouseEvent @event) {
-            BoardViewBase baseView;
-
-            baseView = this;
             // A piece being created keeps the band until its editor stops creating, since its box
             // does not yet hold the pointer.
             if (mode.inCreateMode() && band.getPieceEditor() != null && band.getPieceEditor().isCreating()) {
@@ -797,7 +779,7 @@ namespace drasalix.chess.@base {
                 drasalix.chess.geom.Point2D point;
                 Piece piece;
 
-                point = baseView.userPoint(@event);
+                point = this.userPoint(@event);
                 piece = board.getTopPieceAtPoint(point, boardTransform.getTransform());
                 if (piece != null) {
                     return (AbstractPiece)(object) piece;
@@ -846,10 +828,7 @@ namespace drasalix.chess.@base {
         }
 
         public virtual PieceSet getSelection() {
-            BoardViewBase v;
-
-            v = this;
-            v.checkBoard();
+            this.checkBoard();
             return board.getSelection();
         }
 
@@ -1000,30 +979,22 @@ namespace drasalix.chess.@base {
         }
 
         public virtual void mouseMoved(drasalix.chess.mouse.MouseEvent @event) {
-            BoardViewBase baseView;
-
             // Motion events with modifier 4 are ignored.
             if ((@event.getModifiers() & 4) != 0) {
                 return;
             }
 
-            baseView = this;
-            baseView.checkEditMode(@event, true);
-            baseView.fireBoardViewMouseMotion(@event);
+            this.checkEditMode(@event, true);
+            this.fireBoardViewMouseMotion(@event);
         }
 
         public virtual void mouseHitTest(drasalix.chess.mouse.MouseEvent @event) {
-            BoardViewBase baseView;
-            baseView = this;
-            baseView.checkEditModeHitTest(@event, true);
+            this.checkEditModeHitTest(@event, true);
 
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void mousePressed(drasalix.chess.mouse.MouseEvent @event) {
-            BoardViewBase oview;
-
-            oview = this;
             // Set before the popup check so that the matching release is always consumed.
             buttonPressed = true;
 
@@ -1049,7 +1020,7 @@ namespace drasalix.chess.@base {
             if (mode.inEditableMode()) {
                 Piece piece;
 
-                piece = oview.getEditablePiece(@event);
+                piece = this.getEditablePiece(@event);
                 band.setEditablePiece(piece);
 
                 PieceEditor pieceEditor;
@@ -1070,9 +1041,6 @@ namespace drasalix.chess.@base {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void mouseReleased(drasalix.chess.mouse.MouseEvent @event) {
-            BoardViewBase baseView;
-
-            baseView = this;
             // A release without a recorded press is ignored.
             if (!buttonPressed) {
                 return;
@@ -1088,7 +1056,7 @@ namespace drasalix.chess.@base {
                 Piece topSelectablePieceAtPoint;
 
                 drasalix.chess.geom.Point2D point;
-                point = baseView.userPoint(@event);
+                point = this.userPoint(@event);
                 topSelectablePieceAtPoint = board.getTopSelectablePieceAtPoint(point, boardTransform.getTransform());
 
                 if (topSelectablePieceAtPoint == null) {
@@ -1112,9 +1080,9 @@ namespace drasalix.chess.@base {
                 // Create mode ends once the editor has stopped creating.
                 if (mode.inCreateMode() && !pieceEditor.isCreating()) {
                     mode.endCreateMode();
-                    baseView.checkEditMode(@event, false);
+                    this.checkEditMode(@event, false);
                 } else {
-                    baseView.checkEditMode(@event, false);
+                    this.checkEditMode(@event, false);
                 }
             } else {
                 refreshTimer.catchUp();
@@ -1122,7 +1090,7 @@ namespace drasalix.chess.@base {
                 if (!mouseDragGood) {
                     drasalix.chess.geom.Point2D userPoint;
 
-                    userPoint = baseView.userPoint(@event);
+                    userPoint = this.userPoint(@event);
                     if (mode.inZoomMode()) {
                         // A plain click in zoom mode zooms in 1.5 times around the clicked board
                         // point.
@@ -1151,7 +1119,7 @@ namespace drasalix.chess.@base {
                             board.doubleClickTopPieceAtPoint(userPoint, boardTransform.getTransform());
                         }
                         repaintNoInval(20);
-                        baseView.checkEditMode(@event, false);
+                        this.checkEditMode(@event, false);
                         return;
                     }
                 } else {
@@ -1197,7 +1165,7 @@ namespace drasalix.chess.@base {
                         }
                     }
                 }
-                baseView.checkEditMode(@event, false);
+                this.checkEditMode(@event, false);
             }
         }
 
@@ -1572,12 +1540,10 @@ namespace drasalix.chess.@base {
         /// runs only when the transform actually changes.
         /// </summary>
         public virtual void zoomToArea(drasalix.chess.geom.Rectangle2D area) {
-            BoardViewBase baseView;
             BoardTransform transform;
             BoardTransform translation;
 
-            baseView = this;
-            transform = baseView.createZoomToAreaTransform(area, getSize());
+            transform = this.createZoomToAreaTransform(area, getSize());
             translation = new BoardTransform();
             translation.setToTranslation(1.0f, 1.0f);
             transform.preConcatenate(translation);

@@ -85,20 +85,19 @@ namespace drasalix.chess.@base
 		/// </summary>
 		private void draw(CGraphics graphics)
 		{
-			BoardViewBuffer boardViewBuffer = this;
-			lock (boardViewBuffer)
+			lock (this)
 			{
 				if (this.hasStaticLayers())
 				{
 					CGraphics tripleBufferGraphics = this.getTripleBufferGraphics();
-					tripleBufferGraphics.drawImage(this.buffer, boardViewBuffer.getDrawX(), boardViewBuffer.getDrawY(), this.view.getComponent());
+					tripleBufferGraphics.drawImage(this.buffer, this.getDrawX(), this.getDrawY(), this.view.getComponent());
 					this.@base.drawStaticArea(tripleBufferGraphics);
 					tripleBufferGraphics.dispose();
 					graphics.drawImage(this.tripleBuffer, 0, 0, this.view.getComponent());
 				}
 				else
 				{
-					graphics.drawImage(this.buffer, boardViewBuffer.getDrawX(), boardViewBuffer.getDrawY(), this.view.getComponent());
+					graphics.drawImage(this.buffer, this.getDrawX(), this.getDrawY(), this.view.getComponent());
 				}
 			}
 		}
@@ -109,14 +108,13 @@ namespace drasalix.chess.@base
 		/// </summary>
 		private void drawPanned(CGraphics graphics)
 		{
-			BoardViewBuffer boardViewBuffer = this;
-			lock (boardViewBuffer)
+			lock (this)
 			{
                 drasalix.chess.geom.Point pan = this.panner.getPan();
 				if (this.hasStaticLayers())
 				{
 					CGraphics bufferGraphics = this.getTripleBufferGraphics();
-					bufferGraphics.drawImage(this.buffer, boardViewBuffer.getDrawX() + pan.x, boardViewBuffer.getDrawY() + pan.y, this.view.getComponent());
+					bufferGraphics.drawImage(this.buffer, this.getDrawX() + pan.x, this.getDrawY() + pan.y, this.view.getComponent());
 					this.panner.invalidateAndClearLostArea(bufferGraphics);
 					this.@base.drawStaticArea(bufferGraphics);
 					bufferGraphics.dispose();
@@ -124,7 +122,7 @@ namespace drasalix.chess.@base
 				}
 				else
 				{
-					graphics.drawImage(this.buffer, boardViewBuffer.getDrawX() + pan.x, boardViewBuffer.getDrawY() + pan.y, this.view.getComponent());
+					graphics.drawImage(this.buffer, this.getDrawX() + pan.x, this.getDrawY() + pan.y, this.view.getComponent());
 					this.panner.invalidateAndClearLostArea(graphics);
 				}
 			}
@@ -194,11 +192,10 @@ namespace drasalix.chess.@base
 		/// </summary>
 		private CGraphics getBufferGraphics()
 		{
-			BoardViewBuffer boardViewBuffer = this;
-			lock (boardViewBuffer)
+			lock (this)
 			{
 				CGraphics graphics = this.buffer.getGraphics();
-				graphics.translate(-boardViewBuffer.getDrawX(), -boardViewBuffer.getDrawY());
+				graphics.translate(-this.getDrawX(), -this.getDrawY());
 				return graphics;
 			}
 		}
@@ -209,8 +206,7 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual Rectangle getDrawArea()
 		{
-			BoardViewBuffer boardViewBuffer = this;
-			lock (boardViewBuffer)
+			lock (this)
 			{
                 Rectangle rectangle = new Rectangle();
 				if (this.doubleBuffered)
@@ -262,8 +258,7 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual CGraphics getTripleBufferGraphics()
 		{
-			BoardViewBuffer boardViewBuffer = this;
-			boardViewBuffer.updateTripleBuffer();
+			this.updateTripleBuffer();
 			return this.tripleBuffer.getGraphics();
 		}
 
@@ -318,8 +313,7 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual bool isInitializing()
 		{
-			BoardViewBuffer boardViewBuffer = this;
-			lock (boardViewBuffer)
+			lock (this)
 			{
 				int result;
 				if (this.buffer != null || !this.doubleBuffered)
@@ -347,8 +341,7 @@ namespace drasalix.chess.@base
 		public virtual void redrawPanned(Point2D.Double currentTranslate)
 		{
 			bool flag = true;
-			BoardViewBuffer boardViewBuffer = this;
-			lock (boardViewBuffer)
+			lock (this)
 			{
 				this.panner.calculatePanAndMoveInvalidArea(currentTranslate);
 				if (this.isInitializing())
@@ -393,13 +386,12 @@ namespace drasalix.chess.@base
 		public virtual CGraphics startDraw()
 		{
 			bool flag = true;
-			BoardViewBuffer boardViewBuffer = this;
-			lock (boardViewBuffer)
+			lock (this)
 			{
 				CGraphics result;
 				if (this.doubleBuffered == flag)
 				{
-					result = boardViewBuffer.getBufferGraphics();
+					result = this.getBufferGraphics();
 				}
 				else
 				{
@@ -417,8 +409,7 @@ namespace drasalix.chess.@base
 		public virtual CGraphics startDrawForPaint(CGraphics graphics)
 		{
 			bool flag = true;
-			BoardViewBuffer boardViewBuffer = this;
-			lock (boardViewBuffer)
+			lock (this)
 			{
 				if (this.doubleBuffered == flag)
 				{
@@ -427,13 +418,13 @@ namespace drasalix.chess.@base
 						CBufferedImage cBufferedImage = this.buffer;
 						this.buffer = this.bufferTemp;
 						this.bufferTemp = cBufferedImage;
-						graphics = boardViewBuffer.getBufferGraphics();
+						graphics = this.getBufferGraphics();
 						drasalix.chess.geom.Point pan = this.panner.getPan();
-						graphics.drawImage(this.bufferTemp, boardViewBuffer.getDrawX() + pan.x, boardViewBuffer.getDrawY() + pan.y, this.view.getComponent());
+						graphics.drawImage(this.bufferTemp, this.getDrawX() + pan.x, this.getDrawY() + pan.y, this.view.getComponent());
 					}
 					else
 					{
-						graphics = boardViewBuffer.getBufferGraphics();
+						graphics = this.getBufferGraphics();
 					}
 				}
 				// Returned unchanged when not double buffered.
@@ -448,8 +439,7 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual bool update()
 		{
-			BoardViewBuffer boardViewBuffer = this;
-			boardViewBuffer.findTopLevelComponent();
+			this.findTopLevelComponent();
 			bool result = false;
 			if (this.doubleBuffered)
 			{
@@ -457,7 +447,7 @@ namespace drasalix.chess.@base
                 int height = this.view.getSize().height + 140;
                 if (this.buffer == null || this.size.width != width || this.size.height != height)
                 {
-                    boardViewBuffer.recordFrameSize();
+                    this.recordFrameSize();
                     result = true;
                     this.size.width = width;
                     this.size.height = height;
@@ -485,8 +475,7 @@ namespace drasalix.chess.@base
 		/// </summary>
 		private void updateTripleBuffer()
 		{
-			BoardViewBuffer boardViewBuffer = this;
-			lock (boardViewBuffer)
+			lock (this)
 			{
 				if (this.@base.hasStaticLayers() && this.tripleBuffer == null)
 				{

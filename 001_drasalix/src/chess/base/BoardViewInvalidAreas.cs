@@ -88,7 +88,6 @@ namespace drasalix.chess.@base
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public virtual void invalidateAndClearLostArea(CGraphics graphics, int areaNumber, int x, int y, int width, int height, Rectangle drawArea)
 		{
-			BoardViewInvalidAreas boardViewInvalidAreas = this;
 			Rectangle newInval = new Rectangle();
 			newInval.setBounds(x, y, width, height);
 			Rectangle invalidArea = null;
@@ -98,7 +97,7 @@ namespace drasalix.chess.@base
 				// place.
 				invalidArea = new Rectangle(this.invalidAreas[areaNumber]);
 			}
-			this.invalidAreas[areaNumber] = boardViewInvalidAreas.updateInvalidArea(invalidArea, newInval, drawArea);
+			this.invalidAreas[areaNumber] = this.updateInvalidArea(invalidArea, newInval, drawArea);
 			graphics.setColor(CColor.white);
 			graphics.fillRect(x, y, width, height);
 		}
@@ -133,7 +132,6 @@ namespace drasalix.chess.@base
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public virtual void updateArea(int areaNumber, int x, int y, int width, int height, Rectangle drawArea)
 		{
-			BoardViewInvalidAreas boardViewInvalidAreas = this;
 			Rectangle newInval = new Rectangle();
 			newInval.setBounds(x, y, width, height);
 			Rectangle invalidArea = null;
@@ -141,7 +139,7 @@ namespace drasalix.chess.@base
 			{
 				invalidArea = new Rectangle(this.invalidAreas[areaNumber]);
 			}
-			this.invalidAreas[areaNumber] = boardViewInvalidAreas.updateInvalidArea(invalidArea, newInval, drawArea);
+			this.invalidAreas[areaNumber] = this.updateInvalidArea(invalidArea, newInval, drawArea);
 		}
 
 		/// <summary>
@@ -208,7 +206,6 @@ namespace drasalix.chess.@base
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual void updateMainArea(int x, int y, int width, int height, Rectangle drawArea)
 		{
-			BoardViewInvalidAreas boardViewInvalidAreas = this;
             Rectangle newInval = new Rectangle();
 			newInval.setBounds(x, y, width, height);
             Rectangle invalidArea = null;
@@ -216,14 +213,13 @@ namespace drasalix.chess.@base
             {
                 invalidArea = new Rectangle(this.mainArea);
             }
-            this.mainArea = boardViewInvalidAreas.updateInvalidArea(invalidArea, newInval, drawArea);
+            this.mainArea = this.updateInvalidArea(invalidArea, newInval, drawArea);
 		}
 
         [JavaFlags(0)]
 		public BoardViewInvalidAreas()
 		{
-			BoardViewInvalidAreas boardViewInvalidAreas = this;
-			boardViewInvalidAreas.invalidAreas = new Rectangle[AREAS];
+			this.invalidAreas = new Rectangle[AREAS];
 			// The main area starts as an empty rectangle, not null, whereas clearAll sets it to
 			// null.
 			this.mainArea = new Rectangle();

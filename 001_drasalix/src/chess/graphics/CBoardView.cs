@@ -42,23 +42,20 @@ namespace drasalix.chess.graphics
 
 		public CBoardView()
 		{
-			CBoardView _this = this;
 			// The view is built before InitializeComponent, so it exists before any mouse handler
 			// is attached.
-			_this.boardView = new drasalix.chess.BoardView(new drasalix.chess.graphics.CComponent(this));
-			_this.InitializeComponent();
+			this.boardView = new drasalix.chess.BoardView(new drasalix.chess.graphics.CComponent(this));
+			this.InitializeComponent();
 		}
 
 		public virtual int getWidth()
 		{
-			CBoardView _this = this;
-			return _this.Width;
+			return this.Width;
 		}
 
 		public virtual int getHeight()
 		{
-			CBoardView _this = this;
-			return _this.Height;
+			return this.Height;
 		}
 
 		public virtual void setDoubleBuffering(System.Boolean value)
@@ -132,16 +129,15 @@ namespace drasalix.chess.graphics
 		/// </summary>
 		private void InitializeComponent()
 		{
-			CBoardView _this = this;
-			_this.SuspendLayout();
-			_this.Name = "CBoardView";
+			this.SuspendLayout();
+			this.Name = "CBoardView";
 			this.MouseLeave += new System.EventHandler(this.CBoardView_MouseLeave);
 			this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.CBoardView_MouseMove);
 			this.MouseHover += new System.EventHandler(this.CBoardView_MouseHover);
 			this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.CBoardView_MouseUp);
 			this.MouseEnter += new System.EventHandler(this.CBoardView_MouseEnter);
 			this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.CBoardView_MouseDown);
-			_this.ResumeLayout(false);
+			this.ResumeLayout(false);
 		}
 
 		/// <summary>
@@ -187,14 +183,12 @@ namespace drasalix.chess.graphics
 		/// </summary>
 		private void CBoardView_MouseClick(System.Object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			CBoardView _this = this;
-			_this.boardView.mouseClicked(_this.mouseEvent(e));
+			this.boardView.mouseClicked(this.mouseEvent(e));
 		}
 
 		private void CBoardView_MouseEnter(System.Object sender, System.EventArgs e)
 		{
-			CBoardView _this = this;
-			_this.boardView.mouseEntered(_this.mouseEvent(e));
+			this.boardView.mouseEntered(this.mouseEvent(e));
 		}
 
 		private void CBoardView_MouseHover(System.Object sender, System.EventArgs e)
@@ -203,8 +197,7 @@ namespace drasalix.chess.graphics
 
 		private void CBoardView_MouseLeave(System.Object sender, System.EventArgs e)
 		{
-			CBoardView _this = this;
-			_this.boardView.mouseExited(_this.mouseEvent(e));
+			this.boardView.mouseExited(this.mouseEvent(e));
 		}
 
 		/// <summary>
@@ -213,35 +206,31 @@ namespace drasalix.chess.graphics
 		/// </summary>
 		private void CBoardView_MouseMove(System.Object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			CBoardView _this = this;
-			if (_this.down)
-				_this.boardView.mouseDragged(_this.mouseEvent(e));
+			if (this.down)
+				this.boardView.mouseDragged(this.mouseEvent(e));
 			else
-				_this.boardView.mouseMoved(_this.mouseEvent(e));
+				this.boardView.mouseMoved(this.mouseEvent(e));
 		}
 
 		private void CBoardView_MouseUp(System.Object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			CBoardView _this = this;
 			// Cleared before the view sees the release, so any move the view triggers is already
 			// treated as a plain move.
-			_this.down = false;
-			_this.boardView.mouseReleased(_this.mouseEvent(e, _this.clicks, true));
+			this.down = false;
+			this.boardView.mouseReleased(this.mouseEvent(e, this.clicks, true));
 		}
 
 		private void CBoardView_MouseDown(System.Object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			CBoardView _this = this;
 			// Set before the press is forwarded, so moves that follow are sent as drags.
-			_this.down = true;
-			_this.clicks = e.Clicks;
-			_this.boardView.mousePressed(_this.mouseEvent(e));
+			this.down = true;
+			this.clicks = e.Clicks;
+			this.boardView.mousePressed(this.mouseEvent(e));
 		}
 
 		private void CBoardView_MouseDoubleClick(System.Object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			CBoardView _this = this;
-			_this.boardView.mouseClicked(_this.mouseEventDouble(e));
+			this.boardView.mouseClicked(this.mouseEventDouble(e));
 		}
 
 		/// <summary>

@@ -25,8 +25,7 @@ namespace drasalix.chess.graphics
 		
 		public virtual System.Windows.Forms.Control.ControlCollection getControls()
 		{
-			CFrame _this = this;
-			return _this.Controls;
+			return this.Controls;
 		}
 		
 		/// <summary>

@@ -188,8 +188,7 @@ namespace drasalix.chess.graphics
 		
 		public virtual void  draw(drasalix.chess.geom.Shape shape)
 		{
-			CGraphics _this = this;
-			System.Drawing.Drawing2D.GraphicsPath path = _this.getGraphicsPath(shape);
+			System.Drawing.Drawing2D.GraphicsPath path = this.getGraphicsPath(shape);
 			if (xorMode)
 			{
 				xorPath(path);
@@ -219,9 +218,8 @@ namespace drasalix.chess.graphics
 		/// </summary>
 		public virtual void  fill(drasalix.chess.geom.Shape shape)
 		{
-			CGraphics _this = this;
 			System.Drawing.Brush brush = new System.Drawing.SolidBrush(this.pen.Color);
-			this.graphics.FillPath(brush, _this.getGraphicsPath(shape));
+			this.graphics.FillPath(brush, this.getGraphicsPath(shape));
 		}
 		
 		public virtual void  drawLine(int x1, int y1, int x2, int y2)
