@@ -45,13 +45,11 @@ namespace drasalix
                 }
                 public virtual bool hasNext()
                 {
-                    bool flag = index < 0 ? false : true;
-                    return flag;
+                    return index < 0 ? false : true;
                 }
                 private bool isCurrentNodeALayer()
                 {
-                    bool flag = this.getCurrentNode().getUserObject() is BoardLayer;
-                    return flag;
+                    return this.getCurrentNode().getUserObject() is BoardLayer;
                 }
                 /// <summary>
                 /// Precondition: hasNext is true. Steps past the returned row before seeking the
@@ -74,8 +72,7 @@ namespace drasalix
                 [JavaFlags(4227073)]
                 public override String ToString()
                 {
-                    String obj = ObjectImpl.jloToString(this);
-                    return obj;
+                    return ObjectImpl.jloToString(this);
                 }
             }
         }

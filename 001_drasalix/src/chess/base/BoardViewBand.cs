@@ -179,8 +179,7 @@ namespace drasalix
                         // An edit type that none of the checks below match leaves renderedType at
                         // NO_BAND, which doDraw skips.
                         this.renderedType = NO_BAND;
-                        bool flag = this.inEditMode();
-                        if (flag)
+                        if (this.inEditMode())
                         {
                             int editType = this.pieceEditor.getEditType();
                             // CLICK_LINE, LINE and DOUBLE_LINE all start from edit point 1 as a
@@ -251,8 +250,7 @@ namespace drasalix
                 [JavaFlags(32)]
                 public virtual AffineTransform getTransformTo(java.awt.Point point)
                 {
-                    AffineTransform transformTo = this.getTransformTo(new Point(point.x, point.y));
-                    return transformTo;
+                    return this.getTransformTo(new Point(point.x, point.y));
                 }
                 [MethodImpl(MethodImplOptions.Synchronized)]
                 [JavaFlags(32)]
@@ -338,8 +336,7 @@ namespace drasalix
                 [JavaFlags(32)]
                 public virtual String setBandToPoint(java.awt.Point point)
                 {
-                    String result = this.setBandToPoint(new Point(point.x, point.y));
-                    return result;
+                    return this.setBandToPoint(new Point(point.x, point.y));
                 }
                 /// <summary>
                 /// Stores the drag as start/end points and as a normalized rectangle with
@@ -470,8 +467,7 @@ namespace drasalix
                 [JavaFlags(4227073)]
                 public override String ToString()
                 {
-                    String text = ObjectImpl.jloToString(this);
-                    return text;
+                    return ObjectImpl.jloToString(this);
                 }
             }
         }

@@ -56,10 +56,9 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual bool directDraw()
 		{
-			bool flag = true;
 			lock (this)
 			{
-				return this.doubleBuffered != flag;
+				return !this.doubleBuffered;
 			}
 		}
 
@@ -135,10 +134,9 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual void endDraw(CGraphics graphics)
 		{
-			bool flag = true;
 			lock (this)
 			{
-				if (this.doubleBuffered == flag)
+				if (this.doubleBuffered)
 				{
 					CGraphics screen = this.view.getGraphics();
 					this.draw(screen);
@@ -157,10 +155,9 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual void endDrawForPaint(CGraphics graphics, CGraphics screen)
 		{
-			bool flag = true;
 			lock (this)
 			{
-				if (this.doubleBuffered == flag)
+				if (this.doubleBuffered)
 				{
 					this.draw(screen);
 				}
@@ -340,7 +337,6 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual void redrawPanned(Point2D.Double currentTranslate)
 		{
-			bool flag = true;
 			lock (this)
 			{
 				this.panner.calculatePanAndMoveInvalidArea(currentTranslate);
@@ -349,7 +345,7 @@ namespace drasalix.chess.@base
 					return;
 				}
 				CGraphics graphics = this.view.getGraphics();
-				if (this.doubleBuffered == flag)
+				if (this.doubleBuffered)
 				{
 					// Minor invalid areas are discarded before the panned redraw, which
 					// invalidates the newly lost strip itself.
@@ -385,11 +381,10 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual CGraphics startDraw()
 		{
-			bool flag = true;
 			lock (this)
 			{
 				CGraphics result;
-				if (this.doubleBuffered == flag)
+				if (this.doubleBuffered)
 				{
 					result = this.getBufferGraphics();
 				}
@@ -408,10 +403,9 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual CGraphics startDrawForPaint(CGraphics graphics)
 		{
-			bool flag = true;
 			lock (this)
 			{
-				if (this.doubleBuffered == flag)
+				if (this.doubleBuffered)
 				{
 					if (this.panner.hasPanned())
 					{

@@ -98,11 +98,10 @@ namespace drasalix.chess.@base
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual bool reconfigureIsRunning()
 		{
-			bool flag = true;
 			lock (this)
 			{
 				reconfigured = true;
-				return suspended != flag;
+				return !suspended;
 			}
 		}
 

@@ -386,9 +386,8 @@ namespace drasalix.chess.graphics
 		public virtual void  fill3DRect(int x, int y, int width, int height, bool raised)
 		{
 			// Raised maps to a normal button face and not raised to a pushed one.
-			bool _UseParentColor = true;
 			System.Windows.Forms.ControlPaint.DrawButton(this.graphics, x, y, width, height, 
-				raised != _UseParentColor ? System.Windows.Forms.ButtonState.Pushed : System.Windows.Forms.ButtonState.Normal);
+				!raised ? System.Windows.Forms.ButtonState.Pushed : System.Windows.Forms.ButtonState.Normal);
 		}
 		
 		public virtual void  drawImage(CBufferedImage image, int x, int y, CComponent component)
