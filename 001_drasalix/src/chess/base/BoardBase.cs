@@ -75,7 +75,7 @@ public virtual drasalix.chess.geom.Rectangle2D calculateBoundingBox(){lock(this)
 // loop seeds the box from the first non-null layer box so the default never widens the union. The
 // clone keeps the layer's own rectangle from being handed out. Example: boxes 0,0,10,10 and
 // 5,5,20,20 give 0,0,25,25.
-if(layers.size()>0){BoardLayerSetIterator layerIterator=layers.iterator();while(layerIterator.hasNext()){BoardLayer layer=(BoardLayer)layerIterator.next();drasalix.chess.geom.Rectangle2D aBox=(drasalix.chess.geom.Rectangle2D)layer.getBoundingBox();if(aBox!=null){box=(drasalix.chess.geom.Rectangle2D)aBox.MemberwiseClone();break;}}layerIterator=layers.iterator();while(layerIterator.hasNext()){BoardLayer layer=(BoardLayer)layerIterator.next();drasalix.chess.geom.Rectangle2D aBox=(drasalix.chess.geom.Rectangle2D)layer.getBoundingBox();if(aBox!=null)box=(drasalix.chess.geom.Rectangle2D)box.createUnion(aBox);}}
+if(layers.size()>0){BoardLayerSetIterator layerIterator=layers.iterator();while(layerIterator.hasNext()){BoardLayer layer=layerIterator.next();drasalix.chess.geom.Rectangle2D aBox=layer.getBoundingBox();if(aBox!=null){box=(drasalix.chess.geom.Rectangle2D)aBox.MemberwiseClone();break;}}layerIterator=layers.iterator();while(layerIterator.hasNext()){BoardLayer layer=layerIterator.next();drasalix.chess.geom.Rectangle2D aBox=layer.getBoundingBox();if(aBox!=null)box=box.createUnion(aBox);}}
 // The returned box belongs to the caller. areaOfInterest and boardArea replace theirs instead of
 // changing it.
 return box;}}/// <summary>
@@ -121,7 +121,7 @@ public virtual void draw(BoardContext context,drasalix.chess.geom.Rectangle2D cl
 // drawStatic only names the true case. A static pass returns at once when updateHasStaticLayers
 // found no static layers, which relies on that flag being current. A dynamic pass always walks
 // every layer in draw order.
-bool drawStatic=true;if(staticLayers==drawStatic&&!staticLayersPresent)return;BoardLayerSetIterator layerIterator=layers.iterator();while(layerIterator.hasNext()){BoardLayer layer=(BoardLayer)layerIterator.next();if(layer!=null&&staticLayers==layer.isStaticLayer()){layer.draw(context,clipRectangle);}}
+bool drawStatic=true;if(staticLayers==drawStatic&&!staticLayersPresent)return;BoardLayerSetIterator layerIterator=layers.iterator();while(layerIterator.hasNext()){BoardLayer layer=layerIterator.next();if(layer!=null&&staticLayers==layer.isStaticLayer()){layer.draw(context,clipRectangle);}}
 }}/// <summary>
 ///     The area in which Pieces are actually placed.
 ///     The distance between this and BoardArea
@@ -146,7 +146,7 @@ public virtual drasalix.chess.geom.Rectangle2D getBoardArea(){return boardArea;}
 /// <returns> The Layers of the given type.
 /// </returns>
 
-public virtual java.util.Vector getLayersOfType(int layerType){lock(this){java.util.Vector typeSpecificLayers=new java.util.Vector();BoardLayerSetIterator layerIterator=layers.iterator();while(layerIterator.hasNext()){BoardLayer layer=(BoardLayer)layerIterator.next();if(layer!=null&&layer.getType()==layerType){typeSpecificLayers.addElement(layer);}}return typeSpecificLayers;}}/// <summary>
+public virtual java.util.Vector getLayersOfType(int layerType){lock(this){java.util.Vector typeSpecificLayers=new java.util.Vector();BoardLayerSetIterator layerIterator=layers.iterator();while(layerIterator.hasNext()){BoardLayer layer=layerIterator.next();if(layer!=null&&layer.getType()==layerType){typeSpecificLayers.addElement(layer);}}return typeSpecificLayers;}}/// <summary>
 ///     Public for XML support.
 ///     It is a bit of a hack that this is public and returns an
 ///     int(do not know how to support an unsigned long in XML).
@@ -183,7 +183,7 @@ public virtual PieceSet getPiecesAtPoint(drasalix.chess.geom.Point2D point,Board
 /// <returns> The Pieces at this location.
 /// </returns>
 
-private PieceSet getPiecesAtPoint(drasalix.chess.geom.Point2D point,BoardTransform transform,bool selectableOnly,bool smallOnesAsWell,int type){PieceSet pieces=new PieceSet();lock(this){BoardLayerSetIterator layerIterator=layers.iterator();while(layerIterator.hasNext()){BoardLayer layer=(BoardLayer)layerIterator.next();if(type<0||type==layer.getType())layer.addPiecesAtPoint(pieces,point,transform,selectableOnly,smallOnesAsWell);}}return pieces;}/// <summary>
+private PieceSet getPiecesAtPoint(drasalix.chess.geom.Point2D point,BoardTransform transform,bool selectableOnly,bool smallOnesAsWell,int type){PieceSet pieces=new PieceSet();lock(this){BoardLayerSetIterator layerIterator=layers.iterator();while(layerIterator.hasNext()){BoardLayer layer=layerIterator.next();if(type<0||type==layer.getType())layer.addPiecesAtPoint(pieces,point,transform,selectableOnly,smallOnesAsWell);}}return pieces;}/// <summary>
 ///     Return a PieceSet Of Pieces at this point.
 /// </summary>
 /// <param name="point"> Location to check for Pieces.
@@ -225,7 +225,7 @@ public virtual PieceSet getPiecesAtRectangle(drasalix.chess.geom.Rectangle2D rec
 ///     The PieceSet at this location.
 /// </returns>
 
-private PieceSet getPiecesAtRectangle(drasalix.chess.geom.Rectangle2D rectangle,BoardTransform transform,bool selectableOnly,int layerType){PieceSet pieces=new PieceSet();lock(this){BoardLayerSetIterator layerIterator=layers.iterator();while(layerIterator.hasNext()){BoardLayer layer=(BoardLayer)layerIterator.next();if(layerType<0||layerType==layer.getType())layer.addPiecesAtRectangle(pieces,rectangle,transform,selectableOnly);}}return pieces;}/// <summary>
+private PieceSet getPiecesAtRectangle(drasalix.chess.geom.Rectangle2D rectangle,BoardTransform transform,bool selectableOnly,int layerType){PieceSet pieces=new PieceSet();lock(this){BoardLayerSetIterator layerIterator=layers.iterator();while(layerIterator.hasNext()){BoardLayer layer=layerIterator.next();if(layerType<0||layerType==layer.getType())layer.addPiecesAtRectangle(pieces,rectangle,transform,selectableOnly);}}return pieces;}/// <summary>
 ///     Return a PieceSet Of Selectable Pieces at this point.
 /// </summary>
 /// <param name="point"> Location to check for Pieces.
@@ -280,7 +280,7 @@ public virtual Piece getTopPieceAtPoint(drasalix.chess.geom.Point2D point,BoardT
 /// </returns>
 
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-public virtual Piece getTopPieceAtPoint(drasalix.chess.geom.Point2D point,BoardTransform transform,bool selectableOnly){BoardLayerSetReverseIterator layerIterator=layers.reverseIterator();while(layerIterator.hasNext()){BoardLayer layer=(BoardLayer)layerIterator.next();Piece piece=layer.getTopPieceAtPoint(point,transform,selectableOnly);if(piece!=null){return piece;}}return null;}/// <summary>
+public virtual Piece getTopPieceAtPoint(drasalix.chess.geom.Point2D point,BoardTransform transform,bool selectableOnly){BoardLayerSetReverseIterator layerIterator=layers.reverseIterator();while(layerIterator.hasNext()){BoardLayer layer=layerIterator.next();Piece piece=layer.getTopPieceAtPoint(point,transform,selectableOnly);if(piece!=null){return piece;}}return null;}/// <summary>
 ///     Return the topmost(last drawn) selectable Piece at a point.
 /// </summary>
 /// <param name="point">Location to check for Pieces.</param>
@@ -514,4 +514,4 @@ public virtual void toggleSelectPiecesAtRectangle(drasalix.chess.geom.Rectangle2
 /// </remarks>
 /// <see cref="hasStaticLayers"/>
 
-public virtual void updateHasStaticLayers(){lock(this){staticLayersPresent=false;BoardLayerSetIterator layerIterator=layers.iterator();while(layerIterator.hasNext()){BoardLayer layer=(BoardLayer)layerIterator.next();if(layer!=null&&layer.isStaticLayer()){staticLayersPresent=true;break;}}}}}}
+public virtual void updateHasStaticLayers(){lock(this){staticLayersPresent=false;BoardLayerSetIterator layerIterator=layers.iterator();while(layerIterator.hasNext()){BoardLayer layer=layerIterator.next();if(layer!=null&&layer.isStaticLayer()){staticLayersPresent=true;break;}}}}}}

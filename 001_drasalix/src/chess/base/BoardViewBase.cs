@@ -87,8 +87,8 @@ namespace drasalix.chess.@base {
             invalidAreas = new BoardViewInvalidAreas();
             // Synchronized sets are used because listeners can be added from a thread other than
             // the paint thread.
-            mouseMotionListeners = java.util.Collections.synchronizedSet((java.util.Set)new java.util.HashSet());
-            listeners = java.util.Collections.synchronizedSet((java.util.Set)new java.util.HashSet());
+            mouseMotionListeners = java.util.Collections.synchronizedSet(new java.util.HashSet());
+            listeners = java.util.Collections.synchronizedSet(new java.util.HashSet());
             delay = 500;
             this.view = view;
             this.mode = mode;
@@ -106,11 +106,11 @@ namespace drasalix.chess.@base {
         }
 
         public virtual void addBoardViewListener(BoardViewListener l) {
-            listeners.add((object)l);
+            listeners.add(l);
         }
 
         public virtual void addBoardViewMouseMotionListener(BoardViewMouseMotionListener l) {
-            mouseMotionListeners.add((object)l);
+            mouseMotionListeners.add(l);
         }
 
         public virtual void boardCatchupNow() {
@@ -658,7 +658,7 @@ namespace drasalix.chess.@base {
             java.util.Vector vector;
 
             try {
-                vector = new java.util.Vector((java.util.Collection)mouseMotionListeners);
+                vector = new java.util.Vector(mouseMotionListeners);
 
             } finally {
                 System.Threading.Monitor.Exit(this);
@@ -782,7 +782,7 @@ namespace drasalix.chess.@base {
                 point = this.userPoint(@event);
                 piece = board.getTopPieceAtPoint(point, boardTransform.getTransform());
                 if (piece != null) {
-                    return (AbstractPiece)(object) piece;
+                    return (AbstractPiece) piece;
                 }
             }
 
@@ -1288,7 +1288,7 @@ namespace drasalix.chess.@base {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void removeBoardViewMouseMotionListener(BoardViewListener l) {
             if (listeners != null) {
-                listeners.remove((object)l);
+                listeners.remove(l);
             }
         }
 
@@ -1296,7 +1296,7 @@ namespace drasalix.chess.@base {
         public virtual void removeBoardViewMouseMotionListener(BoardViewMouseMotionListener
          l) {
             if (mouseMotionListeners != null) {
-                mouseMotionListeners.remove((object)l);
+                mouseMotionListeners.remove(l);
             }
         }
 
@@ -1547,7 +1547,7 @@ namespace drasalix.chess.@base {
             translation = new BoardTransform();
             translation.setToTranslation(1.0f, 1.0f);
             transform.preConcatenate(translation);
-            if (!transform.Equals((object)boardTransform)) {
+            if (!transform.Equals(boardTransform)) {
                 boardTransform.setTransform(transform);
                 reconfigure();
             }
@@ -1569,7 +1569,7 @@ namespace drasalix.chess.@base {
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public virtual object MemberwiseClone() {
-            com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
             return base.MemberwiseClone();
         }
 

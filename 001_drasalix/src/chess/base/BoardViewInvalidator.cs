@@ -61,7 +61,7 @@ namespace drasalix.chess.@base
 			}
 			else
 			{
-				invalidatedArea = (Rectangle2D) ((Rectangle2D) invalidatedArea).createUnion(area);
+				invalidatedArea = invalidatedArea.createUnion(area);
 			}
 		}
 

@@ -295,13 +295,13 @@ namespace drasalix.chess.@base
                 }
                 // An empty or missing slot gets the new node; otherwise the search recurses into
                 // that child.
-                if (children == null || children[(int) (newNodePosition)] == null)
+                if (children == null || children[newNodePosition] == null)
                 {
                     locker.newNode(this,new Node(this.quadTree,@object,ix,iy,iwidth,iheight),newNodePosition);
                 }
                 else
                 {
-                    children[(int) (newNodePosition)].insert(locker,@object,ix,iy,iwidth,iheight,depth);
+                    children[newNodePosition].insert(locker,@object,ix,iy,iwidth,iheight,depth);
                 }
             }
 
