@@ -705,13 +705,13 @@ namespace drasalix.chess.@base {
         public virtual drasalix.chess.geom.Point2D getCentre() {
             try {
                 drasalix.chess.geom.Point2D point;
-                drasalix.chess.geom.Point2D point2;
+                drasalix.chess.geom.Point2D boardPoint;
 
                 point = new drasalix.chess.geom.Point2D.Float((float)(getSize().width / 2d), (float)(getSize().height / 2d));
 
-                point2 = new drasalix.chess.geom.Point2D.Float();
-                boardTransform.inverseTransform(point, point2);
-                return point2;
+                boardPoint = new drasalix.chess.geom.Point2D.Float();
+                boardTransform.inverseTransform(point, boardPoint);
+                return boardPoint;
             } catch (drasalix.chess.geom.NoninvertibleTransformException) {
                 return new drasalix.chess.geom.Point2D.Float((float)board.getAreaOfInterest().getCenterX(), (float)board.getAreaOfInterest().getCenterY());
             }
@@ -1521,17 +1521,17 @@ namespace drasalix.chess.@base {
         /// </summary>
         private drasalix.chess.geom.Point2D userPoint(drasalix.chess.mouse.MouseEvent @event) {
             drasalix.chess.geom.Point2D point;
-            drasalix.chess.geom.Point2D point2;
+            drasalix.chess.geom.Point2D boardPoint;
 
             point = new drasalix.chess.geom.Point2D.Double((double)@event.getX(), (double)@event.getY());
-            point2 = new drasalix.chess.geom.Point2D.Double();
+            boardPoint = new drasalix.chess.geom.Point2D.Double();
 
             try {
-                boardTransform.inverseTransform(point, point2);
+                boardTransform.inverseTransform(point, boardPoint);
             } catch (drasalix.chess.geom.NoninvertibleTransformException) {
             }
 
-            return point2;
+            return boardPoint;
         }
 
         /// <summary>

@@ -469,28 +469,28 @@ namespace drasalix.chess.@base
                 }
                 else
                 {
-                    QuadTree.Directional directional2 = new QuadTree.Directional(this.quadTree);
+                    QuadTree.Directional localDirectional = new QuadTree.Directional(this.quadTree);
                     if (ix > x + size)
                     {
-                        directional2.east();
+                        localDirectional.east();
                     }
                     if (ix < x)
                     {
-                        directional2.west();
+                        localDirectional.west();
                     }
-                    directional.join(directional2);
+                    directional.join(localDirectional);
                     // Reset so the north and south tests start from all branches open and are
                     // intersected separately.
-                    directional2.clear();
+                    localDirectional.clear();
                     if (iy > y + size)
                     {
-                        directional2.south();
+                        localDirectional.south();
                     }
                     if (iy < y)
                     {
-                        directional2.north();
+                        localDirectional.north();
                     }
-                    directional.join(directional2);
+                    directional.join(localDirectional);
                 }
                 if (children[0] != null && directional.biggerNode)
                 {
@@ -610,26 +610,26 @@ namespace drasalix.chess.@base
                 }
                 else
                 {
-                    QuadTree.Directional directional2 = new QuadTree.Directional(this.quadTree);
+                    QuadTree.Directional localDirectional = new QuadTree.Directional(this.quadTree);
                     if (p1x > x + thisSize)
                     {
-                        directional2.east();
+                        localDirectional.east();
                     }
                     if (p1x + boxSize < x)
                     {
-                        directional2.west();
+                        localDirectional.west();
                     }
-                    directional.join(directional2);
-                    directional2.clear();
+                    directional.join(localDirectional);
+                    localDirectional.clear();
                     if (p1y > y + thisSize)
                     {
-                        directional2.south();
+                        localDirectional.south();
                     }
                     if (p1y + boxSize < y)
                     {
-                        directional2.north();
+                        localDirectional.north();
                     }
-                    directional.join(directional2);
+                    directional.join(localDirectional);
                 }
                 if (children[0] != null && directional.biggerNode)
                 {
