@@ -303,34 +303,34 @@ namespace drasalix
                 [JavaFlags(32)]
                 public virtual bool isSignificant()
                 {
-                    int num;
+                    int result;
                     // A box counts only when both sides are over 2 pixels; a thin 10 by 1 drag is
                     // treated as a click.
                     if (!(java.lang.Math.abs(this.rectangle.getWidth()) > 2.0) || !(java.lang.Math.abs(this.rectangle.getHeight()) > 2.0))
                     {
-                        num = 0;
+                        result = 0;
                     }
                     else
                     {
-                        num = 1;
+                        result = 1;
                     }
-                    return num != 0;
+                    return result != 0;
                 }
                 [MethodImpl(MethodImplOptions.Synchronized)]
                 [JavaFlags(32)]
                 public virtual bool isZero(java.awt.Point point)
                 {
                     // True when the point equals the anchor, meaning no drag yet.
-                    int num;
+                    int result;
                     if (point.x != this.current.x || point.y != this.current.y)
                     {
-                        num = 0;
+                        result = 0;
                     }
                     else
                     {
-                        num = 1;
+                        result = 1;
                     }
-                    return num != 0;
+                    return result != 0;
                 }
                 [MethodImpl(MethodImplOptions.Synchronized)]
                 [JavaFlags(32)]

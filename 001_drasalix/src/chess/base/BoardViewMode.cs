@@ -241,16 +241,16 @@ namespace drasalix.chess.@base
         [JavaFlags(32)]
 		public virtual bool inEditableMode()
 		{
-			int num;
+			int result;
 			if (mode != CREATE_MODE && mode != SELECT_MODE)
 			{
-				num = 0;
+				result = 0;
 			}
 			else
 			{
-				num = 1;
+				result = 1;
 			}
-			return num != 0;
+			return result != 0;
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -262,16 +262,16 @@ namespace drasalix.chess.@base
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual bool inRealTimeSelectMode()
 		{
-			int num;
+			int result;
 			if (mode != SELECT_MODE || !realTimeSelect)
 			{
-				num = 0;
+				result = 0;
 			}
 			else
 			{
-				num = 1;
+				result = 1;
 			}
-			return num != 0;
+			return result != 0;
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
