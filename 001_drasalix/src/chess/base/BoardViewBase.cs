@@ -46,7 +46,7 @@ namespace drasalix.chess.@base {
         /// Becomes true once a drag has moved away from the band's start point. mouseReleased needs
         /// it to be set before it treats the band as a zoom or selection rectangle.
         /// </summary>
-        private bool u;
+        private bool mouseDragStarted;
         /// <summary>
         /// Stays true for the rest of a drag once the band has become significant, so shrinking the
         /// band back does not cancel band drawing.
@@ -82,13 +82,13 @@ namespace drasalix.chess.@base {
             doSetScrollPercentageAfterPaint = false;
             delayedPercentageX = new SynchronizedDouble();
             delayedPercentageY = new SynchronizedDouble();
-            u = false;
+            mouseDragStarted = false;
             mouseDragGood = false;
             invalidAreas = new BoardViewInvalidAreas();
             // Synchronized sets are used because listeners can be added from a thread other than
             // the paint thread.
-            mouseMotionListeners = java.util.Collections.synchronizedSet((java.util.Set)new java.util.HashSet());
-            listeners = java.util.Collections.synchronizedSet((java.util.Set)new java.util.HashSet());
+            mouseMotionListeners = java.util.Collections.synchronizedSet(new java.util.HashSet());
+            listeners = java.util.Collections.synchronizedSet(new java.util.HashSet());
             delay = 500;
             this.view = view;
             this.mode = mode;
@@ -106,11 +106,11 @@ namespace drasalix.chess.@base {
         }
 
         public virtual void addBoardViewListener(BoardViewListener l) {
-            listeners.add((object)l);
+            listeners.add(l);
         }
 
         public virtual void addBoardViewMouseMotionListener(BoardViewMouseMotionListener l) {
-            mouseMotionListeners.add((object)l);
+            mouseMotionListeners.add(l);
         }
 
         public virtual void boardCatchupNow() {
@@ -224,16 +224,14 @@ namespace drasalix.chess.@base {
         /// </summary>
         private void checkEditMode(drasalix.chess.mouse.MouseEvent @event, bool
          searchForPieceEditor) {
-            BoardViewBase baseView;
             Piece piece;
 
-            baseView = this;
             if (board == null) {
                 return;
             }
 
             if (mode.inEditableMode()) {
-                piece = !searchForPieceEditor ? band.getEditablePiece() : baseView.getEditablePiece(@event);
+                piece = !searchForPieceEditor ? band.getEditablePiece() : this.getEditablePiece(@event);
                 band.setEditablePiece(piece);
                 PieceEditor pieceEditor;
 
@@ -242,9 +240,9 @@ namespace drasalix.chess.@base {
                     if (mode.inCreateMode()) {
                         drasalix.chess.geom.Rectangle2D boundingBox;
 
-                        // Edit type 1 gets a line edit point drawn directly into the buffer before
-                        // the editor handles the move.
-                        if (pieceEditor.getEditType() == 1) {
+                        // A CLICK_LINE editor gets a line edit point drawn directly into the buffer
+                        // before the editor handles the move.
+                        if (pieceEditor.getEditType() == PieceEditorConstants.CLICK_LINE) {
                             drasalix.chess.graphics.CGraphics graphics;
                             graphics = buffer.startDraw();
                             band.setLineEditPoint(graphics, @event.getPoint());
@@ -278,10 +276,8 @@ namespace drasalix.chess.@base {
         /// </summary>
         private void checkEditModeHitTest(drasalix.chess.mouse.MouseEvent @event, bool
  searchForPieceEditor) {
-            BoardViewBase baseView;
             Piece piece;
             
-            baseView = this;
             if (board == null)
             {
                 return;
@@ -289,7 +285,7 @@ namespace drasalix.chess.@base {
 
             if (mode.inEditableMode())
             {
-                piece = !searchForPieceEditor ? band.getEditablePiece() : baseView.getEditablePiece(@event);
+                piece = !searchForPieceEditor ? band.getEditablePiece() : this.getEditablePiece(@event);
                 band.setEditablePiece(piece);
                 PieceEditor pieceEditor;
 
@@ -327,34 +323,31 @@ namespace drasalix.chess.@base {
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public virtual void configureScrollBars() {
-            BoardViewBase v;
-
-            v = this;
-            v.checkBoard();
+            this.checkBoard();
             boardTransform.@lock();
 
             if (scrollPanel != null) {
                 drasalix.chess.geom.Rectangle2D boardArea;
                 drasalix.chess.geom.Rectangle2D area;
-                double num;
-                double val;
+                double left;
+                double top;
 
                 boardArea = board.getBoardArea();
                 area = boardTransform.transform(boardArea);
-                num = boardArea.getX() * boardTransform.getScaleX();
-                val = 0.0f;
+                left = boardArea.getX() * boardTransform.getScaleX();
+                top = 0.0f;
                 // When the Y scale is negative the board is flipped, so its top edge on screen
                 // comes from getMaxY rather than getY.
                 if (boardTransform.getScaleY() >= 0.0f) {
-                    val = boardArea.getY() * boardTransform.getScaleY();
+                    top = boardArea.getY() * boardTransform.getScaleY();
                 } else {
-                    val = boardArea.getMaxY() * boardTransform.getScaleY();
+                    top = boardArea.getMaxY() * boardTransform.getScaleY();
                 }
 
                 // Guards against re-entry: scrollPanel.setValue can call back into
                 // setScrollPercentage, and that call has to be ignored.
                 configuringScrollBars = true;
-                scrollPanel.setValue(getSize().width, getSize().height, area.getWidth(), area.getHeight(), -num - boardTransform.getTranslateX(), -val - boardTransform.getTranslateY());
+                scrollPanel.setValue(getSize().width, getSize().height, area.getWidth(), area.getHeight(), -left - boardTransform.getTranslateX(), -top - boardTransform.getTranslateY());
 
                 configuringScrollBars = false;
                 java.util.Iterator listenerIterator;
@@ -453,9 +446,6 @@ namespace drasalix.chess.@base {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void doPaint(drasalix.chess.graphics.CGraphics graphics, bool update) {
-            BoardViewBase view;
-
-            view = this;
             inPaint = true;
             
             java.util.Iterator iterator;
@@ -503,14 +493,14 @@ namespace drasalix.chess.@base {
                 locked = true;
             }
 
-            view.draw(graphics, invalidAreas.getMainArea());
+            this.draw(graphics, invalidAreas.getMainArea());
 
             // Up to four extra invalid areas are drawn after the main one. draw() skips null
             // areas.
-            view.draw(graphics, invalidAreas.getArea(0));
-            view.draw(graphics, invalidAreas.getArea(1));
-            view.draw(graphics, invalidAreas.getArea(2));
-            view.draw(graphics, invalidAreas.getArea(3));
+            this.draw(graphics, invalidAreas.getArea(0));
+            this.draw(graphics, invalidAreas.getArea(1));
+            this.draw(graphics, invalidAreas.getArea(2));
+            this.draw(graphics, invalidAreas.getArea(3));
             invalidAreas.clearAll();
             graphics.restore(graphicsState);
             band.draw(graphics);
@@ -624,11 +614,9 @@ namespace drasalix.chess.@base {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [com.ms.vjsharp.cor.JavaFlags(32)]
         public virtual void drawStaticArea(drasalix.chess.graphics.CGraphics graphics) {
-            BoardViewBase v;
             BoardContext context;
             drasalix.chess.geom.Rectangle2D screenArea;
 
-            v = this;
             context = new BoardContext(graphics);
             context.setBoardTransform(boardTransform.getTransform());
             screenArea = new drasalix.chess.geom.Rectangle2D.Double(0.0f, 0.0f, (double)getSize().width, (double)getSize().height);
@@ -642,7 +630,7 @@ namespace drasalix.chess.@base {
             context.dispose();
             if (decoration != null) {
                 context = new BoardContext(graphics);
-                decoration.draw(context, v.getScreenArea(), boardTransform.getTransform());
+                decoration.draw(context, this.getScreenArea(), boardTransform.getTransform());
                 context.dispose();
             }
         }
@@ -665,18 +653,15 @@ namespace drasalix.chess.@base {
 
             // The listener set is copied while the lock is held, so listeners can add or remove
             // themselves from inside mouseMoved without breaking the iteration.
-            object lockCount;
-
-            lockCount = this;
-            System.Threading.Monitor.Enter(lockCount);
+            System.Threading.Monitor.Enter(this);
 
             java.util.Vector vector;
 
             try {
-                vector = new java.util.Vector((java.util.Collection)mouseMotionListeners);
+                vector = new java.util.Vector(mouseMotionListeners);
 
             } finally {
-                System.Threading.Monitor.Exit(lockCount);
+                System.Threading.Monitor.Exit(this);
             }
             
             int size;
@@ -720,13 +705,13 @@ namespace drasalix.chess.@base {
         public virtual drasalix.chess.geom.Point2D getCentre() {
             try {
                 drasalix.chess.geom.Point2D point;
-                drasalix.chess.geom.Point2D point2;
+                drasalix.chess.geom.Point2D boardPoint;
 
                 point = new drasalix.chess.geom.Point2D.Float((float)(getSize().width / 2d), (float)(getSize().height / 2d));
 
-                point2 = new drasalix.chess.geom.Point2D.Float();
-                boardTransform.inverseTransform(point, point2);
-                return point2;
+                boardPoint = new drasalix.chess.geom.Point2D.Float();
+                boardTransform.inverseTransform(point, boardPoint);
+                return boardPoint;
             } catch (drasalix.chess.geom.NoninvertibleTransformException) {
                 return new drasalix.chess.geom.Point2D.Float((float)board.getAreaOfInterest().getCenterX(), (float)board.getAreaOfInterest().getCenterY());
             }
@@ -739,23 +724,23 @@ namespace drasalix.chess.@base {
         private string getCloseEnoughMode(int closeEnough) {
 
             switch (closeEnough) {
-            case 1:
+            case PieceEditorConstants.NORTHWEST_CLOSE:
                 return "Edit NW";
-            case 2:
+            case PieceEditorConstants.NORTHEAST_CLOSE:
                 return "Edit NE";
-            case 3:
+            case PieceEditorConstants.SOUTHEAST_CLOSE:
                 return "Edit SE";
-            case 4:
+            case PieceEditorConstants.SOUTHWEST_CLOSE:
                 return "Edit SW";
-            case 5:
+            case PieceEditorConstants.NORTH_CLOSE:
                 return "Edit NORTH";
-            case 6:
+            case PieceEditorConstants.EAST_CLOSE:
                 return "Edit EAST";
-            case 7:
+            case PieceEditorConstants.SOUTH_CLOSE:
                 return "Edit SOUTH";
-            case 8:
+            case PieceEditorConstants.WEST_CLOSE:
                 return "Edit WEST";
-            case 9:
+            case PieceEditorConstants.MOVE_CLOSE:
                 return "Edit";
             }
 
@@ -785,9 +770,6 @@ namespace drasalix.chess.@base {
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         private AbstractPiece getEditablePiece(drasalix.chess.mouse.MouseEvent @event) {
-            BoardViewBase baseView;
-
-            baseView = this;
             // A piece being created keeps the band until its editor stops creating, since its box
             // does not yet hold the pointer.
             if (mode.inCreateMode() && band.getPieceEditor() != null && band.getPieceEditor().isCreating()) {
@@ -797,10 +779,10 @@ namespace drasalix.chess.@base {
                 drasalix.chess.geom.Point2D point;
                 Piece piece;
 
-                point = baseView.userPoint(@event);
+                point = this.userPoint(@event);
                 piece = board.getTopPieceAtPoint(point, boardTransform.getTransform());
                 if (piece != null) {
-                    return (AbstractPiece)(object) piece;
+                    return (AbstractPiece) piece;
                 }
             }
 
@@ -846,10 +828,7 @@ namespace drasalix.chess.@base {
         }
 
         public virtual PieceSet getSelection() {
-            BoardViewBase v;
-
-            v = this;
-            v.checkBoard();
+            this.checkBoard();
             return board.getSelection();
         }
 
@@ -909,11 +888,11 @@ namespace drasalix.chess.@base {
             }
 
             // A drag only counts once the pointer has left the band's start point.
-            if (!u && band.isZero(@event.getPoint())) {
+            if (!mouseDragStarted && band.isZero(@event.getPoint())) {
                 return;
             }
 
-            u = true;
+            mouseDragStarted = true;
 
             if (mode.inPanMode()) {
                 // Each pan is computed from the transform saved at press time plus the total
@@ -948,8 +927,8 @@ namespace drasalix.chess.@base {
                         PieceEditor pieceEditor;
 
                         pieceEditor = band.getPieceEditor();
-                        // Only edit type 6 is forwarded on drag.
-                        if (pieceEditor != null && pieceEditor.getEditType() == 6) 
+                        // Only a DRAW editor is forwarded on drag.
+                        if (pieceEditor != null && pieceEditor.getEditType() == PieceEditorConstants.DRAW) 
                         {
                             drasalix.chess.geom.Rectangle2D boundingBox;
 
@@ -1000,30 +979,22 @@ namespace drasalix.chess.@base {
         }
 
         public virtual void mouseMoved(drasalix.chess.mouse.MouseEvent @event) {
-            BoardViewBase baseView;
-
             // Motion events with modifier 4 are ignored.
             if ((@event.getModifiers() & 4) != 0) {
                 return;
             }
 
-            baseView = this;
-            baseView.checkEditMode(@event, true);
-            baseView.fireBoardViewMouseMotion(@event);
+            this.checkEditMode(@event, true);
+            this.fireBoardViewMouseMotion(@event);
         }
 
         public virtual void mouseHitTest(drasalix.chess.mouse.MouseEvent @event) {
-            BoardViewBase baseView;
-            baseView = this;
-            baseView.checkEditModeHitTest(@event, true);
+            this.checkEditModeHitTest(@event, true);
 
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void mousePressed(drasalix.chess.mouse.MouseEvent @event) {
-            BoardViewBase oview;
-
-            oview = this;
             // Set before the popup check so that the matching release is always consumed.
             buttonPressed = true;
 
@@ -1043,13 +1014,13 @@ namespace drasalix.chess.@base {
             }
 
             // Drag state is reset for each new press.
-            u = false;
+            mouseDragStarted = false;
             mouseDragGood = false;
 
             if (mode.inEditableMode()) {
                 Piece piece;
 
-                piece = oview.getEditablePiece(@event);
+                piece = this.getEditablePiece(@event);
                 band.setEditablePiece(piece);
 
                 PieceEditor pieceEditor;
@@ -1070,9 +1041,6 @@ namespace drasalix.chess.@base {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void mouseReleased(drasalix.chess.mouse.MouseEvent @event) {
-            BoardViewBase baseView;
-
-            baseView = this;
             // A release without a recorded press is ignored.
             if (!buttonPressed) {
                 return;
@@ -1088,7 +1056,7 @@ namespace drasalix.chess.@base {
                 Piece topSelectablePieceAtPoint;
 
                 drasalix.chess.geom.Point2D point;
-                point = baseView.userPoint(@event);
+                point = this.userPoint(@event);
                 topSelectablePieceAtPoint = board.getTopSelectablePieceAtPoint(point, boardTransform.getTransform());
 
                 if (topSelectablePieceAtPoint == null) {
@@ -1112,9 +1080,9 @@ namespace drasalix.chess.@base {
                 // Create mode ends once the editor has stopped creating.
                 if (mode.inCreateMode() && !pieceEditor.isCreating()) {
                     mode.endCreateMode();
-                    baseView.checkEditMode(@event, false);
+                    this.checkEditMode(@event, false);
                 } else {
-                    baseView.checkEditMode(@event, false);
+                    this.checkEditMode(@event, false);
                 }
             } else {
                 refreshTimer.catchUp();
@@ -1122,7 +1090,7 @@ namespace drasalix.chess.@base {
                 if (!mouseDragGood) {
                     drasalix.chess.geom.Point2D userPoint;
 
-                    userPoint = baseView.userPoint(@event);
+                    userPoint = this.userPoint(@event);
                     if (mode.inZoomMode()) {
                         // A plain click in zoom mode zooms in 1.5 times around the clicked board
                         // point.
@@ -1151,11 +1119,11 @@ namespace drasalix.chess.@base {
                             board.doubleClickTopPieceAtPoint(userPoint, boardTransform.getTransform());
                         }
                         repaintNoInval(20);
-                        baseView.checkEditMode(@event, false);
+                        this.checkEditMode(@event, false);
                         return;
                     }
                 } else {
-                    if (u && mode.inZoomMode()) {
+                    if (mouseDragStarted && mode.inZoomMode()) {
                         drasalix.chess.geom.Rectangle2D area;
 
                         area = new drasalix.chess.geom.Rectangle2D.Double((double)band.getRectangle().x, (double)band.getRectangle().y, (double)band.getRectangle().width, (double)band.getRectangle().height);
@@ -1170,7 +1138,7 @@ namespace drasalix.chess.@base {
                             scale(1.5, 1.5);
                         }
                         mode.endHandZoomIfOneShot();
-                    } else if (u && mode.inSelectMode()) {
+                    } else if (mouseDragStarted && mode.inSelectMode()) {
                         drasalix.chess.geom.Rectangle2D rectangle2D;
 
                         // The band is extended to the release point so the final rectangle
@@ -1197,7 +1165,7 @@ namespace drasalix.chess.@base {
                         }
                     }
                 }
-                baseView.checkEditMode(@event, false);
+                this.checkEditMode(@event, false);
             }
         }
 
@@ -1320,7 +1288,7 @@ namespace drasalix.chess.@base {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void removeBoardViewMouseMotionListener(BoardViewListener l) {
             if (listeners != null) {
-                listeners.remove((object)l);
+                listeners.remove(l);
             }
         }
 
@@ -1328,7 +1296,7 @@ namespace drasalix.chess.@base {
         public virtual void removeBoardViewMouseMotionListener(BoardViewMouseMotionListener
          l) {
             if (mouseMotionListeners != null) {
-                mouseMotionListeners.remove((object)l);
+                mouseMotionListeners.remove(l);
             }
         }
 
@@ -1487,11 +1455,11 @@ namespace drasalix.chess.@base {
                 width = area.getWidth();
                 height = area.getHeight();
 
-                double val;
+                double x;
 
-                val = width * percentX;
-                if (val < 0.0f) {
-                    val = 0.0f;
+                x = width * percentX;
+                if (x < 0.0f) {
+                    x = 0.0f;
                 }
 
                 double y;
@@ -1500,19 +1468,19 @@ namespace drasalix.chess.@base {
                     y = 0.0f;
                 }
 
-                double num;
-                num = boardArea.getX() * boardTransform.getScaleX();
-                double num2;
+                double left;
+                left = boardArea.getX() * boardTransform.getScaleX();
+                double top;
 
-                num2 = 0.0f;
+                top = 0.0f;
                 if (boardTransform.getScaleY() >= 0.0f) {
-                    num2 = boardArea.getY() * boardTransform.getScaleY();
+                    top = boardArea.getY() * boardTransform.getScaleY();
                 } else {
-                    num2 = boardArea.getMaxY() * boardTransform.getScaleY();
+                    top = boardArea.getMaxY() * boardTransform.getScaleY();
                 }
 
                 boardTransform.unlock();
-                doSetTranslationDeviceUnits(new drasalix.chess.geom.Point2D.Double(-num - val, -num2 - y));
+                doSetTranslationDeviceUnits(new drasalix.chess.geom.Point2D.Double(-left - x, -top - y));
                 redrawTranslate();
             }
         }
@@ -1553,17 +1521,17 @@ namespace drasalix.chess.@base {
         /// </summary>
         private drasalix.chess.geom.Point2D userPoint(drasalix.chess.mouse.MouseEvent @event) {
             drasalix.chess.geom.Point2D point;
-            drasalix.chess.geom.Point2D point2;
+            drasalix.chess.geom.Point2D boardPoint;
 
             point = new drasalix.chess.geom.Point2D.Double((double)@event.getX(), (double)@event.getY());
-            point2 = new drasalix.chess.geom.Point2D.Double();
+            boardPoint = new drasalix.chess.geom.Point2D.Double();
 
             try {
-                boardTransform.inverseTransform(point, point2);
+                boardTransform.inverseTransform(point, boardPoint);
             } catch (drasalix.chess.geom.NoninvertibleTransformException) {
             }
 
-            return point2;
+            return boardPoint;
         }
 
         /// <summary>
@@ -1572,16 +1540,14 @@ namespace drasalix.chess.@base {
         /// runs only when the transform actually changes.
         /// </summary>
         public virtual void zoomToArea(drasalix.chess.geom.Rectangle2D area) {
-            BoardViewBase baseView;
             BoardTransform transform;
-            BoardTransform transform2;
+            BoardTransform translation;
 
-            baseView = this;
-            transform = baseView.createZoomToAreaTransform(area, getSize());
-            transform2 = new BoardTransform();
-            transform2.setToTranslation(1.0f, 1.0f);
-            transform.preConcatenate(transform2);
-            if (!transform.Equals((object)boardTransform)) {
+            transform = this.createZoomToAreaTransform(area, getSize());
+            translation = new BoardTransform();
+            translation.setToTranslation(1.0f, 1.0f);
+            transform.preConcatenate(translation);
+            if (!transform.Equals(boardTransform)) {
                 boardTransform.setTransform(transform);
                 reconfigure();
             }
@@ -1603,7 +1569,7 @@ namespace drasalix.chess.@base {
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public virtual object MemberwiseClone() {
-            com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
             return base.MemberwiseClone();
         }
 

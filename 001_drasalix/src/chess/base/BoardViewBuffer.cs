@@ -22,8 +22,9 @@ namespace drasalix.chess.@base
         public const int INVALID_EXTRA = 5;
 
         /// <summary>
-        /// Margin in pixels on each side of the buffer; getDrawX, getDrawY and getDrawArea use the
-        /// literal -70 and update adds 140 (two margins), so all of these must change together.
+        /// Margin in pixels on each side of the buffer; getDrawX, getDrawY, getDrawArea and
+        /// getImageOfCurrentDisplay start at -BUFFER_EXTRA, and update adds 140 (two margins), so
+        /// that number must change with it.
         /// </summary>
         private const int BUFFER_EXTRA = 70;
 
@@ -55,10 +56,9 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual bool directDraw()
 		{
-			bool flag = true;
 			lock (this)
 			{
-				return this.doubleBuffered != flag;
+				return !this.doubleBuffered;
 			}
 		}
 
@@ -84,20 +84,19 @@ namespace drasalix.chess.@base
 		/// </summary>
 		private void draw(CGraphics graphics)
 		{
-			BoardViewBuffer boardViewBuffer = this;
-			lock (boardViewBuffer)
+			lock (this)
 			{
 				if (this.hasStaticLayers())
 				{
 					CGraphics tripleBufferGraphics = this.getTripleBufferGraphics();
-					tripleBufferGraphics.drawImage(this.buffer, boardViewBuffer.getDrawX(), boardViewBuffer.getDrawY(), this.view.getComponent());
+					tripleBufferGraphics.drawImage(this.buffer, this.getDrawX(), this.getDrawY(), this.view.getComponent());
 					this.@base.drawStaticArea(tripleBufferGraphics);
 					tripleBufferGraphics.dispose();
 					graphics.drawImage(this.tripleBuffer, 0, 0, this.view.getComponent());
 				}
 				else
 				{
-					graphics.drawImage(this.buffer, boardViewBuffer.getDrawX(), boardViewBuffer.getDrawY(), this.view.getComponent());
+					graphics.drawImage(this.buffer, this.getDrawX(), this.getDrawY(), this.view.getComponent());
 				}
 			}
 		}
@@ -108,14 +107,13 @@ namespace drasalix.chess.@base
 		/// </summary>
 		private void drawPanned(CGraphics graphics)
 		{
-			BoardViewBuffer boardViewBuffer = this;
-			lock (boardViewBuffer)
+			lock (this)
 			{
                 drasalix.chess.geom.Point pan = this.panner.getPan();
 				if (this.hasStaticLayers())
 				{
 					CGraphics bufferGraphics = this.getTripleBufferGraphics();
-					bufferGraphics.drawImage(this.buffer, boardViewBuffer.getDrawX() + pan.x, boardViewBuffer.getDrawY() + pan.y, this.view.getComponent());
+					bufferGraphics.drawImage(this.buffer, this.getDrawX() + pan.x, this.getDrawY() + pan.y, this.view.getComponent());
 					this.panner.invalidateAndClearLostArea(bufferGraphics);
 					this.@base.drawStaticArea(bufferGraphics);
 					bufferGraphics.dispose();
@@ -123,7 +121,7 @@ namespace drasalix.chess.@base
 				}
 				else
 				{
-					graphics.drawImage(this.buffer, boardViewBuffer.getDrawX() + pan.x, boardViewBuffer.getDrawY() + pan.y, this.view.getComponent());
+					graphics.drawImage(this.buffer, this.getDrawX() + pan.x, this.getDrawY() + pan.y, this.view.getComponent());
 					this.panner.invalidateAndClearLostArea(graphics);
 				}
 			}
@@ -136,14 +134,13 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual void endDraw(CGraphics graphics)
 		{
-			bool flag = true;
 			lock (this)
 			{
-				if (this.doubleBuffered == flag)
+				if (this.doubleBuffered)
 				{
-					CGraphics graphics2 = this.view.getGraphics();
-					this.draw(graphics2);
-					graphics2.dispose();
+					CGraphics screen = this.view.getGraphics();
+					this.draw(screen);
+					screen.dispose();
 				}
 			}
 			if (graphics != null)
@@ -158,10 +155,9 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual void endDrawForPaint(CGraphics graphics, CGraphics screen)
 		{
-			bool flag = true;
 			lock (this)
 			{
-				if (this.doubleBuffered == flag)
+				if (this.doubleBuffered)
 				{
 					this.draw(screen);
 				}
@@ -193,11 +189,10 @@ namespace drasalix.chess.@base
 		/// </summary>
 		private CGraphics getBufferGraphics()
 		{
-			BoardViewBuffer boardViewBuffer = this;
-			lock (boardViewBuffer)
+			lock (this)
 			{
 				CGraphics graphics = this.buffer.getGraphics();
-				graphics.translate(-boardViewBuffer.getDrawX(), -boardViewBuffer.getDrawY());
+				graphics.translate(-this.getDrawX(), -this.getDrawY());
 				return graphics;
 			}
 		}
@@ -208,13 +203,12 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual Rectangle getDrawArea()
 		{
-			BoardViewBuffer boardViewBuffer = this;
-			lock (boardViewBuffer)
+			lock (this)
 			{
                 Rectangle rectangle = new Rectangle();
 				if (this.doubleBuffered)
 				{
-					rectangle.setBounds(-70, -70, this.size.width, this.size.height);
+					rectangle.setBounds(-BUFFER_EXTRA, -BUFFER_EXTRA, this.size.width, this.size.height);
 				}
 				else
 				{
@@ -228,7 +222,7 @@ namespace drasalix.chess.@base
 		{
 			if (doubleBuffered)
 			{
-				return -70;
+				return -BUFFER_EXTRA;
 			}
 			return 0;
 		}
@@ -237,7 +231,7 @@ namespace drasalix.chess.@base
 		{
 			if (doubleBuffered)
 			{
-				return -70;
+				return -BUFFER_EXTRA;
 			}
 			return 0;
 		}
@@ -250,7 +244,7 @@ namespace drasalix.chess.@base
 		{
 			CBufferedImage cBufferedImage = this.view.createImage(this.view.getSize().width, this.view.getSize().height);
 			CGraphics graphics = cBufferedImage.getGraphics();
-			graphics.drawImage(this.buffer, -70, -70, this.view.getComponent());
+			graphics.drawImage(this.buffer, -BUFFER_EXTRA, -BUFFER_EXTRA, this.view.getComponent());
 			graphics.dispose();
 			return cBufferedImage;
 		}
@@ -261,8 +255,7 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual CGraphics getTripleBufferGraphics()
 		{
-			BoardViewBuffer boardViewBuffer = this;
-			boardViewBuffer.updateTripleBuffer();
+			this.updateTripleBuffer();
 			return this.tripleBuffer.getGraphics();
 		}
 
@@ -317,8 +310,7 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual bool isInitializing()
 		{
-			BoardViewBuffer boardViewBuffer = this;
-			lock (boardViewBuffer)
+			lock (this)
 			{
 				int result;
 				if (this.buffer != null || !this.doubleBuffered)
@@ -345,9 +337,7 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual void redrawPanned(Point2D.Double currentTranslate)
 		{
-			bool flag = true;
-			BoardViewBuffer boardViewBuffer = this;
-			lock (boardViewBuffer)
+			lock (this)
 			{
 				this.panner.calculatePanAndMoveInvalidArea(currentTranslate);
 				if (this.isInitializing())
@@ -355,7 +345,7 @@ namespace drasalix.chess.@base
 					return;
 				}
 				CGraphics graphics = this.view.getGraphics();
-				if (this.doubleBuffered == flag)
+				if (this.doubleBuffered)
 				{
 					// Minor invalid areas are discarded before the panned redraw, which
 					// invalidates the newly lost strip itself.
@@ -391,14 +381,12 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual CGraphics startDraw()
 		{
-			bool flag = true;
-			BoardViewBuffer boardViewBuffer = this;
-			lock (boardViewBuffer)
+			lock (this)
 			{
 				CGraphics result;
-				if (this.doubleBuffered == flag)
+				if (this.doubleBuffered)
 				{
-					result = boardViewBuffer.getBufferGraphics();
+					result = this.getBufferGraphics();
 				}
 				else
 				{
@@ -415,24 +403,22 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual CGraphics startDrawForPaint(CGraphics graphics)
 		{
-			bool flag = true;
-			BoardViewBuffer boardViewBuffer = this;
-			lock (boardViewBuffer)
+			lock (this)
 			{
-				if (this.doubleBuffered == flag)
+				if (this.doubleBuffered)
 				{
 					if (this.panner.hasPanned())
 					{
 						CBufferedImage cBufferedImage = this.buffer;
 						this.buffer = this.bufferTemp;
 						this.bufferTemp = cBufferedImage;
-						graphics = boardViewBuffer.getBufferGraphics();
+						graphics = this.getBufferGraphics();
 						drasalix.chess.geom.Point pan = this.panner.getPan();
-						graphics.drawImage(this.bufferTemp, boardViewBuffer.getDrawX() + pan.x, boardViewBuffer.getDrawY() + pan.y, this.view.getComponent());
+						graphics.drawImage(this.bufferTemp, this.getDrawX() + pan.x, this.getDrawY() + pan.y, this.view.getComponent());
 					}
 					else
 					{
-						graphics = boardViewBuffer.getBufferGraphics();
+						graphics = this.getBufferGraphics();
 					}
 				}
 				// Returned unchanged when not double buffered.
@@ -447,19 +433,18 @@ namespace drasalix.chess.@base
 		/// </summary>
 		public virtual bool update()
 		{
-			BoardViewBuffer boardViewBuffer = this;
-			boardViewBuffer.findTopLevelComponent();
+			this.findTopLevelComponent();
 			bool result = false;
 			if (this.doubleBuffered)
 			{
-                int num = this.view.getSize().width + 140;
-                int num2 = this.view.getSize().height + 140;
-                if (this.buffer == null || this.size.width != num || this.size.height != num2)
+                int width = this.view.getSize().width + 140;
+                int height = this.view.getSize().height + 140;
+                if (this.buffer == null || this.size.width != width || this.size.height != height)
                 {
-                    boardViewBuffer.recordFrameSize();
+                    this.recordFrameSize();
                     result = true;
-                    this.size.width = num;
-                    this.size.height = num2;
+                    this.size.width = width;
+                    this.size.height = height;
                     if (this.buffer != null)
                     {
                         this.buffer.flush();
@@ -484,8 +469,7 @@ namespace drasalix.chess.@base
 		/// </summary>
 		private void updateTripleBuffer()
 		{
-			BoardViewBuffer boardViewBuffer = this;
-			lock (boardViewBuffer)
+			lock (this)
 			{
 				if (this.@base.hasStaticLayers() && this.tripleBuffer == null)
 				{

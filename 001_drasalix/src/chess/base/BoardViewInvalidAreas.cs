@@ -35,7 +35,7 @@ namespace drasalix.chess.@base
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void clearMinorAreas()
 		{
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < AREAS; i++)
 			{
 				this.invalidAreas[i] = null;
 			}
@@ -53,7 +53,7 @@ namespace drasalix.chess.@base
                 java.lang.System.@out.print("main:" + this.mainArea.x + "," + this.mainArea.y + "," + this.mainArea.width + "," + this.mainArea.height + ":");
 				result = true;
 			}
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < AREAS; i++)
 			{
 				if (this.invalidAreas[i] != null)
 				{
@@ -88,7 +88,6 @@ namespace drasalix.chess.@base
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public virtual void invalidateAndClearLostArea(CGraphics graphics, int areaNumber, int x, int y, int width, int height, Rectangle drawArea)
 		{
-			BoardViewInvalidAreas boardViewInvalidAreas = this;
 			Rectangle newInval = new Rectangle();
 			newInval.setBounds(x, y, width, height);
 			Rectangle invalidArea = null;
@@ -98,7 +97,7 @@ namespace drasalix.chess.@base
 				// place.
 				invalidArea = new Rectangle(this.invalidAreas[areaNumber]);
 			}
-			this.invalidAreas[areaNumber] = boardViewInvalidAreas.updateInvalidArea2(invalidArea, newInval, drawArea);
+			this.invalidAreas[areaNumber] = this.updateInvalidArea(invalidArea, newInval, drawArea);
 			graphics.setColor(CColor.white);
 			graphics.fillRect(x, y, width, height);
 		}
@@ -121,7 +120,7 @@ namespace drasalix.chess.@base
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public virtual void translateMinorAreas(int x, int y)
 		{
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < AREAS; i++)
 			{
 				if (this.invalidAreas[i] != null)
 				{
@@ -133,7 +132,6 @@ namespace drasalix.chess.@base
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public virtual void updateArea(int areaNumber, int x, int y, int width, int height, Rectangle drawArea)
 		{
-			BoardViewInvalidAreas boardViewInvalidAreas = this;
 			Rectangle newInval = new Rectangle();
 			newInval.setBounds(x, y, width, height);
 			Rectangle invalidArea = null;
@@ -141,53 +139,53 @@ namespace drasalix.chess.@base
 			{
 				invalidArea = new Rectangle(this.invalidAreas[areaNumber]);
 			}
-			this.invalidAreas[areaNumber] = boardViewInvalidAreas.updateInvalidArea2(invalidArea, newInval, drawArea);
+			this.invalidAreas[areaNumber] = this.updateInvalidArea(invalidArea, newInval, drawArea);
 		}
 
 		/// <summary>
-		/// Pads newInval by 5 on each side, clips it to drawArea and unions it into invalidArea. A
-		/// rectangle wholly outside drawArea leaves invalidArea unchanged, which may be null.
-		/// Example: 10,10,20,20 within -70,-70,540,440 becomes 5,5,30,30.
+		/// Pads newInval by INVALID_EXTRA on each side, clips it to drawArea and unions it into
+		/// invalidArea. A rectangle wholly outside drawArea leaves invalidArea unchanged, which may
+		/// be null. Example: 10,10,20,20 within -70,-70,540,440 becomes 5,5,30,30.
 		/// </summary>
-		private Rectangle updateInvalidArea2(Rectangle invalidArea, Rectangle newInval, Rectangle drawArea)
+		private Rectangle updateInvalidArea(Rectangle invalidArea, Rectangle newInval, Rectangle drawArea)
 		{
-			int num = newInval.x - 5;
-			int num2 = newInval.y - 5;
-			int num3 = newInval.x + newInval.width + 5;
-			int num4 = newInval.y + newInval.height + 5;
+			int left = newInval.x - INVALID_EXTRA;
+			int top = newInval.y - INVALID_EXTRA;
+			int right = newInval.x + newInval.width + INVALID_EXTRA;
+			int bottom = newInval.y + newInval.height + INVALID_EXTRA;
 			int x = drawArea.x;
 			int y = drawArea.y;
-			int num5 = drawArea.x + drawArea.width;
-			int num6 = drawArea.y + drawArea.height;
-			if (num < x)
+			int maxX = drawArea.x + drawArea.width;
+			int maxY = drawArea.y + drawArea.height;
+			if (left < x)
 			{
-				num = x;
+				left = x;
 			}
-			if (num > num5)
-			{
-				return invalidArea;
-			}
-			if (num3 > num5)
-			{
-				num3 = num5;
-			}
-			if (num3 < x)
+			if (left > maxX)
 			{
 				return invalidArea;
 			}
-			if (num2 < y)
+			if (right > maxX)
 			{
-				num2 = y;
+				right = maxX;
 			}
-			if (num2 > num6)
+			if (right < x)
 			{
 				return invalidArea;
 			}
-			if (num4 > num6)
+			if (top < y)
 			{
-				num4 = num6;
+				top = y;
 			}
-			if (num4 < y)
+			if (top > maxY)
+			{
+				return invalidArea;
+			}
+			if (bottom > maxY)
+			{
+				bottom = maxY;
+			}
+			if (bottom < y)
 			{
 				return invalidArea;
 			}
@@ -195,11 +193,11 @@ namespace drasalix.chess.@base
 			if (invalidArea == null)
 			{
 				invalidArea = new Rectangle();
-				invalidArea.setBounds(num, num2, num3 - num, num4 - num2);
+				invalidArea.setBounds(left, top, right - left, bottom - top);
 			}
 			else
 			{
-				r = new Rectangle(num, num2, num3 - num, num4 - num2);
+				r = new Rectangle(left, top, right - left, bottom - top);
 				invalidArea = invalidArea.union(r);
 			}
 			return invalidArea;
@@ -208,7 +206,6 @@ namespace drasalix.chess.@base
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual void updateMainArea(int x, int y, int width, int height, Rectangle drawArea)
 		{
-			BoardViewInvalidAreas boardViewInvalidAreas = this;
             Rectangle newInval = new Rectangle();
 			newInval.setBounds(x, y, width, height);
             Rectangle invalidArea = null;
@@ -216,15 +213,13 @@ namespace drasalix.chess.@base
             {
                 invalidArea = new Rectangle(this.mainArea);
             }
-            this.mainArea = boardViewInvalidAreas.updateInvalidArea2(invalidArea, newInval, drawArea);
+            this.mainArea = this.updateInvalidArea(invalidArea, newInval, drawArea);
 		}
 
         [JavaFlags(0)]
 		public BoardViewInvalidAreas()
 		{
-			BoardViewInvalidAreas boardViewInvalidAreas = this;
-			int len = 4;
-			boardViewInvalidAreas.invalidAreas = new Rectangle[len];
+			this.invalidAreas = new Rectangle[AREAS];
 			// The main area starts as an empty rectangle, not null, whereas clearAll sets it to
 			// null.
 			this.mainArea = new Rectangle();

@@ -61,7 +61,7 @@ namespace drasalix.chess.@base
 			}
 			else
 			{
-				invalidatedArea = (Rectangle2D) ((Rectangle2D) invalidatedArea).createUnion(area);
+				invalidatedArea = invalidatedArea.createUnion(area);
 			}
 		}
 
@@ -98,11 +98,10 @@ namespace drasalix.chess.@base
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual bool reconfigureIsRunning()
 		{
-			bool flag = true;
 			lock (this)
 			{
 				reconfigured = true;
-				return suspended != flag;
+				return !suspended;
 			}
 		}
 

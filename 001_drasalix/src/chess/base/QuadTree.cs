@@ -107,11 +107,11 @@ namespace drasalix.chess.@base
             public virtual void  updateIfPossible()
             {
                 // Applies the insert only with no readers. The children array is made on first use
-                // with six slots, and position indexes into it.
+                // with NODES slots, and position indexes into it.
                 if (readLockCount == 0 && newChildNode != null)
                 {
                     if (newParentNode.children == null)
-                        newParentNode.children = new drasalix.chess.@base.QuadTree.Node[6];
+                        newParentNode.children = new drasalix.chess.@base.QuadTree.Node[NODES];
                     newParentNode.children[newPosition] = newChildNode;
                     // Clearing the pending node releases readers waiting in readLock; notifyAll
                     // wakes them.
@@ -295,13 +295,13 @@ namespace drasalix.chess.@base
                 }
                 // An empty or missing slot gets the new node; otherwise the search recurses into
                 // that child.
-                if (children == null || children[(int) (newNodePosition)] == null)
+                if (children == null || children[newNodePosition] == null)
                 {
                     locker.newNode(this,new Node(this.quadTree,@object,ix,iy,iwidth,iheight),newNodePosition);
                 }
                 else
                 {
-                    children[(int) (newNodePosition)].insert(locker,@object,ix,iy,iwidth,iheight,depth);
+                    children[newNodePosition].insert(locker,@object,ix,iy,iwidth,iheight,depth);
                 }
             }
 
@@ -469,28 +469,28 @@ namespace drasalix.chess.@base
                 }
                 else
                 {
-                    QuadTree.Directional directional2 = new QuadTree.Directional(this.quadTree);
+                    QuadTree.Directional localDirectional = new QuadTree.Directional(this.quadTree);
                     if (ix > x + size)
                     {
-                        directional2.east();
+                        localDirectional.east();
                     }
                     if (ix < x)
                     {
-                        directional2.west();
+                        localDirectional.west();
                     }
-                    directional.join(directional2);
+                    directional.join(localDirectional);
                     // Reset so the north and south tests start from all branches open and are
                     // intersected separately.
-                    directional2.clear();
+                    localDirectional.clear();
                     if (iy > y + size)
                     {
-                        directional2.south();
+                        localDirectional.south();
                     }
                     if (iy < y)
                     {
-                        directional2.north();
+                        localDirectional.north();
                     }
-                    directional.join(directional2);
+                    directional.join(localDirectional);
                 }
                 if (children[0] != null && directional.biggerNode)
                 {
@@ -610,26 +610,26 @@ namespace drasalix.chess.@base
                 }
                 else
                 {
-                    QuadTree.Directional directional2 = new QuadTree.Directional(this.quadTree);
+                    QuadTree.Directional localDirectional = new QuadTree.Directional(this.quadTree);
                     if (p1x > x + thisSize)
                     {
-                        directional2.east();
+                        localDirectional.east();
                     }
                     if (p1x + boxSize < x)
                     {
-                        directional2.west();
+                        localDirectional.west();
                     }
-                    directional.join(directional2);
-                    directional2.clear();
+                    directional.join(localDirectional);
+                    localDirectional.clear();
                     if (p1y > y + thisSize)
                     {
-                        directional2.south();
+                        localDirectional.south();
                     }
                     if (p1y + boxSize < y)
                     {
-                        directional2.north();
+                        localDirectional.north();
                     }
-                    directional.join(directional2);
+                    directional.join(localDirectional);
                 }
                 if (children[0] != null && directional.biggerNode)
                 {
@@ -995,15 +995,15 @@ namespace drasalix.chess.@base
         /// </summary>
         public virtual void insert(Collection objects, Collection positions)
         {
-            Iterator iterator = objects.iterator();
+            Iterator objectIterator = objects.iterator();
 
-            Iterator iterator1 = positions.iterator();
+            Iterator positionIterator = positions.iterator();
 
-            while (iterator.hasNext())
+            while (objectIterator.hasNext())
             {
-                object o = iterator.next();
+                object o = objectIterator.next();
 
-                insert(o, (Rectangle2D) iterator1.next());
+                insert(o, (Rectangle2D) positionIterator.next());
             }
         }
 

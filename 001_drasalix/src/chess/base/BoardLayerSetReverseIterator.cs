@@ -19,7 +19,6 @@ namespace drasalix
                 private int index;
                 public BoardLayerSetReverseIterator(FixedHeightLayoutCache treeLayout)
                 {
-                    BoardLayerSetReverseIterator boardLayerSetReverseIterator = this;
                     this.index = 0;
                     this.treeLayout = treeLayout;
                     int rowCount = treeLayout.getRowCount();
@@ -28,7 +27,7 @@ namespace drasalix
                     this.index = rowCount - 1;
                     // Skips trailing non-layer rows so that hasNext and next always see a layer or
                     // the end.
-                    boardLayerSetReverseIterator.goToNextLayer();
+                    this.goToNextLayer();
                 }
                 private DefaultMutableTreeNode getCurrentNode()
                 {
@@ -37,24 +36,20 @@ namespace drasalix
                 }
                 private void goToNextLayer()
                 {
-                    BoardLayerSetReverseIterator boardLayerSetReverseIterator = this;
                     // The index check must come first; reading the node at -1 would ask the layout
                     // for a row that does not exist.
-                    while (index >= 0 && !boardLayerSetReverseIterator.isCurrentNodeALayer())
+                    while (index >= 0 && !this.isCurrentNodeALayer())
                     {
                         index += -1;
                     }
                 }
                 public virtual bool hasNext()
                 {
-                    bool flag = index < 0 ? false : true;
-                    return flag;
+                    return index < 0 ? false : true;
                 }
                 private bool isCurrentNodeALayer()
                 {
-                    BoardLayerSetReverseIterator boardLayerSetReverseIterator = this;
-                    bool flag = boardLayerSetReverseIterator.getCurrentNode().getUserObject() is BoardLayer;
-                    return flag;
+                    return this.getCurrentNode().getUserObject() is BoardLayer;
                 }
                 /// <summary>
                 /// Precondition: hasNext is true. Steps past the returned row before seeking the
@@ -62,10 +57,9 @@ namespace drasalix
                 /// </summary>
                 public virtual BoardLayer next()
                 {
-                    BoardLayerSetReverseIterator boardLayerSetReverseIterator = this;
-                    BoardLayer boardLayer = (BoardLayer)boardLayerSetReverseIterator.getCurrentNode().getUserObject();
+                    BoardLayer boardLayer = (BoardLayer)this.getCurrentNode().getUserObject();
                     index += -1;
-                    boardLayerSetReverseIterator.goToNextLayer();
+                    this.goToNextLayer();
                     return boardLayer;
                 }
                 [JavaFlags(4227077)]
@@ -78,8 +72,7 @@ namespace drasalix
                 [JavaFlags(4227073)]
                 public override String ToString()
                 {
-                    String obj = ObjectImpl.jloToString(this);
-                    return obj;
+                    return ObjectImpl.jloToString(this);
                 }
             }
         }

@@ -28,7 +28,7 @@ namespace drasalix
                 [JavaFlags(0)]
                 public PieceEditor pieceEditor;
                 /// <summary>
-                /// Band kinds, matched by number in draw and doDraw through renderedType.
+                /// Band kinds, stored in renderedType by draw and matched by doDraw.
                 /// </summary>
                 private const int NO_BAND = 0;
                 private const int BOX_BAND = 1;
@@ -76,10 +76,9 @@ namespace drasalix
                 [JavaFlags(32)]
                 public virtual void clear(CGraphics graphics)
                 {
-                    BoardViewBand boardViewBand = this;
                     if (this.rendered)
                     {
-                        boardViewBand.doDraw(graphics);
+                        this.doDraw(graphics);
                         this.rendered = false;
                     }
                 }
@@ -93,7 +92,7 @@ namespace drasalix
                     // XOR against white makes each draw its own undo; setPaintMode at the end
                     // restores normal painting for other callers.
                     graphics.setXORMode(CColor.white);
-                    if (this.renderedType == 2)
+                    if (this.renderedType == LINE_BAND)
                     {
                         // The line runs from the first edit point to the pointer, the edit end
                         // point that setBandToPoint and setLineEditPoint set.
@@ -103,7 +102,7 @@ namespace drasalix
                     {
                         // Double line: a polyline from point 1 through the dragged end point to
                         // point 2, three vertices.
-                        if (this.renderedType == 3)
+                        if (this.renderedType == DOUBLE_LINE_BAND)
                         {
                             int[] xPoints = new int[3];
                             int[] yPoints = new int[3];
@@ -117,7 +116,7 @@ namespace drasalix
                         }
                         else
                         {
-                            if (this.renderedType == 1)
+                            if (this.renderedType == BOX_BAND)
                             {
                                 graphics.drawRect(this.renderedRectangle.x, this.renderedRectangle.y, this.renderedRectangle.width, this.renderedRectangle.height);
                             }
@@ -127,7 +126,7 @@ namespace drasalix
                                 // start (10,10) and end (25,4) give dx 15, dy -6. The translation
                                 // is undone afterwards so later drawing on this graphics is not
                                 // offset.
-                                if (this.renderedType == 4)
+                                if (this.renderedType == SHAPE_BAND)
                                 {
                                     int dx = this.renderedEditEnd.x - this.renderedEditStart.x;
                                     int dy = this.renderedEditEnd.y - this.renderedEditStart.y;
@@ -150,7 +149,7 @@ namespace drasalix
                                     // Here the shape is already in view coordinates (built from
                                     // getDrawDeviceUnitsBounds with the view transform), so no
                                     // board transform is set.
-                                    if (this.renderedType == 5)
+                                    if (this.renderedType == EDIT_BOX_BAND)
                                     {
                                         int dx = this.renderedEditEnd.x - this.renderedEditStart.x;
                                         int dy = this.renderedEditEnd.y - this.renderedEditStart.y;
@@ -175,47 +174,46 @@ namespace drasalix
                 [JavaFlags(32)]
                 public virtual void draw(CGraphics graphics)
                 {
-                    BoardViewBand boardViewBand = this;
                     if (this.on && !this.rendered)
                     {
-                        // An edit type matched below leaves renderedType at 0, which doDraw skips.
-                        this.renderedType = 0;
-                        bool flag = this.inEditMode();
-                        if (flag)
+                        // An edit type that none of the checks below match leaves renderedType at
+                        // NO_BAND, which doDraw skips.
+                        this.renderedType = NO_BAND;
+                        if (this.inEditMode())
                         {
                             int editType = this.pieceEditor.getEditType();
-                            // Edit types 1 to 3 all start from edit point 1 as a single line; type
-                            // 3 then upgrades it to a double line.
-                            if (editType == 1 || editType == 2 || editType == 3)
+                            // CLICK_LINE, LINE and DOUBLE_LINE all start from edit point 1 as a
+                            // single line; DOUBLE_LINE then upgrades it to a double line.
+                            if (editType == PieceEditorConstants.CLICK_LINE || editType == PieceEditorConstants.LINE || editType == PieceEditorConstants.DOUBLE_LINE)
                             {
                                 Point2D editPoint = this.pieceEditor.getEditPoint1();
                                 Point2D point = this.boardTransform.transform(editPoint, new Point2D.Double());
                                 this.renderedPoint1.x = Utilities.doubleToInt(point.getX());
                                 this.renderedPoint1.y = Utilities.doubleToInt(point.getY());
-                                this.renderedType = 2;
+                                this.renderedType = LINE_BAND;
                             }
-                            if (editType == 3)
+                            if (editType == PieceEditorConstants.DOUBLE_LINE)
                             {
                                 Point2D editPoint2 = this.pieceEditor.getEditPoint2();
                                 Point2D point2 = this.boardTransform.transform(editPoint2, new Point2D.Double());
-                                this.renderedType = 3;
+                                this.renderedType = DOUBLE_LINE_BAND;
                                 this.renderedPoint2.x = Utilities.doubleToInt(point2.getX());
                                 this.renderedPoint2.y = Utilities.doubleToInt(point2.getY());
                             }
-                            if (editType == 5)
+                            if (editType == PieceEditorConstants.SHAPE)
                             {
                                 this.renderedShape = this.pieceEditor.getMoveShape();
-                                this.renderedType = 4;
+                                this.renderedType = SHAPE_BAND;
                             }
-                            if (editType == 4)
+                            if (editType == PieceEditorConstants.BOX)
                             {
                                 this.renderedShape = this.editablePiece.getBoardLayer().getDrawDeviceUnitsBounds(this.editablePiece.getBoundingBox(), this.boardTransform.getTransform());
-                                this.renderedType = 5;
+                                this.renderedType = EDIT_BOX_BAND;
                             }
                         }
                         else
                         {
-                            this.renderedType = 1;
+                            this.renderedType = BOX_BAND;
                         }
                         this.renderedRectangle.x = this.rectangle.x;
                         this.renderedRectangle.y = this.rectangle.y;
@@ -225,7 +223,7 @@ namespace drasalix
                         this.renderedEditStart.y = this.editStart.y;
                         this.renderedEditEnd.x = this.editEnd.x;
                         this.renderedEditEnd.y = this.editEnd.y;
-                        boardViewBand.doDraw(graphics);
+                        this.doDraw(graphics);
                         this.rendered = true;
                     }
                 }
@@ -252,8 +250,7 @@ namespace drasalix
                 [JavaFlags(32)]
                 public virtual AffineTransform getTransformTo(java.awt.Point point)
                 {
-                    AffineTransform transformTo = this.getTransformTo(new Point(point.x, point.y));
-                    return transformTo;
+                    return this.getTransformTo(new Point(point.x, point.y));
                 }
                 [MethodImpl(MethodImplOptions.Synchronized)]
                 [JavaFlags(32)]
@@ -282,16 +279,16 @@ namespace drasalix
                 public virtual bool isBandVisible()
                 {
                     // Outside edit mode the selection box is always visible. The move outline
-                    // (type 5) shows only when the editor has a shape.
+                    // (SHAPE) shows only when the editor has a shape.
                     bool flag = false;
                     if (this.inEditMode())
                     {
                         int editType = this.pieceEditor.getEditType();
-                        if (editType == 2 || editType == 1 || editType == 3 || editType == 4)
+                        if (editType == PieceEditorConstants.LINE || editType == PieceEditorConstants.CLICK_LINE || editType == PieceEditorConstants.DOUBLE_LINE || editType == PieceEditorConstants.BOX)
                         {
                             flag = true;
                         }
-                        if (editType == 5)
+                        if (editType == PieceEditorConstants.SHAPE)
                         {
                             flag = this.pieceEditor.getMoveShape() != null;
                         }
@@ -306,41 +303,40 @@ namespace drasalix
                 [JavaFlags(32)]
                 public virtual bool isSignificant()
                 {
-                    int num;
+                    int result;
                     // A box counts only when both sides are over 2 pixels; a thin 10 by 1 drag is
                     // treated as a click.
                     if (!(java.lang.Math.abs(this.rectangle.getWidth()) > 2.0) || !(java.lang.Math.abs(this.rectangle.getHeight()) > 2.0))
                     {
-                        num = 0;
+                        result = 0;
                     }
                     else
                     {
-                        num = 1;
+                        result = 1;
                     }
-                    return num != 0;
+                    return result != 0;
                 }
                 [MethodImpl(MethodImplOptions.Synchronized)]
                 [JavaFlags(32)]
                 public virtual bool isZero(java.awt.Point point)
                 {
                     // True when the point equals the anchor, meaning no drag yet.
-                    int num;
+                    int result;
                     if (point.x != this.current.x || point.y != this.current.y)
                     {
-                        num = 0;
+                        result = 0;
                     }
                     else
                     {
-                        num = 1;
+                        result = 1;
                     }
-                    return num != 0;
+                    return result != 0;
                 }
                 [MethodImpl(MethodImplOptions.Synchronized)]
                 [JavaFlags(32)]
                 public virtual String setBandToPoint(java.awt.Point point)
                 {
-                    String result = this.setBandToPoint(new Point(point.x, point.y));
-                    return result;
+                    return this.setBandToPoint(new Point(point.x, point.y));
                 }
                 /// <summary>
                 /// Stores the drag as start/end points and as a normalized rectangle with
@@ -471,8 +467,7 @@ namespace drasalix
                 [JavaFlags(4227073)]
                 public override String ToString()
                 {
-                    String text = ObjectImpl.jloToString(this);
-                    return text;
+                    return ObjectImpl.jloToString(this);
                 }
             }
         }
