@@ -38,7 +38,7 @@ namespace drasalix.felix
 		}
 		virtual public int getEditType()
 		{
-			return 6;
+			return PieceEditorConstants.DRAW;
 		}
 		virtual public bool getMoveOnly()
 		{
@@ -50,8 +50,8 @@ namespace drasalix.felix
 		}
 		/// <summary>
 		/// The boundary is the bar's handle offset from its transformed left (horizontal) or top
-		/// (vertical) edge. Points before it give 0, points after give 5 (horizontal) or 8
-		/// (vertical).
+		/// (vertical) edge. Points before it give NOT_CLOSE, points after give NORTH_CLOSE
+		/// (horizontal) or WEST_CLOSE (vertical).
 		/// </summary>
 		virtual public int isCloseEnough(BoardTransform transform, MouseEvent @event)
 		{
@@ -59,13 +59,13 @@ namespace drasalix.felix
 			bounds = barPiece.getBoardLayer().getAdditionalTransform().transform(bounds);
 			if (barPiece.isHorizontal())
 				if (@event.getX() < bounds.getX() + barPiece.getHandleBox().x)
-					return 0;
+					return PieceEditorConstants.NOT_CLOSE;
 				else
-					return 5;
+					return PieceEditorConstants.NORTH_CLOSE;
 			else if (@event.getY() < bounds.getY() + barPiece.getHandleBox().y)
-				return 0;
+				return PieceEditorConstants.NOT_CLOSE;
 			else
-				return 8;
+				return PieceEditorConstants.WEST_CLOSE;
 		}
 		virtual public bool isCreating()
 		{

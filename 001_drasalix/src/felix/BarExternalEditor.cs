@@ -35,7 +35,7 @@ namespace drasalix.felix
 		}
 		virtual public int getEditType()
 		{
-			return 6;
+			return PieceEditorConstants.DRAW;
 		}
 		virtual public bool getMoveOnly()
 		{
@@ -46,12 +46,12 @@ namespace drasalix.felix
 			return null;
 		}
 		/// <summary>
-		/// A constant 10 whatever the mouse position. How close the pointer is gets measured by the
+		/// HAND_CLOSE whatever the mouse position. How close the pointer is gets measured by the
 		/// piece's howCloseIsPoint.
 		/// </summary>
 		virtual public int isCloseEnough(BoardTransform transform, MouseEvent @event)
 		{
-			return 10;
+			return PieceEditorConstants.HAND_CLOSE;
 		}
 		virtual public bool isCreating()
 		{

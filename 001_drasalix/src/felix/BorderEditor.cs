@@ -30,7 +30,7 @@ namespace drasalix.felix {
 			return null;
 		}
 		public virtual int getEditType() {
-			return 6;
+			return drasalix.chess.PieceEditorConstants.DRAW;
 		}
 		public virtual bool getMoveOnly() {
 			return moveOnly;
@@ -39,30 +39,30 @@ namespace drasalix.felix {
 			return null;
 		}
 		/// <summary>
-		/// Maps the edge to an edit code. These codes run in a different order from the BorderPiece
-		/// constants (LEFT=5 gives 8), so the two sets are not interchangeable; 9 is returned for
-		/// any other value.
+		/// Maps the edge to a close code. These codes run in a different order from the BorderPiece
+		/// constants (LEFT=5 gives WEST_CLOSE=8), so the two sets are not interchangeable;
+		/// MOVE_CLOSE is returned for any other value.
 		/// </summary>
 		public virtual int isCloseEnough(drasalix.chess.BoardTransform transform, drasalix.chess.mouse.MouseEvent mouseEvent) {
 			switch (borderPiece.getEdge()) {
 				case BorderPiece.TOP_LEFT:
-					return 1;
+					return drasalix.chess.PieceEditorConstants.NORTHWEST_CLOSE;
 				case BorderPiece.TOP_RIGHT:
-					return 2;
+					return drasalix.chess.PieceEditorConstants.NORTHEAST_CLOSE;
 				case BorderPiece.BOTTOM_RIGHT:
-					return 3;
+					return drasalix.chess.PieceEditorConstants.SOUTHEAST_CLOSE;
 				case BorderPiece.BOTTOM_LEFT:
-					return 4;
+					return drasalix.chess.PieceEditorConstants.SOUTHWEST_CLOSE;
 				case BorderPiece.LEFT:
-					return 8;
+					return drasalix.chess.PieceEditorConstants.WEST_CLOSE;
 				case BorderPiece.TOP:
-					return 5;
+					return drasalix.chess.PieceEditorConstants.NORTH_CLOSE;
 				case BorderPiece.RIGHT:
-					return 6;
+					return drasalix.chess.PieceEditorConstants.EAST_CLOSE;
 				case BorderPiece.BOTTOM:
-					return 7;
+					return drasalix.chess.PieceEditorConstants.SOUTH_CLOSE;
 			}
-			return 9;
+			return drasalix.chess.PieceEditorConstants.MOVE_CLOSE;
 		}
 		public virtual bool isCreating() {
 			return false;

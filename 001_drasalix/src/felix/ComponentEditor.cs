@@ -33,7 +33,7 @@ namespace drasalix.felix {
 			return null;
 		}
 		public virtual int getEditType() {
-			return 6;
+			return drasalix.chess.PieceEditorConstants.DRAW;
 		}
 		public virtual bool getMoveOnly() {
 			return moveOnly;
@@ -42,7 +42,7 @@ namespace drasalix.felix {
 			return getBoundingBox();
 		}
 		public virtual int isCloseEnough(drasalix.chess.BoardTransform transform, drasalix.chess.mouse.MouseEvent mouseEvent) {
-			return 9;
+			return drasalix.chess.PieceEditorConstants.MOVE_CLOSE;
 		}
 		public virtual bool isCreating() {
 			return false;

@@ -62,7 +62,7 @@ namespace drasalix.felix
 		
 		virtual public int getEditType()
 		{
-			return 6;
+			return drasalix.chess.PieceEditorConstants.DRAW;
 		}
 		
 		virtual public bool getMoveOnly()
@@ -77,7 +77,7 @@ namespace drasalix.felix
 		
 		virtual public int isCloseEnough(drasalix.chess.BoardTransform transform, drasalix.chess.mouse.MouseEvent event_Renamed)
 		{
-			return 10;
+			return drasalix.chess.PieceEditorConstants.HAND_CLOSE;
 		}
 		
 		virtual public bool isCreating()

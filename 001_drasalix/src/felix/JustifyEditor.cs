@@ -53,7 +53,7 @@ namespace drasalix.felix
 		public virtual int getEditType()
 		{
 			// Same edit type code as RimEditor.
-			return 6;
+			return PieceEditorConstants.DRAW;
 		}
 		
 		public virtual bool getMoveOnly()

@@ -51,7 +51,7 @@ namespace drasalix.felix
 		
 		public virtual int getEditType()
 		{
-			return 6;
+			return PieceEditorConstants.DRAW;
 		}
 		
 		public virtual bool getMoveOnly()
@@ -95,14 +95,14 @@ namespace drasalix.felix
 		
 		public virtual int isCloseEnough(BoardTransform transform, MouseEvent event_Renamed)
 		{
-			// Only the four corners, 0 and MOVE_CLOSE leave this method; plain side and
+			// Only the four corners, NOT_CLOSE and MOVE_CLOSE leave this method; plain side and
 			// mid-edge hits become MOVE_CLOSE, so the matching resize cases are not reached
 			// through mousePressed.
 			int result = doIsCloseEnough(transform, event_Renamed);
 			switch (result)
 			{
 				
-				case 0:
+				case PieceEditorConstants.NOT_CLOSE:
 				case PieceEditorConstants.NORTHWEST_CLOSE:
 				case PieceEditorConstants.NORTHEAST_CLOSE:
 				case PieceEditorConstants.SOUTHEAST_CLOSE:
@@ -158,7 +158,7 @@ namespace drasalix.felix
 				return (xCenter < 5)?PieceEditorConstants.SOUTH_CLOSE:PieceEditorConstants.MOVE_CLOSE;
 			}
 			else
-				return 0;
+				return PieceEditorConstants.NOT_CLOSE;
 		}
 		
 		public virtual bool isCreating()
@@ -243,8 +243,8 @@ namespace drasalix.felix
 					p.x += dx;
 					break;
 				
-				// Case 9 is accepted without any change; any other unknown handle throws.
-				case 9: 
+				// MOVE_CLOSE is accepted without any change; any other unknown handle throws.
+				case PieceEditorConstants.MOVE_CLOSE: 
 					break;
 				
 				default: 
