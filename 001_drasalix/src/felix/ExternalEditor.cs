@@ -75,7 +75,7 @@ namespace drasalix.felix
 			return null;
 		}
 		
-		virtual public int isCloseEnough(drasalix.chess.BoardTransform transform, drasalix.chess.mouse.MouseEvent event_Renamed)
+		virtual public int isCloseEnough(drasalix.chess.BoardTransform transform, drasalix.chess.mouse.MouseEvent mouseEvent)
 		{
 			return drasalix.chess.PieceEditorConstants.HAND_CLOSE;
 		}
@@ -100,20 +100,20 @@ namespace drasalix.felix
 		/// passing it to the piece; setting dragged makes the next release count as a drop rather
 		/// than a click.
 		/// </summary>
-		virtual public bool mouseDragged(drasalix.chess.BoardTransform transform, drasalix.chess.mouse.MouseEvent event_Renamed)
+		virtual public bool mouseDragged(drasalix.chess.BoardTransform transform, drasalix.chess.mouse.MouseEvent mouseEvent)
 		{
-			drasalix.chess.geom.Point2D point = this.externalPiece.getBoardLayer().getDrawPoint(event_Renamed.getPoint(), transform);
+			drasalix.chess.geom.Point2D point = this.externalPiece.getBoardLayer().getDrawPoint(mouseEvent.getPoint(), transform);
 			this.externalPiece.drag(new drasalix.chess.geom.Point(com.ms.vjsharp.util.Utilities.doubleToInt(point.getX()), com.ms.vjsharp.util.Utilities.doubleToInt(point.getY())));
 			this.dragged = true;
 			return true;
 		}
 		
-		virtual public bool mouseMoved(drasalix.chess.BoardTransform transform, drasalix.chess.mouse.MouseEvent event_Renamed)
+		virtual public bool mouseMoved(drasalix.chess.BoardTransform transform, drasalix.chess.mouse.MouseEvent mouseEvent)
 		{
 			return false;
 		}
 		
-		virtual public bool mousePressed(drasalix.chess.BoardTransform transform, drasalix.chess.mouse.MouseEvent event_Renamed)
+		virtual public bool mousePressed(drasalix.chess.BoardTransform transform, drasalix.chess.mouse.MouseEvent mouseEvent)
 		{
 			this.externalPiece.pressed();
 			return false;
@@ -123,9 +123,9 @@ namespace drasalix.felix
 		/// finishDrag runs on every release and returns early when no drag is pending, so a plain
 		/// click only refreshes nothing before click handling.
 		/// </summary>
-		virtual public bool mouseReleased(drasalix.chess.BoardTransform transform, drasalix.chess.mouse.MouseEvent event_Renamed)
+		virtual public bool mouseReleased(drasalix.chess.BoardTransform transform, drasalix.chess.mouse.MouseEvent mouseEvent)
 		{
-			drasalix.chess.geom.Point2D point = this.externalPiece.getBoardLayer().getDrawPoint(event_Renamed.getPoint(), transform);
+			drasalix.chess.geom.Point2D point = this.externalPiece.getBoardLayer().getDrawPoint(mouseEvent.getPoint(), transform);
 			this.externalPiece.finishDrag(new drasalix.chess.geom.Point(com.ms.vjsharp.util.Utilities.doubleToInt(point.getX()), com.ms.vjsharp.util.Utilities.doubleToInt(point.getY())));
 			// A release after any drag never counts as a click, so a drop cannot also toggle
 			// selection or stretching.
@@ -137,9 +137,9 @@ namespace drasalix.felix
 			else
 			{
                 // Click counts above two fall through and do nothing.
-                if (event_Renamed.getClickCount() == 1)
+                if (mouseEvent.getClickCount() == 1)
                     this.externalPiece.click(new drasalix.chess.geom.Point(com.ms.vjsharp.util.Utilities.doubleToInt(point.getX()), com.ms.vjsharp.util.Utilities.doubleToInt(point.getY())));
-                if (event_Renamed.getClickCount() == 2)
+                if (mouseEvent.getClickCount() == 2)
                     this.externalPiece.doubleClick();
 				return true;
 			}

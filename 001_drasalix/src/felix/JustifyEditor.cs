@@ -66,7 +66,7 @@ namespace drasalix.felix
 			return null;
 		}
 		
-		public virtual int isCloseEnough(BoardTransform transform, MouseEvent event_Renamed)
+		public virtual int isCloseEnough(BoardTransform transform, MouseEvent mouseEvent)
 		{
 			return PieceEditorConstants.MOVE_CLOSE;
 		}
@@ -86,35 +86,35 @@ namespace drasalix.felix
 			return true;
 		}
 		
-		public virtual bool mouseDragged(BoardTransform transform, MouseEvent event_Renamed)
+		public virtual bool mouseDragged(BoardTransform transform, MouseEvent mouseEvent)
 		{
 			// Set before delegating so the matching release knows not to fire a click.
 			dragged = true;
 			
 			// Mouse coordinates are display space; the piece works in board space, so every
 			// handler converts through the board layer before passing a point on.
-			Point2D point = justifyPiece.getBoardLayer().getDrawPoint(event_Renamed.getPoint(), transform);
+			Point2D point = justifyPiece.getBoardLayer().getDrawPoint(mouseEvent.getPoint(), transform);
 			justifyPiece.drag(new Point((int) point.getX(), (int) point.getY()));
 			return true;
 		}
 		
-		public virtual bool mouseMoved(BoardTransform transform, MouseEvent event_Renamed)
+		public virtual bool mouseMoved(BoardTransform transform, MouseEvent mouseEvent)
 		{
 			return false;
 		}
 		
-		public virtual bool mousePressed(BoardTransform transform, MouseEvent event_Renamed)
+		public virtual bool mousePressed(BoardTransform transform, MouseEvent mouseEvent)
 		{
 			// Always MOVE_CLOSE, since isCloseEnough never reports an edge for this editor.
-			handle = isCloseEnough(transform, event_Renamed);
-			Point2D point = justifyPiece.getBoardLayer().getDrawPoint(event_Renamed.getPoint(), transform);
+			handle = isCloseEnough(transform, mouseEvent);
+			Point2D point = justifyPiece.getBoardLayer().getDrawPoint(mouseEvent.getPoint(), transform);
 			justifyPiece.pressed(new Point((int) point.getX(), (int) point.getY()));
 			return true;
 		}
 		
-		public virtual bool mouseReleased(BoardTransform transform, MouseEvent event_Renamed)
+		public virtual bool mouseReleased(BoardTransform transform, MouseEvent mouseEvent)
 		{
-			Point2D point = justifyPiece.getBoardLayer().getDrawPoint(event_Renamed.getPoint(), transform);
+			Point2D point = justifyPiece.getBoardLayer().getDrawPoint(mouseEvent.getPoint(), transform);
 			justifyPiece.finishDrag(new Point((int) point.getX(), (int) point.getY()));
 			// A release that ends a drag is consumed here so it is never also treated as a click
 			// or double click.
@@ -127,9 +127,9 @@ namespace drasalix.felix
 			{
 				// Click count picks the action: one click reports the group to the editor, two
 				// cycle the alignment type.
-				if (handle == PieceEditorConstants.MOVE_CLOSE && event_Renamed.getClickCount() == 1)
+				if (handle == PieceEditorConstants.MOVE_CLOSE && mouseEvent.getClickCount() == 1)
 					justifyPiece.click(new Point((int) point.getX(), (int) point.getY()));
-				if (handle == PieceEditorConstants.MOVE_CLOSE && event_Renamed.getClickCount() == 2)
+				if (handle == PieceEditorConstants.MOVE_CLOSE && mouseEvent.getClickCount() == 2)
 					justifyPiece.doubleClick();
 				return true;
 			}

@@ -68,9 +68,9 @@ namespace drasalix.felix
 		/// Returns the side of the component that the mouse is pressed on, takes into account the scalefactor
 		/// </summary>
 		/// <returns>The side of the component that the mouse is pressed on</returns>
-		private int getSide(BoardTransform transform, MouseEvent event_Renamed)
+		private int getSide(BoardTransform transform, MouseEvent mouseEvent)
 		{
-			Point2D point = new Point2D.Double((double) event_Renamed.getX(), (double) event_Renamed.getY());
+			Point2D point = new Point2D.Double((double) mouseEvent.getX(), (double) mouseEvent.getY());
 			int x = (int) point.getX();
 			Rectangle2D boundingBox = rimPiece.getBoundingBox();
 			boundingBox = rimPiece.getBoardLayer().getAdditionalTransform().transform(boundingBox);
@@ -93,12 +93,12 @@ namespace drasalix.felix
 			return rimPiece.getComponentPiece().getConnectedObject();
 		}
 		
-		public virtual int isCloseEnough(BoardTransform transform, MouseEvent event_Renamed)
+		public virtual int isCloseEnough(BoardTransform transform, MouseEvent mouseEvent)
 		{
 			// Only the four corners, NOT_CLOSE and MOVE_CLOSE leave this method; plain side and
 			// mid-edge hits become MOVE_CLOSE, so the matching resize cases are not reached
 			// through mousePressed.
-			int result = doIsCloseEnough(transform, event_Renamed);
+			int result = doIsCloseEnough(transform, mouseEvent);
 			switch (result)
 			{
 				
@@ -115,9 +115,9 @@ namespace drasalix.felix
 			}
 		}
 		
-		public virtual int doIsCloseEnough(BoardTransform transform, MouseEvent event_Renamed)
+		public virtual int doIsCloseEnough(BoardTransform transform, MouseEvent mouseEvent)
 		{
-			Point2D point = new Point2D.Double((double) event_Renamed.getX(), (double) event_Renamed.getY());
+			Point2D point = new Point2D.Double((double) mouseEvent.getX(), (double) mouseEvent.getY());
 			int x = (int) point.getX();
 			int y = (int) point.getY();
 			Rectangle2D rect = rimPiece.getMenuBox();
@@ -176,12 +176,12 @@ namespace drasalix.felix
 			return true;
 		}
 		
-		public virtual bool mouseDragged(BoardTransform transform, MouseEvent event_Renamed)
+		public virtual bool mouseDragged(BoardTransform transform, MouseEvent mouseEvent)
 		{
 			dragged = true;
 			if (handle == PieceEditorConstants.MOVE_CLOSE)
 			{
-				Point2D point = rimPiece.getBoardLayer().getDrawPoint(event_Renamed.getPoint(), transform);
+				Point2D point = rimPiece.getBoardLayer().getDrawPoint(mouseEvent.getPoint(), transform);
 				rimPiece.drag(new Point((int) point.getX(), (int) point.getY()));
 				return true;
 			}
@@ -190,8 +190,8 @@ namespace drasalix.felix
 				return true;
 			// Deltas are taken from the press point and applied to the size and location saved at
 			// press, so each event sets an absolute box instead of adding up small steps.
-			int dx = event_Renamed.getX() - pressedX;
-			int dy = event_Renamed.getY() - pressedY;
+			int dx = mouseEvent.getX() - pressedX;
+			int dy = mouseEvent.getY() - pressedY;
 			
 			java.awt.Dimension d = new java.awt.Dimension(pressedSize);
 			java.awt.Point p = new java.awt.Point(pressedLocation);
@@ -256,9 +256,9 @@ namespace drasalix.felix
 			return true;
 		}
 
-		public virtual bool mouseMoved(BoardTransform transform, MouseEvent event_Renamed)
+		public virtual bool mouseMoved(BoardTransform transform, MouseEvent mouseEvent)
 		{
-			Point2D point = rimPiece.getBoardLayer().getDrawPoint(event_Renamed.getPoint(), transform);
+			Point2D point = rimPiece.getBoardLayer().getDrawPoint(mouseEvent.getPoint(), transform);
 			if (rimPiece.getMenuBox().contains(new Point((int) point.getX(), (int) point.getY())))
 				rimPiece.menuEnter();
 			else
@@ -266,34 +266,34 @@ namespace drasalix.felix
 			return false;
 		}
 		
-		public virtual bool mousePressed(BoardTransform transform, MouseEvent event_Renamed)
+		public virtual bool mousePressed(BoardTransform transform, MouseEvent mouseEvent)
 		{
-			pressedX = event_Renamed.getX();
-			pressedY = event_Renamed.getY();
+			pressedX = mouseEvent.getX();
+			pressedY = mouseEvent.getY();
 			
 			pressedSize = rimPiece.getComponentPiece().getSize();
 			pressedLocation = rimPiece.getComponentPiece().getLocation();
 			// Size and location are captured before the handle is resolved so every later drag
 			// works from the state at press time.
-			handle = this.isCloseEnough(transform, event_Renamed);
+			handle = this.isCloseEnough(transform, mouseEvent);
 			if (handle == PieceEditorConstants.MOVE_CLOSE)
 			{
-				Point2D point = rimPiece.getBoardLayer().getDrawPoint(event_Renamed.getPoint(), transform);
-				rimPiece.pressed(new Point((int) point.getX(), (int) point.getY()), getSide(transform, event_Renamed));
+				Point2D point = rimPiece.getBoardLayer().getDrawPoint(mouseEvent.getPoint(), transform);
+				rimPiece.pressed(new Point((int) point.getX(), (int) point.getY()), getSide(transform, mouseEvent));
 			}
 			return false;
 		}
 		
-		public virtual bool mouseReleased(BoardTransform transform, MouseEvent event_Renamed)
+		public virtual bool mouseReleased(BoardTransform transform, MouseEvent mouseEvent)
 		{
-			Point2D point = rimPiece.getBoardLayer().getDrawPoint(event_Renamed.getPoint(), transform);
+			Point2D point = rimPiece.getBoardLayer().getDrawPoint(mouseEvent.getPoint(), transform);
 			// A single click without a drag selects the piece first, and only a click on an
 			// already selected piece reaches its click handler.
-			if (!dragged && event_Renamed.getClickCount() == 1)
+			if (!dragged && mouseEvent.getClickCount() == 1)
 			{
 				if (rimPiece.isSelected())
 				{
-					rimPiece.click(new Point((int) point.getX(), (int) point.getY()), getSide(transform, event_Renamed));
+					rimPiece.click(new Point((int) point.getX(), (int) point.getY()), getSide(transform, mouseEvent));
 					return true;
 				}
 				else
@@ -305,7 +305,7 @@ namespace drasalix.felix
 			dragged = false;
 			
 			// A double click skips finishDrag.
-			if (handle == PieceEditorConstants.MOVE_CLOSE && event_Renamed.getClickCount() != 2)
+			if (handle == PieceEditorConstants.MOVE_CLOSE && mouseEvent.getClickCount() != 2)
 			{
 				rimPiece.finishDrag(new Point((int) point.getX(), (int) point.getY()));
 			}
