@@ -56,22 +56,20 @@ namespace drasalix.felix
 		{
 			// Springs are computed as if on side 1. unresolve maps the mouse into that frame and
 			// resolve maps the results back to the canvas.
-			BarExternalPiece thizz = this;
-			spring.setDragPoint(thizz.unresolve(point));
+			spring.setDragPoint(unresolve(point));
 			// With no bar close by, the guide snaps to a border. Otherwise it hooks onto the
 			// facing side of the nearest bar.
 			BarPiece bar = (BarPiece) felixEditor.getClosestPiece(barPiece, side, point);
 			if (bar == null)
-				spring.setEnd(thizz.getBorderSpringHook(
+				spring.setEnd(getBorderSpringHook(
 					felixEditor.getBorderSide(side, point), side));
 			else
-				spring.setEnd(thizz.getSpringHook(bar.getBox(),
+				spring.setEnd(getSpringHook(bar.getBox(),
 					Helix.opposite(side), side));
-			setBoundingBox(thizz.resolve(spring.getBounds()));
+			setBoundingBox(resolve(spring.getBounds()));
 		}
 		public override void draw(BoardContext context, Rectangle2D bounds)
 		{
-			BarExternalPiece thizz = this;
 			bool reverseError = false;
 			// Sides 0 and 1 check the horizontal error set, and 2 and 3 check the vertical one.
 			if (side == 0 || side == 1)
@@ -82,14 +80,14 @@ namespace drasalix.felix
 					felixEditor.getVerticalErrors().contains(barPiece.getConnectedObject());
 			// The trial curve is only drawn while a drag point is set.
 			if (spring.doDrag())
-				thizz.drawEdit(context, thizz.resolve(spring.getDragPoint()),
-					thizz.resolve(spring.getDragCurve1()),
-					thizz.resolve(spring.getDragCurve2()), thizz.resolve(spring.getDragEnd()));
-			thizz.drawDisjoint(context, thizz.resolve(spring.getB()), thizz.resolve(spring.getC()), thizz.resolve(spring.getD()), thizz.resolve(spring.getE()));
+				drawEdit(context, resolve(spring.getDragPoint()),
+					resolve(spring.getDragCurve1()),
+					resolve(spring.getDragCurve2()), resolve(spring.getDragEnd()));
+			drawDisjoint(context, resolve(spring.getB()), resolve(spring.getC()), resolve(spring.getD()), resolve(spring.getE()));
 
 			bool edited = felixEditor.getEditSide() == side;
-			SpringDrawing.draw(context, thizz.resolve(spring.getA()),
-				thizz.resolve(spring.getB()), edited || getHit(), external.isMinimumLength(), external.isPreferredLength(),
+			SpringDrawing.draw(context, resolve(spring.getA()),
+				resolve(spring.getB()), edited || getHit(), external.isMinimumLength(), external.isPreferredLength(),
 				external.isStretchy(), external.isLocked(), false, reverseError,
 				external.getLength(), external.getFlexibility(), isReversibleOrBorder(),
 				getHit() ? 2 : 1);
@@ -246,8 +244,7 @@ namespace drasalix.felix
 		}
 		private SpringHook getBorderSpringHook(int side, int direction)
 		{
-			BarExternalPiece thizz = this;
-			SpringHook hook = thizz.getBorderSpringHook(side);
+			SpringHook hook = getBorderSpringHook(side);
 			// Mirrors hook.x against the view extent along that axis, matching what resolve does
 			// for sides 0 and 2.
 			if (direction == 0)
@@ -331,12 +328,11 @@ namespace drasalix.felix
 		}
 		public override double howCloseIsPoint(Point2D point, BoardTransform transform)
 		{
-            BarExternalPiece thizz = this;
 			// Only the A to B segment counts. Distances of 4 or more at rough view scale return
 			// -1, meaning no hit.
 			double distance = -1;
-			Point a = thizz.resolve(spring.getA());
-			Point b = thizz.resolve(spring.getB());
+			Point a = resolve(spring.getA());
+			Point b = resolve(spring.getB());
 			distance = new Line2D.Double(a, b).ptSegDist(point);
 			double roughDistance = distance * transform.getRoughScale();
 			if (roughDistance < 4)
@@ -416,11 +412,10 @@ namespace drasalix.felix
 		}
 		private Rectangle resolve(Rectangle rectangle)
 		{
-			BarExternalPiece thizz = this;
 			// Both corners are mapped and their union taken, so swapped or mirrored corners still
 			// give a normal rectangle. The result is then padded by 5 on every side.
-			Rectangle tempRect = new Rectangle(thizz.resolve(new Point(rectangle.x, rectangle.y)));
-			tempRect.add(thizz.resolve(new Point(rectangle.x + rectangle.width,
+			Rectangle tempRect = new Rectangle(resolve(new Point(rectangle.x, rectangle.y)));
+			tempRect.add(resolve(new Point(rectangle.x + rectangle.width,
 				rectangle.y + rectangle.height)));
 			return new Rectangle(tempRect.x - 5, tempRect.y - 5, tempRect.width + 10, tempRect.height + 10);
 		}
@@ -461,24 +456,23 @@ namespace drasalix.felix
 		}
 		virtual public void update()
 		{
-			BarExternalPiece thizz = this;
-			spring.setStart(thizz.getSpringHook(barPiece.getHandleBox(), side, side));
+			spring.setStart(getSpringHook(barPiece.getHandleBox(), side, side));
 			ConnectedObject neighbor = external.getConnectToObject();
 			if (neighbor == null)
-				spring.setEnd(thizz.getBorderSpringHook(external.getConnectionSide(),
+				spring.setEnd(getBorderSpringHook(external.getConnectionSide(),
 					side));
 			else
 			{
 				// A neighbour that has no piece on the canvas is drawn as a border connection.
 				BarPiece neighborPiece = felixEditor.getBarPiece((HelixBar) neighbor.getObject());
 				if (neighborPiece == null)
-					spring.setEnd(thizz.getBorderSpringHook(external.getConnectionSide(),
+					spring.setEnd(getBorderSpringHook(external.getConnectionSide(),
 						side));
 				else
-					spring.setEnd(thizz.getSpringHook(neighborPiece.getHandleBox(),
+					spring.setEnd(getSpringHook(neighborPiece.getHandleBox(),
 						external.getConnectionSide(), side));
 			}
-			Rectangle r = thizz.resolve(spring.getBounds());
+			Rectangle r = resolve(spring.getBounds());
 			// The rectangle from resolve already has 5 of padding, so this makes it 10 on each
 			// side.
 			setBoundingBox(new Rectangle(r.x-5, r.y-5, r.width+10, r.height+10));

@@ -153,12 +153,11 @@ namespace drasalix.felix {
     /// </summary>
     public virtual void  addBar(int orientation)
 	{
-	Editor felix=this;
 	    getBoard().suspendInformingListeners();
 	    HelixBar bar=new HelixBar(orientation);
 	    bar.setDistance(barPlacement);
 	    helix.add(bar);
-	    BarPiece piece=felix.createBarPiece(bar);
+	    BarPiece piece=createBarPiece(bar);
 	    addCreatedBarPiece(piece);
 	    updateHelix();
 	    barPlacement+=INSET;
@@ -200,7 +199,6 @@ namespace drasalix.felix {
     /// </summary>
     public virtual void  addComponent(FComponent component, bool select)
 	{
-	Editor felix=this;
 	    getBoard().suspendInformingListeners();
 	    try {
 		component.setOffset(insetX+BORDER_WIDTH,insetY+BORDER_WIDTH);
@@ -212,13 +210,13 @@ namespace drasalix.felix {
 		comp.TabIndex=INSET;
 		
 		comp.Enabled=false;
-		felix.Controls.Add(comp);
+		Controls.Add(comp);
 
 	    } catch(Exception ex) {
 		System.Console.Error.WriteLine(ex);
 	    }
 	    helix.add(new HelixComponent(component.getHComponent()));
-	    ComponentPiece piece=felix.createComponentPiece(component.getHComponent());
+	    ComponentPiece piece=createComponentPiece(component.getHComponent());
 	    addCreatedComponentPiece(piece);
 	    // New components are pinned left and top at a position that moves by INSET with each add.
 	    // It wraps back to INSET when it passes either the viewable width or the viewable height.
@@ -345,7 +343,6 @@ namespace drasalix.felix {
     /// </summary>
     private void  clearLayout()
 	{
-	Editor felix=this;
 	    Iterator i=componentPieces.iterator();
 	    while(i.hasNext()) {
 		ComponentPiece piece=(ComponentPiece)i.next();
@@ -355,7 +352,7 @@ namespace drasalix.felix {
 		connectionLayer.removePiece(piece.getTop());
 		connectionLayer.removePiece(piece.getBottom());
 		componentLayer.removePiece(piece);
-		felix.Controls.Remove(piece.getComponent().get());
+		Controls.Remove(piece.getComponent().get());
 	    }
 	    componentPieces=new Vector();
 	    i=barPieces.iterator();
@@ -383,9 +380,8 @@ namespace drasalix.felix {
 
     private BarPiece createBarPiece(HelixBar bar)
 	{
-	Editor felix=this;
 	    ConnectedObject co=helix.getConnectedObject(bar);
-	    BarPiece piece=new BarPiece(co,felix);
+	    BarPiece piece=new BarPiece(co,this);
 	    connectionLayer.addPiece(piece);
 	    barPieces.add(piece);
 	    return piece;
@@ -402,10 +398,9 @@ namespace drasalix.felix {
 
     private ComponentPiece createComponentPiece(HComponent component)
 	{
-	Editor felix=this;
 	    
 	    ConnectedObject co=helix.getConnectedObject(component);
-	    ComponentPiece piece=new ComponentPiece(co,felix);
+	    ComponentPiece piece=new ComponentPiece(co,this);
 	    componentLayer.addPiece(piece);
 	    componentPieces.add(piece);
 	    return piece;
@@ -418,7 +413,6 @@ namespace drasalix.felix {
     /// </summary>
     public virtual void  deleteSelected()
 	{
-	Editor felix=this;
 	    // A copy is walked, because removing a piece deselects it, which takes it out of the
 	    // board's selection.
 	    PieceSet selection=new PieceSet(getBoard().getSelection());
@@ -433,7 +427,7 @@ namespace drasalix.felix {
 		    connectionLayer.removePiece(cPiece.getTop());
 		    connectionLayer.removePiece(cPiece.getBottom());
 		    componentLayer.removePiece(cPiece);
-		    felix.Controls.Remove(cPiece.getComponent().get());
+		    Controls.Remove(cPiece.getComponent().get());
 		    componentPieces.remove(cPiece);
 		    ConnectedObject co=cPiece.getConnectedObject();
 		    JustifyGroup group=co.getInternalConnection(INTERNAL_WIDTH).getJustifyGroup();
@@ -660,9 +654,8 @@ namespace drasalix.felix {
 
     public virtual void  newLayout()
 	{
-	Editor felix=this;
 	    getBoard().suspendInformingListeners();
-	    felix.clearLayout();
+	    clearLayout();
 	    refreshJustify();
 	    updateHelix();
 	    getBoard().informListeners();
@@ -855,7 +848,6 @@ namespace drasalix.felix {
     /// </summary>
     public virtual void  updateHelix()
 	{
-	Editor felix=this;
 	getBoard().suspendInformingListeners();
 setBackground(Colors.background());
 	// SIDE_NONE means that no side is being edited, so there is nothing to copy.
@@ -881,7 +873,7 @@ setBackground(Colors.background());
 	    updateBorder();
 	    updateJustify();
 	    getBoard().reconfigure();
-	    felix.clearErrors();
+	    clearErrors();
 	    getBoard().informListeners();
 	    getBoard().catchupNow();
 	}
@@ -915,13 +907,12 @@ setBackground(Colors.background());
 
     public virtual void  updateHelix(HComponent component)
 	{
-	Editor felix=this;
 	getBoard().suspendInformingListeners();
 
 	    helix.layoutWithHold(new System.Drawing.Size(width,height),component);
 	    updateBorder();
 	    updateJustify();
-	    felix.clearErrors();
+	    clearErrors();
 	    getBoard().reconfigure();
 	    getBoard().informListeners();
 	    getBoard().catchupNow();
@@ -929,13 +920,12 @@ setBackground(Colors.background());
 
     public virtual void  updateHelix(HelixBar bar)
 	{
-	    Editor felix=this;
 	    getBoard().suspendInformingListeners();
 
 	    helix.layoutWithHold(new System.Drawing.Size(width,height),bar);
 	    updateBorder();
 	    updateJustify();
-	    felix.clearErrors();
+	    clearErrors();
 	    getBoard().reconfigure();
 	    getBoard().informListeners();
 	    getBoard().catchupNow();

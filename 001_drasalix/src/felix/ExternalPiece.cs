@@ -78,16 +78,14 @@ namespace drasalix.felix
 		
 		virtual public void  drag(drasalix.chess.geom.Point point)
 		{
-			drasalix.felix.ExternalPiece thisPiece = this;
-			
 			// The spring stores the drag point in its own frame, so the board point is unresolved
 			// first.
-			this.spring.setDragPoint(thisPiece.unresolve(point));
+			this.spring.setDragPoint(this.unresolve(point));
 			// With no nearby piece the spring ends on the border; otherwise it ends on the nearer
 			// of the target's two edges across the connector's axis.
 			drasalix.chess.Piece closest = this.felixEditor.getClosestPiece(this.component, this.side, point);
 			if (closest == null)
-				this.spring.setEnd(thisPiece.getBorderSpringHook(this.felixEditor.getBorderSide(this.side, point), this.side));
+				this.spring.setEnd(this.getBorderSpringHook(this.felixEditor.getBorderSide(this.side, point), this.side));
 			else
 			{
 				int direction = 19;
@@ -107,19 +105,17 @@ namespace drasalix.felix
 					direction = l1.ptSegDist(point) < l2.ptSegDist(point)?2:3;
 				}
 				if (closest is ComponentPiece)
-					this.spring.setEnd(thisPiece.getSpringHook(((ComponentPiece) closest).getJustifiedBox(), direction, this.side));
+					this.spring.setEnd(this.getSpringHook(((ComponentPiece) closest).getJustifiedBox(), direction, this.side));
 				else
-					this.spring.setEnd(thisPiece.getSpringHook(((BarPiece) closest).getLineBox(), direction, this.side));
+					this.spring.setEnd(this.getSpringHook(((BarPiece) closest).getLineBox(), direction, this.side));
 			}
 			// The bounding box follows the spring during the drag so repaint covers the moving
 			// curve.
-			this.setBoundingBox(thisPiece.resolve(this.spring.getBounds()));
+			this.setBoundingBox(this.resolve(this.spring.getBounds()));
 		}
 		
 		override public void  draw(drasalix.chess.BoardContext context, drasalix.chess.geom.Rectangle2D bounds)
 		{
-			drasalix.felix.ExternalPiece thisPiece = this;
-			
 			// Sides 0 and 1 read horizontal errors, sides 2 and 3 vertical errors.
 			if (this.side == 0 || this.side == 1)
 				this.error = this.felixEditor.getHorizontalErrors().contains((System.Object) this.component.getConnectedObject());
@@ -127,10 +123,10 @@ namespace drasalix.felix
 				this.error = this.felixEditor.getVerticalErrors().contains((System.Object) this.component.getConnectedObject());
 			// The drag curve is drawn only while a drag point is set; finishDrag clears it.
 			if (this.spring.doDrag())
-				thisPiece.drawEdit(context, thisPiece.resolve(this.spring.getDragPoint()), thisPiece.resolve(this.spring.getDragCurve1()), thisPiece.resolve(this.spring.getDragCurve2()), thisPiece.resolve(this.spring.getDragEnd()));
-			thisPiece.drawDisjoint(context, thisPiece.resolve(this.spring.getB()), thisPiece.resolve(this.spring.getC()), thisPiece.resolve(this.spring.getD()), thisPiece.resolve(this.spring.getE()));
+				this.drawEdit(context, this.resolve(this.spring.getDragPoint()), this.resolve(this.spring.getDragCurve1()), this.resolve(this.spring.getDragCurve2()), this.resolve(this.spring.getDragEnd()));
+			this.drawDisjoint(context, this.resolve(this.spring.getB()), this.resolve(this.spring.getC()), this.resolve(this.spring.getD()), this.resolve(this.spring.getE()));
 			bool isEditing = this.felixEditor.getEditSide() == this.side;
-			SpringDrawing.draw(context, thisPiece.resolve(this.spring.getA()), thisPiece.resolve(this.spring.getB()), isEditing || this.getHit(), this.external.isMinimumLength(), this.external.isPreferredLength(), this.external.isStretchy(), this.external.isLocked(), false, this.error, this.external.getLength(), this.external.getFlexibility(), this.isReversibleOrBorder(), !this.getHit()?1:4);
+			SpringDrawing.draw(context, this.resolve(this.spring.getA()), this.resolve(this.spring.getB()), isEditing || this.getHit(), this.external.isMinimumLength(), this.external.isPreferredLength(), this.external.isStretchy(), this.external.isLocked(), false, this.error, this.external.getLength(), this.external.getFlexibility(), this.isReversibleOrBorder(), !this.getHit()?1:4);
 		}
 		
 		private void  drawDisjoint(drasalix.chess.BoardContext context, drasalix.chess.geom.Point p1, drasalix.chess.geom.Point p2, drasalix.chess.geom.Point p3, drasalix.chess.geom.Point p4)
@@ -252,8 +248,7 @@ namespace drasalix.felix
 
 		private SpringHook getBorderSpringHook(int side, int direction)
 		{
-			drasalix.felix.ExternalPiece thisPiece = this;
-			SpringHook hook = thisPiece.getBorderSpringHook(side);
+			SpringHook hook = this.getBorderSpringHook(side);
 			// Directions 0 and 2 are mirrored frames, so x is reflected; e.g. width 400 and x 0
 			// gives 400.
 			if (direction == 0)
@@ -265,8 +260,7 @@ namespace drasalix.felix
 		
 		private SpringHook getBarSpringHook(drasalix.helix.HelixBar bar, int side, int direction)
 		{
-			drasalix.felix.ExternalPiece thisPiece = this;
-			SpringHook hook = thisPiece.getBorderSpringHook(side);
+			SpringHook hook = this.getBorderSpringHook(side);
 			// Bar distance is shifted by the scroll position before any mirroring so it lines up
 			// with scrolled content.
 			hook.x = bar.getDistance();
@@ -347,14 +341,12 @@ namespace drasalix.felix
 		
 		override public double howCloseIsPoint(drasalix.chess.geom.Point2D point, drasalix.chess.BoardTransform transform)
 		{
-			drasalix.felix.ExternalPiece thisPiece = this;
-			
 			double answer = - 1;
-			drasalix.chess.geom.Point p1 = thisPiece.resolve(this.spring.getA());
-			drasalix.chess.geom.Point p2 = thisPiece.resolve(this.spring.getB());
-			drasalix.chess.geom.Point p3 = thisPiece.resolve(this.spring.getC());
-			drasalix.chess.geom.Point p4 = thisPiece.resolve(this.spring.getD());
-			drasalix.chess.geom.Point p5 = thisPiece.resolve(this.spring.getE());
+			drasalix.chess.geom.Point p1 = this.resolve(this.spring.getA());
+			drasalix.chess.geom.Point p2 = this.resolve(this.spring.getB());
+			drasalix.chess.geom.Point p3 = this.resolve(this.spring.getC());
+			drasalix.chess.geom.Point p4 = this.resolve(this.spring.getD());
+			drasalix.chess.geom.Point p5 = this.resolve(this.spring.getE());
 			// Distance to the nearest of up to four segments, stopping at the first missing point.
 			answer = new drasalix.chess.geom.Line2D.Double(p1, p2).ptSegDist(point);
 			if (p3 != null)
@@ -464,10 +456,8 @@ namespace drasalix.felix
 		
 		private drasalix.chess.geom.Rectangle resolve(drasalix.chess.geom.Rectangle rectangle)
 		{
-			drasalix.felix.ExternalPiece thisPiece = this;
-			
-			drasalix.chess.geom.Rectangle answer = new drasalix.chess.geom.Rectangle(thisPiece.resolve(new drasalix.chess.geom.Point(rectangle.x, rectangle.y)));
-			answer.add(thisPiece.resolve(new drasalix.chess.geom.Point(rectangle.x + rectangle.width, rectangle.y + rectangle.height)));
+			drasalix.chess.geom.Rectangle answer = new drasalix.chess.geom.Rectangle(this.resolve(new drasalix.chess.geom.Point(rectangle.x, rectangle.y)));
+			answer.add(this.resolve(new drasalix.chess.geom.Point(rectangle.x + rectangle.width, rectangle.y + rectangle.height)));
 			// The box is widened across the spring by RIM_SIZE on each side so thin strokes stay
 			// inside the repaint area.
 			if (this.side == 0 || this.side == 1)
@@ -515,24 +505,22 @@ namespace drasalix.felix
 		
 		virtual public void  update()
 		{
-			drasalix.felix.ExternalPiece thisPiece = this;
-			
 			// The start always hooks the owning component's own side, with direction equal to
 			// side, so the spring frame is the same for every side.
-			this.spring.setStart(thisPiece.getSpringHook(this.component.getJustifiedBox(), this.side, this.side));
+			this.spring.setStart(this.getSpringHook(this.component.getJustifiedBox(), this.side, this.side));
 			drasalix.helix.core.ConnectedObject toObj = this.external.getConnectToObject();
 			if (toObj == null)
 			{
-				this.spring.setEnd(thisPiece.getBorderSpringHook(this.external.getConnectionSide(), this.side));
+				this.spring.setEnd(this.getBorderSpringHook(this.external.getConnectionSide(), this.side));
 			}
 			else if (toObj.isBar())
-				this.spring.setEnd(thisPiece.getBarSpringHook((drasalix.helix.HelixBar) toObj.getObject(), this.external.getConnectionSide(), this.side));
+				this.spring.setEnd(this.getBarSpringHook((drasalix.helix.HelixBar) toObj.getObject(), this.external.getConnectionSide(), this.side));
 			else
 			{
 				java.awt.Rectangle rect = ComponentPiece.getJustifiedBox(toObj);
-				this.spring.setEnd(thisPiece.getSpringHook(rect, this.external.getConnectionSide(), this.side));
+				this.spring.setEnd(this.getSpringHook(rect, this.external.getConnectionSide(), this.side));
 			}
-			drasalix.chess.geom.Rectangle rect2 = thisPiece.resolve(this.spring.getBounds());
+			drasalix.chess.geom.Rectangle rect2 = this.resolve(this.spring.getBounds());
 			// Pads the resolved box by RIM_SIZE on all four sides, on top of the padding resolve
 			// already adds across the spring.
 			this.setBoundingBox(new drasalix.chess.geom.Rectangle(rect2.x - drasalix.felix.ExternalPiece.RIM_SIZE, rect2.y - drasalix.felix.ExternalPiece.RIM_SIZE, rect2.width + 2 * drasalix.felix.ExternalPiece.RIM_SIZE, rect2.height + 2 * drasalix.felix.ExternalPiece.RIM_SIZE));

@@ -40,11 +40,10 @@ namespace drasalix.felix
 		[JavaFlags(4)]
 		virtual public void  InvalidateEx()
 		{
-			HolderPanel thisPanel = this;
-			if (thisPanel.Parent == null)
+			if (Parent == null)
 				return ;
-			System.Drawing.Rectangle rect = new System.Drawing.Rectangle(thisPanel.Location, thisPanel.Size);
-			thisPanel.Parent.Invalidate(rect, true);
+			System.Drawing.Rectangle rect = new System.Drawing.Rectangle(Location, Size);
+			Parent.Invalidate(rect, true);
 		}
 		
 		/// <summary>

@@ -410,7 +410,6 @@ namespace drasalix.felix
 		/// </summary>
 		public virtual bool update(ConnectedObject exclude)
 		{
-			JustifyPiece _this = this;
 			// Offset as a percentage of the box size; with width 200, types 23/22 place the point
 			// 26 pixels in from the left or right edge.
 			int cutOff = 13;
@@ -456,7 +455,7 @@ namespace drasalix.felix
 					}
 				}
 			}
-			_this.updateBox();
+			updateBox();
 			return excludeFound;
 		}
 		
