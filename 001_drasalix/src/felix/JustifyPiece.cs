@@ -2,6 +2,7 @@ using System;
 using java.util;
 using drasalix.chess;
 using drasalix.chess.geom;
+using drasalix.helix;
 using drasalix.helix.core;
 using drasalix.helix.net;
 
@@ -70,34 +71,34 @@ namespace drasalix.felix
 			switch (group.getType())
 			{
 				
-				case 22: 
-					newGroupType = 25;
+				case Helix.JUSTIFY_RIGHT: 
+					newGroupType = Helix.JUSTIFY_EQUAL_LENGTH;
 					break;
 				
-				case 23: 
-					newGroupType = 24;
+				case Helix.JUSTIFY_LEFT: 
+					newGroupType = Helix.JUSTIFY_CENTRE;
 					break;
 				
-				case 20: 
-					newGroupType = 25;
+				case Helix.JUSTIFY_BOTTOM: 
+					newGroupType = Helix.JUSTIFY_EQUAL_LENGTH;
 					break;
 				
-				case 21: 
-					newGroupType = 24;
+				case Helix.JUSTIFY_TOP: 
+					newGroupType = Helix.JUSTIFY_CENTRE;
 					break;
 				
-				case 24: 
+				case Helix.JUSTIFY_CENTRE: 
 					if (direction == HComponent.VERTICAL)
-						newGroupType = 22;
+						newGroupType = Helix.JUSTIFY_RIGHT;
 					else
-						newGroupType = 20;
+						newGroupType = Helix.JUSTIFY_BOTTOM;
 					break;
 				
-				case 25: 
+				case Helix.JUSTIFY_EQUAL_LENGTH: 
 					if (direction == HComponent.VERTICAL)
-						newGroupType = 23;
+						newGroupType = Helix.JUSTIFY_LEFT;
 					else
-						newGroupType = 21;
+						newGroupType = Helix.JUSTIFY_TOP;
 					break;
 				
 				default: 
@@ -192,19 +193,19 @@ namespace drasalix.felix
 				switch (groupType)
 				{
 					
-					case 22: 
+					case Helix.JUSTIFY_RIGHT: 
 						rect = new Rectangle2D.Double(jPoint.x - HANDLE_SIZE, jPoint.y - OFFSET, HANDLE_SIZE, HANDLE_SIZE);
 						break;
 					
-					case 23: 
+					case Helix.JUSTIFY_LEFT: 
 						rect = new Rectangle2D.Double(jPoint.x, jPoint.y - OFFSET, HANDLE_SIZE, HANDLE_SIZE);
 						break;
 					
-					case 20: 
+					case Helix.JUSTIFY_BOTTOM: 
 						rect = new Rectangle2D.Double(jPoint.x - OFFSET, jPoint.y - HANDLE_SIZE, HANDLE_SIZE, HANDLE_SIZE);
 						break;
 					
-					case 21: 
+					case Helix.JUSTIFY_TOP: 
 						rect = new Rectangle2D.Double(jPoint.x - OFFSET, jPoint.y, HANDLE_SIZE, HANDLE_SIZE);
 						break;
 					
@@ -213,9 +214,9 @@ namespace drasalix.felix
 						break;
 					
 				}
-				// Type 25 gets a filled, outlined handle; the other types get a plain filled one,
-				// placed according to the side they align to.
-				if (groupType == 25)
+				// JUSTIFY_EQUAL_LENGTH gets a filled, outlined handle; the other types get a plain
+				// filled one, placed according to the side they align to.
+				if (groupType == Helix.JUSTIFY_EQUAL_LENGTH)
 				{
 					context.setPaint(Colors.justify());
 					context.fill(rect);
@@ -410,8 +411,8 @@ namespace drasalix.felix
 		/// </summary>
 		public virtual bool update(ConnectedObject exclude)
 		{
-			// Offset as a percentage of the box size; with width 200, types 23/22 place the point
-			// 26 pixels in from the left or right edge.
+			// Offset as a percentage of the box size; with width 200, JUSTIFY_LEFT and JUSTIFY_RIGHT
+			// place the point 26 pixels in from the left or right edge.
 			int cutOff = 13;
 			// Rebuilds from scratch; an excluded member is skipped but still reported as found.
 			chain.clear();
@@ -434,11 +435,11 @@ namespace drasalix.felix
 						int y = rect.y + 3;
 						// for BOTTOM / FLAT / TOP it's the same value (At the moment, all
 						// justification is the same distance from the top)
-						if (groupType == 23)
+						if (groupType == Helix.JUSTIFY_LEFT)
 							chain.add(new drasalix.chess.geom.Point(rect.x + cutOff * rect.width / 100, y));
-						else if (groupType == 24 || groupType == 25)
+						else if (groupType == Helix.JUSTIFY_CENTRE || groupType == Helix.JUSTIFY_EQUAL_LENGTH)
 							chain.add(new drasalix.chess.geom.Point(rect.x + 50 * rect.width / 100, y));
-						else if (groupType == 22)
+						else if (groupType == Helix.JUSTIFY_RIGHT)
 							chain.add(new drasalix.chess.geom.Point(rect.x + rect.width - cutOff * rect.width / 100, y));
 					}
 					else
@@ -446,11 +447,11 @@ namespace drasalix.felix
 						int x = rect.x + 3;
 						// for LEFT / FLAT / RIGHT it's the same value (At the moment, all
 						// justification is the same distance from the left)
-						if (groupType == 21)
+						if (groupType == Helix.JUSTIFY_TOP)
 							chain.add(new drasalix.chess.geom.Point(x, rect.y + cutOff * rect.height / 100));
-						else if (groupType == 24 || groupType == 25)
+						else if (groupType == Helix.JUSTIFY_CENTRE || groupType == Helix.JUSTIFY_EQUAL_LENGTH)
 							chain.add(new drasalix.chess.geom.Point(x, rect.y + rect.height / 2));
-						else if (groupType == 20)
+						else if (groupType == Helix.JUSTIFY_BOTTOM)
 							chain.add(new drasalix.chess.geom.Point(x, rect.y + rect.height - cutOff * rect.height / 100));
 					}
 				}
