@@ -337,8 +337,8 @@ public partial class ConnectionPanel
 
 		values.spring(HelixLayout.TOP);
 		values.spring(HelixLayout.BOTTOM);
-		values.spring(13);
-		values.preferred(12);
+		values.spring(Helix.BETWEEN);
+		values.preferred(Helix.INTERNAL);
 
 		labels.chainHorizontal(values);
 		labels.preferred(HelixLayout.RIGHT);
@@ -358,8 +358,8 @@ public partial class ConnectionPanel
 		g.setColumns(1);
 		g.connect();
 
-		g.spring(13);
-		g.preferred(12);
+		g.spring(Helix.BETWEEN);
+		g.preferred(Helix.INTERNAL);
 
 		g = new HelixGroup(layout,valueLabel, dragLock, stretch,
 				   flexibilityLabel);
@@ -604,9 +604,9 @@ public partial class ConnectionPanel
 		HelixGroup g = new HelixGroup(l,minimumLength, preferredLength, fixedLength);
 		g.setColumns(1);
 		g.connect();
-		g.preferred(12);
-		g.spring(13);
-		g.fix(14,0);
+		g.preferred(Helix.INTERNAL);
+		g.spring(Helix.BETWEEN);
+		g.fix(Helix.FRINGE,0);
 	}
 	/// <summary>
 	/// Re-reads every label and diagram connection from the current object. A null editingObject is
