@@ -164,10 +164,10 @@ namespace drasalix.felix
 		/// </summary>
 		private SpringHook getBorderSpringHook(int side)
 		{
-			int east = 0;
-			int north = 0;
-			int west = felixEditor.getViewableWidth();
-			int south = felixEditor.getViewableHeight();
+			int x1 = 0;
+			int y1 = 0;
+			int x2 = felixEditor.getViewableWidth();
+			int y2 = felixEditor.getViewableHeight();
 			SpringHook hook = new SpringHook();
 
 			if (inside)
@@ -176,29 +176,29 @@ namespace drasalix.felix
 				{
 					
 					case 0: 
-						hook.x = east;
-						hook.top = north;
-						hook.bottom = south + 1;
+						hook.x = x1;
+						hook.top = y1;
+						hook.bottom = y2 + 1;
 						break;
 					
 					case 1: 
-						hook.x = west;
-						hook.top = north;
-						hook.bottom = south + 1;
+						hook.x = x2;
+						hook.top = y1;
+						hook.bottom = y2 + 1;
 						break;
 					
 					case 2: 
 						// For sides 2 and 3, x is a vertical coordinate and top and bottom are
 						// horizontal.
-						hook.x = north;
-						hook.top = east;
-						hook.bottom = west + 1;
+						hook.x = y1;
+						hook.top = x1;
+						hook.bottom = x2 + 1;
 						break;
 					
 					case 3: 
-						hook.x = south - 1;
-						hook.top = east + 1;
-						hook.bottom = west;
+						hook.x = y2 - 1;
+						hook.top = x1 + 1;
+						hook.bottom = x2;
 						break;
 					
 					default: 
@@ -212,27 +212,27 @@ namespace drasalix.felix
 				{
 					
 					case 0: 
-						hook.x = east;
-						hook.top = north - 9;
-						hook.bottom = south + 9 + 1;
+						hook.x = x1;
+						hook.top = y1 - 9;
+						hook.bottom = y2 + 9 + 1;
 						break;
 					
 					case 1: 
-						hook.x = west ;
-						hook.top = north - 9;
-						hook.bottom = south + 9 + 1;
+						hook.x = x2 ;
+						hook.top = y1 - 9;
+						hook.bottom = y2 + 9 + 1;
 						break;
 					
 					case 2: 
-						hook.x = north;
-						hook.top = east - 9;
-						hook.bottom = west + 9 + 1;
+						hook.x = y1;
+						hook.top = x1 - 9;
+						hook.bottom = x2 + 9 + 1;
 						break;
 					
 					case 3: 
-						hook.x = south;
-						hook.top = east - 9 + 1 ;
-						hook.bottom = west + 9;
+						hook.x = y2;
+						hook.top = x1 - 9 + 1 ;
+						hook.bottom = x2 + 9;
 						break;
 					
 					default: 
@@ -278,36 +278,36 @@ namespace drasalix.felix
 		/// </summary>
 		private static SpringHook getSpringHook(Rectangle rectangle, int side)
 		{
-			int east = rectangle.x;
-			int north = rectangle.y;
-			int west = rectangle.x + rectangle.width;
-			int south = rectangle.y + rectangle.height;
+			int x1 = rectangle.x;
+			int y1 = rectangle.y;
+			int x2 = rectangle.x + rectangle.width;
+			int y2 = rectangle.y + rectangle.height;
 			SpringHook hook = new SpringHook();
 			switch (side)
 			{
 				
 				case 0: 
-					hook.x = east - 1;
-					hook.top = north;
-					hook.bottom = south;
+					hook.x = x1 - 1;
+					hook.top = y1;
+					hook.bottom = y2;
 					break;
 				
 				case 1: 
-					hook.x = west;
-					hook.top = north;
-					hook.bottom = south;
+					hook.x = x2;
+					hook.top = y1;
+					hook.bottom = y2;
 					break;
 				
 				case 2: 
-					hook.x = north - 1;
-					hook.top = east;
-					hook.bottom = west;
+					hook.x = y1 - 1;
+					hook.top = x1;
+					hook.bottom = x2;
 					break;
 				
 				case 3: 
-					hook.x = south;
-					hook.top = east;
-					hook.bottom = west;
+					hook.x = y2;
+					hook.top = x1;
+					hook.bottom = x2;
 					break;
 				
 				default: 
