@@ -21,8 +21,8 @@ public class ConnectionPiece : AbstractPiece {
 	public override void draw(BoardContext context, Rectangle2D bounds) {
 		// Selected or hovered pieces draw with the selected flag, and hovered pieces draw with a
 		// weight of 4 instead of 1.
-		int dir = (isSelected() || getHit()) ? 1 : 0;
-		SpringDrawing.draw(context,start,end,dir!=0,
+		int selected = (isSelected() || getHit()) ? 1 : 0;
+		SpringDrawing.draw(context,start,end,selected!=0,
 				   isMinimumLength(), isPreferredLength(),
 				   isStretchy(), isLocked(),
 				   isJustified(), false, length(),

@@ -746,7 +746,7 @@ namespace drasalix.felix {
 	{
 	}
 
-    public virtual void  sideClicked(ComponentPiece piece, int side, Point locatino)
+    public virtual void  sideClicked(ComponentPiece piece, int side, Point point)
 	{
 	}
 

@@ -441,9 +441,9 @@ namespace drasalix.felix
 						break;
 					
 					case 3: 
-						int temp2 = springPoint.x;
+						temp = springPoint.x;
 						springPoint.x = springPoint.y;
-						springPoint.y = temp2;
+						springPoint.y = temp;
 						break;
 					
 					default: 
@@ -490,9 +490,9 @@ namespace drasalix.felix
 						break;
 					
 					case 3: 
-						int temp2 = springPoint.x;
+						temp = springPoint.x;
 						springPoint.x = springPoint.y;
-						springPoint.y = temp2;
+						springPoint.y = temp;
 						break;
 					
 					default: 

@@ -378,8 +378,8 @@ namespace drasalix.felix
 			}
 			// The distance is in board units; scaling it gives display pixels, so the hit zone is
 			// about 6 screen pixels at any zoom.
-			double tthreshold = threshold * transform.getRoughScale();
-			if (tthreshold < 6)
+			double scaledThreshold = threshold * transform.getRoughScale();
+			if (scaledThreshold < 6)
 				return threshold;
 			else
 				return - 1;

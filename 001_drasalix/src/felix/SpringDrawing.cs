@@ -333,11 +333,11 @@ namespace drasalix.felix
 				// if the strut is horizontal
 				if(isHorizontal(start, end))
 				{
-						int			stringLength	= Math.abs(end.x - start.x);
+						int			strutLength	= Math.abs(end.x - start.x);
 						// Minimum or preferred struts longer than 10 get a second outline inset 3
 						// pixels at each end, doubling the end marks. From 0 to 40 the inner
 						// outline runs 3 to 37.
-						int			middle		= ((minimum || preferred) && stringLength > 10) ? ((start.x >= end.x) ? -BUFFER + 1 : BUFFER - 1) : 0;
+						int			middle		= ((minimum || preferred) && strutLength > 10) ? ((start.x >= end.x) ? -BUFFER + 1 : BUFFER - 1) : 0;
 
 						addHorizontalStrutOutline(path, start, end, minimum, preferred);
 
@@ -357,10 +357,10 @@ namespace drasalix.felix
 				} // if
 				else
 				{
-						int	stringLength	= Math.abs(end.y - start.y);
+						int	strutLength	= Math.abs(end.y - start.y);
 						// The literal 3 matches BUFFER - 1 in the horizontal branch, so keep the
 						// two equal.
-						int		middle		= ((minimum || preferred) && stringLength > 10) ? ((start.y >= end.y) ? -3 : 3) : 0;
+						int		middle		= ((minimum || preferred) && strutLength > 10) ? ((start.y >= end.y) ? -3 : 3) : 0;
 
 						addVerticalStrutOutline(path, start, end, minimum, preferred);
 
