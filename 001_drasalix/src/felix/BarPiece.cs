@@ -104,7 +104,7 @@ namespace drasalix.felix {
 		/// lies beneath it.
 		/// </summary>
 		public override bool doesPointSelect(drasalix.chess.geom.Point2D point) {
-			return getHandleBox().contains((drasalix.chess.geom.Point2D) point);
+			return getHandleBox().contains(point);
 		}
 		public virtual drasalix.helix.HelixBar getBar() {
 			return bar;

@@ -65,8 +65,7 @@ public class ConnectionPiece : AbstractPiece {
 		if (connection is InternalConnection) {
 			InternalConnection ic = (InternalConnection)connection;
 			// An internal connection counts as justified when it belongs to a justify group.
-			bool returnVal = (ic.getJustifyGroup()!=null) ? true : false;
-			return returnVal;
+			return (ic.getJustifyGroup()!=null) ? true : false;
 		}
 		return false;
 	}

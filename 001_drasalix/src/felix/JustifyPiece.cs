@@ -291,7 +291,7 @@ namespace drasalix.felix
 					// reference.
 					if (group.size() == 1)
 					{
-                        ConnectedObject first = (ConnectedObject) group.firstItem();
+                        ConnectedObject first = group.firstItem();
 						felixEditor.removeFromJustifyGroup((HComponent) first.getObject().getObject(), group.getDirection(), false);
 						felixEditor.refreshJustify();
 						group = null;

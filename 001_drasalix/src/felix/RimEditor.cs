@@ -139,8 +139,8 @@ namespace drasalix.felix
 			int yBottom = bBoxY2 - y;
 			// Doubled distance from the centre line, so mid-edge handles trigger only within 2.5
 			// pixels of the midpoint.
-			int yCenter = (int) (System.Math.Abs((y - (bBoxY + bBoxY2) / 2)) * 2);
-			int xCenter = (int) (System.Math.Abs((x - (bBoxX + bBoxX2) / 2)) * 2);
+			int yCenter = System.Math.Abs((y - (bBoxY + bBoxY2) / 2)) * 2;
+			int xCenter = System.Math.Abs((x - (bBoxX + bBoxX2) / 2)) * 2;
 			if (xLeft < 5)
 			{
 				return (yTop < 5)?PieceEditorConstants.NORTHWEST_CLOSE:(yBottom < 5)?PieceEditorConstants.SOUTHWEST_CLOSE:(yCenter < 5)?PieceEditorConstants.WEST_CLOSE:PieceEditorConstants.MOVE_CLOSE;
