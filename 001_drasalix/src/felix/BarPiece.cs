@@ -135,29 +135,29 @@ namespace drasalix.felix {
 		// draw
 		public virtual void drawInside(drasalix.chess.BoardContext context, drasalix.chess.geom.Rectangle2D bounds) {
 			drasalix.chess.geom.GeneralPath line = new drasalix.chess.geom.GeneralPath();
-			int c, c1, c2, c3, c4, c5;
+			int xDashes, x, i, yDashes, y, j;
 			if (isHorizontal()) {
 				line.moveTo(0, scrollDistance());
 				// One dash per 8 pixels (4 drawn, 4 skipped) over the length minus 2; a width of
 				// 42 gives 5 dashes, then the final lineTo draws from 40 up to 40.
-				c = System.Math.Abs((int)((bounds.getWidth() - 2) / 8));
-				c1 = 0;
-				for (c2 = 0; c2 < c; c2++) {
-					c1 += 4;
-					line.lineTo(c1, scrollDistance());
-					c1 += 4;
-					line.moveTo(c1, scrollDistance());
+				xDashes = System.Math.Abs((int)((bounds.getWidth() - 2) / 8));
+				x = 0;
+				for (i = 0; i < xDashes; i++) {
+					x += 4;
+					line.lineTo(x, scrollDistance());
+					x += 4;
+					line.moveTo(x, scrollDistance());
 				}
 				line.lineTo((int)(bounds.getWidth()-2), scrollDistance());
 			} else {
 				line.moveTo(scrollDistance(), 0); 
-				c3 = System.Math.Abs((int)((bounds.getHeight() - 2) / 8));
-				c4 = 0;
-				for (c5 = 0; c5 < c3; c5++) {
-					c4 += 4;
-					line.lineTo(scrollDistance(), c4);
-					c4 += 4;
-					line.moveTo(scrollDistance(), c4);
+				yDashes = System.Math.Abs((int)((bounds.getHeight() - 2) / 8));
+				y = 0;
+				for (j = 0; j < yDashes; j++) {
+					y += 4;
+					line.lineTo(scrollDistance(), y);
+					y += 4;
+					line.moveTo(scrollDistance(), y);
 				}
 				line.lineTo(scrollDistance(), (int)(bounds.getHeight()-2));
 			}
@@ -181,28 +181,28 @@ namespace drasalix.felix {
 		}// drawInside
 		public virtual void drawOutside(drasalix.chess.BoardContext context, drasalix.chess.geom.Rectangle2D bounds) {
 			drasalix.chess.geom.GeneralPath line = new drasalix.chess.geom.GeneralPath();
-			int c, c1, c2, c3, c4, c5;
+			int xDashes, x, i, yDashes, y, j;
 			// make the line
 			if (isHorizontal()) {
 				line.moveTo(0, scrollDistance());
-				c = System.Math.Abs((int)((bounds.getWidth() - 2) / 8));
-				c1 = 0;
-				for (c2 = 0; c2 < c; c2++) {
-					c1 += 4;
-					line.lineTo(c1, scrollDistance());
-					c1 += 4;
-					line.moveTo(c1, scrollDistance());
+				xDashes = System.Math.Abs((int)((bounds.getWidth() - 2) / 8));
+				x = 0;
+				for (i = 0; i < xDashes; i++) {
+					x += 4;
+					line.lineTo(x, scrollDistance());
+					x += 4;
+					line.moveTo(x, scrollDistance());
 				}
 				line.lineTo((int)(bounds.getWidth()-2), scrollDistance());
 			} else {
 				line.moveTo(scrollDistance(), 0); 
-				c3 = System.Math.Abs((int)((bounds.getHeight() - 2) / 8));
-				c4 = 0;
-				for (c5 = 0; c5 < c3; c5++) {
-					c4 += 4;
-					line.lineTo(scrollDistance(), c4);
-					c4 += 4;
-					line.moveTo(scrollDistance(), c4);
+				yDashes = System.Math.Abs((int)((bounds.getHeight() - 2) / 8));
+				y = 0;
+				for (j = 0; j < yDashes; j++) {
+					y += 4;
+					line.lineTo(scrollDistance(), y);
+					y += 4;
+					line.moveTo(scrollDistance(), y);
 				}
 				line.lineTo(scrollDistance(), (int)(bounds.getHeight()-2));
 			}
