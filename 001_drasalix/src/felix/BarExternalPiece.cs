@@ -72,7 +72,7 @@ namespace drasalix.felix
 		{
 			bool reverseError = false;
 			// Sides 0 and 1 check the horizontal error set, and 2 and 3 check the vertical one.
-			if (side == 0 || side == 1)
+			if (side == Helix.LEFT || side == Helix.RIGHT)
 				reverseError =
 					felixEditor.getHorizontalErrors().contains(barPiece.getConnectedObject());
 			else
@@ -175,19 +175,19 @@ namespace drasalix.felix
 				switch (side)
 				{
 					
-					case 0: 
+					case Helix.LEFT: 
 						hook.x = x1;
 						hook.top = y1;
 						hook.bottom = y2 + 1;
 						break;
 					
-					case 1: 
+					case Helix.RIGHT: 
 						hook.x = x2;
 						hook.top = y1;
 						hook.bottom = y2 + 1;
 						break;
 					
-					case 2: 
+					case Helix.TOP: 
 						// For sides 2 and 3, x is a vertical coordinate and top and bottom are
 						// horizontal.
 						hook.x = y1;
@@ -195,7 +195,7 @@ namespace drasalix.felix
 						hook.bottom = x2 + 1;
 						break;
 					
-					case 3: 
+					case Helix.BOTTOM: 
 						hook.x = y2 - 1;
 						hook.top = x1 + 1;
 						hook.bottom = x2;
@@ -211,25 +211,25 @@ namespace drasalix.felix
 				switch (side)
 				{
 					
-					case 0: 
+					case Helix.LEFT: 
 						hook.x = x1;
 						hook.top = y1 - 9;
 						hook.bottom = y2 + 9 + 1;
 						break;
 					
-					case 1: 
+					case Helix.RIGHT: 
 						hook.x = x2 ;
 						hook.top = y1 - 9;
 						hook.bottom = y2 + 9 + 1;
 						break;
 					
-					case 2: 
+					case Helix.TOP: 
 						hook.x = y1;
 						hook.top = x1 - 9;
 						hook.bottom = x2 + 9 + 1;
 						break;
 					
-					case 3: 
+					case Helix.BOTTOM: 
 						hook.x = y2;
 						hook.top = x1 - 9 + 1 ;
 						hook.bottom = x2 + 9;
@@ -247,9 +247,9 @@ namespace drasalix.felix
 			SpringHook hook = getBorderSpringHook(side);
 			// Mirrors hook.x against the view extent along that axis, matching what resolve does
 			// for sides 0 and 2.
-			if (direction == 0)
+			if (direction == Helix.LEFT)
 				hook.x = felixEditor.getViewableWidth() - hook.x;
-			if (direction == 2)
+			if (direction == Helix.TOP)
 				hook.x = felixEditor.getViewableHeight() - hook.x;
 
 			return hook;
@@ -286,25 +286,25 @@ namespace drasalix.felix
 			switch (side)
 			{
 				
-				case 0: 
+				case Helix.LEFT: 
 					hook.x = x1 - 1;
 					hook.top = y1;
 					hook.bottom = y2;
 					break;
 				
-				case 1: 
+				case Helix.RIGHT: 
 					hook.x = x2;
 					hook.top = y1;
 					hook.bottom = y2;
 					break;
 				
-				case 2: 
+				case Helix.TOP: 
 					hook.x = y1 - 1;
 					hook.top = x1;
 					hook.bottom = x2;
 					break;
 				
-				case 3: 
+				case Helix.BOTTOM: 
 					hook.x = y2;
 					hook.top = x1;
 					hook.bottom = x2;
@@ -320,9 +320,9 @@ namespace drasalix.felix
 		{
 			SpringHook hook = getSpringHook(rectangle, side);
 
-			if (direction == 0)
+			if (direction == Helix.LEFT)
 				hook.x = felixEditor.getViewableWidth() - hook.x;
-			if (direction == 2)
+			if (direction == Helix.TOP)
 				hook.x = felixEditor.getViewableHeight() - hook.x;
 			return hook;
 		}
@@ -385,20 +385,20 @@ namespace drasalix.felix
 			springPoint = new Point(springPoint);
 			switch (side)
 			{
-				case 0: 
+				case Helix.LEFT: 
 					springPoint.x = felixEditor.getViewableWidth() - springPoint.x;
 					break;
 				
-				case 1: 
+				case Helix.RIGHT: 
 					break;
 				
-				case 2: 
+				case Helix.TOP: 
 					int temp = springPoint.x;
 					springPoint.x = springPoint.y;
 					springPoint.y = felixEditor.getViewableHeight() - temp;
 					break;
 				
-				case 3: 
+				case Helix.BOTTOM: 
 					temp = springPoint.x;
 					springPoint.x = springPoint.y;
 					springPoint.y = temp;
@@ -429,20 +429,20 @@ namespace drasalix.felix
 			springPoint = new Point(springPoint);
 			switch (side)
 			{
-				case 0: 
+				case Helix.LEFT: 
 					springPoint.x = felixEditor.getViewableWidth() - springPoint.x;
 					break;
 				
-				case 1: 
+				case Helix.RIGHT: 
 					break;
 				
-				case 2: 
+				case Helix.TOP: 
 					int temp = springPoint.x;
 					springPoint.x = felixEditor.getViewableHeight() - springPoint.y;
 					springPoint.y = temp;
 					break;
 				
-				case 3: 
+				case Helix.BOTTOM: 
 					temp = springPoint.x;
 					springPoint.x = springPoint.y;
 					springPoint.y = temp;

@@ -47,11 +47,11 @@ namespace drasalix.felix {
 			this.felixEditor = felixEditor;
 			// The connected object must wrap a HelixBar, otherwise this cast throws.
 			bar = (drasalix.helix.HelixBar)connectedObject.getObject();
-			// The side numbers 0 to 3 must match the cases in getBarExternalPiece.
-			left = new BarExternalPiece(this, 0, felixEditor);
-			right = new BarExternalPiece(this, 1, felixEditor);
-			top = new BarExternalPiece(this, 2, felixEditor);
-			bottom = new BarExternalPiece(this, 3, felixEditor);
+			// The sides must match the cases in getBarExternalPiece.
+			left = new BarExternalPiece(this, drasalix.helix.Helix.LEFT, felixEditor);
+			right = new BarExternalPiece(this, drasalix.helix.Helix.RIGHT, felixEditor);
+			top = new BarExternalPiece(this, drasalix.helix.Helix.TOP, felixEditor);
+			bottom = new BarExternalPiece(this, drasalix.helix.Helix.BOTTOM, felixEditor);
 			// Placeholder box until updateBox computes the real one.
 			setBox(3, 3, 4, 4);
 		}
@@ -111,13 +111,13 @@ namespace drasalix.felix {
 		}
 		public virtual BarExternalPiece getBarExternalPiece(int side) {
 			switch (side) {
-				case 0: // BarExternalPiece.LEFT
+				case drasalix.helix.Helix.LEFT:
 					return left;
-				case 1: // BarExternalPiece.RIGHT
+				case drasalix.helix.Helix.RIGHT:
 					return right;
-				case 2: // BarExternalPiece.TOP
+				case drasalix.helix.Helix.TOP:
 					return top;
-				case 3: // BarExternalPiece.BOTTOM
+				case drasalix.helix.Helix.BOTTOM:
 					return bottom;
 			}
 			return null;

@@ -88,21 +88,21 @@ namespace drasalix.felix
 				this.spring.setEnd(this.getBorderSpringHook(this.felixEditor.getBorderSide(this.side, point), this.side));
 			else
 			{
-				int direction = 19;
+				int direction = Helix.NONE;
 				drasalix.chess.geom.Rectangle2D rect = closest.getBoundingBox();
-				if (this.side == 0 || this.side == 1)
+				if (this.side == Helix.LEFT || this.side == Helix.RIGHT)
 				{
 					drasalix.chess.geom.Line2D l1 = new drasalix.chess.geom.Line2D.Double(rect.getX(), rect.getY(), rect.getX(), rect.getMaxY());
 					drasalix.chess.geom.Line2D l2 = new drasalix.chess.geom.Line2D.Double(rect.getMaxX(), rect.getY(), rect.getMaxX(), rect.getMaxY());
 					// Sides 0 and 1 pick the left or right edge, sides 2 and 3 the top or bottom
 					// edge; a tie goes to the right or bottom edge.
-					direction = l1.ptSegDist(point) < l2.ptSegDist(point)?0:1;
+					direction = l1.ptSegDist(point) < l2.ptSegDist(point)?Helix.LEFT:Helix.RIGHT;
 				}
 				else
 				{
 					drasalix.chess.geom.Line2D l1 = new drasalix.chess.geom.Line2D.Double(rect.getX(), rect.getY(), rect.getMaxX(), rect.getY());
 					drasalix.chess.geom.Line2D l2 = new drasalix.chess.geom.Line2D.Double(rect.getX(), rect.getMaxY(), rect.getMaxX(), rect.getMaxY());
-					direction = l1.ptSegDist(point) < l2.ptSegDist(point)?2:3;
+					direction = l1.ptSegDist(point) < l2.ptSegDist(point)?Helix.TOP:Helix.BOTTOM;
 				}
 				if (closest is ComponentPiece)
 					this.spring.setEnd(this.getSpringHook(((ComponentPiece) closest).getJustifiedBox(), direction, this.side));
@@ -117,7 +117,7 @@ namespace drasalix.felix
 		override public void  draw(drasalix.chess.BoardContext context, drasalix.chess.geom.Rectangle2D bounds)
 		{
 			// Sides 0 and 1 read horizontal errors, sides 2 and 3 vertical errors.
-			if (this.side == 0 || this.side == 1)
+			if (this.side == Helix.LEFT || this.side == Helix.RIGHT)
 				this.error = this.felixEditor.getHorizontalErrors().contains((System.Object) this.component.getConnectedObject());
 			else
 				this.error = this.felixEditor.getVerticalErrors().contains((System.Object) this.component.getConnectedObject());
@@ -185,23 +185,23 @@ namespace drasalix.felix
 						toObj = ((BarPiece) closest).getConnectedObject().getObject();
 					else
 						toObj = ((ComponentPiece) closest).getConnectedObject().getObject();
-					if (this.side == 0 || this.side == 1)
+					if (this.side == Helix.LEFT || this.side == Helix.RIGHT)
 					{
 						drasalix.chess.geom.Line2D l1 = new drasalix.chess.geom.Line2D.Double(rect.getX(), rect.getY(), rect.getX(), rect.getMaxY());
 						drasalix.chess.geom.Line2D l2 = new drasalix.chess.geom.Line2D.Double(rect.getMaxX(), rect.getY(), rect.getMaxX(), rect.getMaxY());
 						if (l1.ptSegDist(point) < l2.ptSegDist(point))
-							builder.connectOneWay(fromObj, this.side, toObj, 0);
+							builder.connectOneWay(fromObj, this.side, toObj, Helix.LEFT);
 						else
-							builder.connectOneWay(fromObj, this.side, toObj, 1);
+							builder.connectOneWay(fromObj, this.side, toObj, Helix.RIGHT);
 					}
 					else
 					{
 						drasalix.chess.geom.Line2D l1 = new drasalix.chess.geom.Line2D.Double(rect.getX(), rect.getY(), rect.getMaxX(), rect.getY());
 						drasalix.chess.geom.Line2D l2 = new drasalix.chess.geom.Line2D.Double(rect.getX(), rect.getMaxY(), rect.getMaxX(), rect.getMaxY());
 						if (l1.ptSegDist(point) < l2.ptSegDist(point))
-							builder.connectOneWay(fromObj, this.side, toObj, 2);
+							builder.connectOneWay(fromObj, this.side, toObj, Helix.TOP);
 						else
-							builder.connectOneWay(fromObj, this.side, toObj, 3);
+							builder.connectOneWay(fromObj, this.side, toObj, Helix.BOTTOM);
 					}
 				}
 				this.copyIfReversible();
@@ -233,13 +233,13 @@ namespace drasalix.felix
 			switch (side)
 			{
 				
-				case 0:  hook.x = x1; hook.top = y1; hook.bottom = y2; break;
+				case Helix.LEFT:  hook.x = x1; hook.top = y1; hook.bottom = y2; break;
 				
-				case 1:  hook.x = x2; hook.top = y1; hook.bottom = y2; break;
+				case Helix.RIGHT:  hook.x = x2; hook.top = y1; hook.bottom = y2; break;
 				
-				case 2:  hook.x = y1; hook.top = x1; hook.bottom = x2; break;
+				case Helix.TOP:  hook.x = y1; hook.top = x1; hook.bottom = x2; break;
 				
-				case 3:  hook.x = y2; hook.top = x1; hook.bottom = x2; break;
+				case Helix.BOTTOM:  hook.x = y2; hook.top = x1; hook.bottom = x2; break;
 				
 				default:  throw new java.lang.IllegalArgumentException("Unknown side for getting spring hook"); 
 			}
@@ -251,9 +251,9 @@ namespace drasalix.felix
 			SpringHook hook = this.getBorderSpringHook(side);
 			// Directions 0 and 2 are mirrored frames, so x is reflected; e.g. width 400 and x 0
 			// gives 400.
-			if (direction == 0)
+			if (direction == Helix.LEFT)
 				hook.x = (this.felixEditor.getViewableWidth() - hook.x);
-			if (direction == 2)
+			if (direction == Helix.TOP)
 				hook.x = (this.felixEditor.getViewableHeight() - hook.x);
 			return hook;
 		}
@@ -264,16 +264,16 @@ namespace drasalix.felix
 			// Bar distance is shifted by the scroll position before any mirroring so it lines up
 			// with scrolled content.
 			hook.x = bar.getDistance();
-			if (direction == 1)
+			if (direction == Helix.RIGHT)
 				hook.x += this.felixEditor.getScrollPositionX();
-			if (direction == 0)
+			if (direction == Helix.LEFT)
 			{
 				hook.x += this.felixEditor.getScrollPositionX();
 				hook.x = (this.felixEditor.getViewableWidth() - hook.x);
 			}
-			if (direction == 3)
+			if (direction == Helix.BOTTOM)
 				hook.x += this.felixEditor.getScrollPositionY();
-			if (direction == 2)
+			if (direction == Helix.TOP)
 			{
 				hook.x += this.felixEditor.getScrollPositionY();
 				hook.x = (this.felixEditor.getViewableHeight() - hook.x);
@@ -316,13 +316,13 @@ namespace drasalix.felix
 				
 				// Left and top hooks sit one pixel outside the box; right and bottom use x plus
 				// width exactly.
-				case 0:  hook.x = x1 - 1; hook.top = y1; hook.bottom = y2; break;
+				case Helix.LEFT:  hook.x = x1 - 1; hook.top = y1; hook.bottom = y2; break;
 				
-				case 1:  hook.x = x2; hook.top = y1; hook.bottom = y2; break;
+				case Helix.RIGHT:  hook.x = x2; hook.top = y1; hook.bottom = y2; break;
 				
-				case 2:  hook.x = y1 - 1; hook.top = x1; hook.bottom = x2; break;
+				case Helix.TOP:  hook.x = y1 - 1; hook.top = x1; hook.bottom = x2; break;
 				
-				case 3:  hook.x = y2; hook.top = x1; hook.bottom = x2; break;
+				case Helix.BOTTOM:  hook.x = y2; hook.top = x1; hook.bottom = x2; break;
 				
 				default:  throw new java.lang.IllegalArgumentException("Unknown side for getting spring hook"); 
 			}
@@ -332,9 +332,9 @@ namespace drasalix.felix
 		private SpringHook getSpringHook(java.awt.Rectangle rectangle, int side, int direction)
 		{
 			SpringHook hook = drasalix.felix.ExternalPiece.getSpringHook(rectangle, side);
-			if (direction == 0)
+			if (direction == Helix.LEFT)
 				hook.x = (this.felixEditor.getViewableWidth() - hook.x);
-			if (direction == 2)
+			if (direction == Helix.TOP)
 				hook.x = (this.felixEditor.getViewableHeight() - hook.x);
 			return hook;
 		}
@@ -425,22 +425,22 @@ namespace drasalix.felix
 				switch (this.side)
 				{
 					
-					case 0: 
+					case Helix.LEFT: 
 						springPoint.x = this.felixEditor.getViewableWidth() - springPoint.x;
 						break;
 					
-					case 1: 
+					case Helix.RIGHT: 
 						break;
 					
 					// Side 2 swaps axes and reflects against viewable height; unresolve must stay
 					// its exact inverse.
-					case 2: 
+					case Helix.TOP: 
 						int temp = springPoint.x;
 						springPoint.x = springPoint.y;
 						springPoint.y = this.felixEditor.getViewableHeight() - temp;
 						break;
 					
-					case 3: 
+					case Helix.BOTTOM: 
 						temp = springPoint.x;
 						springPoint.x = springPoint.y;
 						springPoint.y = temp;
@@ -460,7 +460,7 @@ namespace drasalix.felix
 			answer.add(this.resolve(new drasalix.chess.geom.Point(rectangle.x + rectangle.width, rectangle.y + rectangle.height)));
 			// The box is widened across the spring by RIM_SIZE on each side so thin strokes stay
 			// inside the repaint area.
-			if (this.side == 0 || this.side == 1)
+			if (this.side == Helix.LEFT || this.side == Helix.RIGHT)
 				return new drasalix.chess.geom.Rectangle(answer.x, answer.y - drasalix.felix.ExternalPiece.RIM_SIZE, answer.width, answer.height + 2 * drasalix.felix.ExternalPiece.RIM_SIZE);
 			else
 				return new drasalix.chess.geom.Rectangle(answer.x - drasalix.felix.ExternalPiece.RIM_SIZE, answer.y, answer.width + 2 * drasalix.felix.ExternalPiece.RIM_SIZE, answer.height);
@@ -476,20 +476,20 @@ namespace drasalix.felix
 				switch (this.side)
 				{
 					
-					case 0: 
+					case Helix.LEFT: 
 						springPoint.x = this.felixEditor.getViewableWidth() - springPoint.x;
 						break;
 					
-					case 1: 
+					case Helix.RIGHT: 
 						break;
 					
-					case 2: 
+					case Helix.TOP: 
 						int temp = springPoint.x;
 						springPoint.x = this.felixEditor.getViewableHeight() - springPoint.y;
 						springPoint.y = temp;
 						break;
 					
-					case 3: 
+					case Helix.BOTTOM: 
 						temp = springPoint.x;
 						springPoint.x = springPoint.y;
 						springPoint.y = temp;
