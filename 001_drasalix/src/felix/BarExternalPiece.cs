@@ -56,25 +56,23 @@ namespace drasalix.felix
 		{
 			// Springs are computed as if on side 1. unresolve maps the mouse into that frame and
 			// resolve maps the results back to the canvas.
-			BarExternalPiece thizz = this;
-			spring.setDragPoint(thizz.unresolve(point));
+			spring.setDragPoint(unresolve(point));
 			// With no bar close by, the guide snaps to a border. Otherwise it hooks onto the
 			// facing side of the nearest bar.
 			BarPiece bar = (BarPiece) felixEditor.getClosestPiece(barPiece, side, point);
 			if (bar == null)
-				spring.setEnd(thizz.getBorderSpringHook(
+				spring.setEnd(getBorderSpringHook(
 					felixEditor.getBorderSide(side, point), side));
 			else
-				spring.setEnd(thizz.getSpringHook(bar.getBox(),
+				spring.setEnd(getSpringHook(bar.getBox(),
 					Helix.opposite(side), side));
-			setBoundingBox(thizz.resolve(spring.getBounds()));
+			setBoundingBox(resolve(spring.getBounds()));
 		}
 		public override void draw(BoardContext context, Rectangle2D bounds)
 		{
-			BarExternalPiece thizz = this;
 			bool reverseError = false;
 			// Sides 0 and 1 check the horizontal error set, and 2 and 3 check the vertical one.
-			if (side == 0 || side == 1)
+			if (side == Helix.LEFT || side == Helix.RIGHT)
 				reverseError =
 					felixEditor.getHorizontalErrors().contains(barPiece.getConnectedObject());
 			else
@@ -82,14 +80,14 @@ namespace drasalix.felix
 					felixEditor.getVerticalErrors().contains(barPiece.getConnectedObject());
 			// The trial curve is only drawn while a drag point is set.
 			if (spring.doDrag())
-				thizz.drawEdit(context, thizz.resolve(spring.getDragPoint()),
-					thizz.resolve(spring.getDragCurve1()),
-					thizz.resolve(spring.getDragCurve2()), thizz.resolve(spring.getDragEnd()));
-			thizz.drawDisjoint(context, thizz.resolve(spring.getB()), thizz.resolve(spring.getC()), thizz.resolve(spring.getD()), thizz.resolve(spring.getE()));
+				drawEdit(context, resolve(spring.getDragPoint()),
+					resolve(spring.getDragCurve1()),
+					resolve(spring.getDragCurve2()), resolve(spring.getDragEnd()));
+			drawDisjoint(context, resolve(spring.getB()), resolve(spring.getC()), resolve(spring.getD()), resolve(spring.getE()));
 
 			bool edited = felixEditor.getEditSide() == side;
-			SpringDrawing.draw(context, thizz.resolve(spring.getA()),
-				thizz.resolve(spring.getB()), edited || getHit(), external.isMinimumLength(), external.isPreferredLength(),
+			SpringDrawing.draw(context, resolve(spring.getA()),
+				resolve(spring.getB()), edited || getHit(), external.isMinimumLength(), external.isPreferredLength(),
 				external.isStretchy(), external.isLocked(), false, reverseError,
 				external.getLength(), external.getFlexibility(), isReversibleOrBorder(),
 				getHit() ? 2 : 1);
@@ -166,10 +164,10 @@ namespace drasalix.felix
 		/// </summary>
 		private SpringHook getBorderSpringHook(int side)
 		{
-			int east = 0;
-			int north = 0;
-			int west = felixEditor.getViewableWidth();
-			int south = felixEditor.getViewableHeight();
+			int x1 = 0;
+			int y1 = 0;
+			int x2 = felixEditor.getViewableWidth();
+			int y2 = felixEditor.getViewableHeight();
 			SpringHook hook = new SpringHook();
 
 			if (inside)
@@ -177,30 +175,30 @@ namespace drasalix.felix
 				switch (side)
 				{
 					
-					case 0: 
-						hook.x = east;
-						hook.top = north;
-						hook.bottom = south + 1;
+					case Helix.LEFT: 
+						hook.x = x1;
+						hook.top = y1;
+						hook.bottom = y2 + 1;
 						break;
 					
-					case 1: 
-						hook.x = west;
-						hook.top = north;
-						hook.bottom = south + 1;
+					case Helix.RIGHT: 
+						hook.x = x2;
+						hook.top = y1;
+						hook.bottom = y2 + 1;
 						break;
 					
-					case 2: 
+					case Helix.TOP: 
 						// For sides 2 and 3, x is a vertical coordinate and top and bottom are
 						// horizontal.
-						hook.x = north;
-						hook.top = east;
-						hook.bottom = west + 1;
+						hook.x = y1;
+						hook.top = x1;
+						hook.bottom = x2 + 1;
 						break;
 					
-					case 3: 
-						hook.x = south - 1;
-						hook.top = east + 1;
-						hook.bottom = west;
+					case Helix.BOTTOM: 
+						hook.x = y2 - 1;
+						hook.top = x1 + 1;
+						hook.bottom = x2;
 						break;
 					
 					default: 
@@ -213,28 +211,28 @@ namespace drasalix.felix
 				switch (side)
 				{
 					
-					case 0: 
-						hook.x = east;
-						hook.top = north - 9;
-						hook.bottom = south + 9 + 1;
+					case Helix.LEFT: 
+						hook.x = x1;
+						hook.top = y1 - 9;
+						hook.bottom = y2 + 9 + 1;
 						break;
 					
-					case 1: 
-						hook.x = west ;
-						hook.top = north - 9;
-						hook.bottom = south + 9 + 1;
+					case Helix.RIGHT: 
+						hook.x = x2 ;
+						hook.top = y1 - 9;
+						hook.bottom = y2 + 9 + 1;
 						break;
 					
-					case 2: 
-						hook.x = north;
-						hook.top = east - 9;
-						hook.bottom = west + 9 + 1;
+					case Helix.TOP: 
+						hook.x = y1;
+						hook.top = x1 - 9;
+						hook.bottom = x2 + 9 + 1;
 						break;
 					
-					case 3: 
-						hook.x = south;
-						hook.top = east - 9 + 1 ;
-						hook.bottom = west + 9;
+					case Helix.BOTTOM: 
+						hook.x = y2;
+						hook.top = x1 - 9 + 1 ;
+						hook.bottom = x2 + 9;
 						break;
 					
 					default: 
@@ -246,13 +244,12 @@ namespace drasalix.felix
 		}
 		private SpringHook getBorderSpringHook(int side, int direction)
 		{
-			BarExternalPiece thizz = this;
-			SpringHook hook = thizz.getBorderSpringHook(side);
+			SpringHook hook = getBorderSpringHook(side);
 			// Mirrors hook.x against the view extent along that axis, matching what resolve does
 			// for sides 0 and 2.
-			if (direction == 0)
+			if (direction == Helix.LEFT)
 				hook.x = felixEditor.getViewableWidth() - hook.x;
-			if (direction == 2)
+			if (direction == Helix.TOP)
 				hook.x = felixEditor.getViewableHeight() - hook.x;
 
 			return hook;
@@ -281,36 +278,36 @@ namespace drasalix.felix
 		/// </summary>
 		private static SpringHook getSpringHook(Rectangle rectangle, int side)
 		{
-			int east = rectangle.x;
-			int north = rectangle.y;
-			int west = rectangle.x + rectangle.width;
-			int south = rectangle.y + rectangle.height;
+			int x1 = rectangle.x;
+			int y1 = rectangle.y;
+			int x2 = rectangle.x + rectangle.width;
+			int y2 = rectangle.y + rectangle.height;
 			SpringHook hook = new SpringHook();
 			switch (side)
 			{
 				
-				case 0: 
-					hook.x = east - 1;
-					hook.top = north;
-					hook.bottom = south;
+				case Helix.LEFT: 
+					hook.x = x1 - 1;
+					hook.top = y1;
+					hook.bottom = y2;
 					break;
 				
-				case 1: 
-					hook.x = west;
-					hook.top = north;
-					hook.bottom = south;
+				case Helix.RIGHT: 
+					hook.x = x2;
+					hook.top = y1;
+					hook.bottom = y2;
 					break;
 				
-				case 2: 
-					hook.x = north - 1;
-					hook.top = east;
-					hook.bottom = west;
+				case Helix.TOP: 
+					hook.x = y1 - 1;
+					hook.top = x1;
+					hook.bottom = x2;
 					break;
 				
-				case 3: 
-					hook.x = south;
-					hook.top = east;
-					hook.bottom = west;
+				case Helix.BOTTOM: 
+					hook.x = y2;
+					hook.top = x1;
+					hook.bottom = x2;
 					break;
 				
 				default: 
@@ -323,20 +320,19 @@ namespace drasalix.felix
 		{
 			SpringHook hook = getSpringHook(rectangle, side);
 
-			if (direction == 0)
+			if (direction == Helix.LEFT)
 				hook.x = felixEditor.getViewableWidth() - hook.x;
-			if (direction == 2)
+			if (direction == Helix.TOP)
 				hook.x = felixEditor.getViewableHeight() - hook.x;
 			return hook;
 		}
 		public override double howCloseIsPoint(Point2D point, BoardTransform transform)
 		{
-            BarExternalPiece thizz = this;
 			// Only the A to B segment counts. Distances of 4 or more at rough view scale return
 			// -1, meaning no hit.
 			double distance = -1;
-			Point a = thizz.resolve(spring.getA());
-			Point b = thizz.resolve(spring.getB());
+			Point a = resolve(spring.getA());
+			Point b = resolve(spring.getB());
 			distance = new Line2D.Double(a, b).ptSegDist(point);
 			double roughDistance = distance * transform.getRoughScale();
 			if (roughDistance < 4)
@@ -389,20 +385,20 @@ namespace drasalix.felix
 			springPoint = new Point(springPoint);
 			switch (side)
 			{
-				case 0: 
+				case Helix.LEFT: 
 					springPoint.x = felixEditor.getViewableWidth() - springPoint.x;
 					break;
 				
-				case 1: 
+				case Helix.RIGHT: 
 					break;
 				
-				case 2: 
+				case Helix.TOP: 
 					int temp = springPoint.x;
 					springPoint.x = springPoint.y;
 					springPoint.y = felixEditor.getViewableHeight() - temp;
 					break;
 				
-				case 3: 
+				case Helix.BOTTOM: 
 					temp = springPoint.x;
 					springPoint.x = springPoint.y;
 					springPoint.y = temp;
@@ -416,11 +412,10 @@ namespace drasalix.felix
 		}
 		private Rectangle resolve(Rectangle rectangle)
 		{
-			BarExternalPiece thizz = this;
 			// Both corners are mapped and their union taken, so swapped or mirrored corners still
 			// give a normal rectangle. The result is then padded by 5 on every side.
-			Rectangle tempRect = new Rectangle(thizz.resolve(new Point(rectangle.x, rectangle.y)));
-			tempRect.add(thizz.resolve(new Point(rectangle.x + rectangle.width,
+			Rectangle tempRect = new Rectangle(resolve(new Point(rectangle.x, rectangle.y)));
+			tempRect.add(resolve(new Point(rectangle.x + rectangle.width,
 				rectangle.y + rectangle.height)));
 			return new Rectangle(tempRect.x - 5, tempRect.y - 5, tempRect.width + 10, tempRect.height + 10);
 		}
@@ -434,20 +429,20 @@ namespace drasalix.felix
 			springPoint = new Point(springPoint);
 			switch (side)
 			{
-				case 0: 
+				case Helix.LEFT: 
 					springPoint.x = felixEditor.getViewableWidth() - springPoint.x;
 					break;
 				
-				case 1: 
+				case Helix.RIGHT: 
 					break;
 				
-				case 2: 
+				case Helix.TOP: 
 					int temp = springPoint.x;
 					springPoint.x = felixEditor.getViewableHeight() - springPoint.y;
 					springPoint.y = temp;
 					break;
 				
-				case 3: 
+				case Helix.BOTTOM: 
 					temp = springPoint.x;
 					springPoint.x = springPoint.y;
 					springPoint.y = temp;
@@ -461,24 +456,23 @@ namespace drasalix.felix
 		}
 		virtual public void update()
 		{
-			BarExternalPiece thizz = this;
-			spring.setStart(thizz.getSpringHook(barPiece.getHandleBox(), side, side));
+			spring.setStart(getSpringHook(barPiece.getHandleBox(), side, side));
 			ConnectedObject neighbor = external.getConnectToObject();
 			if (neighbor == null)
-				spring.setEnd(thizz.getBorderSpringHook(external.getConnectionSide(),
+				spring.setEnd(getBorderSpringHook(external.getConnectionSide(),
 					side));
 			else
 			{
 				// A neighbour that has no piece on the canvas is drawn as a border connection.
 				BarPiece neighborPiece = felixEditor.getBarPiece((HelixBar) neighbor.getObject());
 				if (neighborPiece == null)
-					spring.setEnd(thizz.getBorderSpringHook(external.getConnectionSide(),
+					spring.setEnd(getBorderSpringHook(external.getConnectionSide(),
 						side));
 				else
-					spring.setEnd(thizz.getSpringHook(neighborPiece.getHandleBox(),
+					spring.setEnd(getSpringHook(neighborPiece.getHandleBox(),
 						external.getConnectionSide(), side));
 			}
-			Rectangle r = thizz.resolve(spring.getBounds());
+			Rectangle r = resolve(spring.getBounds());
 			// The rectangle from resolve already has 5 of padding, so this makes it 10 on each
 			// side.
 			setBoundingBox(new Rectangle(r.x-5, r.y-5, r.width+10, r.height+10));

@@ -78,59 +78,55 @@ namespace drasalix.felix
 		
 		virtual public void  drag(drasalix.chess.geom.Point point)
 		{
-			drasalix.felix.ExternalPiece thisPiece = this;
-			
 			// The spring stores the drag point in its own frame, so the board point is unresolved
 			// first.
-			this.spring.setDragPoint(thisPiece.unresolve(point));
+			this.spring.setDragPoint(this.unresolve(point));
 			// With no nearby piece the spring ends on the border; otherwise it ends on the nearer
 			// of the target's two edges across the connector's axis.
 			drasalix.chess.Piece closest = this.felixEditor.getClosestPiece(this.component, this.side, point);
 			if (closest == null)
-				this.spring.setEnd(thisPiece.getBorderSpringHook(this.felixEditor.getBorderSide(this.side, point), this.side));
+				this.spring.setEnd(this.getBorderSpringHook(this.felixEditor.getBorderSide(this.side, point), this.side));
 			else
 			{
-				int direction = 19;
+				int direction = Helix.NONE;
 				drasalix.chess.geom.Rectangle2D rect = closest.getBoundingBox();
-				if (this.side == 0 || this.side == 1)
+				if (this.side == Helix.LEFT || this.side == Helix.RIGHT)
 				{
 					drasalix.chess.geom.Line2D l1 = new drasalix.chess.geom.Line2D.Double(rect.getX(), rect.getY(), rect.getX(), rect.getMaxY());
 					drasalix.chess.geom.Line2D l2 = new drasalix.chess.geom.Line2D.Double(rect.getMaxX(), rect.getY(), rect.getMaxX(), rect.getMaxY());
 					// Sides 0 and 1 pick the left or right edge, sides 2 and 3 the top or bottom
 					// edge; a tie goes to the right or bottom edge.
-					direction = l1.ptSegDist(point) < l2.ptSegDist(point)?0:1;
+					direction = l1.ptSegDist(point) < l2.ptSegDist(point)?Helix.LEFT:Helix.RIGHT;
 				}
 				else
 				{
 					drasalix.chess.geom.Line2D l1 = new drasalix.chess.geom.Line2D.Double(rect.getX(), rect.getY(), rect.getMaxX(), rect.getY());
 					drasalix.chess.geom.Line2D l2 = new drasalix.chess.geom.Line2D.Double(rect.getX(), rect.getMaxY(), rect.getMaxX(), rect.getMaxY());
-					direction = l1.ptSegDist(point) < l2.ptSegDist(point)?2:3;
+					direction = l1.ptSegDist(point) < l2.ptSegDist(point)?Helix.TOP:Helix.BOTTOM;
 				}
 				if (closest is ComponentPiece)
-					this.spring.setEnd(thisPiece.getSpringHook(((ComponentPiece) closest).getJustifiedBox(), direction, this.side));
+					this.spring.setEnd(this.getSpringHook(((ComponentPiece) closest).getJustifiedBox(), direction, this.side));
 				else
-					this.spring.setEnd(thisPiece.getSpringHook(((BarPiece) closest).getLineBox(), direction, this.side));
+					this.spring.setEnd(this.getSpringHook(((BarPiece) closest).getLineBox(), direction, this.side));
 			}
 			// The bounding box follows the spring during the drag so repaint covers the moving
 			// curve.
-			this.setBoundingBox(thisPiece.resolve(this.spring.getBounds()));
+			this.setBoundingBox(this.resolve(this.spring.getBounds()));
 		}
 		
 		override public void  draw(drasalix.chess.BoardContext context, drasalix.chess.geom.Rectangle2D bounds)
 		{
-			drasalix.felix.ExternalPiece thisPiece = this;
-			
 			// Sides 0 and 1 read horizontal errors, sides 2 and 3 vertical errors.
-			if (this.side == 0 || this.side == 1)
+			if (this.side == Helix.LEFT || this.side == Helix.RIGHT)
 				this.error = this.felixEditor.getHorizontalErrors().contains((System.Object) this.component.getConnectedObject());
 			else
 				this.error = this.felixEditor.getVerticalErrors().contains((System.Object) this.component.getConnectedObject());
 			// The drag curve is drawn only while a drag point is set; finishDrag clears it.
 			if (this.spring.doDrag())
-				thisPiece.drawEdit(context, thisPiece.resolve(this.spring.getDragPoint()), thisPiece.resolve(this.spring.getDragCurve1()), thisPiece.resolve(this.spring.getDragCurve2()), thisPiece.resolve(this.spring.getDragEnd()));
-			thisPiece.drawDisjoint(context, thisPiece.resolve(this.spring.getB()), thisPiece.resolve(this.spring.getC()), thisPiece.resolve(this.spring.getD()), thisPiece.resolve(this.spring.getE()));
+				this.drawEdit(context, this.resolve(this.spring.getDragPoint()), this.resolve(this.spring.getDragCurve1()), this.resolve(this.spring.getDragCurve2()), this.resolve(this.spring.getDragEnd()));
+			this.drawDisjoint(context, this.resolve(this.spring.getB()), this.resolve(this.spring.getC()), this.resolve(this.spring.getD()), this.resolve(this.spring.getE()));
 			bool isEditing = this.felixEditor.getEditSide() == this.side;
-			SpringDrawing.draw(context, thisPiece.resolve(this.spring.getA()), thisPiece.resolve(this.spring.getB()), isEditing || this.getHit(), this.external.isMinimumLength(), this.external.isPreferredLength(), this.external.isStretchy(), this.external.isLocked(), false, this.error, this.external.getLength(), this.external.getFlexibility(), this.isReversibleOrBorder(), !this.getHit()?1:4);
+			SpringDrawing.draw(context, this.resolve(this.spring.getA()), this.resolve(this.spring.getB()), isEditing || this.getHit(), this.external.isMinimumLength(), this.external.isPreferredLength(), this.external.isStretchy(), this.external.isLocked(), false, this.error, this.external.getLength(), this.external.getFlexibility(), this.isReversibleOrBorder(), !this.getHit()?1:4);
 		}
 		
 		private void  drawDisjoint(drasalix.chess.BoardContext context, drasalix.chess.geom.Point p1, drasalix.chess.geom.Point p2, drasalix.chess.geom.Point p3, drasalix.chess.geom.Point p4)
@@ -189,23 +185,23 @@ namespace drasalix.felix
 						toObj = ((BarPiece) closest).getConnectedObject().getObject();
 					else
 						toObj = ((ComponentPiece) closest).getConnectedObject().getObject();
-					if (this.side == 0 || this.side == 1)
+					if (this.side == Helix.LEFT || this.side == Helix.RIGHT)
 					{
 						drasalix.chess.geom.Line2D l1 = new drasalix.chess.geom.Line2D.Double(rect.getX(), rect.getY(), rect.getX(), rect.getMaxY());
 						drasalix.chess.geom.Line2D l2 = new drasalix.chess.geom.Line2D.Double(rect.getMaxX(), rect.getY(), rect.getMaxX(), rect.getMaxY());
 						if (l1.ptSegDist(point) < l2.ptSegDist(point))
-							builder.connectOneWay(fromObj, this.side, toObj, 0);
+							builder.connectOneWay(fromObj, this.side, toObj, Helix.LEFT);
 						else
-							builder.connectOneWay(fromObj, this.side, toObj, 1);
+							builder.connectOneWay(fromObj, this.side, toObj, Helix.RIGHT);
 					}
 					else
 					{
 						drasalix.chess.geom.Line2D l1 = new drasalix.chess.geom.Line2D.Double(rect.getX(), rect.getY(), rect.getMaxX(), rect.getY());
 						drasalix.chess.geom.Line2D l2 = new drasalix.chess.geom.Line2D.Double(rect.getX(), rect.getMaxY(), rect.getMaxX(), rect.getMaxY());
 						if (l1.ptSegDist(point) < l2.ptSegDist(point))
-							builder.connectOneWay(fromObj, this.side, toObj, 2);
+							builder.connectOneWay(fromObj, this.side, toObj, Helix.TOP);
 						else
-							builder.connectOneWay(fromObj, this.side, toObj, 3);
+							builder.connectOneWay(fromObj, this.side, toObj, Helix.BOTTOM);
 					}
 				}
 				this.copyIfReversible();
@@ -237,13 +233,13 @@ namespace drasalix.felix
 			switch (side)
 			{
 				
-				case 0:  hook.x = x1; hook.top = y1; hook.bottom = y2; break;
+				case Helix.LEFT:  hook.x = x1; hook.top = y1; hook.bottom = y2; break;
 				
-				case 1:  hook.x = x2; hook.top = y1; hook.bottom = y2; break;
+				case Helix.RIGHT:  hook.x = x2; hook.top = y1; hook.bottom = y2; break;
 				
-				case 2:  hook.x = y1; hook.top = x1; hook.bottom = x2; break;
+				case Helix.TOP:  hook.x = y1; hook.top = x1; hook.bottom = x2; break;
 				
-				case 3:  hook.x = y2; hook.top = x1; hook.bottom = x2; break;
+				case Helix.BOTTOM:  hook.x = y2; hook.top = x1; hook.bottom = x2; break;
 				
 				default:  throw new java.lang.IllegalArgumentException("Unknown side for getting spring hook"); 
 			}
@@ -252,34 +248,32 @@ namespace drasalix.felix
 
 		private SpringHook getBorderSpringHook(int side, int direction)
 		{
-			drasalix.felix.ExternalPiece thisPiece = this;
-			SpringHook hook = thisPiece.getBorderSpringHook(side);
+			SpringHook hook = this.getBorderSpringHook(side);
 			// Directions 0 and 2 are mirrored frames, so x is reflected; e.g. width 400 and x 0
 			// gives 400.
-			if (direction == 0)
+			if (direction == Helix.LEFT)
 				hook.x = (this.felixEditor.getViewableWidth() - hook.x);
-			if (direction == 2)
+			if (direction == Helix.TOP)
 				hook.x = (this.felixEditor.getViewableHeight() - hook.x);
 			return hook;
 		}
 		
 		private SpringHook getBarSpringHook(drasalix.helix.HelixBar bar, int side, int direction)
 		{
-			drasalix.felix.ExternalPiece thisPiece = this;
-			SpringHook hook = thisPiece.getBorderSpringHook(side);
+			SpringHook hook = this.getBorderSpringHook(side);
 			// Bar distance is shifted by the scroll position before any mirroring so it lines up
 			// with scrolled content.
 			hook.x = bar.getDistance();
-			if (direction == 1)
+			if (direction == Helix.RIGHT)
 				hook.x += this.felixEditor.getScrollPositionX();
-			if (direction == 0)
+			if (direction == Helix.LEFT)
 			{
 				hook.x += this.felixEditor.getScrollPositionX();
 				hook.x = (this.felixEditor.getViewableWidth() - hook.x);
 			}
-			if (direction == 3)
+			if (direction == Helix.BOTTOM)
 				hook.x += this.felixEditor.getScrollPositionY();
-			if (direction == 2)
+			if (direction == Helix.TOP)
 			{
 				hook.x += this.felixEditor.getScrollPositionY();
 				hook.x = (this.felixEditor.getViewableHeight() - hook.x);
@@ -322,13 +316,13 @@ namespace drasalix.felix
 				
 				// Left and top hooks sit one pixel outside the box; right and bottom use x plus
 				// width exactly.
-				case 0:  hook.x = x1 - 1; hook.top = y1; hook.bottom = y2; break;
+				case Helix.LEFT:  hook.x = x1 - 1; hook.top = y1; hook.bottom = y2; break;
 				
-				case 1:  hook.x = x2; hook.top = y1; hook.bottom = y2; break;
+				case Helix.RIGHT:  hook.x = x2; hook.top = y1; hook.bottom = y2; break;
 				
-				case 2:  hook.x = y1 - 1; hook.top = x1; hook.bottom = x2; break;
+				case Helix.TOP:  hook.x = y1 - 1; hook.top = x1; hook.bottom = x2; break;
 				
-				case 3:  hook.x = y2; hook.top = x1; hook.bottom = x2; break;
+				case Helix.BOTTOM:  hook.x = y2; hook.top = x1; hook.bottom = x2; break;
 				
 				default:  throw new java.lang.IllegalArgumentException("Unknown side for getting spring hook"); 
 			}
@@ -338,23 +332,21 @@ namespace drasalix.felix
 		private SpringHook getSpringHook(java.awt.Rectangle rectangle, int side, int direction)
 		{
 			SpringHook hook = drasalix.felix.ExternalPiece.getSpringHook(rectangle, side);
-			if (direction == 0)
+			if (direction == Helix.LEFT)
 				hook.x = (this.felixEditor.getViewableWidth() - hook.x);
-			if (direction == 2)
+			if (direction == Helix.TOP)
 				hook.x = (this.felixEditor.getViewableHeight() - hook.x);
 			return hook;
 		}
 		
 		override public double howCloseIsPoint(drasalix.chess.geom.Point2D point, drasalix.chess.BoardTransform transform)
 		{
-			drasalix.felix.ExternalPiece thisPiece = this;
-			
 			double answer = - 1;
-			drasalix.chess.geom.Point p1 = thisPiece.resolve(this.spring.getA());
-			drasalix.chess.geom.Point p2 = thisPiece.resolve(this.spring.getB());
-			drasalix.chess.geom.Point p3 = thisPiece.resolve(this.spring.getC());
-			drasalix.chess.geom.Point p4 = thisPiece.resolve(this.spring.getD());
-			drasalix.chess.geom.Point p5 = thisPiece.resolve(this.spring.getE());
+			drasalix.chess.geom.Point p1 = this.resolve(this.spring.getA());
+			drasalix.chess.geom.Point p2 = this.resolve(this.spring.getB());
+			drasalix.chess.geom.Point p3 = this.resolve(this.spring.getC());
+			drasalix.chess.geom.Point p4 = this.resolve(this.spring.getD());
+			drasalix.chess.geom.Point p5 = this.resolve(this.spring.getE());
 			// Distance to the nearest of up to four segments, stopping at the first missing point.
 			answer = new drasalix.chess.geom.Line2D.Double(p1, p2).ptSegDist(point);
 			if (p3 != null)
@@ -433,25 +425,25 @@ namespace drasalix.felix
 				switch (this.side)
 				{
 					
-					case 0: 
+					case Helix.LEFT: 
 						springPoint.x = this.felixEditor.getViewableWidth() - springPoint.x;
 						break;
 					
-					case 1: 
+					case Helix.RIGHT: 
 						break;
 					
 					// Side 2 swaps axes and reflects against viewable height; unresolve must stay
 					// its exact inverse.
-					case 2: 
+					case Helix.TOP: 
 						int temp = springPoint.x;
 						springPoint.x = springPoint.y;
 						springPoint.y = this.felixEditor.getViewableHeight() - temp;
 						break;
 					
-					case 3: 
-						int temp2 = springPoint.x;
+					case Helix.BOTTOM: 
+						temp = springPoint.x;
 						springPoint.x = springPoint.y;
-						springPoint.y = temp2;
+						springPoint.y = temp;
 						break;
 					
 					default: 
@@ -464,13 +456,11 @@ namespace drasalix.felix
 		
 		private drasalix.chess.geom.Rectangle resolve(drasalix.chess.geom.Rectangle rectangle)
 		{
-			drasalix.felix.ExternalPiece thisPiece = this;
-			
-			drasalix.chess.geom.Rectangle answer = new drasalix.chess.geom.Rectangle(thisPiece.resolve(new drasalix.chess.geom.Point(rectangle.x, rectangle.y)));
-			answer.add(thisPiece.resolve(new drasalix.chess.geom.Point(rectangle.x + rectangle.width, rectangle.y + rectangle.height)));
+			drasalix.chess.geom.Rectangle answer = new drasalix.chess.geom.Rectangle(this.resolve(new drasalix.chess.geom.Point(rectangle.x, rectangle.y)));
+			answer.add(this.resolve(new drasalix.chess.geom.Point(rectangle.x + rectangle.width, rectangle.y + rectangle.height)));
 			// The box is widened across the spring by RIM_SIZE on each side so thin strokes stay
 			// inside the repaint area.
-			if (this.side == 0 || this.side == 1)
+			if (this.side == Helix.LEFT || this.side == Helix.RIGHT)
 				return new drasalix.chess.geom.Rectangle(answer.x, answer.y - drasalix.felix.ExternalPiece.RIM_SIZE, answer.width, answer.height + 2 * drasalix.felix.ExternalPiece.RIM_SIZE);
 			else
 				return new drasalix.chess.geom.Rectangle(answer.x - drasalix.felix.ExternalPiece.RIM_SIZE, answer.y, answer.width + 2 * drasalix.felix.ExternalPiece.RIM_SIZE, answer.height);
@@ -486,23 +476,23 @@ namespace drasalix.felix
 				switch (this.side)
 				{
 					
-					case 0: 
+					case Helix.LEFT: 
 						springPoint.x = this.felixEditor.getViewableWidth() - springPoint.x;
 						break;
 					
-					case 1: 
+					case Helix.RIGHT: 
 						break;
 					
-					case 2: 
+					case Helix.TOP: 
 						int temp = springPoint.x;
 						springPoint.x = this.felixEditor.getViewableHeight() - springPoint.y;
 						springPoint.y = temp;
 						break;
 					
-					case 3: 
-						int temp2 = springPoint.x;
+					case Helix.BOTTOM: 
+						temp = springPoint.x;
 						springPoint.x = springPoint.y;
-						springPoint.y = temp2;
+						springPoint.y = temp;
 						break;
 					
 					default: 
@@ -515,24 +505,22 @@ namespace drasalix.felix
 		
 		virtual public void  update()
 		{
-			drasalix.felix.ExternalPiece thisPiece = this;
-			
 			// The start always hooks the owning component's own side, with direction equal to
 			// side, so the spring frame is the same for every side.
-			this.spring.setStart(thisPiece.getSpringHook(this.component.getJustifiedBox(), this.side, this.side));
+			this.spring.setStart(this.getSpringHook(this.component.getJustifiedBox(), this.side, this.side));
 			drasalix.helix.core.ConnectedObject toObj = this.external.getConnectToObject();
 			if (toObj == null)
 			{
-				this.spring.setEnd(thisPiece.getBorderSpringHook(this.external.getConnectionSide(), this.side));
+				this.spring.setEnd(this.getBorderSpringHook(this.external.getConnectionSide(), this.side));
 			}
 			else if (toObj.isBar())
-				this.spring.setEnd(thisPiece.getBarSpringHook((drasalix.helix.HelixBar) toObj.getObject(), this.external.getConnectionSide(), this.side));
+				this.spring.setEnd(this.getBarSpringHook((drasalix.helix.HelixBar) toObj.getObject(), this.external.getConnectionSide(), this.side));
 			else
 			{
 				java.awt.Rectangle rect = ComponentPiece.getJustifiedBox(toObj);
-				this.spring.setEnd(thisPiece.getSpringHook(rect, this.external.getConnectionSide(), this.side));
+				this.spring.setEnd(this.getSpringHook(rect, this.external.getConnectionSide(), this.side));
 			}
-			drasalix.chess.geom.Rectangle rect2 = thisPiece.resolve(this.spring.getBounds());
+			drasalix.chess.geom.Rectangle rect2 = this.resolve(this.spring.getBounds());
 			// Pads the resolved box by RIM_SIZE on all four sides, on top of the padding resolve
 			// already adds across the spring.
 			this.setBoundingBox(new drasalix.chess.geom.Rectangle(rect2.x - drasalix.felix.ExternalPiece.RIM_SIZE, rect2.y - drasalix.felix.ExternalPiece.RIM_SIZE, rect2.width + 2 * drasalix.felix.ExternalPiece.RIM_SIZE, rect2.height + 2 * drasalix.felix.ExternalPiece.RIM_SIZE));
