@@ -441,9 +441,9 @@ namespace drasalix.felix
 						break;
 					
 					case Helix.BOTTOM: 
-						temp = springPoint.x;
+						int temp2 = springPoint.x;
 						springPoint.x = springPoint.y;
-						springPoint.y = temp;
+						springPoint.y = temp2;
 						break;
 					
 					default: 
@@ -490,9 +490,9 @@ namespace drasalix.felix
 						break;
 					
 					case Helix.BOTTOM: 
-						temp = springPoint.x;
+						int temp2 = springPoint.x;
 						springPoint.x = springPoint.y;
-						springPoint.y = temp;
+						springPoint.y = temp2;
 						break;
 					
 					default: 
